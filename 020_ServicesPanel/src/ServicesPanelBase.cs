@@ -1,0 +1,11 @@
+using CommonFmkHmiLib.TreeViewScreenPanel;
+
+namespace ServicesPanel
+{
+    /// <summary>
+    /// Common base type for the services panel; adds nothing to TreeViewScreenPanel.
+    /// </summary>
+    public class ServicesPanelBase : TreeViewScreenPanel
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using KernelInterfaces.Techno;
+using UIMessagesLibrary.UISpecificMessages;
+
+namespace GUILibraryInterfaces.UIPresenter
+{
+    public partial class PSDialogBoxGenericDefaultPresenter : PSDialogBoxGenericPresenter
+    {
+    }
+}

@@ -1,0 +1,25 @@
+namespace Oscilloscope.Graph.Data
+{
+    /// <summary>
+    /// The ages available as marker styles.
+    /// </summary>
+    public enum TraceAge
+    {
+        /// <summary>
+        /// New
+        /// </summary>
+        Age1,
+        /// <summary>
+        /// Old
+        /// </summary>
+        Age2,
+        /// <summary>
+        /// Older
+        /// </summary>
+        Age3,
+        /// <summary>
+        /// Oldest
+        /// </summary>
+        Age4
+    }
+}

@@ -1,0 +1,78 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace CalveRen
+{
+    /// <summary>
+    /// Diagnostic Test Info class contains the Diagnostic Test Information.
+    /// </summary>
+    public partial class DiagnosticTestInfo
+    {
+        #region Public Enum
+        /// <summary>
+        /// Diagnostic Test state
+        /// </summary>
+        public enum DiagnosticTestState
+        {
+            /// <summary>
+            /// Test not launched
+            /// </summary>
+            [System.ComponentModel.DescriptionAttribute("State_NotLaunched")]
+            NotLaunched,
+
+            /// <summary>
+            /// Test in progress
+            /// </summary>
+            [System.ComponentModel.DescriptionAttribute("State_InProgress")]
+            InProgress,
+
+            /// <summary>
+            /// Test Passed
+            /// </summary>
+            [System.ComponentModel.DescriptionAttribute("State_Passed")]
+            Passed,
+
+            /// <summary>
+            /// Test Failed
+            /// </summary>
+            [System.ComponentModel.DescriptionAttribute("State_Failed")]
+            Failed,
+
+            /// <summary>
+            /// Test cannot be launched
+            /// </summary>
+            [System.ComponentModel.DescriptionAttribute("State_CannotLaunched")]
+            CannotLaunched,
+        }
+
+        /// <summary>
+        /// Power Diagnostic
+        /// </summary>
+        public enum TestStatus
+        {
+            /// <summary>
+            /// Test are not Launched
+            /// </summary>             
+            [System.ComponentModel.DescriptionAttribute("State_NotLaunched")]
+            NotLaunched,
+            /// <summary>
+            /// Test are OK
+            /// </summary> 
+            [System.ComponentModel.DescriptionAttribute("State_NotLaunched")]
+            OK,
+
+            /// <summary>
+            /// Test are NOK
+            /// </summary>
+            [System.ComponentModel.DescriptionAttribute("State_NOK")]
+            NOK,
+            /// <summary>
+            /// OPEN has no summary; OK reuses the NotLaunched description key, so both show the
+            /// same text.
+            /// </summary>
+            [System.ComponentModel.DescriptionAttribute("State_OPEN")]
+            OPEN,
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,6 @@
+namespace SYSATIX.PrintManagerScreen.display
+{
+    partial class PrintManagerScreen
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace EvlaFen.DriveAutoTest
+{
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    public class DATSupplyControlBusinessPresenter
+    {
+    }
+}

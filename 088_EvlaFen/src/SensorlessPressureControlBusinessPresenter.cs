@@ -1,0 +1,27 @@
+using KernelInterfaces.Techno;
+using GUIDeviceLibrary.SketchView;
+
+namespace EvlaFen
+{
+    /// <summary>
+    /// Every member only forwards to SketchViewBaseBusinessPresenter, so requests, initialization
+    /// and release behave exactly as in the base presenter here.
+    /// </summary>
+    public class SensorlessPressureControlBusinessPresenter : SketchViewBaseBusinessPresenter
+    {
+        public override UiResponseMessage TreatCurrentRequest(UiRequestMessage request)
+        {
+            UiResponseMessage response=base.TreatCurrentRequest(request);
+            return response;
+        }
+        public override bool InitializePresenter(string panelId)
+        {
+            return base.InitializePresenter(panelId);
+        }
+        public override bool ReleasePresenter()
+        {
+            return base.ReleasePresenter();
+        }
+    }
+
+}

@@ -1,0 +1,54 @@
+using System;
+
+namespace CommonDtmShared
+{
+    /// <summary>
+    /// Holds shared enums and data types as nested members, so callers refer to them through
+    /// CommonEnums.
+    /// </summary>
+    public class CommonEnums
+    {
+        public enum DialogBoxResult
+        {
+            CancelOrNo = 0,
+            YesOrOK = 1,
+            Continue = 2,
+            Help = 3
+        }
+
+        public enum DialogBoxResultCustom
+        {
+            CancelOrNo = 0,
+            YesOrOK = 1,
+            Apply = 2
+        }
+
+        public enum DialogMessageType
+        {
+            Information = 0,
+            Warning = 1,
+            Error = 2
+        }
+        /// <summary>
+        /// Values are fixed numbers, and serialized results carry the number, so renumbering
+        /// changes what stored or exchanged data means.
+        /// </summary>
+        [Serializable]
+        public enum ModalResult
+        {
+            MrCancel = 0,
+            MrOk = 1,
+            MrNone = 2,
+            MrError = 3,
+            MrOkOem = 4
+        } ;
+
+        [Serializable]
+        public class RestoreData
+        {
+            public string configToRestore;
+            public uint fryValue;
+        }
+
+    }
+}
