@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using FortisFilesEncoders;
-using ParametersManager.Valorizations.Fields;
 using ParametersManager.Valorizations.Files;
 
 namespace PrdConfigPackCompatFileEncoder

@@ -4,9 +4,6 @@ using System.Windows.Forms;
 using GUILibrary.Controls;
 using GUILibrary.Controls.Monitoring;
 using GUILibraryInterfaces.BaseClassContainer;
-using GUILibraryInterfaces.Common.PropertyModel;
-using GUILibraryInterfaces.PropertyServices;
-using GUILibraryInterfaces.Controls;
 
 namespace GeneratedPanels
 {

@@ -1,4 +1,5 @@
 using System;
+using CRC32 = CommonDtmShared.CRC32;
 using System.Collections.Generic;
 using CommonParameterTemplates;
 using ParametersManager.Architecture;

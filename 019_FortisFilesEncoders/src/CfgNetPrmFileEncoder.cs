@@ -1,7 +1,6 @@
 using System;
 using FortisFilesEncoders;
 using ParametersManager.Valorizations;
-using ParametersManager.Valorizations.BitValuables;
 using System.Text.RegularExpressions;
 using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Valorizations.Objects;

@@ -5,7 +5,6 @@ using CommonFmkHmiLib.TreeViewScreenPanel;
 using GUILibraryInterfaces.BaseClassContainer;
 using GUILibraryInterfaces.Common;
 using GUILibraryInterfaces.DataObjects.TreeViewScreenPanel;
-using GUILibraryInterfaces.Events;
 using GUILibraryInterfaces.FunctionalPanel;
 
 namespace ServicesPanel
@@ -195,8 +194,8 @@ namespace ServicesPanel
             displayPanel1.Controls.Clear();
             if (panelToDisplay != null)
             {
-                displayPanel1.Controls.Add(panelToDisplay);
-                panelToDisplay.Dock = DockStyle.Fill;
+                displayPanel1.Controls.Add((Control)panelToDisplay);
+                ((Control)panelToDisplay).Dock = DockStyle.Fill;
                 panelToDisplay.BuildLayout("");
             }
         }

@@ -7,7 +7,6 @@ using RENLAVO.SysDev.Architecture;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Attributes.Enum;
-using ParametersManager.Valorizations.Attributes.Ranges;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;

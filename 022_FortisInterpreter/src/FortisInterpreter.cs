@@ -2,7 +2,6 @@ using ArchitectureLayer.Architecture;
 
 using CommonDtmShared.Common;
 
-using FortisChecksumManager;
 
 using System;
 using System.Collections.Generic;
@@ -112,8 +111,8 @@ namespace FortisInterpreter
 
                 // Both files must match one of their accepted hashes before anything is loaded.
                 // Because && short-circuits, the wrapper is not checked when the gp DLL fails.
-                bReturn = ChecksumValidator.ValidateChecksum(gpDllFullPath, FortisChecksumManager.FortisChecksumManager.PossibleGHashKeys) &&
-                                        ChecksumValidator.ValidateChecksum(wrapperDllPath, FortisChecksumManager.FortisChecksumManager.PossibleWHashKeys );
+                bReturn = ChecksumValidator.ValidateChecksum(gpDllFullPath, ChecksumManager.PossibleGHashKeys) &&
+                                        ChecksumValidator.ValidateChecksum(wrapperDllPath, ChecksumManager.PossibleWHashKeys );
 
 
                 if( bReturn )

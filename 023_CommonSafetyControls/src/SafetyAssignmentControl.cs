@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Drawing;
 using CommonDtmShared;
+using SafetyModule = CommonDtmShared.SafetyModule;
 using System.Windows.Forms;
 
 namespace CommonSafetyControls

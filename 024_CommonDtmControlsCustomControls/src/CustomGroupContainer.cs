@@ -1,4 +1,3 @@
-using GuiLib.Functions;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;

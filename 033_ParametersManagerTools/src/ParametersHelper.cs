@@ -1,6 +1,5 @@
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;
-using ParametersManager.Valorizations.Conversions;
 using ParametersManager.Valorizations.Parameters;
 using System;
 using System.Linq;

@@ -16,7 +16,6 @@ namespace TechnologicalKernel.Communication
 	using KernelInterfaces.Architecture;
 
 	using Tools.Xml;
-	using Tools.Xml.XPathHelper;
 
 	#endregion
 

@@ -7,7 +7,6 @@ namespace RENLAVO.SysDev.System
     using RENLAVO.SysDev.Architecture;
     using RENLAVO.SysDev.Helpers;
     using RENLAVO.SysDev.Properties;
-    using ParametersManager.InteractionsManager;
     using ParametersManager.Valorizations;
     using ParametersManager.Valorizations.Attributes;
     using ParametersManager.Valorizations.Attributes.Enum;

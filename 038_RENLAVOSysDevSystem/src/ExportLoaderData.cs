@@ -5,6 +5,7 @@ namespace RENLAVO.SysDev.System
     using global::System.Text;
     using global::System.Xml;
 
+    using ArchitectureLayer.Architecture;
     using ArchitectureLayer.Architecture.Attributes;
     using ArchitectureLayer.Services;
     using RENLAVO.SysDev.Architecture;

@@ -4,7 +4,6 @@ using System.Threading;
 
 using ArchitectureLayer.Services;
 
-using ParametersManager.Repository;
 using ArchitectureLayer.Architecture;
 using RENLAVO.SysDev.src.System;
 

@@ -1,6 +1,5 @@
 using ArchitectureLayer.Services;
 
-using FunctionsManager.Architecture;
 using DD.FM;
 
 using RENLAVO.SysDev.Architecture;

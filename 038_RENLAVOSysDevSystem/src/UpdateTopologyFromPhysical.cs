@@ -4,7 +4,6 @@ using ArchitectureLayer.Services;
 using RENLAVO.FM;
 using ParametersManager.Architecture;
 using RENLAVO.ProtMgr.Architecture;
-using Tools.Xml;
 
 namespace RENLAVO.SysDev.System
 {

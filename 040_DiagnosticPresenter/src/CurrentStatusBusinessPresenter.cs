@@ -1,4 +1,3 @@
-using CommonFmkBusinessLib.Screen;
 using GUIDeviceLibrary.SketchView;
 using GUILibraryInterfaces.UIPresenter;
 using GUIManager.Architecture;

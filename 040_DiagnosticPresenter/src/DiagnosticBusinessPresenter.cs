@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using CommonFmkBusinessLib.TreeViewScreen;
-using GUILibraryInterfaces.UIView;
 using KernelInterfaces.Techno;
 using UIMessagesLibrary.UISpecificMessages;
 using ParametersManager.Valorizations.Attributes;

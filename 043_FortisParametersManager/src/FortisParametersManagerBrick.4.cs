@@ -2,19 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using DD.FM;
-using DD.FM.Function;
-using DD.FM.Menu;
-using DD.FM.Event;
-using DD.FM.Com;
 using System.Reflection;
 using System.Collections;
-using DD.FM.ToolWindow;
 using System.IO;
 
 using ParametersManager;
 using ParametersManager.Architecture;
 using ParametersManager.Tools;
-using ParametersManager.Exceptions;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Groups;
@@ -22,40 +16,26 @@ using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Attributes.Enum;
 using ParametersManager.Valorizations.Attributes.Mixed;
-using ParametersManager.Valorizations.Values.Range;
 using ParametersManager.Descriptors;
-using ParametersManager.Descriptors.Attributes;
 using ParametersManager.Descriptors.DataTypes;
 using ParametersManager.Descriptors.DataTypes.Enums;
 using ParametersManager.Descriptors.DataTypes.Mixed;
-using ParametersManager.Valorizations.Values.Import;
-using ParametersManager.Descriptors.Structure;
 using FortisInterpreter;
 
-using SystemDevice;
 
 using CommonDtmShared;
 using KernelInterfaces;
 using KernelInterfaces.Architecture;
-using KernelInterfaces.DefaultImplementation.Struct.Architecture;
 using CommonParametersManager;
 using CommonParameterTemplates;
 using CommonParameterTemplates.DataTypes.Enums;
 using CommonParameterTemplates.DataTypes.Mixed;
 using ElvoDor;
-using ArchitectureLayer.Devices;
-using ArchitectureLayer.Devices.Services;
 using ArchitectureLayer.Services;
 using GUIManager;
 using FortisParametersManager.Properties;
 
-using ProtocolsManager.Architecture;
-using ProtocolsManager.Architecture.Bricks;
-using ProtocolsManager.Architecture.Bricks.Protocols.ModbusBrick;
 using System.Globalization;
-using ParametersManager.Parsers.Path;
-using ParametersManager.Parsers.Path.Explorers;
-using DD.FM.Dialogs.Services;
 
 
 namespace FortisParametersManager

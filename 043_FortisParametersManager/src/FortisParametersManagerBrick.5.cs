@@ -4,46 +4,19 @@ using System.Collections.Generic;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Attributes.Enum;
-using ParametersManager.Valorizations.Boolean;
-using ParametersManager.Valorizations.Binary;
-using ParametersManager.Valorizations.FloatingNumber;
-using ParametersManager.Valorizations.Language;
-using ParametersManager.Valorizations.Metadata;
-using ParametersManager.Valorizations.Metadata.BackRead;
-using ParametersManager.Valorizations.Metadata.Check;
-using ParametersManager.Valorizations.Metadata.Compute;
-using ParametersManager.Valorizations.Metadata.Configuration;
-using ParametersManager.Valorizations.Metadata.Dependency;
-using ParametersManager.Valorizations.Metadata.Display;
-using ParametersManager.Valorizations.Metadata.Generation;
-using ParametersManager.Valorizations.Metadata.Label;
-using ParametersManager.Valorizations.Metadata.Label.Attribute;
-using ParametersManager.Valorizations.Metadata.Label.Parameter;
-using ParametersManager.Valorizations.Metadata.ReadOnly;
-using ParametersManager.Valorizations.Metadata.Visibility;
 using ParametersManager.Valorizations.Model;
-using ParametersManager.Valorizations.Group;
 using ParametersManager.Valorizations.Configurations;
-using ParametersManager.Valorizations.SignedInteger;
-using ParametersManager.Valorizations.UnsignedInteger;
 using ParametersManager.Valorizations.Parameters;
-using ParametersManager.Valorizations.String;
-using ParametersManager.Valorizations.Processes;
-using ParametersManager.Valorizations.Flag;
 using ParametersManager.Valorizations.Groups;
-using ParametersManager.Valorizations.PseudoValue;
 using ArchitectureLayer.Services;
-using ArchitectureLayer.ServicesModel;
 using RENLAVO.SysDev.Architecture;
 
 using CommonParameterTemplates;
 using CommonParameterTemplates.Valorizations.PseudoValue;
-using CommonDtmShared.Architecture;
 using CommonParametersManager;
 using DD.FM.Architecture;
 
 using CommonDtmShared.Protection;
-using CommonParametersManager.Valorizations.Metadata.Consistency;
 
 using FormatParameterValue = CommonParameterTemplates.FormatDeviceParameterValue;
 using FormattedValue = CommonParameterTemplates.DeviceFormattedValue;
@@ -52,9 +25,7 @@ using ActivationWord = CommonParameterTemplates.Valorizations.PseudoValue.Activa
 using System.Runtime.Remoting;
 using FortisParametersManager.Properties;
 using ParametersManager.Architecture;
-using ArchitectureLayer.Architecture.Status;
 using ParametersManager;
-using CommonDtmShared.Presentation.Definition.Types;
 
 namespace FortisParametersManager
 {

@@ -13,24 +13,17 @@ using ParametersManager.Valorizations;
 using FortisInterpreter;
 using ParametersManager.Architecture;
 using ArchitectureLayer.Services;
-using KernelInterfaces.IfoInterfaces;
-using KernelInterfaces.DcrInterfaces;
 using CommonParameterTemplates;
 using ParametersManager.Valorizations.Attributes.Mixed;
 using System.Globalization;
 using ParametersManager.Tools;
-using ArchitectureLayer.Services.Job;
-using ParametersManager.Tasks;
-using ParametersManager.Valorizations.Templates;
 
 namespace FortisParametersManager
 {
     public partial class FortisParametersManagerBrick : ParametersManagerBrick, IAsynchronousServiceLauncher
     {
-        public class struct_GP
+        public partial class struct_GP
         {
-            public FortisInterpreter.IFortisInterpreter ps3Interpreter;
-            public Dictionary<IAttribute, string> dicoParamMnemoByAttValue;
             public string FirmwareVersion;
         };
 

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using ArchitectureLayer;
-using ArchitectureLayer.Attributes;
 using ArchitectureLayer.Services;
 using CommonParametersManager;
 using RENLAVO.SysDev.Architecture;
@@ -19,13 +18,11 @@ using ParametersManager.Valorizations.Attributes.Mixed;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Groups;
 using ParametersManager.Valorizations.Parameters;
-using GUIManager.Saving;
 using ProtocolsManager.Services;
 using CommonDtmShared;
 using CommonParameterTemplates;
 using CommonParameterTemplates.Attributes.String;
 using ElvoDor.Management;
-using ArchitectureLayer.Contracts;
 using System.Reflection;
 
 

@@ -17,7 +17,7 @@ namespace FortisParametersManager
         /// Groups the interpreter with its two parameter lookups: attribute to mnemonic, and
         /// mnemonic to parameter. All three start null until filled in.
         /// </summary>
-        public class struct_GP
+        public partial class struct_GP
         {
             public IFortisInterpreter ps3Interpreter = null;  // currently selected interpreter
             public Dictionary<IAttribute, string> dicoParamMnemoByAttValue = null; // dictionary Attribute - Mnemo

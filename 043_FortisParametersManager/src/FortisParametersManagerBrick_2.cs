@@ -14,9 +14,7 @@ using System.Globalization;
 using ArchitectureLayer;
 using ArchitectureLayer.Services;
 using ParametersManager.Valorizations.Attributes.Mixed;
-using Packages.ProtocolsInterfaces;
 using FortisInterpreter;
-using FortisFunctionsManager;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Tools;
 

@@ -2,7 +2,6 @@ namespace GeneratedPanels
 {
     using GUILibrary.Controls.Monitoring;
     using GUILibraryInterfaces.BaseClassContainer;
-    using GUILibraryInterfaces.Common.Widgets.Interfaces;
     
     
     /// <summary>

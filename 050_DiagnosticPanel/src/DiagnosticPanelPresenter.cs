@@ -1,7 +1,6 @@
 using UIMessagesLibrary.UISpecificMessages;
 using CommonFmkHmiLib.TreeViewScreenPanel;
 using KernelInterfaces.Techno;
-using UIMessagesLibrary.DCUSpecificMessages;
 namespace DiagnosticPanel
 {
     public class DiagnosticPanelPresenter : TreeViewScreenHMIPresenter

@@ -329,5 +329,14 @@ namespace ScopeCommon
         public const string TRIGGER_CONDITION_OR = "Or";
 
         #endregion
+
+        #region Key codes (WM_KEYDOWN wParam) handled by the scope text boxes
+
+        public static readonly System.IntPtr BACK_KEY = new System.IntPtr(0x08);
+        public static readonly System.IntPtr LEFT_KEY = new System.IntPtr(0x25);
+        public static readonly System.IntPtr RIGHT_KEY = new System.IntPtr(0x27);
+        public static readonly System.IntPtr DEL_KEY = new System.IntPtr(0x2E);
+
+        #endregion
     }
 }

@@ -12,5 +12,7 @@ namespace ScopeCommon
         Linear  = 0,
 
         Logarithmic = 1,
+
+        AverageOfSegments = 2,
     }
 }

@@ -81,5 +81,7 @@ namespace ScopeCommon
         /// This is a flag which indicates whether this channel's checkbox is checked or not.
         /// </summary>
         public bool Enabled { get; set; }
+
+        public bool YAxisInverted { get; set; }
     }
 }

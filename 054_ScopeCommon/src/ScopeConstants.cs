@@ -24,6 +24,10 @@ namespace ScopeCommon
 	{
         None,
         Byte16,
-        Byte32
+        Byte32,
+        TEXT = None,
+        Float,
+        Integer,
+        Short
     }
 }

@@ -86,5 +86,7 @@ namespace ScopeCommon
         public int MaxTriggerParameter { get; set; }
 
         public int MaxChannelParameter { get; set; }
+
+        public bool PerformanceCursorSupported { get; set; }
     }
 }

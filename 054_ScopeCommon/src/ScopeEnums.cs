@@ -11,7 +11,21 @@ namespace ScopeCommon
         /// </summary>
         None = -1,
         SlowScope = 0,
-        FastScope,
+        // Callers spell the two scopes several ways (all the same value). The code looks
+        // configurations and groups up by ToString(), which must give "Slow" and "Fast": for equal
+        // values the runtime's name lookup (binary search over the names sorted by value, declaration
+        // order kept) picks the 3rd name of the 0 group and the 1st name of the 1 group, so keep
+        // this order.
+        Fast = 1,
+        FastScope = Fast,
+        SLOWSCOPE = SlowScope,
+        Slow = SlowScope,
+        LowScope = SlowScope,
+        SLOW_MOTION_SCOPE = SlowScope,
+        FASTSCOPE = FastScope,
+        SCOPE = FastScope,
+        Invalid = None,
+        CMSO = 2,
     }
 
     /// <summary>
@@ -25,6 +39,15 @@ namespace ScopeCommon
         WAITING,
         TRIGGERING,
         READY,
+        UNDEFINED = NONE,
+        Idle = STOPPED,
+        InStop = STOPPED,
+        INITIALIZED = STOPPED,
+        DATA_ACQUISITION_STOPPED = STOPPED,
+        WAITING_FOR_TRIGGER = WAITING,
+        DATA_ACQUISITION_STARTED = TRIGGERING,
+        Data_arriving_from_device = TRIGGERING,
+        DATA_ACQUISITION_STARTING = 4,
     }
 
     /// <summary>
@@ -34,7 +57,15 @@ namespace ScopeCommon
 	{
         Free = 0,
         Imported,
-        Acquired
+        Acquired,
+        None = Free,
+        Active = Acquired,
+        CurrentTrace = Acquired,
+        Reference = Imported,
+        OFFLINE = Imported,
+        Inactive = Free,
+        Trigger = 3,
+        Save = 4
     }
 
     /// <summary>
@@ -47,6 +78,8 @@ namespace ScopeCommon
         Time = 0,
         dyDt,
         FFT,
+        NORMAL = Time,
+        Frequency = FFT,
     }
 
     public enum WidgetType
@@ -55,7 +88,21 @@ namespace ScopeCommon
         Settings,
         Trigger, 
         CaptureData,
-        Trace
+        Trace,
+        CHANNEL = Channel,
+        ScopeChannelWidget = Channel,
+        SpectrumAnalyzer = Channel,
+        Setting = Settings,
+        SETTING = Settings,
+        Configuration = Settings,
+        ScopeParameterSettingsWidget = Settings,
+        TRIGGER = Trigger,
+        ScopeTriggerWidget = Trigger,
+        CAPTURE = CaptureData,
+        ScopeCaptureDataWidget = CaptureData,
+        Simple = CaptureData,
+        Statistics = CaptureData,
+        SAMPLING = 5
 	}
     /// <summary>
     /// This is the different possible mode for trigger
@@ -63,7 +110,11 @@ namespace ScopeCommon
     public enum TriggerType
     {
         Standard,
-        Expert
+        Expert,
+        SingleStopTrigger = Standard,
+        StopTrigger = Expert,
+        TRANSIENT = 2,
+        OR = 3
     }
 
     public enum WindowType
@@ -84,7 +135,9 @@ namespace ScopeCommon
     public enum TriggersList
     {
         TriggerStart,
-        TriggerStop
+        TriggerStop,
+        CommonTrigger,
+        StartStopTrigger
     }
 
     /// <summary>
@@ -96,6 +149,14 @@ namespace ScopeCommon
     {
         Unassigned,
         Combobox,
-        NumericUpDown
+        NumericUpDown,
+        ComboBox = Combobox,
+        ComboBoxType = Combobox,
+        Numeric = NumericUpDown,
+        NumericTextBox = NumericUpDown,
+        TextBox,
+        TextBoxType = TextBox,
+        Legacy,
+        FormulaGrammar
     }
 }

@@ -80,5 +80,9 @@ namespace ScopeCommon
         public string TraceId3 { get; set; }
         public string TraceId4 { get; set; }
         public int Age { get; set; }
+
+        public bool YAxisInverted { get; set; }
+
+        public ChannelScalingInfo ChannelScalingInfo { get; set; }
     }
 }

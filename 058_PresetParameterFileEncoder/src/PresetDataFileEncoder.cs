@@ -1,4 +1,5 @@
 using ParametersManager.Architecture;
+using CRC32 = CommonDtmShared.CRC32;
 using ParametersManager.Descriptors.DataTypes;
 using ParametersManager.Descriptors.DataTypes.Enums;
 using ParametersManager.Descriptors.DataTypes.Mixed;

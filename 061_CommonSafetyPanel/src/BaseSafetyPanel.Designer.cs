@@ -1,6 +1,6 @@
 namespace CommonSafetyPanel
 {
-    using GUILibraryInterfaces.Common.PropertyModel;
+    using static GUILibraryInterfaces.Common.PropertyModel;
     partial class BaseSafetyPanel
     {
         /// <summary> 

@@ -1,6 +1,5 @@
 namespace CommonSafetyPanel
 {
-    using CommonDtmPanels.Personalisation;
     using CommonDtmShared;
     using CommonDtmShared.SafetyModule;
     using CommonSafetyPanel.Properties;

@@ -5,7 +5,6 @@ using HMIDeviceLibrary.SketchView;
 using System.ComponentModel;
 using GUILibraryInterfaces.UIPresenter;
 using System.Drawing;
-using GUILibraryInterfaces.Common.PropertyModel;
 using UIMessagesLibrary.UISpecificMessages;
 using KernelInterfaces.Techno;
 using CommonSafetyPanel.Properties;

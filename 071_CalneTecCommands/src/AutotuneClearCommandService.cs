@@ -1,7 +1,6 @@
 namespace CalneTec.Commands
 {
     using ArchitectureLayer.Architecture;
-    using ArchitectureLayer.Log;
     using ArchitectureLayer.Services;
     using RENLAVO.SysDev.Architecture;
     using DriveTransportServices;

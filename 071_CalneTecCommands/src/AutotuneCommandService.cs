@@ -2,7 +2,6 @@ namespace CalneTec.Commands
 {
     using ArchitectureLayer.Architecture;
     using ArchitectureLayer.Services;
-    using ArchitectureLayer.Log;
     using RENLAVO.SysDev.Architecture;
     using DriveTransportServices;
 

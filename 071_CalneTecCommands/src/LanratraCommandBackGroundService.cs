@@ -3,9 +3,8 @@ namespace CalneTec.Commands
     using System.Collections;
     using System.Globalization;
     using ArchitectureLayer.Architecture;
-    using ArchitectureLayer.Log;
     using DD.ProtMgr.Architecture;
-    using DriveTransportServices;
+    using DriveTransportTypes = DriveTransportServices.DriveTransportTypes;
     using ParametersManager.Architecture;
     using ParametersManager.Valorizations.Attributes;
     using ParametersManager.Valorizations.Model;

@@ -1,13 +1,11 @@
 namespace CalneTec.Commands
 {
     using ArchitectureLayer.Architecture;
-    using ArchitectureLayer.Log;
     using ArchitectureLayer.Services;
     using DD.ProtMgr.Architecture;
     using RENLAVO.SysDev.Architecture;
     using DriveTransportServices;
     using ParametersManager.Valorizations.Attributes;
-    using ParametersManager.Valorizations.Containers;
     using ParametersManager.Architecture;
     using ParametersManager.Valorizations.Model;
 

@@ -2,7 +2,6 @@ namespace CalneTec.Commands
 {
     using ArchitectureLayer.Architecture;
     using ArchitectureLayer.Architecture.ElementsProvider;
-    using ArchitectureLayer.Log;
     using DD.ProtMgr.Architecture;
     using RENLAVO.SysDev.Architecture;
 

@@ -1,9 +1,7 @@
 namespace CalneTec.Commands
 {
     using ArchitectureLayer.Architecture;
-    using ArchitectureLayer.Log;
     using ParametersManager.Architecture;
-    using ProtocolsManager.Commands;
 
     /// <summary>
     /// This services read and write the ATV31 command value from the local csm

@@ -1,10 +1,8 @@
 namespace CalneTec.Commands
 {
     using ArchitectureLayer.Architecture;
-    using ArchitectureLayer.Log;
     using RENLAVO.SysDev.Architecture;
     using ParametersManager.Valorizations.Attributes;
-    using ProtocolsManager.Commands;
 
     /// <summary>
     /// This service handle the device visual localization command.

@@ -6,7 +6,6 @@ namespace CalneTec.Commands
     using RENLAVO.SysDev.Architecture;
     using ParametersManager.Architecture;
     using ParametersManager.Valorizations.Attributes;
-    using ParametersManager.Valorizations.Containers;
     using ParametersManager.Valorizations.Model;
 
     /// <summary>

@@ -3,7 +3,6 @@ namespace CalneTec.Commands
     using ArchitectureLayer.Architecture;
     using ParametersManager.Architecture;
     using ParametersManager.Valorizations.Attributes;
-    using ProtocolsManager.Commands;
 
     /// <summary>
     /// This services process the forward command.

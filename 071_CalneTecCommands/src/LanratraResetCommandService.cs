@@ -4,7 +4,6 @@ namespace CalneTec.Commands
     using RENLAVO.SysDev.Architecture;
     using ParametersManager.Architecture;
     using ParametersManager.Valorizations.Attributes;
-    using ProtocolsManager.Commands;
 
     /// <summary>
     /// This services process the reset command.

@@ -1,11 +1,9 @@
 namespace CalneTec.Commands
 {
     using ArchitectureLayer.Architecture;
-    using ArchitectureLayer.Log;
     using RENLAVO.SysDev.Architecture;
     using ParametersManager.Architecture;
     using ParametersManager.Valorizations.Attributes;
-    using ProtocolsManager.Commands;
 
     /// <summary>
     /// This services process the reverse command.

@@ -15,11 +15,8 @@ namespace Operate.HMI
     using DD.FM.Architecture;
     using GUILibraryInterfaces.FunctionalPanel;
     using GUILibraryInterfaces.DialogBox;
-    using GUILibraryInterfaces.WidgetExplorer;
     using GUILibraryInterfaces.FunctionalPanel;
     using KernelInterfaces.Architecture;
-    using KernelInterfaces.ElementsKeeper;
-    using Microsoft.VisualBasic.PowerPacks;
     using Operate.Common;
     using Operate.Common.IDs;
     using Operate.HMI.Properties;

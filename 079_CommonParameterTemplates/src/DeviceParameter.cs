@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Globalization;
 using ArchitectureLayer.Services;
 using ParametersManager.Descriptors.Parameters;
-using ParametersManager.Sync.Guided;
 using ParametersManager.Valorizations.Attributes;
 
 namespace CommonParameterTemplates

@@ -1,6 +1,6 @@
 namespace DeviceView.TabsPanel.MonitoringPanel
 {
-    public class MonitoringPanel : ExtGUILibrary.Panels.TreeViewScreenPanel
+    public class MonitoringPanel : CommonFmkHmiLib.TreeViewScreenPanel.TreeViewScreenPanel
     {
         #region Delegates
         private delegate void InvokeDisplayPanel( GUILibraryInterfaces.BaseClassContainer.IPanelContainer panelToDisplay );
@@ -136,8 +136,8 @@ namespace DeviceView.TabsPanel.MonitoringPanel
             this.mainColor = notSynchronizedMainColor;
             this.darkColor = notSynchronizedDarkColor;
 
-            this.OnNodeSelected += new ExtGUILibrary.Panels.TreeViewScreenPanel.OnNodeSelectedEventHandler(this.MonitoringPanel_OnNodeSelected);
-            this.OnNodeClicked += new ExtGUILibrary.Panels.TreeViewScreenPanel.OnNodeClickedEventHandler(this.MonitoringPanel_OnNodeClicked);
+            this.OnNodeSelected += new CommonFmkHmiLib.TreeViewScreenPanel.TreeViewScreenPanel.OnNodeSelectedEventHandler(this.MonitoringPanel_OnNodeSelected);
+            this.OnNodeClicked += new CommonFmkHmiLib.TreeViewScreenPanel.TreeViewScreenPanel.OnNodeClickedEventHandler(this.MonitoringPanel_OnNodeClicked);
         }
         #endregion //Initialize Components
 
@@ -240,7 +240,7 @@ namespace DeviceView.TabsPanel.MonitoringPanel
             panelToDisplay.BuildLayout("");
         }
 
-        private void MonitoringPanel_OnNodeSelected( ExtGUILibrary.Controls.Syncfusion.ExtPSTreeView.ExtPSTreeView trView , Syncfusion.Windows.Forms.Tools.TreeNodeAdv selectedNode , GUILibraryInterfaces.BaseClassContainer.IPanelContainer panel )
+        private void MonitoringPanel_OnNodeSelected( CommonFmkHmiLib.Controls.ExtPSTreeView.ExtPSTreeView trView , Syncfusion.Windows.Forms.Tools.TreeNodeAdv selectedNode , GUILibraryInterfaces.BaseClassContainer.IPanelContainer panel )
         {
             // Selecting the current panel again skips hiding, so it is only refreshed and
             // recoloured.
@@ -252,7 +252,7 @@ namespace DeviceView.TabsPanel.MonitoringPanel
             ShowOrRefreshPanel(panel);
             UpdatePanelColors(panel);
         }
-        private void MonitoringPanel_OnNodeClicked( ExtGUILibrary.Controls.Syncfusion.ExtPSTreeView.ExtPSTreeView trView , Syncfusion.Windows.Forms.Tools.TreeNodeAdv clickedNode , GUILibraryInterfaces.BaseClassContainer.IPanelContainer panel )
+        private void MonitoringPanel_OnNodeClicked( CommonFmkHmiLib.Controls.ExtPSTreeView.ExtPSTreeView trView , Syncfusion.Windows.Forms.Tools.TreeNodeAdv clickedNode , GUILibraryInterfaces.BaseClassContainer.IPanelContainer panel )
         {
             // Only a click on the node that is already selected refreshes it. Clicks that change
             // the selection are handled by the node-selected event.

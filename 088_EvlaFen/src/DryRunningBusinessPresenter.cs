@@ -6,7 +6,7 @@ using UIMessagesLibrary.UISpecificMessages;
 using KernelInterfaces.Techno;
 using RENLAVO.SysDev.Architecture;
 using ArchitectureLayer;
-using CalveRen.MessageIds;
+using static CalveRen.MessageIds;
 
 namespace EvlaFen
 {

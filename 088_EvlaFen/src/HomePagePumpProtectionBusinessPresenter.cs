@@ -10,7 +10,7 @@
     using ParametersManager.Valorizations.Attributes.Enum;
     using UIMessagesLibrary.UISpecificMessages;
     using CalveRen;
-    using CalveRen.MessageIds.Actions;
+    using static CalveRen.MessageIds.Actions;
 	using RENLAVO.SysDev.Architecture;
     using ParametersManager.Valorizations;
 using ParametersManager.Services;

@@ -11,9 +11,15 @@ namespace CommonDtmShared
         public enum DialogBoxResult
         {
             CancelOrNo = 0,
+            Cancel = 0,
+            eCancel = 0,
             YesOrOK = 1,
+            OK = 1,
+            Ok = 1,
+            eOK = 1,
             Continue = 2,
-            Help = 3
+            Help = 3,
+            eBackdoorPassword = 4
         }
 
         public enum DialogBoxResultCustom
@@ -26,8 +32,11 @@ namespace CommonDtmShared
         public enum DialogMessageType
         {
             Information = 0,
+            DialogMessageSuccess = 0,
             Warning = 1,
-            Error = 2
+            DialogMessageConfirmation = 1,
+            Error = 2,
+            DialogMessageFail = 2
         }
         /// <summary>
         /// Values are fixed numbers, and serialized results carry the number, so renumbering
@@ -37,10 +46,16 @@ namespace CommonDtmShared
         public enum ModalResult
         {
             MrCancel = 0,
+            Cancel = 0,
             MrOk = 1,
+            Ok = 1,
+            OK = 1,
+            OkButton = 1,
+            Yes = 1,
             MrNone = 2,
             MrError = 3,
-            MrOkOem = 4
+            MrOkOem = 4,
+            ShowModifySettingsDlg = 4
         } ;
 
         [Serializable]

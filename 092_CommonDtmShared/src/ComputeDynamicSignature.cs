@@ -5,7 +5,6 @@ using System.Security.Cryptography;
 using System.Collections.Generic;
 using CommonDtmShared.Ethernet;
 using UIMessagesLibrary.UIBaseMessages;
-using UIMessagesLibrary.Common;
 
 namespace CommonDtmShared
 {

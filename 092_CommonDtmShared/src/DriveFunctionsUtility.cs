@@ -6,11 +6,7 @@ using System.Windows.Forms;
 using System.Windows;
 using System.Collections;
 using System.Runtime.InteropServices;
-using Enumerators;
 using CommonParameterTemplates;
-using SystemDeviceHelper;
-using DeviceParameterFileHelper;
-using FunctionsManager;
 using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;
@@ -26,7 +22,7 @@ namespace CommonDtmShared
     /// brick's protocol layer. Each method goes through the "DeviceParameters" model of the brick
     /// it is given, and holds no state of its own.
     /// </summary>
-    public class DriveFunctionsUtility
+    public partial class DriveFunctionsUtility
     {
         private const string ReadObjectsActionID = "ReadObjects";
         /// <summary>

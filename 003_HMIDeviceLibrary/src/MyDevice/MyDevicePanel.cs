@@ -13,7 +13,6 @@ using UIMessagesLibrary.UISpecificMessages;
 using GUILibraryInterfaces;
 using GUILibraryInterfaces.BaseClassContainer;
 using GUILibraryInterfaces.Common;
-using GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.FunctionalPanel;
 using GUILibraryInterfaces.UIPresenter;
 

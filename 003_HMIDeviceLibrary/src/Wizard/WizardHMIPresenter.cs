@@ -1,6 +1,5 @@
 using GUILibraryInterfaces.UIPresenter;
 using KernelInterfaces.Techno;
-using UIMessagesLibrary.CommonObjects;
 using UIMessagesLibrary.UISpecificMessages;
 
 namespace HMIDeviceLibrary.Wizard

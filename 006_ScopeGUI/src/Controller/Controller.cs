@@ -3,11 +3,8 @@ using System.Globalization;
 using System.Windows.Forms;
 
 using ArchitectureLayer.Architecture;
-using ArchitectureLayer.Providers;
 
 using GUILibraryInterfaces.DialogBox;
-using GUILibraryInterfaces.FunctionManagement;
-using GUILibraryInterfaces.MessageBoxManagement;
 using GUILibraryInterfaces.UIPresenter;
 
 using KernelInterfaces.Techno;

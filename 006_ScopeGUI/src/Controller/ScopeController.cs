@@ -29,7 +29,6 @@ using ScopeGUI.ScopeData;
 using ScopeGUI.Properties;
 
 using GUILibraryInterfaces.DialogBox;
-using ScopeGUI.LineModel.Parameters;
 
 namespace ScopeGUI.Controller
 {

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 
 using ArchitectureLayer.Architecture;
-using ArchitectureLayer.Managers;
 
 using GUILibraryInterfaces.DialogBox;
 using GUILibraryInterfaces.UIPresenter;
@@ -26,6 +25,7 @@ using ScopeGUI.Controller;
 using ScopeGUI.IView;
 using ScopeGUI.ScopeData;
 using ScopeGUI.Services;
+using DialogResult = System.Windows.Forms.DialogResult;
 
 using UIMessagesLibrary.UISpecificMessages;
 

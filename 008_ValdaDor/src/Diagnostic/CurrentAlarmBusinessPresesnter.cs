@@ -6,7 +6,6 @@ using ParametersManager.Architecture;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;
-using ParametersManager.Valorizations.Extensions;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;
 using ValdaDor.Properties;

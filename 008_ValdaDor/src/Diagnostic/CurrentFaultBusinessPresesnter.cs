@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using DD.Kernel;
 using ParametersManager.Architecture;
 using FortisParametersManager;
 using ParametersManager.Valorizations.Model;
@@ -9,10 +8,8 @@ using DiagnosticCommon;
 using CommonParametersManager;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
-using ParametersManager.Valorizations.Extensions;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Groups;
-using ParametersManager.Valorizations.Menus;
 using ParametersManager.Valorizations.Parameters;
 using ValdaDor.Properties;
 

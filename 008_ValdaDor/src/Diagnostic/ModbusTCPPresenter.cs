@@ -7,7 +7,7 @@ using GUIDeviceLibrary.SketchView.Attributes;
 using KernelInterfaces.Techno;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;
-using ParametersManager.Valorizations.Models;
+using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;
 using System;
 using System.Collections.Generic;

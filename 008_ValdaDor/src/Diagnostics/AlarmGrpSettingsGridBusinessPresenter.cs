@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using ArchitectureLayer.Services;
-using ArchitectureLayer.Services.Exceptions;
 using CommonFmkBusinessLib.FlatGrid;
 using RENLAVO.SysDev.Architecture;
 using FortisDriveCommon;

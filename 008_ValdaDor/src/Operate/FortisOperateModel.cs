@@ -7,7 +7,6 @@ using System.Linq;
 using Operate.Common;
 using Operate.Model;
 using ParametersManager.Descriptors.DataTypes;
-using ParametersManager.Operates.ParameterManipulators;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Attributes.Enum;

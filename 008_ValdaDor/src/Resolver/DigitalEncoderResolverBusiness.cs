@@ -1,7 +1,6 @@
 using CommonDtmPresenter.ParameterLayout.DigitalEncoder;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
-using ProtocolsManager.DatabaseProtocolServices;
 using RENLAVO.SysDev;
 
 namespace ValdaDor.Resolver

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using KernelDebugAndTrace;
-using UIInterfaces;
 using K = KernelInterfaces.Techno;
 using UIMessagesLibrary;
 using CommonDtmPresenter.Common;
@@ -13,7 +11,6 @@ using CommonDtmShared.UnitCustomization;
 using KernelInterfaces.Techno;
 using PA = ParametersManager.Architecture;
 using SPC = ArchitectureLayer;
-using ProtocolsManager.DatabaseProtocolServices;
 using RENLAVO.SysDev.Architecture;
 using ParametersManager.Services;
 using ArchitectureLayer.Services;

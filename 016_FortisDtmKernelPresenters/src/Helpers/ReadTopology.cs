@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using ParametersManager.Descriptions;
 using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Valorizations.Attributes;
 using RENLAVO.SysDev.Architecture;
-using ParametersManager.Descriptions.Parameters;
 using FortisDtmKernelPresenters.Properties;
 using ArchitectureLayer.Architecture;
 

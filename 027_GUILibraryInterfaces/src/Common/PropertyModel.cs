@@ -82,7 +82,14 @@ namespace GUILibraryInterfaces.Common
         public enum OperationValue
         {
             NoOperation,
-            NOT
+            NOT,
+            None = NoOperation, NONE = NoOperation, _NULL_ = NoOperation,
+            Set, SET = Set, SetValue = Set, Assign = Set, SetStaticValue = Set,
+            Value, GetValue = Value, Get = Value, GetOperation = Value,
+            Unknown, UNKNOWN = Unknown,
+            Equal, Equals = Equal, EQUALS = Equal,
+            Show, DISPLAY = Show,
+            Custom, BackColor, Replaced, GreaterThan, ADD
         }
          
     }

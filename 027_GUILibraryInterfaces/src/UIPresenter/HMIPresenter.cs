@@ -394,7 +394,7 @@ namespace GUILibraryInterfaces.UIPresenter
         /// Method to prevent presenter deleting
         /// </summary>
         /// <param name="requests"></param>
-        protected UiResponseMessage[] SendRequestsSync(UiRequestMessage[] requests)
+        protected UiResponseMessage[] SendRequestsSync(params UiRequestMessage[] requests)
         {
             UiResponseMessage[] responseMessages = null;
 
@@ -537,7 +537,7 @@ namespace GUILibraryInterfaces.UIPresenter
 		/// </summary>
 		/// <param name="requests"></param>
 
-		protected void SendRequestAsync(UiRequestMessage[] requests)
+		protected void SendRequestAsync(params UiRequestMessage[] requests)
 		{
 			if (requests != null)
 			{

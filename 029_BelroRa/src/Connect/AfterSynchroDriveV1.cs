@@ -2,16 +2,13 @@ using System;
 using System.Linq;
 using ArchitectureLayer;
 using ArchitectureLayer.Services;
-using Basic;
 using CommonDtmShared;
 using CommonDtmShared.Protection;
 using CommonParametersManager;
-using CommonParametersManager.Helper;
 using DD.ProtMgr.Architecture;
 using RENLAVO.SysDev.Architecture;
 using DriveTransportServices.DriveTransportTypes;
 using KernelInterfaces.Architecture;
-using KernelInterfaces.Services.DTM;
 using ParametersManager.Valorizations.Attributes;
 
 namespace BelroRa.Connect

@@ -5,7 +5,6 @@ using DD.ProtMgr.Architecture;
 using RENLAVO.SysDev.Architecture;
 using KernelInterfaces.Architecture;
 using ParametersManager.Valorizations.Attributes;
-using ParametersManager.Valorizations.Typed;
 
 namespace BelroRa.Connect
 {

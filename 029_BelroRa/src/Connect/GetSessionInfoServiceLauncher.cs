@@ -3,7 +3,6 @@ using ArchitectureLayer.Services;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
 using ArchitectureLayer.Architecture.Attributes;
-using ParametersManager.Valorizations.Typed;
 using KernelInterfaces.Architecture;
 using RENLAVO.SysDev.Architecture;
 

@@ -10,9 +10,6 @@ using ParametersManager.Valorizations.Groups;
 using ParametersManager.Valorizations.Parameters;
 using System.Collections.Generic;
 using System.Linq;
-using DD.FunMgr.Architecture;
-using DD.FunMgr.Data;
-using DD.FunMgr.Utilities;
 
 namespace BelroRa.Connect
 {

@@ -7,7 +7,6 @@ using ParametersManager.Valorizations.Attributes.Enum;
 using ParametersManager.Valorizations.Attributes.Mixed;
 using CommonDtmShared.DeviceConfigurationCountersImpl;
 using ParametersManager.Valorizations.Parameters;
-using RENLAVO.SysDev.Architecture.DriverImplementation;
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Architecture.Attributes;
 using RENLAVO.SysDev.Architecture;

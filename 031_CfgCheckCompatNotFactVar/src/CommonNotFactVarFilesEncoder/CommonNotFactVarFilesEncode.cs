@@ -10,7 +10,7 @@ using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Valorizations.Files;
 
-namespace CommonNotFactVarFilesEncoder
+namespace CfgCheckCompatNotFactVarFilesEncoder
 {
     /// <summary>
     /// This enum is corresponding with file description

@@ -7,8 +7,6 @@ using System.Xml.XPath;
 using System.Xml;
 
 using ParametersManager.Valorizations;
-using ParametersManager.Valorizations.Values;
-using ParametersManager.Valorizations.Values.Facets;
 using ParametersManager.Valorizations.Groups;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;
@@ -19,7 +17,6 @@ using ParametersManager.Descriptors.DataTypes;
 
 using KernelInterfaces.Techno;
 
-using ArchitectureLayer.Common;
 using GUIManager.Architecture;
 using GUILibraryInterfaces.DataObjects.Common;
 
@@ -867,7 +864,7 @@ namespace CommonFmkBusinessLib.HierarchicalGrid
             {
                 IParametersManagerPort paramManagerPort = null;
                 // Find the param mgr port
-                ParametersManagerBrick[] absoluteChildPMBrickCollection = kernel.ElementsProvider.GetElements<ParametersManagerBrick>();
+                IList<ParametersManagerBrick> absoluteChildPMBrickCollection = kernel.ElementsProvider.GetElements<ParametersManagerBrick>();
                 foreach (ParametersManagerBrick pmbrick in absoluteChildPMBrickCollection)
                 {
                     if (pmbrick.parameterManagerPort.PMId == pmPortModelID)
@@ -1466,7 +1463,7 @@ namespace CommonFmkBusinessLib.HierarchicalGrid
             {
                 IParametersManagerPort paramManagerPort = null;
                 // Find the param mgr port
-                ParametersManagerBrick[] absoluteChildPMBrickCollection = kernel.ElementsProvider.GetElements<ParametersManagerBrick>();
+                IList<ParametersManagerBrick> absoluteChildPMBrickCollection = kernel.ElementsProvider.GetElements<ParametersManagerBrick>();
                 foreach (ParametersManagerBrick pmbrick in absoluteChildPMBrickCollection)
                 {
                     if (pmbrick.parameterManagerPort.PMId == pmPortModelID)

@@ -1,5 +1,4 @@
 using System;
-using Syncfusion.Windows.Forms.Chart;
 
 
 namespace Oscilloscope.Graph.Components

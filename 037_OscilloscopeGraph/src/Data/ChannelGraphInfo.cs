@@ -1,4 +1,3 @@
-using Syncfusion.Windows.Forms.Chart;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -20,6 +20,11 @@ namespace Oscilloscope.Graph.Data
         /// <summary>
         /// Oldest
         /// </summary>
-        Age4
+        Age4,
+        Current = Age1,
+        CurrentTrace = Age1,
+        ThirdTrace = Age2,
+        ForthTrace = Age3,
+        FifthTrace = Age4
     }
 }

@@ -5,7 +5,6 @@ using RENLAVO.SysDev.Architecture;
 using RENLAVO.SysDev.System;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations;
-using ParametersManager.Valorizations.Abstract;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Parameters;

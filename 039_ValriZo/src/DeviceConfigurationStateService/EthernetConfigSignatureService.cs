@@ -6,14 +6,11 @@ using FMP;
 using ParametersManager.Valorizations.Parameters;
 using DriveTransportServices.DriveTransportTypes;
 using ParametersManager.Valorizations.Groups;
-using DSU.Tools.SignatureCalculation;
 using System.Security.Cryptography;
 using DD.ProtMgr.Architecture;
 using RENLAVO.SysDev.Architecture;
-using DriveTransportServices.DriveTransportServices;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
-using StandardLanratraDevice.V1.CommunicationManagementV1;
 using CommonParameterTemplates;
 using ParametersManager.Valorizations.Configurations;
 

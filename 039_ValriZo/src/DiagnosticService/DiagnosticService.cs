@@ -6,7 +6,7 @@ using RENLAVO.SysDev.Architecture;
 using ValriZo.Common;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;
-using ParametersManager.Valorizations.Models;
+using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Groups;
 
 namespace ValriZo.DiagnosticService

@@ -4,7 +4,6 @@ using RENLAVO.SysDev.Architecture;
 using FMP.FileTransfert;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
-using DB = CommonDtmShared.Toolbox.Common;
 
 namespace ValriZo.Fault
 {

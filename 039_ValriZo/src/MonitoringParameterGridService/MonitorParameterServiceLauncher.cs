@@ -5,8 +5,6 @@ using RENLAVO.SysDev.Device;
 
 using ParametersManager.Valorizations.Groups;
 
-using Tools.DynamicComplexElement;
-using Tools.DynamicComplexElement.PathElement;
 
 using ValriZo.Common;
 

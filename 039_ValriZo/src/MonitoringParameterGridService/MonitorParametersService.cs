@@ -12,27 +12,8 @@ using ParametersManager.Architecture;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Groups;
-using ParametersManager.Valorizations.Lists;
 using ParametersManager.Valorizations.Parameters;
-using ParametersManager.Valorizations.Parameters.Blocks;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Scalars;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Scalars.Packeds;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Scalars.Packeds.Bytes;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Scalars.Packeds.Floats;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Scalars.Packeds.SignedIntegers;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Scalars.Packeds.UnsignedIntegers;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Table;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Table.Defaults;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Vectors;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Vectors.Bytes;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Vectors.Dates;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Vectors.Strings;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Vectors.Times;
 
-using Tools;
-using Tools.DynamicComplexElement;
-using Tools.DynamicComplexElement.PathElement;
 
 using ValriZo.Common;
 

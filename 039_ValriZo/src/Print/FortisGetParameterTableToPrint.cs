@@ -5,23 +5,7 @@ using RENLAVO.SysDev.Device;
 using RENLAVO.SysDev.DTMTools;
 
 using ParametersManager.Valorizations.Groups;
-using ParametersManager.Valorizations.Lists;
 using ParametersManager.Valorizations.Parameters;
-using ParametersManager.Valorizations.Parameters.Blocks;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Scalars;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Scalars.Packeds;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Scalars.Packeds.Bytes;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Scalars.Packeds.Floats;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Scalars.Packeds.SignedIntegers;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Scalars.Packeds.UnsignedIntegers;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Table;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Table.Defaults;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Vectors;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Vectors.Dates;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Vectors.Strings;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Vectors.Times;
-using ParametersManager.Valorizations.Parameters.Blocks.Datasets.Vectors.Bytes;
 
 
 

@@ -1,6 +1,5 @@
 using ArchitectureLayer.Services;
 using RENLAVO.SysDev.Architecture;
-using RENLAVO.SysDev.ProcessChannels;
 using ParametersManager.Descriptors.DataTypes;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;

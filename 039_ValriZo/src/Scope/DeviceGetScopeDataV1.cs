@@ -12,25 +12,16 @@ using DD.ProtMgr.Architecture;
 using DiagnosticsFileDecoder;
 using FMP.FileTransfert;
 using ValriZo.Common;
-using LanratraParametersManager.LanratraParameter;
-using Framework2.Common;
-using Framework2.Common.SutManager;
-using DriveTransportServices;
-using Operate.MonitoringServices;
+using DriveTransportTypes = DriveTransportServices.DriveTransportTypes;
 using ParametersManager;
 using ParametersManager.Architecture;
 using ParametersManager.Services;
 using ParametersManager.Valorizations.Attributes;
-using ParametersManager.Valorizations.Attributes.Dndu;
 using ParametersManager.Valorizations.Attributes.Enum;
 using ParametersManager.Valorizations.Attributes.Mixed;
-using ParametersManager.Valorizations.Attributes.PhyValue;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Parameters;
-using ParametersManager.Valorizations.Parameters.Component;
 using ProtocolsManager;
-using SystemDevice;
-using Tools;
 using RENLAVO.SysDev.Architecture;
 using ValriZo;
 using System.Globalization;
@@ -2164,7 +2155,7 @@ namespace ValriZo.Scope
 			IExtendedAttribute rawAttr = param.GetAttribute("Value");
 			if (rawAttr == null)
 				return retVal;
-			DataType dataType = rawAttr.DataType;
+			ParametersManager.Descriptors.DataTypes.IDataType dataType = rawAttr.DataType;
 
 			if (rawAttr is Int16EnumAttribute || rawAttr is Int16MixedAttribute ||
 				rawAttr is Int16Attribute)
@@ -2797,7 +2788,7 @@ namespace ValriZo.Scope
 			//Sampling time in µs
 			Double samplingtime = (Double)Ts / 1000;
 
-			LanratraScopeUtils serializer = new LanratraScopeUtils();
+			FortisScopeUtils serializer = new FortisScopeUtils();
 			bool isRegisterChannel = false;
 			UInt16 registerBitPosition = 0;
 			for (int index = 0; index < this.fastChannelsParameters.Count; index++)
@@ -2836,7 +2827,7 @@ namespace ValriZo.Scope
 								if (interpreter.Channels[chIdx].Config.LogicalAdress == moadRaddress)
 								{
 									UInt32[] scopeData = interpreter.Channels[chIdx].Points;
-									ScopeTriggerConfiguration triggersConfig = interpreter.TriggerConfiguration;
+									ScopeDataInterpreter.Trigger triggersConfig = interpreter.TriggerConfiguration;
 
 									List<String> rawValues = new List<string>();
 									Boolean isSigned = serializer.IsAttributeSigned(displayAttr);

@@ -1,12 +1,10 @@
 using ValriZo.Properties;
 using ArchitectureLayer.Architecture;
-using ArchitectureLayer.Resources;
 using ArchitectureLayer.Services;
 using RENLAVO.SysDev.Architecture;
 using RENLAVO.SysDev.Scope.ScopeInterface;
 using FilesManager;
 using FortisParametersManager;
-using Operate.MonitoringServices;
 using ParametersManager.Architecture;
 using ParametersManager.Descriptors.DataTypes;
 using ParametersManager.Descriptors.DataTypes.Enums;
@@ -15,15 +13,12 @@ using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Groups;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;
-using ParametersManager.Valorizations.Values;
+using ParametersManager.Valorizations;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.Text;
-using Tools;
-using Tools.Progress;
-using Tools.Serializers;
 
 namespace ValriZo.Scope
 {

@@ -9,23 +9,18 @@ namespace CommonDtmFunctions.Autotune
     using CommonDtmFunctions.Properties;
     using CommonDtmShared.Common;
     using CommonDtmShared.PanelBuilder;
-    using CommonDtmShared.Services.CommParameterEnums;
+    using static CommonDtmShared.Services.CommParameterEnums;
     using DD.FM.Architecture;
     using RENLAVO.SysDev.Architecture;
     using RENLAVO.SysDev.Device;
     using FM = DD.FM;
     using ParametersManager.Architecture;
-    using ParametersManager.ModelBuilder;
-    using ParametersManager.ModelBuilder.ModelBuilder;
     using ParametersManager.Services;
     using ParametersManager.Valorizations;
     using ParametersManager.Valorizations.Attributes;
     using ParametersManager.Valorizations.Configurations;
-    using ParametersManager.Valorizations.GroupBoxes;
     using ParametersManager.Valorizations.Model;
     using ParametersManager.Valorizations.Parameters;
-    using ParametersManager.Valorizations.Subsets.AccessLevel;
-    using static CommonDtmShared.Services.CommParameterEnums.ParameterEnums;
 
     #endregion
 

@@ -5,7 +5,6 @@ using ArchitectureLayer.Architecture.Attributes;
 using RENLAVO.SysDev.Architecture;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Parameters;
-using ParametersManager.Architecture.Services;
 using ArchitectureLayer.Services;
 
 using DriveTransportServices.DriveTransportTypes;

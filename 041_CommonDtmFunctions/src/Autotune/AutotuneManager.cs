@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DeviceMessageDialogBox.Services;
 using ArchitectureLayer.Services;
 using ParametersManager.Architecture;
 using RENLAVO.SysDev.Architecture;
-using ParametersManager.Architecture.Services;
 using ParametersManager.Valorizations.Attributes;
 using DD.FM;
-using FunctionsManager.Architecture;
 using ArchitectureLayer.Architecture.Attributes;
 using System.Globalization;
 using CommonDtmShared.PleaseWaitDialogBox;

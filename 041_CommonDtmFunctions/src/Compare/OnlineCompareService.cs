@@ -11,7 +11,6 @@ using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;
-using ParametersManager.Valorizations.Subsets.AccessLevel;
 
 namespace CommonDtmFunctions.Compare
 {

@@ -12,12 +12,12 @@ namespace CommonDtmFunctions.DiagnosticServices
 	using ArchitectureLayer.Services;
 	using PMValuations = ParametersManager.Valorizations;
 	using CommonDtmFunctions.Properties;
-	using CommonDtmShared.CommonEnums;
+	using static CommonDtmShared.CommonEnums;
     using System.Windows.Forms;
     using CommonDtmShared;
-    using DriveTransportServices;
+    using DriveTransportTypes = DriveTransportServices.DriveTransportTypes;
     using System.Collections.Generic;
-    using CommonDtmShared.Services.CommParameterEnums;
+    using static CommonDtmShared.Services.CommParameterEnums;
     using ParametersManager.Valorizations.Attributes;
     using CommonDtmShared.PanelBuilder;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Services;
 using CommonDtmFunctions.Properties;
-using CommonDtmShared.CommonEnums;
+using CommonEnums = CommonDtmShared.CommonEnums;
 using CommonDtmShared.FactorySettings;
 using DD.FM;
 using DD.FM.Architecture;

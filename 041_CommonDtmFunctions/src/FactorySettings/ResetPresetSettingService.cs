@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Services;
 using CommonDtmFunctions.Properties;
-using CommonDtmShared.CommonEnums;
 using DD.FM;
 using DD.FM.Architecture;
 using RENLAVO.SysDev.Architecture;

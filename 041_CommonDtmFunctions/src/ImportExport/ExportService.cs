@@ -7,7 +7,6 @@ using System.Text;
 using ArchitectureLayer.Architecture;
 using CommonDtmFunctions.Properties;
 using CommonDtmShared;
-using CommonDtmShared.ArchitectureExtentions.Parameters;
 using CommonDtmShared.Common;
 using CommonDtmShared.FactorySettings;
 using CommonParametersManager;

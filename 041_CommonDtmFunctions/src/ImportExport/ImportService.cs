@@ -16,7 +16,6 @@ using DD.FM;
 
 using ParametersManager.Valorizations;
 using ParametersManager.Services;
-using ParametersManager.ComplexTypes;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
@@ -30,7 +29,6 @@ using CommonParametersManager;
 using ArchitectureLayer.Services;
 using ArchitectureLayer.Architecture;
 
-using PacketInformation;
 
 using FMP.FileTransfert;
 
@@ -38,7 +36,6 @@ using Ionic.Zip;
 
 using GUILibraryInterfaces.DialogBox;
 
-using CommonDtmShared.Common.CommonStructures;
 using CommonDtmShared.Common;
 
 using CommonDtmFunctions.Properties;

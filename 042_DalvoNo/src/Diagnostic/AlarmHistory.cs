@@ -8,7 +8,6 @@ using DalvoNo.Properties;
 using GUILibraryInterfaces.UIPresenter;
 using DiagnosticPanel.Panels;
 using DiagnosticCommon;
-using KernelInterfaces.Common.Attributes;
 using GUILibraryInterfaces.BaseClassContainer;
 using UIMessagesLibrary.UISpecificMessages;
 using KernelInterfaces.Techno;

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UIMessagesLibrary.UISpecificMessages;
 using GUILibraryInterfaces.Common;
-using GUILibraryInterfaces.Common.HMItagMapper;
-using GUILibraryInterfaces.Common.Enumeration;
 using GUILibraryInterfaces.BaseClassContainer;
 using KernelInterfaces.Techno;
 using DiagnosticCommon;

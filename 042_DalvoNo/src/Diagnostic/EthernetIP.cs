@@ -1,9 +1,7 @@
 using System.Windows.Forms;
 using DalvoNo.Properties;
 using GUILibraryInterfaces.Common;
-using GUILibraryInterfaces.Common.HMItagMapper;
 using GUILibraryInterfaces.UIPresenter;
-using KernelInterfaces.Common.Attributes;
 using KernelInterfaces.Techno;
 using System.ComponentModel;
 using DiagnosticPanel.Panels;

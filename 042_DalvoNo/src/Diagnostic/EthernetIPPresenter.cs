@@ -1,7 +1,5 @@
 using UIMessagesLibrary.UISpecificMessages;
 using GUILibraryInterfaces.Common;
-using GUILibraryInterfaces.Common.HMItagMapper;
-using GUILibraryInterfaces.Common.Enumeration;
 using GUILibraryInterfaces.BaseClassContainer;
 using KernelInterfaces.Techno;
 using DiagnosticCommon;

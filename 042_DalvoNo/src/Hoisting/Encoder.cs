@@ -1,7 +1,4 @@
-using AttributeMgmt = GUILibraryInterfaces.Common.AttributeManagement;
 using CommonDtm = CommonDtmPanels.Common.SketchViewCommonPanel;
-using GUILibraryInterfaces.Common.PropertyModel;
-using GUILibraryInterfaces.GUIItemModels;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -9,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using static CalveRen.CalveRen;
 using System.ServiceModel;
-using NotifyUIMsg = UIMessagesLibrary.NotifyUIMessages;
 using CommonDtmShared.Common;
 
 namespace DalvoNo.Hoisting

@@ -2,12 +2,8 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using CommonDtmPanels.Common;
-using CommonDtmPanels.PanelTabs;
 using CommonDtmShared.Common;
 using DalvoNo.Properties;
-using GUILibraryInterfaces.Common.CustomEvents;
-using GUILibraryInterfaces.Common.ParameterModel;
-using GUILibraryInterfaces.Common.PropertyModel;
 
 namespace DalvoNo.Hoisting
 {

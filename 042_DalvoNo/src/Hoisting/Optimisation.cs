@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using CommonDtmPanels.Common;
 using CommonDtmShared.Common;
 using DalvoNo.Properties;
-using GUILibraryInterfaces.Common.PropertyModel;
 
 namespace DalvoNo.Hoisting
 {

@@ -1,10 +1,8 @@
 using CommonDtmPanels.Common;
 using CommonDtmShared.Common;
-using DeviceView.TabsPanel.PanelBase;
 using DalvoNo.Helpers;
 using System;
 using System.Windows.Forms;
-using StringHelper = CommonDtmShared.Helpers.StringHelper;
 
 
 namespace DalvoNo.MotorControl

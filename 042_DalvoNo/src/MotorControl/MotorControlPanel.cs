@@ -4,8 +4,6 @@ using HMIDeviceLibrary.SketchView;
 using HMIDeviceLibrary;
 using GUILibraryInterfaces.UIPresenter;
 using CommonDtmPanels.Common;
-using KernelInterfaces.Hmi;
-using KernelInterfaces.Common.DataModel;
 
 namespace DalvoNo.MotorControl
 {

@@ -6,9 +6,7 @@ using System.Windows.Forms;
 using DalvoNo.Export;
 using DalvoNo.Properties;
 using GUILibraryInterfaces.UIPresenter;
-using HMIDeviceLibrary.SketchView.HMIControls;
 using UIMessagesLibrary.UISpecificMessages;
-using Syncfusion.Windows.Forms.Chart;
 
 namespace DalvoNo.PumpFunctions
 {

@@ -10,7 +10,7 @@ using UIMessagesLibrary.UISpecificMessages;
 using Syncfusion.Drawing;
 using Syncfusion.Windows.Forms.Chart;
 using HMIDeviceLibrary.SketchView;
-using CalveRen.MessageIds.Actions;
+using static CalveRen.MessageIds.Actions;
 
 namespace DalvoNo.PumpFunctions
 {

@@ -1,4 +1,3 @@
-using DeviceView.TabsPanel.DiagnosticPanel;
 using GUILibraryInterfaces.BaseClassContainer;
 using HMIDeviceLibrary.SketchView;
 using KernelInterfaces.Techno;

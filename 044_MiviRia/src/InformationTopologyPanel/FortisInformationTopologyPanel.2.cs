@@ -11,7 +11,6 @@ using GUILibraryInterfaces.UIPresenter;
 
 using CommonDtmShared.PanelBuilder;
 
-using CommonDtmPanels.PanelBuilder;
 
 using MiviRia.Properties;
 
@@ -20,7 +19,6 @@ using UIMessagesLibrary.UISpecificMessages;
 
 using KernelInterfaces.Techno;
 
-using CommonDtmPanels.Personalisation;
 
 using FortisDtmKernelPresenters;
 

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using MiviRia.Properties;
-using GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.FunctionalPanel;
 using GUILibraryInterfaces.UIPresenter;
 using System.ComponentModel;

@@ -4,10 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using GUILibrary.Controls.Syncfusion;
-using GUILibraryInterfaces.Attributes;
-using GUILibraryInterfaces.Attributes.Base;
 using GUILibraryInterfaces.BaseClassContainer;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.UIPresenter;
 using HMIDeviceLibrary.MyDevice;
 using KernelInterfaces.Techno;

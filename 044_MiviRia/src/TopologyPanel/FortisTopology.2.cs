@@ -6,10 +6,7 @@
 	using System.Windows.Forms;
 	using GUILibrary.Controls.WindowsForms;
 	using GUILibrary.Controls.WindowsForms.CollapsablePanel;
-	using GUILibraryInterfaces.UIEvents;
-	using FortisDtmKernel.Helpers;
 	using FortisDtmKernelPresenters.Helpers;
-	using FortisDtmKernel.Loggers;
 	using HMIDeviceLibrary.TopologyPanel;
 
 	namespace MiviRia.TopologyPanel

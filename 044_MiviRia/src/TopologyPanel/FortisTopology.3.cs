@@ -7,15 +7,11 @@ namespace MiviRia.TopologyPanel
     using System.Text.RegularExpressions;
     using System.Windows.Forms;
     using DD.FM;
-    using DD.FM.Architecture.SafetyParams;
-    using DD.FM.HMI.DisplayMessage;
+    using static DD.FM.Architecture.SafetyParams;
     using FortisDtmKernelPresenters.TopologyPanel;
     using GUIDeviceLibrary.SafetyPopup;
-    using GUILibrary.Common;
-    using GUILibraryInterfaces.Common.PropertyModel;
+    using static GUILibraryInterfaces.Common.PropertyModel;
     using HMIDeviceLibrary.TopologyPanel;
-    using UIMessagesLibrary.Messages.TopologyServicesMessages;
-    using UIMessagesLibrary.Messages.TopologyServicesMessages.KernelMessages;
     using Properties;
 
     public partial class FortisTopology : TopologyHMIPanel

@@ -9,7 +9,6 @@ using FortisDtmKernelPresenters.Helpers;
 using FortisDtmKernelPresenters.Utilities;
 using GUILibrary.Controls.WindowsForms.CollapsablePanel;
 using GUILibraryInterfaces;
-using GUILibraryInterfaces.Icons;
 using GUILibraryInterfaces.UIPresenter;
 using HMIDeviceLibrary.TopologyPanel;
 using System.Diagnostics;

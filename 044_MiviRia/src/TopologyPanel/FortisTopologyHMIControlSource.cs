@@ -1,7 +1,6 @@
 namespace MiviRia.TopologyPanel
 {
     using GUILibrary.Controls.WindowsForms.CollapsablePanel;
-    using GUILibraryInterfaces.CustomGridInterface;
     using HMIDeviceLibrary.TopologyPanel;
     using KernelInterfaces;
     using System;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Data;
 using GUILibrary.Controls.WindowsForms.CollapsablePanel;
 using HMIDeviceLibrary.SketchView;
-using GUILibraryInterfaces.CommonInterface;
 using UIMessagesLibrary.UISpecificMessages;
 using System.Drawing.Printing;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using SyroNix.Properties;
-using DeviceView.TabsPanel.DiagnosticPanel;
 using DiagnosticPanel.Panels;
 using DiagnosticCommon;
 using GUILibraryInterfaces.UIPresenter;

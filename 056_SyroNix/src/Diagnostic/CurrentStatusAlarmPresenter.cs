@@ -4,14 +4,8 @@ using GUILibraryInterfaces.UIPresenter;
 using HMIDeviceLibrary.SketchView;
 using KernelInterfaces.Techno;
 using UIMessagesLibrary.UISpecificMessages;
-using DeviceView.TabsPanel.DiagnosticPanel;
-using GUILibraryInterfaces.AssistantTypes;
-using GUILibraryInterfaces.CommandService;
-using HMIDeviceLibrary.PropertiesSupport;
-using GUILibrary.CommandService;
 using SyroNix.Properties;
 using DiagnosticCommon;
-using UIMessagesLibrary.UIPublishSubscribeMessages;
 using DiagnosticPanel.Panels;
 
 namespace SyroNix.Diagnostic

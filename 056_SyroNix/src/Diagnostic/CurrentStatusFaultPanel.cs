@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using DiagnosticCommon;
 using DiagnosticPanel.Panels;
 using SyroNix.Properties;
-using GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.UIPresenter;
 using UIMessagesLibrary.UISpecificMessages;
 using SyroNix.Diagnostic;

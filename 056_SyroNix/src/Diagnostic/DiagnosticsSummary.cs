@@ -1,5 +1,4 @@
 using SyroNix.Properties;
-using GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.UIPresenter;
 using HMIDeviceLibrary.SketchView;
 using System.Collections.Generic;

@@ -7,25 +7,14 @@ using System.Windows.Forms;
 using CommonFmkHmiLib.Controls.ExtPSGridGrouping;
 using GUILibraryInterfaces.UIPresenter;
 using GUILibraryInterfaces.BaseClassContainer;
-using Syncfusion.Windows.Forms.Grid;
 using System.Collections.Generic;
 using CommonFmkHmiLib.Controls.ExtPSGridGrouping.UIModel;
 using GUILibraryInterfaces.DataObjects;
-using GUILibraryInterfaces.Common.PropertyModel;
 using System.Linq;
 using GUILibraryInterfaces.Common;
 using GUILibraryInterfaces.DataObjects.Common;
-using Syncfusion.GridExcelConverter;
-using Syncfusion.Grouping;
-using Syncfusion.Windows.Forms.Grid.Grouping;
-using Syncfusion.Styles;
 using GUILibraryInterfaces.DataObjects.ExtPSGridGrouplingModel;
 using GUILibraryInterfaces.DataObjects.TreeViewScreenPanel;
-using cmd = GUILibraryInterfaces.DashBoardMenuPanel.FtmPerfCommandPresenter;
-using CommonFmkHmiLib.Controls.ExtPSGridGrouping.ContextOperations;
-using CommonFmkHmiLib.Controls.ExtPSGridGrouping.ContextOperations.AttributeSectionOperations;
-using Syncfusion.Windows.Forms.Grid;
-using Syncfusion.Shared;
 
 namespace CommonFmkHmiLib.HierarchicalGridPanel
 {

@@ -1,5 +1,5 @@
 using CommonDtmControls.CustomControls;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using HMIDeviceLibrary.src.Controls.CustomControls;
 using System.ComponentModel;
 using System.Drawing;

@@ -1,4 +1,4 @@
-using CommonDtmShared.CommonEnums;
+using static CommonDtmShared.CommonEnums;
 using HMIDeviceLibrary.src.Controls.CustomControls;
 using GUILibraryInterfaces.DialogBox;
 using System;

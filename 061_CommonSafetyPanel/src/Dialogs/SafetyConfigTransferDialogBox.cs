@@ -3,10 +3,10 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.DialogBox;
 using CommonDtmControls.CustomControls;
-using CommonDtmShared.CommonEnums;
+using static CommonDtmShared.CommonEnums;
 using CommonSafetyPanel.Properties;
 
 #endregion

@@ -1,9 +1,6 @@
 using CommonDtmPanels.Common;
 using CommonDtmShared.Common;
-using CommonDtmShared.Models;
-using CommonDtmShared.Models.CompoModel;
 using CommonDtmShared.SafetyModule;
-using CommonDtmShared.SafetyModule.ISL;
 using CommonSafetyPanel.Common;
 using CommonSafetyPanel.Properties;
 using System;

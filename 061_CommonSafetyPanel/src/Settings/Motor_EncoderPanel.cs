@@ -9,13 +9,9 @@ using System.Windows.Forms;
 using System.Collections.ObjectModel;
 using CommonSafetyPanel.Common;
 using System.Drawing;
-using CommonDtmPanels.ControlService;
-using CommonDtmShared.CustomDataTypes;
 using CommonDtmControls.CustomControls;
-using GUILibraryInterfaces.Common.PropertyModel;
-using CommonDtmShared.CommonEnums;
+using static CommonDtmShared.CommonEnums;
 using CommonDtmPanels.Common;
-using CommonDtmPanels.Services;
 
 namespace CommonSafetyPanel.Settings
 {

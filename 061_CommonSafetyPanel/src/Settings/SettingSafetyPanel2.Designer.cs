@@ -2,7 +2,6 @@
 
 using System.Windows.Forms;
 
-using GUILibraryInterfaces.Common.PropertyModel;
 using CommonSafetyPanel.Settings.Common;
 
 #endregion Using Directives

@@ -7,11 +7,8 @@ using System.Windows.Forms;
 using CommonSafetyPanel.Common;
 
 using GUILibraryInterfaces.BaseClassContainer;
-using GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.UIPresenter;
-using GUILibraryInterfaces.UserInterfaceMessageService;
 using CommonSafetyPanel.Settings.Common;
-using GUILibraryInterfaces.HMIDeviceLibrary;
 using CommonDtmShared;
 using System.Drawing;
 

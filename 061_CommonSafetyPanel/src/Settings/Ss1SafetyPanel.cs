@@ -2,7 +2,7 @@ using CommonDtmControls.CustomControls;
 using CommonDtmPanels.Common;
 using CommonDtmShared.Common;
 using CommonSafetyPanel.Common;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.UIPresenter;
 using System;
 using System.ComponentModel;

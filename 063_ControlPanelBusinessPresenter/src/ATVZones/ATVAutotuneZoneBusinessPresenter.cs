@@ -1,16 +1,11 @@
 using System;
 using System.Collections.Generic;
-using GUILibraryInterfaces.kernel;
-using GUILibraryInterfaces.Models;
-using ParametersManager.Valorizations.AttributesLibrary;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
-using BlueZone.BusinessPresenters;
 using KernelInterfaces.Techno;
 using GUILibraryInterfaces.UIPresenter;
 using UIMessagesLibrary.UISpecificMessages;
-using UIMessagesLibrary.UIGenericMessages;
 using DeviceView.ControlPanel.Architecture;
 using RENLAVO.SysDev.Architecture;
 using DeviceView.ControlPanel.Common;

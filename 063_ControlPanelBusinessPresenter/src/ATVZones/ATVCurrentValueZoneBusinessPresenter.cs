@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using GUILibraryInterfaces.kernel;
-using GUILibraryInterfaces.Models;
-using BlueZone.BusinessPresenters;
 using KernelInterfaces.Techno;
 using GUILibraryInterfaces.UIPresenter;
 using ControlPanelBusinessPresenter.BaseZone;

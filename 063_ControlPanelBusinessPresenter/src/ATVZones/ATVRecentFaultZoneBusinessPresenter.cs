@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ArchitectureLayer.ApplicationLayerInterfaces;
 using DeviceView.ControlPanel.Common;
 using ControlPanelBusinessPresenter.BaseZone;
 using KernelInterfaces.Techno;
 using UIMessagesLibrary.UISpecificMessages;
-using ParametersManagerInterfaces;
 
 namespace ControlPanelBusinessPresenter.ATVZones
 {

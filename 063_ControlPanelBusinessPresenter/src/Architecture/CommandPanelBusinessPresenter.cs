@@ -9,7 +9,6 @@ using ParametersManager.Valorizations.Attributes;
 using DeviceView.ControlPanel.Common;
 using RENLAVO.SysDev.Architecture;
 using DeviceView.ControlPanel.BaseZone;
-using DeviceView.ControlPanel.AddOn;
 
 namespace ControlPanelBusinessPresenter.Architecture
 {

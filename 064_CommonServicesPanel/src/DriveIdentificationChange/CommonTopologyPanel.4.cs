@@ -1,8 +1,6 @@
 namespace CommonServicesPanel.DriveIdentificationChange
 {
-    using CommonServicesPanel.DriveIdentificationChange.Properties;
     using CommonServicesPresenter.DriveIdentificationChange;
-    using CommonServicesPresenter.Resources;
     using GUILibrary.Controls.WindowsForms.CollapsablePanel;
     using HMIDeviceLibrary.SketchView;
     using System;

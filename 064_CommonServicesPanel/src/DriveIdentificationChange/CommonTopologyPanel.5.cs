@@ -8,7 +8,6 @@ using HMIDeviceLibrary.SketchView;
 using CommonDtmShared;
 using CommonServicesPresenter;
 using CommonServicesPanel.Properties;
-using GUILibrary;
 
 namespace CommonServicesPanel.DriveIdentificationChange
 {

@@ -7,7 +7,6 @@ using System.Diagnostics;
 using GUILibrary.Controls.WindowsForms.CollapsablePanel;
 using HMIDeviceLibrary.SketchView;
 using CommonServicesPresenter.DriveIdentificationChange;
-using UILibrary.Resources;
 using System.Reflection;
 
 namespace CommonServicesPanel.DriveIdentificationChange

@@ -3,7 +3,6 @@ using DD.FM.Architecture;
 using RENLAVO.SysDev.Architecture;
 using RENLAVO.SysDev.Device;
 using GUIManager.Architecture;
-using GUILibrary.Enum;
 
 namespace LanlaRix.Help
 {

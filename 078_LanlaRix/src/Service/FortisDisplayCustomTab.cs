@@ -2,17 +2,15 @@ namespace LanlaRix.Service
 {
     using System;
     using ArchitectureLayer.Architecture;
-    using ArchitectureLayer.Exceptions;
     using CommonDtmFunctions.CommonKernelFunctions;
     using CommonDtmFunctions.DiagnosticServices;
-    using CommonDtmShared.Services.CommParameterEnums;
+    using static CommonDtmShared.Services.CommParameterEnums;
     using RENLAVO.SysDev.Architecture;
     using FortisParametersManager;
     using ParametersManager.Valorizations.Attributes;
     using ParametersManager.Valorizations.Configurations;
     using ParametersManager.Valorizations.Groups;
     using ParametersManager.Valorizations.Parameters;
-    using UIMessagesLibrary.Diagnostics;
 
     /// <summary>
     /// Represents an instance of the Display Custom Tab service.

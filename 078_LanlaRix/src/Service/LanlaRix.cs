@@ -2,11 +2,7 @@ using System;
 
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Services;
-using ArchitectureLayer.Application;
-using ArchitectureLayer.Navigation;
 using UIMessagesLibrary;
-using ArchitectureLayer.Annotations;
-using ArchitectureLayer.GUIProvider;
 using CommonDtmFunctions.DiagnosticServices;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Model;

@@ -1,4 +1,4 @@
-using ExtGUILibrary.Panels;
+using CommonFmkHmiLib.HierarchicalGridPanel;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -185,7 +185,7 @@ namespace GUIDeviceLibrary.AlarmGroup
         {
             try
             {
-                ExtGUILibrary.Controls.Syncfusion.ExtPSGridGrouping.CellDescriptor cell = Grid.GetCell(e.TableCellIdentity);
+                var cell = Grid.GetCell(e.TableCellIdentity);
 
                 // Parameter rows with a ConditionTrigger turn red and bold while the trigger is
                 // true.

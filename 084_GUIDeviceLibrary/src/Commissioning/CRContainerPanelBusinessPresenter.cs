@@ -2,15 +2,13 @@ using System;
 using System.Linq;
 using System.Text;
 using UIMessagesLibrary.UISpecificMessages;
-using UIMessagesLibrary.UIMessages;
 using GUILibraryInterfaces.UIPresenter;
 using GUILibraryInterfaces.Common;
 using KernelInterfaces.Techno;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Model;
-using GUILibraryInterfaces.GUIView;
 using ParametersManager.Valorizations.Groups;
-using GUILibraryInterfaces.Common.CommonSharedLibrary;
+using static GUILibraryInterfaces.Common.CommonSharedLibrary;
 using DD.FM.Architecture;
 
 namespace GUIDeviceLibrary.Commissioning

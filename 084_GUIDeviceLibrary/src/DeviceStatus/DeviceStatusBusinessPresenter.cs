@@ -8,9 +8,8 @@ using KernelInterfaces.Techno;
 
 using ParametersManager.Architecture;
 
-using RENLAVO.SysDev.Architecture.Device;
 using UIMessagesLibrary;
-using ParametersManager.Valorizations.Models;
+using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Attributes;
 
 namespace GUIDeviceLibrary.DeviceStatus
@@ -97,7 +96,7 @@ namespace GUIDeviceLibrary.DeviceStatus
             if (pmBrick == null)
             {
                 pmBrick = this.kernel.ElementsProvider.GetElement(this.kernel.DomainId + "#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel") as ParametersManagerBrick;
-                Model model = pmBrick.parameterManagerPort.GetModel(_ENVIRONMENT_MODELID);
+                IModel model = pmBrick.parameterManagerPort.GetModel(_ENVIRONMENT_MODELID);
             }
             // This first call caches deviceStatusAttr and connexionAttr, which the subscription
             // check below depends on.

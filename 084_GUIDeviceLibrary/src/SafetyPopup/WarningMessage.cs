@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Security.Permissions;
 using System.ComponentModel;
 using System.Resources;
-using GUILibraryInterfaces.GuiConfigModel;
 using GUILibraryInterfaces.UIPresenter;
 using UIMessagesLibrary;
 using KernelInterfaces.Techno;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using ArchitectureLayer.Architecture.OSAL;
 using ArchitectureLayer.Architecture.Attributes;
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Services;
@@ -12,11 +11,9 @@ using DD.ProtMgr.Architecture;
 using RENLAVO.SysDev.Architecture;
 using BriraTix.Common.DialogBox;
 using CommonDtmShared.Protection;
-using CommonDtmShared.CommonReflexionServicesInterface;
 using System.Threading;
 using DriveTransportServices.DriveTransportTypes;
-using CommonDtmShared.CommonEnums;
-using CommonDtmShared.CommonModuleInterfaces;
+using static CommonDtmShared.CommonEnums;
 
 namespace BriraTix.Common
 {

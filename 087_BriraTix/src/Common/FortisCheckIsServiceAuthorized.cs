@@ -4,6 +4,7 @@ using System.Globalization;
 
 using DD.FM;
 using DD.FM.Architecture;
+using ArchitectureLayer.Services;
 using RENLAVO.SysDev.Architecture;
 using RENLAVO.SysDev.System;
 

@@ -1,13 +1,8 @@
 using System;
 using ArchitectureLayer.Architecture;
 using ArchitectureLayer.Architecture.Attributes;
-using ArchitectureLayer.Architecture.ModelTreeApplication;
 using ArchitectureLayer.Services;
 using RENLAVO.SysDev.Architecture;
-using RENLAVO.SysDev.Commissioning;
-using RENLAVO.SysDev.CoreIdentification;
-using RENLAVO.SysDev.Error;
-using RENLAVO.SysDev.Identification;
 using RENLAVO.SysDev.System;
 using BriraTix.Identification;
 using KernelInterfaces;

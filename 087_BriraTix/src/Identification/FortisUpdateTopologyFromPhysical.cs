@@ -14,7 +14,6 @@ using ArchitectureLayer.Services;
 using DD.FM;
 using RENLAVO.SysDev.Architecture;
 using RENLAVO.SysDev.System;
-using RENLAVO.SysDev.System.Properties;
 using DriveTransportServices.DriveTransportTypes;
 using MiviRia.TopologyPanel;
 using FortisParametersManager;
@@ -23,8 +22,6 @@ using ParametersManager.Architecture;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;
-using ParametersManager.Valorizations.Links;
-using ParametersManager.Valorizations.Models;
 using ParametersManager.Valorizations.Parameters;
 
 namespace BriraTix.Identification

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using CommonDtmServices.ImportExport;
 using CommonDtmServices.Properties;
 using CommonDtmShared;
+using FactorySettings = CommonDtmShared.FactorySettings;
 using RENLAVO.SysDev.Architecture;
 using CommonParametersManager;
 using CommonParameterTemplates;

@@ -8,7 +8,6 @@ using System.Xml.Schema;
 
 using ArchitectureLayer.Services;
 
-using CommonDtmShared.Errors;
 
 using RENLAVO.SysDev.Architecture;
 
@@ -16,16 +15,12 @@ using MiviRia.TopologyPanel;
 using BriraTix.Identification;
 using BriraTix.src.ImportExport;
 using System.Xml;
-using Tool = CommonDtmShared.Tool;
 using XmlAttribute = System.Xml.XmlAttribute;
 using CommonDtmShared;
-using FortisParametersTemplateManager;
 using CommonDtmShared.Protection;
-using CommonDtmShared.SupportAssistant;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Attributes;
-using ParametersManager.Valorizations.Attributes.EasyTypes;
 using ParametersManager.Valorizations.Parameters;
 using Ionic.Zip;
 using System.Runtime.CompilerServices;

@@ -7,7 +7,6 @@ using System.Xml.Schema;
 
 using ArchitectureLayer.Services;
 
-using CommonDtmShared.Errors;
 
 using RENLAVO.SysDev.Architecture;
 
@@ -15,10 +14,8 @@ using MiviRia.TopologyPanel;
 using BriraTix.Identification;
 using BriraTix.src.ImportExport;
 using System.Xml;
-using Tool = CommonDtmShared.Tool;
 using XmlAttribute = System.Xml.XmlAttribute;
 using CommonDtmShared;
-using FortisParametersTemplateManager;
 
 namespace BriraTix.ImportExport
 {

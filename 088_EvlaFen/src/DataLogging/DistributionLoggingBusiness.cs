@@ -20,7 +20,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using UIMessagesLibrary.UISpecificMessages;
-using static DriveTransportServices.DriveTransportTypes;
+using DriveTransportServices.DriveTransportTypes;
 
 namespace EvlaFen.DataLogging
 {

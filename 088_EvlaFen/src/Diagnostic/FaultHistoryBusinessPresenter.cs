@@ -17,8 +17,6 @@ using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;
 
 using RENLAVO.SysDev.Architecture;
-using GUILibraryInterfaces.BusinessEvents;
-using SystemDevice;
 
 namespace EvlaFen.Diagnostic
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using CommonDtmPresenter.Common;
 using KernelInterfaces.Techno;
 using UIMessagesLibrary.UISpecificMessages;
-using KernelInterfaces.Configurations.PDBElements;
-using KernelInterfaces.Services;
 using RENLAVO.SysDev.Architecture;
 using KernelInterfaces;
 using ParametersManager.Valorizations.Attributes;
@@ -12,8 +10,6 @@ using ParametersManager.Valorizations;
 using CommonDtmShared.Common;
 using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Valorizations.Groups;
-using ParametersManager.Valorizations.Arrays;
-using RENLAVO.SysDev.Architecture.Paths.KTM;
 using GUIDeviceLibrary.FCT;
 
 namespace EvlaFen.Diagnostic

@@ -1,11 +1,7 @@
 using System.Windows.Forms;
 using System.Timers;
-using CommonDtmPresenter;
 using EvlaFen.Presenter;
-using Zallanex.CommonParameters.Business;
-using Zallanex.CommonParameters.Business.Shared;
 using CalveRen;
-using MessageDialogControl;
 
 
 

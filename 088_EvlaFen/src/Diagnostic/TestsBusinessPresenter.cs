@@ -2,7 +2,6 @@ using ParametersManager;
 using KernelInterfaces.Techno;
 using GUIDeviceLibrary.SketchView;
 using KernelInterfaces;
-using GUILibraryInterfaces.BusinessEvents;
 
 namespace EvlaFen.Diagnostic
 {

@@ -4,9 +4,6 @@ using CalveRen;
 using KernelInterfaces;
 using KernelInterfaces.Techno;
 using GUIDeviceLibrary.SketchView;
-using KernelInterfaces.Repository.CDBElements;
-using KernelInterfaces.Repository.DDBElements;
-using KernelInterfaces.Repository.DDBElements.Table;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
 using RENLAVO.SysDev.Architecture;
@@ -16,7 +13,6 @@ using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Architecture;
 using ParametersManager.Services;
 using ParametersManager.Valorizations.Groups;
-using KernelInterfaces.Services;
 using System.Data;
 
 namespace EvlaFen.Hoisting

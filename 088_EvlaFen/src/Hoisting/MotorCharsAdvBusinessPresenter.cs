@@ -3,7 +3,7 @@ using CommonDtmPresenter.Common;
 using KernelInterfaces.Techno;
 using UIMessagesLibrary.UISpecificMessages;
 using CalveRen;
-using CommonDtmShared.Common;
+using Utilities = CommonDtmShared.Common.Utilities;
 using System.Globalization;
 
 namespace EvlaFen.Hoisting

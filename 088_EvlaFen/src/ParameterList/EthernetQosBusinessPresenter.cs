@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using CommonDtmShared.Ethernet;
 using CalveRen;
-using CalveRen.QOSInfo;
+using static CalveRen.QOSInfo;
 using GUIDeviceLibrary.SketchView;
 using KernelInterfaces.Techno;
 using ParametersManager.Architecture;

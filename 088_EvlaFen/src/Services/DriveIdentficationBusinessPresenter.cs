@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ArchitectureLayer.Architecture;
-using CommonParametersManager.ParametersCategoryTemplates.Enums;
 using DD.FM;
 using DD.FM.Architecture;
 using KernelInterfaces.Techno;
@@ -9,7 +8,6 @@ using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Parameters;
 using UIMessagesLibrary.UISpecificMessages;
 using RENLAVO.SysDev.Architecture;
-using DT.CrossApplication.Transport.Transfer.DriveTransferCommon;
 using DriveTransportServices.DriveTransportTypes;
 using CalveRen;
 using GUIDeviceLibrary.SketchView;

@@ -1,5 +1,4 @@
 using ParametersManager.Valorizations;
-using ParametersManager.Valorizations.DataTypes;
 using ParametersManager.Valorizations.Attributes;
 using KernelInterfaces.Techno;
 using ParametersManager.Valorizations.Configurations;

@@ -1,4 +1,3 @@
-using ParametersManager.Valorizations.DataTypes;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;

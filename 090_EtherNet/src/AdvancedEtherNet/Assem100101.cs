@@ -1,5 +1,4 @@
 using System;
-using ParametersManager.Valorizations.DataTypes;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Model;
 using System.Globalization;

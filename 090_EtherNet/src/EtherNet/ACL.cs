@@ -7,7 +7,6 @@ using ParametersManager.Valorizations.Parameters;
 using System.Net;
 using System.Collections;
 using ParametersManager.Valorizations.Attributes;
-using ParametersManager.Routing;
 
 namespace EtherNet.EtherNet
 {

@@ -4,7 +4,6 @@ using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Parameters;
-using ParametersManager.Routing;
 
 namespace EtherNet.EtherNet
 {

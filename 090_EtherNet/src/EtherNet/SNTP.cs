@@ -6,7 +6,6 @@ using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;
-using KernelInterfaces.Hardware;
 
 namespace EtherNet.EtherNet
 {

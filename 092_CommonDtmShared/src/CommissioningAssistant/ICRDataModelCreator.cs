@@ -1,3 +1,4 @@
+using GUILibraryInterfaces.Common;
 namespace CommonDtmShared.CommissioningAssistant
 {  
     public interface ICRDataModelCreator

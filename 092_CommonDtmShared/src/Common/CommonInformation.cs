@@ -21,7 +21,25 @@ namespace CommonDtmShared.Common
         /// </summary>
         Unassigned,
         LabelUp,
-        LabelDown
+        LabelDown,
+
+        // Spellings of the panels' designers: the default layout is Unassigned; the other kinds
+        // of sketch-view control are members of their own.
+        Default = Unassigned,
+        Normal = Unassigned,
+        FirstGeneration,
+        Parameter,
+        ValueControl,
+        ValueProviderUserControl,
+        ValueWithLabel,
+        Label,
+        LONGLABELCONTROLTYPE,
+        VectorLabel,
+        StringValueType,
+        SketchTextBox,
+        TextBoxControlWithFormating,
+        ENUMERATION,
+        SketchviewUserControlTypeCombo
     }
 
     [Serializable]
@@ -38,6 +56,40 @@ namespace CommonDtmShared.Common
         DateTimePicker,
         IPAddress,
         TextBoxReadonly,
-        RichTextBox
+        RichTextBox,
+
+        // Spellings of the panels' designers for the same controls.
+        None = Unassigned,
+        ComboBox = Combobox,
+        COMBOBOX = Combobox,
+        ComboBoxControl = Combobox,
+        ComboboxControl = Combobox,
+        ValueControlTypeCombo = Combobox,
+        EditableComboBox = Combobox,
+        Enum = Combobox,
+        EnumerationUserControlDropDwn = Combobox,
+        Numeric = NumericUpDown,
+        NumericControl = NumericUpDown,
+        NumericValueControl = NumericUpDown,
+        SpinEdit = NumericUpDown,
+        EditBoxwithFractionaldigit = NumericUpDown,
+        RadioButton = Radio,
+        RadioControl = Radio,
+        TEXTBOX = TextBox,
+        TextBoxEdit = TextBox,
+        MaskedTextBox = TextBox,
+        ValueControlTypeEditable = TextBox,
+        DateTime = DateTimePicker,
+        DateTimeStd = DateTimePicker,
+        DateTimeControl = DateTimePicker,
+        Label = TextBoxReadonly,
+        LABEL = TextBoxReadonly,
+
+        // Controls of their own.
+        ComboRead,
+        CurrentTime,
+        ListView,
+        PickListBox,
+        ButtonSelectionControl
     }
 }

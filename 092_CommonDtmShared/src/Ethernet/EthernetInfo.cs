@@ -26,6 +26,7 @@ namespace CommonDtmShared.Ethernet
         public enum AdvancedBoardType
         {
             None = 0,
+            NoAdvanceBoard = 0,
             Embedded = 1,
             Option = 2
 

@@ -378,7 +378,7 @@ namespace CommonDtmShared.PanelBuilder
     }
 
     [Serializable]
-    public class BrickReferenceMappingInfoCollection
+    public partial class BrickReferenceMappingInfoCollection
     {
         /// <summary>
         /// These element names fix the XML shape, and XML already written depends on them. Renaming

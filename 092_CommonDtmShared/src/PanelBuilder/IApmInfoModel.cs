@@ -1,5 +1,4 @@
 using System;
-using CommonDtmShared.ApmComponents;
 
 namespace CommonDtmShared.PanelBuilder
 {

@@ -5,7 +5,6 @@ using System.Linq;
 
 namespace CommonDtmShared.PanelBuilder
 {
-    using CommonDtmShared.Properties;
     /// <summary>
     /// Panel Builder Helper class
     /// </summary>
@@ -132,7 +131,18 @@ namespace CommonDtmShared.PanelBuilder
         NotRated,
         Rated,
         RegisteredWithWarranty,
-        RegisteredWithoutWarranty
+        RegisteredWithoutWarranty,
+
+        // Further states the device status services report (compared and parsed by name, so
+        // members of their own).
+        Default,
+        NotConfigured,
+        NeedRegistration,
+        InCommand,
+        DeviceIsNotPowered,
+        DeviceIsPoweredButNotResponding,
+        NOTCON,
+        LOCOMOTION
     }
 
     /// <summary>

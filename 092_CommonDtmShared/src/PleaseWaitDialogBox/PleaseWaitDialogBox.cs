@@ -5,11 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using RENLAVO.SysDev.Architecture;
 using ArchitectureLayer.Architecture;
-using ArchitectureLayer.Brick;
 using GUILibraryInterfaces.DialogBox;
-using GUILibraryInterfaces.GUI;
-using GUILibraryInterfaces.ElementDisplay;
-using GUILibraryInterfaces.Common.PropertyModel;
 using DD.FM.Architecture;
 using System.Threading;
 

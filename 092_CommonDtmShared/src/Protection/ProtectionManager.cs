@@ -17,7 +17,7 @@ namespace CommonDtmShared.Protection
     /// Offers High-level Services to Read and write Protection Options over
     /// the Devices Managed by ProtocolsManager.
     /// </summary>
-    public class ProtectionManager
+    public partial class ProtectionManager
     {
         #region variables
 
@@ -799,6 +799,7 @@ namespace CommonDtmShared.Protection
             Unprotected = 0,
             ProtectedUnlocked = 1,
             ProtectedLocked = 2,
+            _2 = 2,
             Unknown = 3
         }
 

@@ -1,13 +1,12 @@
 using System;
 using System.Linq;
-using DD.ProtMgr.TransportServices;
 
 namespace CommonDtmShared.SafetyModule
 {
     /// <summary>
     /// Class which is used to wrap up the code which is shred between MFDTM and MEPIM plugin
     /// </summary>
-    public class SafetyModuleUtilityClass
+    public partial class SafetyModuleUtilityClass
     {
         /// <summary>
         /// Action id which invokes the service which deals with configuration object structure

@@ -702,7 +702,11 @@ namespace CommonDtmShared.Services
             MvStandard,
             MvExpert,
             MvCustomerExpert,
-            MvCommissioningExpert
+            MvCommissioningExpert,
+            // Names the service level attribute holds, compared by name (ToString), so they are
+            // members of their own.
+            Expert,
+            LvKRhenan
 
         }
         /// <summary>

@@ -7,9 +7,7 @@ using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Groups;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;
-using ParametersManager.Valorizations.Resources;
 using ScopeCommon;
-using ScopeGUI.GraphicsManager;
 using ScopeGUI.Services;
 
 namespace ScopeGUI.Architecture.ScopeModel

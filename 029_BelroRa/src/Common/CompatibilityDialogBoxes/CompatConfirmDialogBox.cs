@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GUILibraryInterfaces.DialogBox;
-using GUILibraryInterfaces.Common.PropertyModel;
+using static GUILibraryInterfaces.Common.PropertyModel;
 
 namespace BelroRa.Common.CompatibilityDialogBoxes
 {

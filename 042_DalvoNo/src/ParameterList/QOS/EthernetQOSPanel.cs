@@ -5,16 +5,12 @@ namespace DalvoNo.ParameterList.QOS
     using System.ComponentModel;
     using System.Windows.Forms;
 
-    using CommonDtmPanels;
     using CommonDtmShared.Ethernet;
-    using CalveRen.QOSInfo;
+    using static CalveRen.QOSInfo;
     using DalvoNoControls;
-    using GUILibraryInterfaces.Common.View;
-    using GUILibraryInterfaces.Resources;
     using GUILibraryInterfaces.UIPresenter;
     using HMIDeviceLibrary;
     using HMIDeviceLibrary.SketchView;
-    using KernelInterfaces.DeviceModel;
     using Properties;
     using UIMessagesLibrary.UISpecificMessages;
 

@@ -1,8 +1,6 @@
 using CalveRen;
-using GUILibraryInterfaces.BaseClassContainer.CommunicationInterface;
 using HMIDeviceLibrary.SketchView;
 using KernelInterfaces.Techno;
-using KernelInterfaces.Techno.MessagesBase;
 using UIMessagesLibrary.UISpecificMessages;
 
 namespace DalvoNo.Services.DriveReportsControls

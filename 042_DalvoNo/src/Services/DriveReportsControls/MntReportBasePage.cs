@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using HMIDeviceLibrary.SketchView;
 using CommonDtmPanels.Common;
 using CommonDtmShared.Common;
+using Utilities = CommonDtmShared.Common.Utilities;
 using CalveRen;
 using CalveRen.ReportTypes;
 using DalvoNo.Properties;

@@ -67,7 +67,7 @@ namespace FMP.Manager
             this.fileServer = new FMP.Server.RemoteServer(dtsProtocol);
         }
 
-        public object[] ExecuteCommunicationRequest(object[] arguments)
+        public object[] ExecuteCommunicationRequest(params object[] arguments)
         {
             object[] res = null;
             if (arguments != null && arguments.Length > 0 && arguments[0] is DD.ProtMgr.Communication.Request)

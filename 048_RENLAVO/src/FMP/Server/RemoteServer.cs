@@ -2,11 +2,10 @@
 using System;
 using System.Collections.Generic;
 using DriveTransportServices;
-using DriveTransportServices.Trace;
 using FileManagerProtocol;
 using FMP.FileTransfert;
 using FMP.Interface;
-using DD = DriveTransportServices;
+using Utilities = DriveTransportServices.Utilities;
 #endregion
 
 namespace FMP.Server
@@ -28,9 +27,9 @@ namespace FMP.Server
         }
 
 
-        private readonly DD.DTSProtocol.DTSProtocol dtsProtocol;
+        private readonly RENLAVO.DTSProtocol.DTSProtocol dtsProtocol;
 
-        public DD.DTSProtocol.DTSProtocol DtsProtocol
+        public RENLAVO.DTSProtocol.DTSProtocol DtsProtocol
         {
             get { return dtsProtocol; }
         }
@@ -39,7 +38,7 @@ namespace FMP.Server
         #endregion
 
         #region contructors
-        public RemoteServer(DD.DTSProtocol.DTSProtocol dtsProtocol)
+        public RemoteServer(RENLAVO.DTSProtocol.DTSProtocol dtsProtocol)
         {
             this.dtsProtocol = dtsProtocol;
             // Defaults offered in the negotiation; the device's reply overwrites the client id,

@@ -18,7 +18,6 @@ using GUILibrary.Controls.Syncfusion;
 using GUILibraryInterfaces.Architecture;
 using GUILibraryInterfaces.DataObjects.Common;
 using GUILibraryInterfaces.DataObjects.ExtPSGridGrouplingModel;
-using GUILibraryInterfaces.Common.PropertyModel;
 using GUILibraryInterfaces.ExtPSGridGrouping;
 using Syncfusion.Grouping;
 using Syncfusion.Windows.Forms;

@@ -1,6 +1,6 @@
 namespace CommonFmkHmiLib.Dialogs.ParameterSelection
 {
-    using GUILibraryInterfaces.Common.PropertyModel;
+    using static GUILibraryInterfaces.Common.PropertyModel;
 
     public partial class ParameterSelectionModifyDialog
     {

@@ -8,7 +8,6 @@ namespace CommonFmkHmiLib.Dialogs.ParameterSelection
     using System.Text;
     using System.Windows.Forms;
     using CommonFmkHmiLib.Controls;
-    using GUILibraryInterfaces.Common.PropertyModel;
     using GUILibraryInterfaces.DataObjects.ParameterSelection;
     using GUILibraryInterfaces.DialogBox;
     using GUILibraryInterfaces.UIPresenter;

@@ -4,12 +4,10 @@ using System.Windows.Forms;
 using DD.FM;
 using ScopeCommon;
 using ScopeGUI.Services;
-using Syncfusion.Drawing;
-using Syncfusion.Windows.Forms.Tools;
+using DialogService = GUILibraryInterfaces.DialogBox.DialogService;
 using Color = System.Drawing.Color;
 using Pen = System.Drawing.Pen;
 using ScopePanel.CommonControls;
-using FunctionsManager;
 using ScopePanel.Properties;
 using ArchitectureLayer.Architecture;
 using System.ComponentModel;
@@ -124,7 +122,7 @@ namespace ScopePanel.Widgets.Channels
             pnlflpWorkspaceContainer.Dock = DockStyle.Top;
             pnlWidgetSpecificControls.AutoSize = true;
 
-            IList<int> durations = sampling.SupportedDurations;
+            IList<RateDuration> durations = sampling.SupportedDurations;
 
             rdcList = sampling.SupportedRdc;
             bool enableStatus = false;

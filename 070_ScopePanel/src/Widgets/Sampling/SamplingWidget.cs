@@ -1,5 +1,4 @@
 using ScopeCommon;
-using ScopeGUI.Model;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

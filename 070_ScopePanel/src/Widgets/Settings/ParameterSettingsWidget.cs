@@ -6,8 +6,6 @@ namespace ScopePanel.Widgets.Settings {
   using System.Windows.Forms;
   using Syncfusion.Windows.Forms;
   using ScopeCommon;
-  using GUILibraryInterfaces.Controls;
-  using GUILibraryInterfaces.Messages;
   using ScopePanel.CommonControls;
 
 
@@ -158,13 +156,13 @@ namespace ScopePanel.Widgets.Settings {
 
       this.ClearHMI();
 
-      HmiPresenter.SendGetInfoRequest(message: "InitializeSettingsGroups");
+      HmiPresenter.SendGetInfoRequest("InitializeSettingsGroups");
 
       this.flpWorkspace.SuspendLayout();
       // The groups are reset and the current list is fetched while layout is suspended, so the new
       // controls are laid out in a single pass.
-      HmiPresenter.SendPerformActionRequest(message: "ResetSettingGroups");
-      IList<SettingParamControlInfo> parameters = HmiPresenter.SendGetInfoRequest(message: "CurrentSettingsParameters") as IList<SettingParamControlInfo>;
+      HmiPresenter.SendPerformActionRequest("ResetSettingGroups");
+      IList<SettingParamControlInfo> parameters = HmiPresenter.SendGetInfoRequest("CurrentSettingsParameters") as IList<SettingParamControlInfo>;
       this.AddParameter(parameters);
       this.flpWorkspace.ResumeLayout();
 
@@ -439,11 +437,11 @@ namespace ScopePanel.Widgets.Settings {
         controlInfos.Add(controlInfo);
       }
 
-      HmiPresenter.SendPerformActionRequest(message: "WriteEditModeValue", parameters: controlInfos);
+      HmiPresenter.SendPerformActionRequest("WriteEditModeValue", controlInfos);
     }
 
     public override void AddItem() {
-      IList<SettingParamControlInfo> parameters = HmiPresenter.SendPerformActionRequest(message: "AddSettingParameter", parameters: -1) as IList<SettingParamControlInfo>;
+      IList<SettingParamControlInfo> parameters = HmiPresenter.SendPerformActionRequest("AddSettingParameter", -1) as IList<SettingParamControlInfo>;
 
       if (parameters != null)
         this.AddParameter(parameters);
@@ -725,7 +723,7 @@ namespace ScopePanel.Widgets.Settings {
         }
         // The control shows whatever value the presenter returns from the write, not the value
         // that was typed.
-        control.Value = HmiPresenter.SendPerformActionRequest(message: "WriteEditModeValue", parameters: new object[] { controlInfo, isEnterkey });
+        control.Value = HmiPresenter.SendPerformActionRequest("WriteEditModeValue", new object[] { controlInfo, isEnterkey });
       }
     }
 
@@ -742,7 +740,7 @@ namespace ScopePanel.Widgets.Settings {
         };
         // The value is refreshed from the presenter's edit-mode value each time the control gets
         // focus.
-        control.Value = HmiPresenter.SendPerformActionRequest(message: "GetEditModeValue", parameters: controlInfo);
+        control.Value = HmiPresenter.SendPerformActionRequest("GetEditModeValue", controlInfo);
       }
     }
 
@@ -763,7 +761,7 @@ namespace ScopePanel.Widgets.Settings {
         };
         // The new value comes from the presenter from the current value. The control does not work
         // out the step itself.
-        control.Value = HmiPresenter.SendPerformActionRequest(message: "GetIncrementedEditModeValue", parameters: controlInfo);
+        control.Value = HmiPresenter.SendPerformActionRequest("GetIncrementedEditModeValue", controlInfo);
       }
     }
 
@@ -779,7 +777,7 @@ namespace ScopePanel.Widgets.Settings {
           DeviceName = control.DeviceName,
           Path = control.Path
         };
-        control.Value = HmiPresenter.SendPerformActionRequest(message: "GetDecrementedEditModeValue", parameters: controlInfo);
+        control.Value = HmiPresenter.SendPerformActionRequest("GetDecrementedEditModeValue", controlInfo);
       }
     }
 
@@ -795,7 +793,7 @@ namespace ScopePanel.Widgets.Settings {
           DeviceName = control.DeviceName,
           Path = control.Path
         };
-        HmiPresenter.SendSetInfoRequest(message: "MarkParameterValidatedStatusChanged", parameters: controlInfo);
+        HmiPresenter.SendSetInfoRequest("MarkParameterValidatedStatusChanged", controlInfo);
       }
     }
 

@@ -5,9 +5,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using ArchitectureLayer.Architecture;
 using DD.FM;
-using ArchCommon.GUI;
 using ScopeCommon;
 using ScopeGUI.Services;
+using DialogService = GUILibraryInterfaces.DialogBox.DialogService;
 using ScopePanel.CommonControls;
 using ScopePanel.Properties;
 

@@ -3,7 +3,6 @@ using GUIDeviceLibrary.SketchView;
 using KernelInterfaces.Techno;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
-using ParametersManager.Valorizations.Structure;
 using UIMessagesLibrary.UISpecificMessages;
 
 namespace EvlaFen.ParameterList.Ethernet

@@ -6,7 +6,6 @@ using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Parameters;
-using ParametersManager.Valorizations.Structure;
 using UIMessagesLibrary.UISpecificMessages;
 
 namespace EvlaFen.ParameterList.EthernetDiag

@@ -6,8 +6,6 @@ using GUIDeviceLibrary.SketchView;
 using UIMessagesLibrary.UISpecificMessages;
 using RENLAVO.SysDev.Architecture;
 using KernelInterfaces.Techno;
-using ParametersManager.Pimc;
-using UIMessagesLibrary.Managers;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;

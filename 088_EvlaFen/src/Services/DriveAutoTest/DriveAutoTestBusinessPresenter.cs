@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using CommonDtmShared;
 using RENLAVO.SysDev.Architecture;
-using RENLAVO.SysDev.Brick;
 using DiagnosticCommon;
 using CalveRen;
 using GUIDeviceLibrary.SketchView;

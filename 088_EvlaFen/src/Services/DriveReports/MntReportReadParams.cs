@@ -4,7 +4,6 @@ using ParametersManager.Architecture;
 using System;
 using System.Collections.Generic;
 using ParametersManager.Valorizations.Attributes;
-using ParametersManager.Valorizations.Applications;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Valorizations.Parameters;
 

@@ -1,0 +1,9 @@
+namespace ScopeGUI.IView
+{
+    /// <summary>
+    /// The capture data widget as seen by CaptureDataController.
+    /// </summary>
+    public interface ICaptureView
+    {
+    }
+}

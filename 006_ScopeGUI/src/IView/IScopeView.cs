@@ -1,0 +1,9 @@
+namespace ScopeGUI.IView
+{
+    /// <summary>
+    /// The scope screen as seen by ScopeController (no members are called through it).
+    /// </summary>
+    public interface IScopeView
+    {
+    }
+}

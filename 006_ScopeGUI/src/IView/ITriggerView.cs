@@ -1,0 +1,9 @@
+namespace ScopeGUI.IView
+{
+    /// <summary>
+    /// The trigger widget as seen by TriggerController.
+    /// </summary>
+    public interface ITriggerView
+    {
+    }
+}

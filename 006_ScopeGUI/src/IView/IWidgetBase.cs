@@ -1,0 +1,9 @@
+namespace ScopeGUI.IView
+{
+    /// <summary>
+    /// A scope widget (channel, trigger, sampling, ...).
+    /// </summary>
+    public interface IWidgetBase
+    {
+    }
+}

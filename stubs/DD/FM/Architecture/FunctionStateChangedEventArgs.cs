@@ -1,0 +1,24 @@
+// Stand-in for the missing functions manager: FunctionStateChangedEventArgs, a change of a function's state (enabled, checked, hidden...).
+namespace DD.FM.Architecture
+{
+    using System;
+
+    public class FunctionStateChangedEventArgs : EventArgs
+    {
+        public FunctionStateChangedEventArgs(string functionModelId, string functionId, string state, string value)
+        {
+            FunctionModelId = functionModelId;
+            FunctionId = functionId;
+            State = state;
+            Value = value;
+        }
+
+        public string FunctionModelId { get; private set; }
+
+        public string FunctionId { get; private set; }
+
+        public string State { get; private set; }
+
+        public string Value { get; private set; }
+    }
+}

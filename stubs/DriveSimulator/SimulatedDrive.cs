@@ -1,0 +1,311 @@
+// Stand-in for the drive itself: a plain simulated drive on 127.0.0.1 that answers the drive-transport (DTS) frames
+// from a register table and an object table loaded from a data file (data/DriveSimulator/Drive.xml).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Xml;
+using DriveTransportServices.DriveTransportTypes;
+
+namespace DriveSimulator
+{
+    /// <summary>
+    /// A simulated drive. Frames travel over TCP with a 2-byte big-endian length in front of each.
+    /// Requests carry the 8-byte DTS request header (service, requester(2), session, rdata, size(2), reserved);
+    /// answers carry the 6-byte response header plus 2 reserved bytes, the body from byte 8.
+    /// </summary>
+    public class SimulatedDrive : IDisposable
+    {
+        private const int HeaderSize = 8;
+        private readonly Dictionary<ushort, int> registers = new Dictionary<ushort, int>();
+        private readonly Dictionary<ushort, eType> registerTypes = new Dictionary<ushort, eType>();
+        private readonly Dictionary<ushort, byte[]> objects = new Dictionary<ushort, byte[]>();
+        private readonly HashSet<byte> sessions = new HashSet<byte>();
+        private readonly object sync = new object();
+        private TcpListener listener;
+        private Thread acceptThread;
+        private byte nextSession = 1;
+
+        /// <summary>Loads the drive's registers and objects from a data file.</summary>
+        public SimulatedDrive(string dataFile)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(dataFile);
+            foreach (XmlElement reg in doc.SelectNodes("/Drive/Register"))
+            {
+                ushort address = ushort.Parse(reg.GetAttribute("address"), CultureInfo.InvariantCulture);
+                this.registers[address] = int.Parse(reg.GetAttribute("value"), CultureInfo.InvariantCulture);
+                this.registerTypes[address] = reg.GetAttribute("type") == "DINT" ? eType.DINT : eType.UINT;
+            }
+            foreach (XmlElement obj in doc.SelectNodes("/Drive/Object"))
+            {
+                this.objects[ushort.Parse(obj.GetAttribute("id"), CultureInfo.InvariantCulture)] = FromHex(obj.GetAttribute("hex"));
+            }
+        }
+
+        /// <summary>The TCP port the drive listens on (known once started).</summary>
+        public int Port { get; private set; }
+
+        /// <summary>Number of sessions open now.</summary>
+        public int SessionCount
+        {
+            get { lock (this.sync) { return this.sessions.Count; } }
+        }
+
+        /// <summary>Reads a register as the program last wrote it.</summary>
+        public int GetRegister(ushort address)
+        {
+            lock (this.sync) { return this.registers[address]; }
+        }
+
+        /// <summary>Sets a register, as the drive itself would (a fault, a state change).</summary>
+        public void SetRegister(ushort address, int value)
+        {
+            lock (this.sync) { this.registers[address] = value; }
+        }
+
+        /// <summary>Starts listening on 127.0.0.1 at the given port (0: any free port).</summary>
+        public void Start(int port)
+        {
+            this.listener = new TcpListener(IPAddress.Loopback, port);
+            this.listener.Start();
+            this.Port = ((IPEndPoint)this.listener.LocalEndpoint).Port;
+            this.acceptThread = new Thread(this.AcceptLoop) { IsBackground = true, Name = "SimulatedDrive" };
+            this.acceptThread.Start();
+        }
+
+        public void Stop()
+        {
+            if (this.listener != null)
+            {
+                this.listener.Stop();
+                this.listener = null;
+            }
+            lock (this.sync) { this.sessions.Clear(); }
+        }
+
+        public void Dispose()
+        {
+            this.Stop();
+        }
+
+        private void AcceptLoop()
+        {
+            TcpListener current = this.listener;
+            try
+            {
+                while (true)
+                {
+                    TcpClient client = current.AcceptTcpClient();
+                    new Thread(() => this.Serve(client)) { IsBackground = true }.Start();
+                }
+            }
+            catch (SocketException)
+            {
+            }
+            catch (ObjectDisposedException)
+            {
+            }
+        }
+
+        private void Serve(TcpClient client)
+        {
+            using (client)
+            using (NetworkStream stream = client.GetStream())
+            {
+                try
+                {
+                    byte[] request;
+                    while ((request = ReadFrame(stream)) != null)
+                    {
+                        WriteFrame(stream, this.Answer(request));
+                    }
+                }
+                catch (IOException)
+                {
+                }
+            }
+        }
+
+        /// <summary>Reads one length-prefixed frame; null at the end of the stream.</summary>
+        public static byte[] ReadFrame(Stream stream)
+        {
+            byte[] length = ReadExactly(stream, 2);
+            return length == null ? null : ReadExactly(stream, (length[0] << 8) | length[1]);
+        }
+
+        /// <summary>Writes one length-prefixed frame.</summary>
+        public static void WriteFrame(Stream stream, byte[] frame)
+        {
+            byte[] buffer = new byte[frame.Length + 2];
+            buffer[0] = (byte)(frame.Length >> 8);
+            buffer[1] = (byte)frame.Length;
+            Array.Copy(frame, 0, buffer, 2, frame.Length);
+            stream.Write(buffer, 0, buffer.Length);
+            stream.Flush();
+        }
+
+        private static byte[] ReadExactly(Stream stream, int count)
+        {
+            byte[] buffer = new byte[count];
+            int read = 0;
+            while (read < count)
+            {
+                int n = stream.Read(buffer, read, count - read);
+                if (n <= 0)
+                {
+                    return null;
+                }
+                read += n;
+            }
+            return buffer;
+        }
+
+        /// <summary>Answers one DTS request frame.</summary>
+        public byte[] Answer(byte[] request)
+        {
+            if (request.Length < HeaderSize)
+            {
+                return Frame(0, eResponseCode.CodecErrorHeaderNotCorrect, 0, 0, null);
+            }
+            eServiceId service = (eServiceId)request[0];
+            byte session = request[3];
+            byte rdata = request[4];
+            int size = (request[5] << 8) | request[6];
+            byte[] body = new byte[Math.Max(0, Math.Min(size, request.Length - HeaderSize))];
+            Array.Copy(request, HeaderSize, body, 0, body.Length);
+
+            lock (this.sync)
+            {
+                if (service == eServiceId.ServiceOpenSession)
+                {
+                    byte id = this.nextSession++;
+                    if (this.nextSession == 0)
+                    {
+                        this.nextSession = 1;
+                    }
+                    this.sessions.Add(id);
+                    byte[] answer = { (byte)eSessionResult.REQUEST_ACCEPTED, id, body.Length > 0 ? body[0] : (byte)0, body.Length > 1 ? body[1] : (byte)0 };
+                    return Frame(service, eResponseCode.ResponseCodeSuccess, id, rdata, answer);
+                }
+                if (!this.sessions.Contains(session))
+                {
+                    return Frame(service, eResponseCode.ServiceNotAvailable, session, rdata, null);
+                }
+                switch (service)
+                {
+                    case eServiceId.ServiceCloseSession:
+                        this.sessions.Remove(session);
+                        return Frame(service, eResponseCode.ResponseCodeSuccess, session, rdata, null);
+                    case eServiceId.ServiceHeartBeat:
+                        return Frame(service, eResponseCode.ResponseCodeSuccess, session, rdata, null);
+                    case eServiceId.ServiceGetSessionInfo:
+                        return Frame(service, eResponseCode.ResponseCodeSuccess, session, rdata,
+                            new byte[] { (byte)eSessionResult.REQUEST_ACCEPTED, (byte)this.sessions.Count, 0 });
+                    case eServiceId.ServiceReadParamNonCons:
+                        return Frame(service, eResponseCode.ResponseCodeSuccess, session, rdata, this.ReadParams(body));
+                    case eServiceId.ServiceWriteParamNonCons:
+                        return Frame(service, eResponseCode.ResponseCodeSuccess, session, rdata, this.WriteParams(body));
+                    case eServiceId.ServiceReadObjectsCode:
+                        return Frame(service, eResponseCode.ResponseCodeSuccess, session, rdata, this.ReadObjects(body));
+                    default:
+                        return Frame(service, eResponseCode.ServiceNotAvailable, session, rdata, null);
+                }
+            }
+        }
+
+        private byte[] ReadParams(byte[] body)
+        {
+            List<byte> answer = new List<byte> { (byte)eServiceResult.ServiceResultSuccess, body[0] };
+            for (int i = 0; i < body[0]; i++)
+            {
+                ushort address = (ushort)((body[1 + 2 * i] << 8) | body[2 + 2 * i]);
+                int value;
+                if (!this.registers.TryGetValue(address, out value))
+                {
+                    answer.Add((byte)((int)eReadWriteParam.UnknownAddress << 4));
+                    continue;
+                }
+                eType type = this.registerTypes[address];
+                answer.Add((byte)(((int)eReadWriteParam.ReadSuccess << 4) | (int)type));
+                if (type == eType.DINT)
+                {
+                    answer.Add((byte)(value >> 24));
+                    answer.Add((byte)(value >> 16));
+                }
+                answer.Add((byte)(value >> 8));
+                answer.Add((byte)value);
+            }
+            return answer.ToArray();
+        }
+
+        private byte[] WriteParams(byte[] body)
+        {
+            List<byte> answer = new List<byte> { (byte)eServiceResult.ServiceResultSuccess, body[0] };
+            for (int i = 0; i < body[0]; i++)
+            {
+                int at = 1 + 4 * i;
+                ushort address = (ushort)((body[at] << 8) | body[at + 1]);
+                // The low bit 0x80 of the value's second byte flags "default value"; the value is the 16 bits.
+                int value = (body[at + 2] << 8) | body[at + 3];
+                if (!this.registers.ContainsKey(address))
+                {
+                    answer.Add((byte)eReadWriteParam.UnknownAddress);
+                    continue;
+                }
+                this.registers[address] = value;
+                answer.Add((byte)eReadWriteParam.Success);
+            }
+            return answer.ToArray();
+        }
+
+        private byte[] ReadObjects(byte[] body)
+        {
+            List<byte> answer = new List<byte> { (byte)eServiceResult.ServiceResultSuccess, body[0] };
+            for (int i = 0; i < body[0]; i++)
+            {
+                ushort id = (ushort)((body[1 + 2 * i] << 8) | body[2 + 2 * i]);
+                byte[] data;
+                if (!this.objects.TryGetValue(id, out data))
+                {
+                    answer.Add((byte)eReadWriteObject.ObjectUnknown);
+                    continue;
+                }
+                answer.Add((byte)eReadWriteObject.ObjectResultSuccess);
+                answer.AddRange(new[] { (byte)(id >> 8), (byte)id, (byte)(data.Length >> 8), (byte)data.Length });
+                answer.AddRange(data);
+            }
+            return answer.ToArray();
+        }
+
+        private static byte[] Frame(eServiceId service, eResponseCode code, byte session, byte rdata, byte[] body)
+        {
+            int length = body == null ? 0 : body.Length;
+            byte[] frame = new byte[HeaderSize + length];
+            frame[0] = (byte)service;
+            frame[1] = (byte)code;
+            frame[2] = session;
+            frame[3] = rdata;
+            frame[4] = (byte)(length >> 8);
+            frame[5] = (byte)length;
+            if (body != null)
+            {
+                Array.Copy(body, 0, frame, HeaderSize, length);
+            }
+            return frame;
+        }
+
+        private static byte[] FromHex(string hex)
+        {
+            byte[] bytes = new byte[hex.Length / 2];
+            for (int i = 0; i < bytes.Length; i++)
+            {
+                bytes[i] = byte.Parse(hex.Substring(2 * i, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture);
+            }
+            return bytes;
+        }
+    }
+}

@@ -1,0 +1,80 @@
+// Stand-in for the missing framework's parameter model: ListOfStringsAttribute, an attribute holding a list of texts.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Text;
+using ParametersManager.Descriptors.DataTypes;
+
+namespace ParametersManager.Valorizations.Attributes
+{
+    /// <summary>
+    /// Holds a list of strings; its text form joins them with ';'.
+    /// </summary>
+    public class ListOfStringsAttribute : Attribute
+    {
+        public const char Separator = ';';
+
+        public ListOfStringsAttribute(string id, IElement parent)
+            : base(id, parent, new List<string>())
+        {
+        }
+
+        public List<string> AsList()
+        {
+            return new List<string>((List<string>)this.RawValue);
+        }
+
+        public IList<string> GetValues()
+        {
+            return this.AsList();
+        }
+
+        public override object AsObject()
+        {
+            return this.AsList();
+        }
+
+        protected override bool TryConvert(object input, out object converted)
+        {
+            List<string> list = new List<string>();
+            if (input is string)
+            {
+                string text = (string)input;
+                if (text.Length > 0)
+                {
+                    list.AddRange(text.Split(Separator));
+                }
+            }
+            else if (input is IEnumerable && !(input is byte[]))
+            {
+                foreach (object item in (IEnumerable)input)
+                {
+                    list.Add(Convert.ToString(item, CultureInfo.InvariantCulture));
+                }
+            }
+            else if (input != null)
+            {
+                list.Add(Convert.ToString(input, CultureInfo.InvariantCulture));
+            }
+            converted = list;
+            return true;
+        }
+
+        protected override string Format(object nativeValue)
+        {
+            List<string> list = nativeValue as List<string>;
+            return list == null ? string.Empty : string.Join(Separator.ToString(), list.ToArray());
+        }
+
+        protected override byte[] ToBytes(object nativeValue)
+        {
+            return Encoding.UTF8.GetBytes(this.Format(nativeValue));
+        }
+
+        protected override IDataType CreateDefaultDataType()
+        {
+            return new StringType();
+        }
+    }
+}

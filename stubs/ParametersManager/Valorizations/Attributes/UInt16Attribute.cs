@@ -1,0 +1,33 @@
+// Stand-in for the missing framework's parameter model: UInt16Attribute, an attribute holding a ushort.
+using ParametersManager.Descriptors.DataTypes;
+
+namespace ParametersManager.Valorizations.Attributes
+{
+    public class UInt16Attribute : IntegerAttribute
+    {
+        public UInt16Attribute(string id, IElement parent)
+            : this(id, parent, (ushort)0)
+        {
+        }
+
+        public UInt16Attribute(string id, IElement parent, ushort initialValue)
+            : base(id, parent, initialValue, ushort.MinValue, ushort.MaxValue, 2)
+        {
+        }
+
+        public ushort TypedValue
+        {
+            get { return (ushort)this.RawValue; }
+        }
+
+        protected override object FromLong(long value)
+        {
+            return unchecked((ushort)value);
+        }
+
+        protected override IDataType CreateDefaultDataType()
+        {
+            return new UInt16Type();
+        }
+    }
+}

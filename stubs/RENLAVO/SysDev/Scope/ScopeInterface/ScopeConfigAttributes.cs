@@ -1,0 +1,30 @@
+// Stand-in for the missing device-architecture library: ScopeConfigAttributes, the scope configurations (fast / slow) and the selected one.
+using System.Collections.Generic;
+
+namespace RENLAVO.SysDev.Scope.ScopeInterface
+{
+    /// <summary>The scope configurations by name (e.g. "Fast", "Slow") and the selected one.</summary>
+    public class ScopeConfigAttributes
+    {
+        public ScopeConfigAttributes()
+        {
+            SelectedScopeAttr = new ScopeInterfaceAttribute<string>();
+            ScopeSubConfigDic = new Dictionary<string, ScopeSubConfigAttributes>();
+        }
+
+        public ScopeInterfaceAttribute<string> SelectedScopeAttr { get; set; }
+
+        public Dictionary<string, ScopeSubConfigAttributes> ScopeSubConfigDic { get; set; }
+
+        /// <summary>The configuration named by SelectedScopeAttr, or null.</summary>
+        public ScopeSubConfigAttributes SelectedScopeConfig
+        {
+            get
+            {
+                ScopeSubConfigAttributes selected;
+                string name = SelectedScopeAttr != null ? SelectedScopeAttr.AsString() : null;
+                return name != null && ScopeSubConfigDic.TryGetValue(name, out selected) ? selected : null;
+            }
+        }
+    }
+}

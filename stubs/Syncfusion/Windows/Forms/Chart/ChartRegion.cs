@@ -1,0 +1,47 @@
+// Stand-in for the missing third-party chart library: ChartRegion (a hit-testable area of a drawn chart: a series, the area, the legend).
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+namespace Syncfusion.Windows.Forms.Chart
+{
+    public class ChartRegion
+    {
+        private readonly GraphicsPath path;
+
+        internal ChartRegion(ChartRegionType type, int seriesIndex, int pointIndex, GraphicsPath path, RectangleF bounds)
+        {
+            Type = type;
+            SeriesIndex = seriesIndex;
+            PointIndex = pointIndex;
+            this.path = path;
+            Bounds = bounds;
+        }
+
+        public ChartRegionType Type { get; private set; }
+
+        /// <summary>Index of the series hit, or -1.</summary>
+        public int SeriesIndex { get; private set; }
+
+        /// <summary>Index of the nearest point hit, or -1.</summary>
+        public int PointIndex { get; private set; }
+
+        public RectangleF Bounds { get; private set; }
+
+        public bool IsChartPoint
+        {
+            get { return Type == ChartRegionType.Series && PointIndex >= 0; }
+        }
+
+        internal bool Contains(Point point)
+        {
+            if (path != null)
+            {
+                using (Pen pen = new Pen(Color.Black, 6f))
+                {
+                    return path.IsOutlineVisible(point, pen);
+                }
+            }
+            return Bounds.Contains(point);
+        }
+    }
+}
