@@ -42,6 +42,7 @@ namespace ScopeGUI
         private ScopeController controller;
         private IParametersManagerPort devicePort;
         private ScopeServices scopeServices;
+        private bool building;
 
         public ScopeGUIBrick()
         {
@@ -152,43 +153,58 @@ namespace ScopeGUI
         {
             lock (this.buildLock)
             {
-                if (this.controller != null || this.kernel == null)
+                // The controller reads this brick's members while it is made: those calls see
+                // the parts built so far.
+                if (this.controller != null || this.building || this.kernel == null)
                 {
                     return;
                 }
 
-                string domain = this.kernel.DomainId;
-                ServiceManager services = new ServiceManager();
-                DeviceScopeAttributeMapping mapping = new DeviceScopeAttributeMapping();
-                services.RegisterService<DeviceScopeAttributeMapping>(mapping);
-                services.RegisterService<ScopeParameterManagerService>(new ScopeParameterManagerService());
-
-                ParametersManagerBrick deviceBrick = this.kernel.ElementsProvider.GetElement<ParametersManagerBrick>(domain + DeviceParametersSuffix);
-                ParametersManagerBrick scopeBrick = this.kernel.ElementsProvider.GetElement<ParametersManagerBrick>(domain + ScopeDataSuffix);
-                IParametersManagerPort deviceParameters = deviceBrick != null ? deviceBrick.parameterManagerPort : null;
-                IParametersManagerPort scopeParameters = scopeBrick != null ? scopeBrick.parameterManagerPort : null;
-                this.devicePort = new DeviceTreePort(DeviceId, deviceParameters);
-
-                string dataFolder = this.kernel.GetFullAbsoluteDataPath(null, string.Empty) ?? string.Empty;
-                ScopeConfiguration configuration = new ScopeConfiguration(scopeParameters, dataFolder, services, this.kernel);
-                services.RegisterService<IScopeConfiguration>(configuration);
-
-                DeviceModel root = new DeviceModel(DeviceId, DeviceId, deviceParameters, services);
-                services.RegisterService<IDeviceParameterService>(new DeviceParameterService(root, deviceBrick != null ? deviceBrick.Id : domain + DeviceParametersSuffix));
-
-                this.scopeServices = new ScopeServices(this.kernel, scopeParameters, services, domain + DeviceElementSuffix);
-                services.RegisterService<IScopeServices>(this.scopeServices);
-
-                if (scopeParameters != null)
+                this.building = true;
+                try
                 {
-                    configuration.LoadModel();
-                    IDeviceParameterService parameterService = services.GetService<IDeviceParameterService>();
-                    parameterService.SetActiveScope(configuration.ActiveScopeType);
+                    this.BuildParts();
                 }
-
-                this.servicesManager = services;
-                this.controller = new ScopeController(this, services);
+                finally
+                {
+                    this.building = false;
+                }
             }
+        }
+
+        private void BuildParts()
+        {
+            string domain = this.kernel.DomainId;
+            ServiceManager services = new ServiceManager();
+            DeviceScopeAttributeMapping mapping = new DeviceScopeAttributeMapping();
+            services.RegisterService<DeviceScopeAttributeMapping>(mapping);
+            services.RegisterService<ScopeParameterManagerService>(new ScopeParameterManagerService());
+
+            ParametersManagerBrick deviceBrick = this.kernel.ElementsProvider.GetElement<ParametersManagerBrick>(domain + DeviceParametersSuffix);
+            ParametersManagerBrick scopeBrick = this.kernel.ElementsProvider.GetElement<ParametersManagerBrick>(domain + ScopeDataSuffix);
+            IParametersManagerPort deviceParameters = deviceBrick != null ? deviceBrick.parameterManagerPort : null;
+            IParametersManagerPort scopeParameters = scopeBrick != null ? scopeBrick.parameterManagerPort : null;
+            this.devicePort = new DeviceTreePort(DeviceId, deviceParameters);
+
+            string dataFolder = this.kernel.GetFullAbsoluteDataPath(null, string.Empty) ?? string.Empty;
+            ScopeConfiguration configuration = new ScopeConfiguration(scopeParameters, dataFolder, services, this.kernel);
+            services.RegisterService<IScopeConfiguration>(configuration);
+
+            DeviceModel root = new DeviceModel(DeviceId, DeviceId, deviceParameters, services);
+            services.RegisterService<IDeviceParameterService>(new DeviceParameterService(root, deviceBrick != null ? deviceBrick.Id : domain + DeviceParametersSuffix));
+
+            this.scopeServices = new ScopeServices(this.kernel, scopeParameters, services, domain + DeviceElementSuffix);
+            services.RegisterService<IScopeServices>(this.scopeServices);
+
+            if (scopeParameters != null)
+            {
+                configuration.LoadModel();
+                IDeviceParameterService parameterService = services.GetService<IDeviceParameterService>();
+                parameterService.SetActiveScope(configuration.ActiveScopeType);
+            }
+
+            this.servicesManager = services;
+            this.controller = new ScopeController(this, services);
         }
 
         /// <summary>

@@ -24,14 +24,15 @@ namespace FortisDtmKernelPresenters
     /// <summary>
     /// The start of the program, what a frame application does before it shows the device: creates
     /// the kernel (domain "FORTIS"), creates the bricks listed in data/Modules.xml at their element ids
-    /// (system device, its topology and extra data models, the drive with its parameter and extra data
-    /// models, functions manager and functions model, GUI manager, dependency engine), loads their
-    /// models from the data files, wires the drive under the system device, sets up the protocols
-    /// manager (the DTS protocol over the physical link to 127.0.0.1 at the drive port), and
-    /// registers every service class of the program on its owner by its id: the owner of a class
-    /// comes from data/ServiceOwners.xml (namespace or class → "System" or a device id), the class
-    /// is created with its constructor. It exposes the device view and the functions for the
-    /// frame's menu.
+    /// (system device with its topology and extra data models, functions manager and functions model,
+    /// GUI manager, dependency engine, other bricks named by class), loads their models, sets up the
+    /// protocols manager (the DTS protocol over the physical link to 127.0.0.1 at the drive port) and
+    /// registers the system's services; then the system device applies the topology, and the start's
+    /// device module loader creates the devices it asks for (the drive "DEV#Drive" from data\Drive.V1
+    /// with its parameter and extra data models) and registers their services. Every service class of
+    /// the program is registered on its owner by its id: the owner comes from data/ServiceOwners.xml
+    /// (namespace or class → "System" or a device id), the class is created with its constructor.
+    /// It exposes the device view and the functions for the frame's menu.
     /// </summary>
     public class FortisDtmStart : IDisposable
     {
@@ -63,6 +64,12 @@ namespace FortisDtmKernelPresenters
         private GUIManagerBrick guiManager;
         private ProtocolsManagerBrick protocolsManager;
         private ParametersManagerBrick environment;
+        private readonly string binFolder;
+        private readonly Dictionary<string, List<ArchitectureElement>> moduleElements = new Dictionary<string, List<ArchitectureElement>>(StringComparer.Ordinal);
+        private List<XmlElement> deviceModules = new List<XmlElement>();
+        private List<Type> serviceTypes = new List<Type>();
+        private readonly Dictionary<string, Service> functionServices = new Dictionary<string, Service>(StringComparer.Ordinal);
+        private ServiceOwnerMap ownerMap;
         private Control deviceView;
         private bool disposed;
 
@@ -86,6 +93,7 @@ namespace FortisDtmKernelPresenters
         public FortisDtmStart(string binFolder, int drivePort)
         {
             string bin = binFolder ?? AppDomain.CurrentDomain.BaseDirectory;
+            this.binFolder = bin;
             dataFolder = Path.Combine(bin, "data");
             kernel = new DtmKernel(DomainId, bin, dataFolder);
 
@@ -98,7 +106,31 @@ namespace FortisDtmKernelPresenters
             WireDevices(modules.DocumentElement);
             CreateMirrors(modules.DocumentElement);
             CreateProtocols(modules.DocumentElement);
-            RegisterServices(LoadXml(Path.Combine(dataFolder, ServiceOwnersFile)).DocumentElement);
+            FindServiceTypes(LoadXml(Path.Combine(dataFolder, ServiceOwnersFile)).DocumentElement);
+            foreach (KeyValuePair<string, IDeviceBrick> device in devices.ToList())
+            {
+                RegisterServicesOf(device.Key, (DeviceBrick)device.Value);
+            }
+
+            // The devices of the topology: the system device loads the device modules the Topology
+            // model asks for, through the start's loader (which registers their services).
+            deviceModules = Children(modules.DocumentElement, "DeviceModule").ToList();
+            if (systemDevice != null)
+            {
+                systemDevice.DeviceModuleLoader = new DeviceModuleLoader(this);
+                try
+                {
+                    if (!systemDevice.ApplyTopology(false))
+                    {
+                        loadMessages.Add("The topology was applied with devices missing.");
+                    }
+                }
+                catch (Exception exception)
+                {
+                    loadMessages.Add("Applying the topology failed: " + exception.GetType().Name + ": " + exception.Message);
+                }
+            }
+            ReportServicesWaitingForTheirDevice();
 
             environment = kernel.ElementsProvider.GetElement(DomainId + EnvironmentModelElementSuffix) as ParametersManagerBrick;
             IAttribute status = ConnexionStatusAttribute;
@@ -268,6 +300,17 @@ namespace FortisDtmKernelPresenters
             return functionsManager != null && functionsManager.functionsProvider.GetFunctionService(functionId) != null;
         }
 
+        /// <summary>The function's "Status.enabled" state in the SystemFunctions model (Connect is off while connected, Disconnect while not).</summary>
+        public bool IsFunctionEnabled(string functionId)
+        {
+            if (functionsManager == null)
+            {
+                return false;
+            }
+            object state = functionsManager.GetFunctionState(FunctionsModelId, functionId, "Status.enabled");
+            return !(state is bool) || (bool)state;
+        }
+
         /// <summary>
         /// Goes online as the frame's "Connect" does: runs the system's go-online service
         /// (topology checks, then the "Connect" function); true when the device is connected.
@@ -308,7 +351,16 @@ namespace FortisDtmKernelPresenters
             }
             WaitingLauncher launcher = new WaitingLauncher();
             ServiceResult started;
-            functionsManager.ExecuteFunctionId(functionId, launcher, out started);
+            try
+            {
+                functionsManager.ExecuteFunctionId(functionId, launcher, out started);
+            }
+            catch (Exception exception)
+            {
+                // A function run on the caller's thread that fails must not take the frame down.
+                kernel.ServicesManager.NotifyError(ErrorLevel.ERROR, "Function " + functionId + " failed: " + exception.GetType().Name + ": " + exception.Message);
+                return null;
+            }
             if (started == ServiceResult.INPROGRESS)
             {
                 return launcher.Wait(timeoutMilliseconds) ? launcher.Result : null;
@@ -576,7 +628,7 @@ namespace FortisDtmKernelPresenters
             }
         }
 
-        /// <summary>Puts each device under its parent, gives the system device the protocols manager and marks the topology created.</summary>
+        /// <summary>Puts each device element of the modules file given outside the topology (kind Device, parent) under its parent.</summary>
         private void WireDevices(XmlElement root)
         {
             foreach (XmlElement element in Children(root, "Element"))
@@ -684,15 +736,167 @@ namespace FortisDtmKernelPresenters
 
         #endregion
 
+        #region Device modules
+
+        /// <summary>The &lt;DeviceModule&gt; of the modules file for a module folder the topology names (e.g. "data\Drive.V1"), or null.</summary>
+        private XmlElement FindDeviceModule(string moduleFolder)
+        {
+            string wanted = NormalizeFolder(moduleFolder);
+            foreach (XmlElement module in deviceModules)
+            {
+                foreach (string pattern in module.GetAttribute("folder").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string folder = NormalizeFolder(pattern);
+                    if (folder.EndsWith("*", StringComparison.Ordinal)
+                        ? wanted.StartsWith(folder.Substring(0, folder.Length - 1), StringComparison.OrdinalIgnoreCase)
+                        : string.Equals(wanted, folder, StringComparison.OrdinalIgnoreCase))
+                    {
+                        return module;
+                    }
+                }
+            }
+            return null;
+        }
+
+        private static string NormalizeFolder(string folder)
+        {
+            return (folder ?? string.Empty).Trim().Replace('\\', '/').TrimEnd('/');
+        }
+
+        /// <summary>
+        /// Creates the bricks of a device module (device, parameter models, other bricks) for a
+        /// device path, loads their models from the module's folder, puts the device under its
+        /// parent and registers the device's services.
+        /// </summary>
+        private IDeviceBrick LoadDeviceModule(SystemDeviceBrick system, string devicePath, string moduleFolder)
+        {
+            XmlElement module = FindDeviceModule(moduleFolder);
+            if (module == null)
+            {
+                loadMessages.Add(devicePath + ": no device module for " + moduleFolder + " in " + ModulesFile + ".");
+                return null;
+            }
+            string folder = NormalizeFolder(moduleFolder);
+            string absoluteFolder = Path.GetFullPath(Path.Combine(binFolder, folder));
+            kernel.SetModuleDataFolder(devicePath, absoluteFolder);
+
+            DeviceBrick device = null;
+            List<ArchitectureElement> created = new List<ArchitectureElement>();
+            foreach (XmlElement element in Children(module, "Element"))
+            {
+                string id = DomainId + element.GetAttribute("id").Replace("{device}", devicePath);
+                ArchitectureElement brick;
+                switch (element.GetAttribute("kind"))
+                {
+                    case "Device":
+                        device = new DeviceBrick(id, devicePath, kernel);
+                        brick = device;
+                        break;
+                    case "ParameterModel":
+                        brick = CreateParametersManager(id, element.GetAttribute("class"));
+                        break;
+                    default:
+                        brick = CreateElementOfClass(id, element.GetAttribute("class"));
+                        break;
+                }
+                if (brick == null)
+                {
+                    continue;
+                }
+                kernel.RegisterElement(brick);
+                brick.Initialize();
+                created.Add(brick);
+                foreach (XmlElement model in Children(element, "Model"))
+                {
+                    ParametersManagerBrick parameters = brick as ParametersManagerBrick;
+                    if (parameters == null)
+                    {
+                        continue;
+                    }
+                    try
+                    {
+                        parameters.LoadModelFromResource(folder, Path.Combine(absoluteFolder, model.GetAttribute("file")), null);
+                    }
+                    catch (Exception exception)
+                    {
+                        loadMessages.Add(id + ": model file " + model.GetAttribute("file") + " not loaded (" + exception.Message + ").");
+                    }
+                }
+            }
+            moduleElements[devicePath] = created;
+            if (device == null)
+            {
+                UnloadDeviceModule(devicePath);
+                loadMessages.Add(devicePath + ": the module " + moduleFolder + " has no device.");
+                return null;
+            }
+
+            device.ModuleFolder = moduleFolder;
+            int separator = devicePath.LastIndexOf('$');
+            DeviceBrick parent = (separator > 0 ? GetDevice(devicePath.Substring(0, separator)) : null) as DeviceBrick ?? system;
+            parent.AddSubDevice(device);
+            devices[devicePath] = device;
+            RegisterServicesOf(devicePath, device);
+            return device;
+        }
+
+        /// <summary>Releases the bricks of a device module (their services go with them).</summary>
+        private void UnloadDeviceModule(string devicePath)
+        {
+            List<ArchitectureElement> created;
+            if (devicePath == null || !moduleElements.TryGetValue(devicePath, out created))
+            {
+                return;
+            }
+            IDeviceBrick device = GetDevice(devicePath);
+            foreach (KeyValuePair<string, Service> function in functionServices.Where(f => ReferenceEquals(f.Value.Owner, device)).ToList())
+            {
+                functionsManager.functionsProvider.UnregisterFunction(function.Key);
+                functionServices.Remove(function.Key);
+            }
+            registeredServices.RemoveAll(service => ReferenceEquals(service.Owner, device));
+            for (int i = created.Count - 1; i >= 0; i--)
+            {
+                created[i].Release();
+                kernel.ElementsProvider.UnregisterElement(created[i].Id);
+            }
+            moduleElements.Remove(devicePath);
+            devices.Remove(devicePath);
+            kernel.SetModuleDataFolder(devicePath, null);
+        }
+
+        /// <summary>The loader the system device uses to apply a topology.</summary>
+        private class DeviceModuleLoader : IDeviceModuleLoader
+        {
+            private readonly FortisDtmStart start;
+
+            public DeviceModuleLoader(FortisDtmStart start)
+            {
+                this.start = start;
+            }
+
+            public IDeviceBrick LoadDevice(SystemDeviceBrick systemDevice, string devicePath, string moduleFolder)
+            {
+                return start.LoadDeviceModule(systemDevice, devicePath, moduleFolder);
+            }
+
+            public void UnloadDevice(SystemDeviceBrick systemDevice, IDeviceBrick device)
+            {
+                start.UnloadDeviceModule(device != null ? device.DeviceId : null);
+            }
+        }
+
+        #endregion
+
         #region Services
 
         /// <summary>
-        /// Finds every non-abstract service class of the program and registers it on its owner by its
-        /// id. Classes joining the build later are found the same way.
+        /// Finds every non-abstract service class of the program (classes joining the build later are
+        /// found the same way) and reads the owner map; classes the map does not place are listed.
         /// </summary>
-        private void RegisterServices(XmlElement ownersRoot)
+        private void FindServiceTypes(XmlElement ownersRoot)
         {
-            ServiceOwnerMap map = new ServiceOwnerMap(ownersRoot);
+            ownerMap = new ServiceOwnerMap(ownersRoot);
             Type[] types;
             try
             {
@@ -703,27 +907,39 @@ namespace FortisDtmKernelPresenters
                 types = exception.Types.Where(t => t != null).ToArray();
             }
 
-            List<Type> serviceTypes = types
+            serviceTypes = types
                 .Where(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters && typeof(Service).IsAssignableFrom(t))
                 .OrderBy(t => t.FullName, StringComparer.Ordinal)
                 .ToList();
-
             foreach (Type type in serviceTypes)
             {
-                string ownerId = map.GetOwner(type);
-                if (ownerId == null)
+                if (ownerMap.GetOwner(type) == null)
                 {
                     notRegistered.Add(type.FullName + ": no owner in " + ServiceOwnersFile + ".");
-                    continue;
                 }
-                if (ownerId == "none")
-                {
-                    continue;
-                }
-                DeviceBrick owner = GetDevice(ownerId) as DeviceBrick;
-                if (owner == null)
+            }
+        }
+
+        /// <summary>Lists the service classes whose device is not loaded (they are registered when it is).</summary>
+        private void ReportServicesWaitingForTheirDevice()
+        {
+            foreach (Type type in serviceTypes)
+            {
+                string ownerId = ownerMap.GetOwner(type);
+                if (ownerId != null && ownerId != "none" && GetDevice(ownerId) == null)
                 {
                     notRegistered.Add(type.FullName + ": its device " + ownerId + " is not loaded.");
+                }
+            }
+        }
+
+        /// <summary>Creates the services the owner map gives to the device and registers each on its owner by its id.</summary>
+        private void RegisterServicesOf(string ownerId, DeviceBrick owner)
+        {
+            foreach (Type type in serviceTypes)
+            {
+                if (ownerMap.GetOwner(type) != ownerId)
+                {
                     continue;
                 }
                 Service service;
@@ -763,6 +979,14 @@ namespace FortisDtmKernelPresenters
                 }
                 actualOwner.RegisterService(service);
                 registeredServices.Add(service);
+
+                // A user function (menu entry) is also given to the functions manager under its id;
+                // the first owner wins (the system's before the devices').
+                if (service is RENLAVO.SysDev.Device.FunctionService && functionsManager != null && !functionServices.ContainsKey(service.Id))
+                {
+                    functionsManager.RegisterFunction(service.Id, service);
+                    functionServices[service.Id] = service;
+                }
             }
         }
 

@@ -24,6 +24,7 @@ namespace RENLAVO.SysDev.System
         private const string AFTER_CONNECTED_MODE_SERVICE_ID = "AfterConnectedMode";
         private const string STATES_SYNCHRO_SERVICE_ID = "StatesSynchro";
         private const string HEARTBEAT_SERVICE_ID = "DTSHeartBeat";
+        private const string DISCONNECT_FUNCTION_ID = "Disconnect";
 
         private const string SYNCHRO_ATT_PATH = "MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#Synchronized|ATB#value";
         private const string SYNCHRO_SHORT_ATT_PATH = "MDL#Environment|CFG#ApplicativeStates|PRM#Synchronized|ATB#value";
@@ -104,6 +105,7 @@ namespace RENLAVO.SysDev.System
                 online = true;
             }
             SetSynchronized(true);
+            SetMenuState(true);
 
             if (systemDevice.AsynchronousServiceExists(HEARTBEAT_SERVICE_ID))
             {
@@ -149,6 +151,27 @@ namespace RENLAVO.SysDev.System
                     protocolsManager.ReleaseProtocol();
                 }
                 SetSynchronized(false);
+                SetMenuState(false);
+            }
+        }
+
+        /// <summary>Online: Connect off, Disconnect on; offline the other way round.</summary>
+        private void SetMenuState(bool connected)
+        {
+            DD.FM.Architecture.FunctionsManagerBrick functions = systemDevice.functionManager;
+            if (functions == null)
+            {
+                return;
+            }
+            if (connected)
+            {
+                functions.DisableFunctions(SERVICE_ID);
+                functions.EnableFunctions(DISCONNECT_FUNCTION_ID);
+            }
+            else
+            {
+                functions.EnableFunctions(SERVICE_ID);
+                functions.DisableFunctions(DISCONNECT_FUNCTION_ID);
             }
         }
 

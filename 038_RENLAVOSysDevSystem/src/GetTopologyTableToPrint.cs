@@ -1,5 +1,6 @@
 namespace RENLAVO.SysDev.System
 {
+    using global::System.Collections;
     using global::System.Collections.Generic;
     using global::System.Globalization;
     using global::System.IO;
@@ -134,14 +135,22 @@ namespace RENLAVO.SysDev.System
             {
                 foreach (IParameter parameter in parameters)
                 {
-                    IList<IAttribute> attributes = parameter != null ? parameter.GetAttributes() : null;
+                    // The attributes come as a list of attributes or as a dictionary keyed by
+                    // attribute id; both are read in their order.
+                    IEnumerable attributes = parameter != null ? parameter.GetAttributes() : null;
                     if (attributes == null)
                     {
                         continue;
                     }
 
-                    foreach (IAttribute attribute in attributes)
+                    foreach (object item in attributes)
                     {
+                        IAttribute attribute = item as IAttribute;
+                        if (attribute == null && item is KeyValuePair<string, IExtendedAttribute>)
+                        {
+                            attribute = ((KeyValuePair<string, IExtendedAttribute>)item).Value;
+                        }
+
                         string value = attribute != null ? attribute.AsString() : null;
                         if (!string.IsNullOrEmpty(value))
                         {

@@ -5,6 +5,7 @@ namespace CalveRen
     /// <summary>
     /// Diagnostic Test Info class contains the Diagnostic Test Information.
     /// </summary>
+    [System.Serializable]
     public partial class DiagnosticTestInfo
     {
         #region Public Enum
@@ -42,6 +43,7 @@ namespace CalveRen
             /// </summary>
             [System.ComponentModel.DescriptionAttribute("State_CannotLaunched")]
             CannotLaunched,
+            Ok = Passed, OK = Passed, Nok = Failed, Error = Failed, DiagnosticFail = Failed, Launched = InProgress, Aborted = CannotLaunched,
         }
 
         /// <summary>
@@ -71,6 +73,7 @@ namespace CalveRen
             /// </summary>
             [System.ComponentModel.DescriptionAttribute("State_OPEN")]
             OPEN,
+            Ok = OK, Pass = OK, Success = OK, Nok = NOK, Fail = NOK, Failed = NOK,
         }
 
         #endregion

@@ -7,7 +7,7 @@ namespace CalveRen
     /// Diagnostic Information class.
     /// </summary>
     [Serializable]
-    public class DiagnosticsInfo
+    public class DiagnosticsInfo : DiagnosticTestInfo
     {
         #region Power Diagnostics Result Public fields
         /// <summary>

@@ -62,7 +62,8 @@ namespace CalveRen
                 OK,
                 Cancel,
                 Apply,
-                Help
+                Help,
+                Restore
             }
 
         }

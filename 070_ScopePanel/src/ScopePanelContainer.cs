@@ -34,7 +34,7 @@ namespace ScopePanel
         public ScopePanelContainer()
         {
             this.SuspendLayout();
-            this.tools = new Tools { Dock = DockStyle.Top, ScopePanel = this };
+            this.tools = new Tools { Dock = DockStyle.Top, Height = 54, ScopePanel = this };
             this.TraceWidget = new TraceWidget { Dock = DockStyle.Fill, Toolbar = this.tools };
             this.widgetsPanel = new Panel { Dock = DockStyle.Right, Width = 340, AutoScroll = true, BackColor = SystemColors.Control };
             this.splitter = new Splitter { Dock = DockStyle.Right, Width = 4 };
@@ -58,9 +58,18 @@ namespace ScopePanel
             this.Controls.Add(this.tools);
             this.Size = new Size(1100, 700);
 
+            // The trace view and the channel rows share one colour pool, so a channel keeps the
+            // colour of its trace.
+            TraceColorManager colorManager = new TraceColorManager();
+            this.TraceWidget.ColorManager = colorManager;
+            this.ChannelWidget.ColorManager = colorManager;
+
             this.tools.SlowScopeClickEvent += (s, e) => this.RequestScopeType(ScopeType.Slow);
             this.tools.FastScopeClickEvent += (s, e) => this.RequestScopeType(ScopeType.Fast);
             this.SetKernel(KernelRegistry.Current);
+            DockWhenUnplaced(this.TraceWidget, "pnlTraceToolbar", DockStyle.Top, 34);
+            DockWhenUnplaced(this.TraceWidget, "pnlChart", DockStyle.Fill, 0);
+            DockWhenUnplaced(this.TraceWidget, "scopeControl", DockStyle.Fill, 0);
             this.ResumeLayout(false);
         }
 
@@ -194,7 +203,8 @@ namespace ScopePanel
         }
 
         /// <summary>
-        /// Reloads every widget from the business side.
+        /// Reloads every widget from the business side. The trace view is emptied first: the
+        /// channel widget adds every channel (and its trace) to it again.
         /// </summary>
         public void ReloadData()
         {
@@ -203,6 +213,7 @@ namespace ScopePanel
                 return;
             }
 
+            this.TraceWidget.ClearTraceHMI();
             this.TraceWidget.LoadData();
             this.ChannelWidget.LoadData();
             this.SamplingWidget.LoadData();
@@ -336,6 +347,28 @@ namespace ScopePanel
             if (this.presenter != null)
             {
                 this.presenter.SendSetInfoRequest("TraceDisplayMode", fft ? TraceDisplayType.FFT : TraceDisplayType.Time);
+            }
+        }
+
+        /// <summary>
+        /// The trace view's designer takes the placement of its toolbar, chart panel and chart from
+        /// its form resources; when those give none (control still undocked at the default position),
+        /// the chart is docked so that it fills the view under its toolbar.
+        /// </summary>
+        private static void DockWhenUnplaced(Control owner, string childName, DockStyle dock, int height)
+        {
+            foreach (Control child in owner.Controls.Find(childName, true))
+            {
+                if (child.Dock != DockStyle.None || child.Anchor != (AnchorStyles.Top | AnchorStyles.Left) || child.Location != Point.Empty)
+                {
+                    continue;
+                }
+
+                child.Dock = dock;
+                if (height > 0)
+                {
+                    child.Height = height;
+                }
             }
         }
 

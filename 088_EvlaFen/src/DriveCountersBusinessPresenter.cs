@@ -8,7 +8,6 @@ using ParametersManager.Valorizations.Attributes;
 using KernelInterfaces.Techno;
 using ParametersManager.Valorizations.Configurations;
 using ParametersManager.Architecture;
-using CalveRen.MessageIds.Events;
 using RENLAVO.SysDev.Architecture;
 using DriveTransportServices.DriveTransportTypes;
 using ParametersManager.Services;

@@ -19,7 +19,7 @@ namespace DependenciesEngine
         public DependencyEngineBrick(string id, IKernel kernel)
             : base(id, kernel)
         {
-            dependenciesEngine = new PlainDependenciesEngine();
+            dependenciesEngine = new RuleDependenciesEngine(kernel);
         }
     }
 }

@@ -51,6 +51,11 @@ namespace HMIDeviceLibrary.Wizard
 
         public bool CancelEnabled { get; set; }
 
+        /// <summary>The active page offers an "Advanced" button (to its advanced page).</summary>
+        public bool AdvancedVisible { get; set; }
+
+        public bool AdvancedEnabled { get; set; }
+
         public void AddPage(IWizardPage page)
         {
             if (page == null || pages.Contains(page))

@@ -30,17 +30,19 @@ namespace ScopeGUI.Architecture
             }
 
             IConfiguration scopeConfig = model.GetConfiguration("ScopeConfig");
-            if (scopeConfig != null)
-            {
-                result.ScopeConfig.SelectedScopeAttr = Bind<string>(scopeConfig.GetAttribute("SelectedScopeType"));
-            }
+            // The scope screen keeps the selected scope as "Slow"/"Fast" (ScopeType names); the
+            // acquisition services name the configurations "SlowScope"/"FastScope". The selection
+            // cannot change while an acquisition runs, so it is read once here.
+            IAttribute selected = scopeConfig != null ? scopeConfig.GetAttribute("SelectedScopeType") : null;
+            string selectedName = selected != null ? selected.AsString() ?? string.Empty : string.Empty;
+            result.ScopeConfig.SelectedScopeAttr = new ScopeInterfaceAttribute<string>(ServiceScopeName(selectedName));
 
             foreach (string name in ScopeNames)
             {
                 IConfiguration scope = model.GetConfiguration(name) ?? model.GetConfiguration(name + "Scope");
                 if (scope != null)
                 {
-                    result.ScopeConfig.ScopeSubConfigDic[name] = BuildScope(name, scope);
+                    result.ScopeConfig.ScopeSubConfigDic[ServiceScopeName(name)] = BuildScope(name, scope);
                 }
             }
 
@@ -74,6 +76,14 @@ namespace ScopeGUI.Architecture
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// "SlowScope" or "FastScope" for a scope type name ("Slow", "Fast", or already the long name).
+        /// </summary>
+        public static string ServiceScopeName(string scopeTypeName)
+        {
+            return (scopeTypeName ?? string.Empty).StartsWith("Fast", System.StringComparison.OrdinalIgnoreCase) ? "FastScope" : "SlowScope";
         }
 
         private static ScopeSubConfigAttributes BuildScope(string name, IConfiguration scope)
@@ -141,6 +151,7 @@ namespace ScopeGUI.Architecture
                 TriggerConditionAttributes attributes = result.TriggerConditionsArray[index];
                 attributes.SelectedAttr = Bind<bool>(condition.GetAttribute("Selected"));
                 attributes.ParameterPath = Bind<string>(condition.GetAttribute("ParameterPath"));
+                attributes.ParameterDeviceName = Bind<string>(condition.GetAttribute("ParameterDeviceName"));
                 attributes.TypeAttr = Bind<eCommandOption>(condition.GetAttribute("Type"));
                 attributes.Value1Attr = Bind<string>(condition.GetAttribute("Value1"));
                 attributes.Value2Attr = Bind<string>(condition.GetAttribute("Value2"));

@@ -33,6 +33,7 @@ namespace ScopeGUI.Architecture
         private Timer pollTimer;
         private ScopeInterfaceAttributes interfaceAttributes;
         private int pollingPeriod = 100;
+        private bool pollingInitialized;
 
         public ScopeServices(IKernel kernel, IParametersManagerPort scopeParameter, ServiceManager servicesManager, string deviceElementId)
         {
@@ -141,6 +142,9 @@ namespace ScopeGUI.Architecture
                 return;
             }
 
+            // The data service keeps its acquisition state between cycles: it is initialised once
+            // here, run at each cycle and ended when the acquisition ends.
+            this.pollingInitialized = this.Init(GetDataServiceId);
             this.pollTimer = new Timer(this.OnPoll, null, this.pollingPeriod, this.pollingPeriod);
         }
 
@@ -199,7 +203,7 @@ namespace ScopeGUI.Architecture
                 }
 
                 ScopeAcquisition acquisition = this.Acquisition;
-                this.Execute(GetDataServiceId);
+                this.Run(GetDataServiceId);
                 if (acquisition == null)
                 {
                     return;
@@ -236,6 +240,12 @@ namespace ScopeGUI.Architecture
 
         private void Finish()
         {
+            if (this.pollingInitialized)
+            {
+                this.pollingInitialized = false;
+                this.End(GetDataServiceId);
+            }
+
             ScopeAcquisition acquisition = this.Acquisition;
             if (acquisition != null)
             {
@@ -251,6 +261,65 @@ namespace ScopeGUI.Architecture
             this.ScopeStopEnable(this, new ScopeStateEnableEventArgs(false));
             this.ScopeForceTriggerStartEnable(this, new ScopeStateEnableEventArgs(false));
             this.ScopeConfigureEnable(this, new ScopeStateEnableEventArgs(true));
+        }
+
+        private bool Init(string serviceId)
+        {
+            IDeviceBrick device = this.Device;
+            if (device == null || !device.SynchronousServiceExists(serviceId))
+            {
+                return false;
+            }
+
+            try
+            {
+                return device.InitSynchronousDeviceService(serviceId, this.interfaceAttributes);
+            }
+            catch (Exception ex)
+            {
+                Debug.WriteLine(typeof(ScopeServices).FullName + "::Init(" + serviceId + ")::" + ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// One cycle of an initialised service (a plain run when it could not be initialised).
+        /// </summary>
+        private object[] Run(string serviceId)
+        {
+            IDeviceBrick device = this.Device;
+            if (!this.pollingInitialized || device == null)
+            {
+                return this.Execute(serviceId);
+            }
+
+            try
+            {
+                return device.ExecuteSynchronousDeviceService(serviceId, this.interfaceAttributes);
+            }
+            catch (Exception ex)
+            {
+                Debug.WriteLine(typeof(ScopeServices).FullName + "::Run(" + serviceId + ")::" + ex.Message);
+                return null;
+            }
+        }
+
+        private void End(string serviceId)
+        {
+            IDeviceBrick device = this.Device;
+            if (device == null)
+            {
+                return;
+            }
+
+            try
+            {
+                device.EndSynchronousDeviceService(serviceId, this.interfaceAttributes);
+            }
+            catch (Exception ex)
+            {
+                Debug.WriteLine(typeof(ScopeServices).FullName + "::End(" + serviceId + ")::" + ex.Message);
+            }
         }
 
         private object[] Execute(string serviceId)

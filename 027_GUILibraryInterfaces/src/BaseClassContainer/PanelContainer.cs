@@ -204,6 +204,15 @@ namespace GUILibraryInterfaces.BaseClassContainer
 
         #region Properties
 
+        /// <summary>Container that hosts this panel (null when it is shown on its own).</summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public IPanelContainer PanelContainerOwner { get; set; }
+
+        /// <summary>Name of the type of the object whose properties the panel shows (null: none).</summary>
+        [Browsable(false)]
+        public string PropertyObjectType { get; set; }
+
         /// <summary>
         /// Stores a property value pushed to the panel.
         /// </summary>

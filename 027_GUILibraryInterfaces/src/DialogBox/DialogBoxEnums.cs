@@ -7,6 +7,7 @@ namespace GUILibraryInterfaces.DialogBox
     {
         Normal = 0,
         OK = 1,
+        Buttons_OK = 1,
         OKHelp = 2,
         MOk_Cancel = 3,
         OkCancel = 3,

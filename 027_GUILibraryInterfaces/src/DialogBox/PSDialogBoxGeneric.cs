@@ -65,6 +65,27 @@ namespace GUILibraryInterfaces.DialogBox
             }
         }
 
+        private bool showTitleBar = true;
+
+        /// <summary>
+        /// Whether the hosting window shows a title bar (false: a borderless window). Applied to
+        /// the window at once when the dialog is already hosted.
+        /// </summary>
+        [DefaultValue(true)]
+        public bool ShowTitleBar
+        {
+            get { return showTitleBar; }
+            set
+            {
+                showTitleBar = value;
+                Form form = FindForm();
+                if (form != null && form != (object)this)
+                {
+                    form.FormBorderStyle = value ? FormBorderStyle.FixedDialog : FormBorderStyle.None;
+                }
+            }
+        }
+
         /// <summary>
         /// Set when the dialog closed through an accepted ValidateDialog.
         /// </summary>

@@ -37,6 +37,19 @@ namespace GUILibraryInterfaces.FunctionalPanel
         public bool AllowModification
         {
             get { return allowModification; }
+            set
+            {
+                // Designers set it before the controls exist: only the flag is kept then; once
+                // the panel is shown the change is applied like an EDITING_MODE value.
+                if (IsHandleCreated)
+                {
+                    SetAllowModificationValue(value);
+                }
+                else
+                {
+                    allowModification = value;
+                }
+            }
         }
 
         public override void SetPropertyValue(string propertyName, object propertyValue)

@@ -28,7 +28,7 @@ namespace CommonFmkBusinessLib.TreeViewScreen
     ///     &lt;Section name="Services.TreeViewStyles"&gt;&lt;Item treeView="TVServices" font="Arial" size="10" foreColor="Black"/&gt;&lt;/Section&gt;
     ///     &lt;Section name="Services.TreeViewStructureTabLinks"&gt;&lt;Item tab="TVServices" treeView="TVServices"/&gt;&lt;/Section&gt;
     ///     &lt;Section name="Services.Links"&gt;&lt;Item representation="GridRepresentation" treeView="TVServices"
-    ///        node="Services.Identification" panel="..." dataSource="ServicesDataSources.TVServices.Identification"/&gt;&lt;/Section&gt;
+    ///        node="Services.Identification" text="Identification" panel="..." dataSource="ServicesDataSources.TVServices.Identification"/&gt;&lt;/Section&gt;
     ///     &lt;Section name="Services.Filters"&gt;&lt;Item dataSource="..." column="..." value="..."/&gt;&lt;/Section&gt;
     ///   &lt;/Owner&gt;
     /// &lt;/TreeViewScreen&gt;
@@ -58,6 +58,7 @@ namespace CommonFmkBusinessLib.TreeViewScreen
 
         private readonly Dictionary<string, TreeViewPanelConfiguration> treeViewPanelConfigurations = new Dictionary<string, TreeViewPanelConfiguration>(StringComparer.Ordinal);
         private readonly List<string> supportedDevicesAndModules = new List<string>();
+        private readonly Dictionary<string, Dictionary<string, string>> nodeTexts = new Dictionary<string, Dictionary<string, string>>(StringComparer.Ordinal);
         private XmlDocument configurationDocument;
 
         protected TreeViewScreenBusinessPresenter()
@@ -99,6 +100,7 @@ namespace CommonFmkBusinessLib.TreeViewScreen
 
             supportedDevicesAndModules.Clear();
             treeViewPanelConfigurations.Clear();
+            nodeTexts.Clear();
             if (configurationDocument != null)
             {
                 foreach (XmlElement owner in configurationDocument.SelectNodes("//Owner"))
@@ -322,6 +324,17 @@ namespace CommonFmkBusinessLib.TreeViewScreen
                 settings.Add(link);
 
                 string key = TreeViewScreenPanelConfiguration.GetNodeKey(link.TreeViewName, link.NodeFullPath);
+                string text = Attr(item, "text");
+                if (!string.IsNullOrEmpty(text))
+                {
+                    Dictionary<string, string> ownerTexts;
+                    if (!nodeTexts.TryGetValue(supportedDevicesAndModule ?? string.Empty, out ownerTexts))
+                    {
+                        ownerTexts = new Dictionary<string, string>(StringComparer.Ordinal);
+                        nodeTexts[supportedDevicesAndModule ?? string.Empty] = ownerTexts;
+                    }
+                    ownerTexts[key] = text;
+                }
                 IList<string> representations;
                 if (!nodesRepresentationAvailabilities.TryGetValue(key, out representations))
                 {
@@ -365,7 +378,17 @@ namespace CommonFmkBusinessLib.TreeViewScreen
             {
                 treeViewPanelConfigurations.TryGetValue(ownerId, out entry);
             }
-            return entry != null ? entry.TreeViewScreenPanelConfiguration : null;
+            if (entry == null)
+            {
+                return null;
+            }
+            TreeViewScreenPanelConfiguration configuration = entry.TreeViewScreenPanelConfiguration;
+            Dictionary<string, string> ownerTexts;
+            if (configuration != null && nodeTexts.TryGetValue(entry.OwnerId ?? string.Empty, out ownerTexts))
+            {
+                configuration.NodeTexts = new Dictionary<string, string>(ownerTexts);
+            }
+            return configuration;
         }
 
         /// <summary>The link of a node (searched in every owner when ownerId is empty).</summary>
@@ -398,7 +421,7 @@ namespace CommonFmkBusinessLib.TreeViewScreen
             }
             foreach (ParametersManagerBrick brick in kernel.ElementsProvider.GetElements<ParametersManagerBrick>())
             {
-                if (brick.parameterManagerPort.GetModel(_ENVIRONMENT_MODELID) == null)
+                if (brick.parameterManagerPort == null || brick.parameterManagerPort.GetModel(_ENVIRONMENT_MODELID) == null)
                 {
                     continue;
                 }

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using static CalveRen.CalveRen;
 using System.ServiceModel;
 using CommonDtmShared.Common;
 

@@ -1,6 +1,5 @@
 using CommonDtmPanels.Common;
 using CommonDtmShared.Common;
-using DalvoNo.Helpers;
 using System;
 using System.Windows.Forms;
 

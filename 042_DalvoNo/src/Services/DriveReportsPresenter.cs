@@ -2,6 +2,7 @@ using GUILibraryInterfaces.BaseClassContainer;
 using HMIDeviceLibrary.SketchView;
 using KernelInterfaces.Techno;
 using UIMessagesLibrary.UISpecificMessages;
+using DriveReports = DalvoNo.Services.DriveLogFiles;
 
 namespace DalvoNo.Services
 {

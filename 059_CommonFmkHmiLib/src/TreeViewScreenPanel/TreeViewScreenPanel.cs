@@ -42,6 +42,7 @@ namespace CommonFmkHmiLib.TreeViewScreenPanel
         public const string REGISTER_CLIENT = "REGISTER_CLIENT";
         public const string UNREGISTER_CLIENT = "UNREGISTER_CLIENT";
         public const string REPRESENTATION_MODE = "REPRESENTATION_MODE";
+        public const string SELECT_NODE = "SELECT_NODE";
         public const string DATA_SOURCE_DATASET = "DATA_SOURCE_DATASET";
         public const string DATA_SOURCE_FILTERSET = "DATA_SOURCE_FILTERSET";
 
@@ -62,6 +63,7 @@ namespace CommonFmkHmiLib.TreeViewScreenPanel
         private bool isSynchronized;
         private IPanelContainer lastPreparedPanel;
         private LinkSetting lastPreparedLink;
+        private bool initialSelectionPending;
 
         #endregion
 
@@ -228,6 +230,15 @@ namespace CommonFmkHmiLib.TreeViewScreenPanel
             {
                 LoadTrees();
             }
+            else
+            {
+                // The panel shown before DestroyLayout gets its layout back.
+                PanelContainer current = CurrentSelectedPanel as PanelContainer;
+                if (current != null && !current.IsUnloaded && !current.IsLayoutBuilt)
+                {
+                    current.BuildLayout(string.Empty);
+                }
+            }
         }
 
         public override void DestroyLayout()
@@ -319,10 +330,36 @@ namespace CommonFmkHmiLib.TreeViewScreenPanel
             {
                 treeViewTabsControl.ResumeLayout(true);
             }
+            // The first node is selected once the screen has a window (its panels are shown
+            // then), not while it is still being built off screen.
+            initialSelectionPending = true;
+            if (IsHandleCreated)
+            {
+                BeginInvoke((MethodInvoker)SelectInitialNode);
+            }
+        }
+
+        /// <summary>Selects the first linked node of the active tree when no node is selected yet.</summary>
+        private void SelectInitialNode()
+        {
+            if (!initialSelectionPending || IsDisposed)
+            {
+                return;
+            }
+            initialSelectionPending = false;
             ExtPSTreeView current = CurrentSelectedTreeView;
             if (current != null && current.SelectedNode == null)
             {
                 SelectFirstLinkedNode(current);
+            }
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            if (initialSelectionPending)
+            {
+                BeginInvoke((MethodInvoker)SelectInitialNode);
             }
         }
 
@@ -388,7 +425,7 @@ namespace CommonFmkHmiLib.TreeViewScreenPanel
                 {
                     if (tree.FindNode(link.NodeFullPath) == null)
                     {
-                        tree.AddNodePath(link.NodeFullPath, null, root);
+                        tree.AddNodePath(link.NodeFullPath, configuration.GetNodeText(placement.TreeViewName, link.NodeFullPath), root);
                     }
                 }
                 tree.ExpandAll();
@@ -664,6 +701,9 @@ namespace CommonFmkHmiLib.TreeViewScreenPanel
                 case REPRESENTATION_MODE:
                     ChangeRepresentationMode(propertyValue as string);
                     break;
+                case SELECT_NODE:
+                    SelectNodeByPath(ClientIdOf(propertyValue));
+                    break;
                 case REGISTER_CLIENT:
                     RegisterClient(ClientIdOf(propertyValue));
                     break;
@@ -702,6 +742,43 @@ namespace CommonFmkHmiLib.TreeViewScreenPanel
             }
             System.Reflection.MethodInfo method = panel.GetType().GetMethod("UpdatePropertyValue", new[] { typeof(string), typeof(object) });
             return method != null && method.DeclaringType != typeof(PanelContainer);
+        }
+
+        /// <summary>
+        /// Selects the node of a full path (in the first tree view that has it), showing its tab;
+        /// false when no tree view has the node.
+        /// </summary>
+        public bool SelectNodeByPath(string nodeFullPath)
+        {
+            if (string.IsNullOrEmpty(nodeFullPath))
+            {
+                return false;
+            }
+            if (InvokeRequired)
+            {
+                BeginInvoke((MethodInvoker)delegate { SelectNodeByPath(nodeFullPath); });
+                return true;
+            }
+            foreach (ExtPSTreeView tree in treeViews)
+            {
+                TreeNodeAdv node = tree.FindNode(nodeFullPath);
+                if (node == null)
+                {
+                    continue;
+                }
+                TabPage page = tree.Parent as TabPage;
+                if (page != null && treeViewTabsControl.SelectedTab != page)
+                {
+                    treeViewTabsControl.SelectedTab = page;
+                }
+                if (tree.SelectedNode != node)
+                {
+                    tree.SelectedNode = node;
+                }
+                tree.EnsureVisible(node);
+                return true;
+            }
+            return false;
         }
 
         /// <summary>Gives the keyboard focus to the tree view of the active tab.</summary>

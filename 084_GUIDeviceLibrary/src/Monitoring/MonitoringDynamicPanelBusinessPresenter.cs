@@ -298,6 +298,10 @@ namespace GUIDeviceLibrary.Monitoring
             }
             foreach (ParametersManagerBrick brick in kernel.ElementsProvider.GetElements<ParametersManagerBrick>())
             {
+                if (brick.parameterManagerPort == null)
+                {
+                    continue;
+                }
                 IParameter parameter = brick.parameterManagerPort.GetElement(path) as IParameter;
                 if (parameter != null)
                 {
@@ -316,6 +320,10 @@ namespace GUIDeviceLibrary.Monitoring
             }
             foreach (ParametersManagerBrick brick in kernel.ElementsProvider.GetElements<ParametersManagerBrick>())
             {
+                if (brick.parameterManagerPort == null)
+                {
+                    continue;
+                }
                 IGroup byPath = brick.parameterManagerPort.GetElement(groupId) as IGroup;
                 if (byPath != null)
                 {

@@ -10,7 +10,6 @@ using ParametersManager.Valorizations;
 using CommonDtmShared.Common;
 using ParametersManager.Valorizations.Parameters;
 using ParametersManager.Valorizations.Groups;
-using GUIDeviceLibrary.FCT;
 
 namespace EvlaFen.Diagnostic
 {

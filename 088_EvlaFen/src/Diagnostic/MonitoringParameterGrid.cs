@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Timers;
-using EvlaFen.Presenter;
 using CalveRen;
 
 
@@ -18,7 +17,8 @@ namespace EvlaFen.Diagnostic
         /// </summary>
         Stopped = 0,
         Started = 1,
-        Paused = 2
+        Paused = 2,
+        Undefined = Stopped, NotInitialized = Stopped
     }
 }
 
@@ -28,6 +28,7 @@ namespace EvlaFen.MonitoringParameterGrid
     {
         Stopped = 0,
         Started = 1,
-        Paused = 2
+        Paused = 2,
+        Undefined = Stopped, NotInitialized = Stopped
     }
 }

@@ -15,7 +15,6 @@ using ParametersManager.Valorizations.Parameters;
 using UIMessagesLibrary.UISpecificMessages;
 using System.Linq;
 using System.Data;
-using System.Reflection;
 
 namespace EvlaFen.MonitoringParameterGrid
 {

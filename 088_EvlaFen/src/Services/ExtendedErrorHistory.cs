@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Parameters;
-using DiagnosticCommon.FaultInfo;
+using static DiagnosticCommon.FaultInfo;
 using ValriZo.Common;
 using ParametersManager.Services;
 using CalveRen;

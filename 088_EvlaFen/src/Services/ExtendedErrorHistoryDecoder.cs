@@ -7,7 +7,7 @@ using System.Linq;
 using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Parameters;
-using DiagnosticCommon.FaultInfo;
+using static DiagnosticCommon.FaultInfo;
 using ValriZo.Common;
 using ParametersManager.Services;
 using CalveRen;

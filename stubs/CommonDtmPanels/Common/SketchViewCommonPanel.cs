@@ -27,6 +27,15 @@ namespace CommonDtmPanels.Common
 
         protected SketchViewCommonHMIPresenter hmiPresenter;
         protected bool isTooltipNeeded;
+
+        /// <summary>Last online state of the device known to the page.</summary>
+        protected bool isOnline;
+
+        /// <summary>Shows a control value (used to re-post SetControlValue to the UI thread).</summary>
+        public delegate void SetControlValueDelegate(SketchviewControlInfo controlInfo);
+
+        /// <summary>SetControlValue of this page (the most derived override).</summary>
+        protected SetControlValueDelegate setControlValueDelegate;
         protected bool layoutBuilt;
         protected Dictionary<string, SketchviewControlInfo> controlsInfo = new Dictionary<string, SketchviewControlInfo>();
         protected Dictionary<string, SketchviewUserControl> userControls = new Dictionary<string, SketchviewUserControl>();
@@ -37,6 +46,7 @@ namespace CommonDtmPanels.Common
 
         public SketchViewCommonPanel()
         {
+            setControlValueDelegate = SetControlValue;
         }
 
         public event PageEnableStateChangeDelegate PageEnableStateChangedEvent;
@@ -385,6 +395,35 @@ namespace CommonDtmPanels.Common
             set { if (BaseWizard != null) BaseWizard.CancelEnabled = value; }
         }
 
+        private bool advancedButtonVisible;
+        private bool advancedButtonEnable;
+
+        /// <summary>Shows the wizard's Advanced button for this page.</summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool AdvancedButtonVisible
+        {
+            get { return BaseWizard != null ? BaseWizard.AdvancedVisible : advancedButtonVisible; }
+            set
+            {
+                advancedButtonVisible = value;
+                if (BaseWizard != null) BaseWizard.AdvancedVisible = value;
+            }
+        }
+
+        /// <summary>Enables the wizard's Advanced button for this page.</summary>
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public bool AdvancedButtonEnable
+        {
+            get { return BaseWizard != null ? BaseWizard.AdvancedEnabled : advancedButtonEnable; }
+            set
+            {
+                advancedButtonEnable = value;
+                if (BaseWizard != null) BaseWizard.AdvancedEnabled = value;
+            }
+        }
+
         protected string GetActivePageId()
         {
             return BaseWizard != null ? BaseWizard.GetActivePageId() : Id;
@@ -424,8 +463,13 @@ namespace CommonDtmPanels.Common
             childPage.OnSetContext(wizardContext);
         }
 
+        /// <summary>Context the wizard gave the page (last OnSetContext value).</summary>
+        [Browsable(false)]
+        public string WizardContext { get; set; }
+
         public virtual void OnSetContext(string context)
         {
+            WizardContext = context;
         }
 
         public virtual void OnSetActive(CancelEventArgs e)
@@ -457,6 +501,12 @@ namespace CommonDtmPanels.Common
         }
 
         #endregion
+
+        public override void SynchronizedStateChanged(bool online)
+        {
+            isOnline = online;
+            base.SynchronizedStateChanged(online);
+        }
 
         public override void SetAllowModificationValue(bool allowModification)
         {

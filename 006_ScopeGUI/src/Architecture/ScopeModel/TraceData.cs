@@ -35,6 +35,15 @@ namespace ScopeGUI.Architecture.ScopeModel
             this.ImportedTraceId = string.Empty;
             this.Comments = string.Empty;
             this.Name = string.Empty;
+            this.ParameterDeviceName = string.Empty;
+            this.ParameterPath = string.Empty;
+            this.ParameterId = string.Empty;
+            this.ConfigDescription = string.Empty;
+            this.AxisLabelX = string.Empty;
+            this.AxisLabelY = string.Empty;
+            this.ParametersSettingsValues = string.Empty;
+            this.ParametersSettingsDeviceNames = string.Empty;
+            this.ParametersSettingsPaths = string.Empty;
             if (traceParameter != null)
             {
                 this.traceAttribute = traceParameter.GetAttribute("Trace");

@@ -20,6 +20,7 @@ namespace GUILibraryInterfaces.DataObjects.TreeViewScreenPanel
             LinksSettings = new List<LinkSetting>();
             NodesRepresentationAvailabilities = new Dictionary<string, IList<string>>();
             FilterSettings = new List<FilterSetting>();
+            NodeTexts = new Dictionary<string, string>();
         }
 
         public TreeViewScreenPanelConfiguration(string ownerId)
@@ -45,6 +46,16 @@ namespace GUILibraryInterfaces.DataObjects.TreeViewScreenPanel
         public IDictionary<string, IList<string>> NodesRepresentationAvailabilities { get; set; }
 
         public IList<FilterSetting> FilterSettings { get; set; }
+
+        /// <summary>Texts shown for nodes, by <see cref="GetNodeKey"/> (a node without one shows its last path level).</summary>
+        public IDictionary<string, string> NodeTexts { get; set; }
+
+        /// <summary>The text of a node, or null when none is configured.</summary>
+        public string GetNodeText(string treeViewName, string nodeFullPath)
+        {
+            string text;
+            return NodeTexts != null && NodeTexts.TryGetValue(GetNodeKey(treeViewName, nodeFullPath), out text) ? text : null;
+        }
 
         /// <summary>Key of a node in <see cref="NodesRepresentationAvailabilities"/>.</summary>
         public static string GetNodeKey(string treeViewName, string nodeFullPath)

@@ -223,7 +223,9 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model
                 return;
             }
             string name = e.AttributeName;
-            if (name == columnSetting.DisplayParamAttribName || (name == columnSetting.EditParamAttribName && editAttribute == null))
+            // A change of the edit attribute is reported by its own ValueChanged handler.
+            bool followedEditAttribute = editAttribute != null && name == columnSetting.EditParamAttribName;
+            if (!followedEditAttribute && (name == columnSetting.DisplayParamAttribName || name == columnSetting.EditParamAttribName))
             {
                 RaiseValueChanged();
             }

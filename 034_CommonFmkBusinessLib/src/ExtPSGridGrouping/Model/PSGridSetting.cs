@@ -16,7 +16,8 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model
     ///                        OptimizedRootDataSourceId, ShowParameterTableBorders, FooterPanelId, FontName, FontSize,
     ///                        DefaultTextColor, DefaultReadonlyBackColor, GridBackColor, GridLineColor, GroupBarMainColor,
     ///                        GroupBarDarkColor, ReadOnlyCellBackColor, ReadOnlyColumnBackColor
-    /// CFG#Columns            one sub-configuration per column (see ColumnSetting)
+    /// CFG#Columns            one parameter (or sub-configuration) per column (see ColumnSetting)
+    /// (the items of the other sections are parameters or sub-configurations as well)
     /// CFG#GroupBars          one per group bar (Id, NodeTypeId, LinkedAttributeName, StyleElementName, StyleElementType)
     /// CFG#EditionWidgets     one per data type (DataTypeName, WidgetCtrlId)
     /// CFG#StyleDefinitions   one per style (Id, Type, FontName, Bold, Italic, FontSize, FontColor, BackColor, Bitmap...)
@@ -111,7 +112,8 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model
                 return;
             }
 
-            IConfiguration general = configurationModel.GetConfiguration("General");
+            IConfiguration generalConfiguration = configurationModel.GetConfiguration("General");
+            SettingItem general = generalConfiguration != null ? new SettingItem(generalConfiguration) : null;
             GridMode = SettingReader.GetEnum(general, "GridMode", GridMode);
             DisplayColumnHeader = SettingReader.GetBool(general, "DisplayColumnHeader", DisplayColumnHeader);
             ColumnHeaderHeight = SettingReader.GetInt(general, "ColumnHeaderHeight", ColumnHeaderHeight);
@@ -138,7 +140,7 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model
             ReadOnlyCellBackColor = SettingReader.GetColor(general, "ReadOnlyCellBackColor", ReadOnlyCellBackColor);
             ReadOnlyColumnBackColor = SettingReader.GetColor(general, "ReadOnlyColumnBackColor", ReadOnlyColumnBackColor);
 
-            foreach (IConfiguration configuration in SubConfigurations(configurationModel, "StyleDefinitions"))
+            foreach (SettingItem configuration in Items(configurationModel, "StyleDefinitions"))
             {
                 StyleDefinitionSetting style = StyleDefinitionSetting.FromConfiguration(configuration, BitmapsPathResolver);
                 if (style.Id != null && !styleDefSettingDict.ContainsKey(style.Id))
@@ -146,7 +148,7 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model
                     styleDefSettingDict.Add(style.Id, style);
                 }
             }
-            foreach (IConfiguration configuration in SubConfigurations(configurationModel, "StyleApplications"))
+            foreach (SettingItem configuration in Items(configurationModel, "StyleApplications"))
             {
                 StyleApplicationSetting application = StyleApplicationSetting.FromConfiguration(configuration, styleDefSettingDict);
                 // An application without a known style cannot be applied.
@@ -156,12 +158,12 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model
                 }
             }
             int number = 0;
-            foreach (IConfiguration configuration in SubConfigurations(configurationModel, "Columns"))
+            foreach (SettingItem configuration in Items(configurationModel, "Columns"))
             {
-                columnSettings.Add(ColumnSetting.FromConfiguration(configuration, number++, BitmapsPathResolver));
+                columnSettings.Add(ColumnSetting.FromConfiguration(configuration, number++, BitmapsPathResolver, styleDefSettingDict));
             }
             columnSettings.Sort((a, b) => a.ColumnNumber.CompareTo(b.ColumnNumber));
-            foreach (IConfiguration configuration in SubConfigurations(configurationModel, "GroupBars"))
+            foreach (SettingItem configuration in Items(configurationModel, "GroupBars"))
             {
                 GroupBarSetting groupBar = GroupBarSetting.FromConfiguration(configuration);
                 if (groupBar.Id != null)
@@ -169,7 +171,7 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model
                     groupBarSettings[groupBar.Id] = groupBar;
                 }
             }
-            foreach (IConfiguration configuration in SubConfigurations(configurationModel, "EditionWidgets"))
+            foreach (SettingItem configuration in Items(configurationModel, "EditionWidgets"))
             {
                 EditionWidgetSetting widget = EditionWidgetSetting.FromConfiguration(configuration);
                 if (widget.DataTypeName != null)
@@ -218,10 +220,9 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model
             ReadOnlyColumnBackColor = Color.FromArgb(217, 217, 217);
         }
 
-        private static IList<IConfiguration> SubConfigurations(IModel model, string configurationId)
+        private static IList<SettingItem> Items(IModel model, string configurationId)
         {
-            IConfiguration configuration = model.GetConfiguration(configurationId);
-            return configuration != null ? configuration.GetSubConfigurations() : new List<IConfiguration>();
+            return SettingItem.ItemsOf(model.GetConfiguration(configurationId));
         }
     }
 }

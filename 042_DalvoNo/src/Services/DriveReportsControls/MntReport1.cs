@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using CalveRen.ReportTypes;
+using static CalveRen.ReportTypes;
 
 namespace DalvoNo.Services.DriveReportsControls
 {

@@ -6,7 +6,7 @@ namespace DalvoNo.Services.DriveReportsControls
     using System.Drawing;
     using System.Windows.Forms;
     using CommonDtmShared;
-    using CalveRen.ReportTypes;
+    using static CalveRen.ReportTypes;
     using DalvoNoControls;
 
     /// <summary>

@@ -1,4 +1,4 @@
-using CalveRen.ReportTypes;
+using static CalveRen.ReportTypes;
 using DalvoNoControls;
 
 namespace DalvoNo.Services.DriveReportsControls

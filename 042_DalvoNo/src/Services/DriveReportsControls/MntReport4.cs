@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using CalveRen.ReportTypes;
+using static CalveRen.ReportTypes;
 
 namespace DalvoNo.Services.DriveReportsControls
 {

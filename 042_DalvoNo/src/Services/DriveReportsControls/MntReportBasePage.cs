@@ -8,7 +8,7 @@ using CommonDtmPanels.Common;
 using CommonDtmShared.Common;
 using Utilities = CommonDtmShared.Common.Utilities;
 using CalveRen;
-using CalveRen.ReportTypes;
+using static CalveRen.ReportTypes;
 using DalvoNo.Properties;
 using DalvoNoControls.CustomControls;
 using DalvoNoControls;

@@ -1,4 +1,3 @@
-using EvlaFen.ParameterList.DigitalInput;
 using GUIDeviceLibrary.SketchView;
 using KernelInterfaces.Techno;
 using ParametersManager.Architecture;

@@ -6,7 +6,6 @@ using System.Globalization;
 
 using CommonDtmShared.Common;
 using RENLAVO.SysDev.Architecture;
-using EvlaFen.Exceptions;
 using CalveRen;
 using GUIDeviceLibrary.SketchView;
 using KernelInterfaces;

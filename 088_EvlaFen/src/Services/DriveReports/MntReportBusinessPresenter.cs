@@ -20,7 +20,7 @@ using Syncfusion.XlsIO;
 using System.Drawing;
 using Syncfusion.Pdf;
 using CalveRen.Pdf;
-using CalveRen.ReportTypes;
+using static CalveRen.ReportTypes;
 
 namespace EvlaFen.Services.DriveReports
 {

@@ -33,7 +33,6 @@ namespace CommonDtmPresenter.Ethernet.Settings
         public const string INFO_ACTION_IN_PROGRESS = "FdrActionInProgress";
 
         protected const string DeviceModuleElementId = "#DEV#Drive#DeviceModule.CD.ParameterModel";
-        protected const string SystemDeviceElementId = "#SystemDeviceModule#SystemDeviceModule.DD.SystemDevice";
 
         /// <summary>FDR command parameter (1 = save on the server, 2 = restore from it) and the status/error parameters.</summary>
         protected const string FdrCommandParameterId = "FDRC";

@@ -325,6 +325,21 @@ namespace ParametersManager.Valorizations.Attributes
             this.Modified = false;
         }
 
+        public virtual void CancelChanges()
+        {
+            bool changed;
+            lock (this.valueLock)
+            {
+                changed = !ValuesEqual(this.currentValue, this.persistedValue);
+                this.currentValue = this.persistedValue;
+            }
+            this.Modified = false;
+            if (changed)
+            {
+                this.RaiseValueChanged(this);
+            }
+        }
+
         public virtual void UpdateRange(string newRange)
         {
             this.Range.Parse(newRange);

@@ -57,6 +57,50 @@ namespace ParametersManager.Valorizations.Attributes
             }
         }
 
+        /// <summary>
+        /// The values the range allows, in order: each single value, and every whole number of an
+        /// interval of at most 1024 whole numbers (a wider interval gives its two bounds); excluded
+        /// values are left out. Values are written invariantly (e.g. "3", "2.5").
+        /// </summary>
+        public IList<string> AllowedValues
+        {
+            get
+            {
+                List<string> values = new List<string>();
+                foreach (KeyValuePair<double, double> interval in this.intervals)
+                {
+                    double low = interval.Key;
+                    double high = interval.Value;
+                    bool whole = Math.Floor(low) == low && Math.Floor(high) == high;
+                    if (whole && high - low <= 1023)
+                    {
+                        for (double value = low; value <= high; value++)
+                        {
+                            AddAllowed(values, value);
+                        }
+                    }
+                    else
+                    {
+                        AddAllowed(values, low);
+                        if (high != low)
+                        {
+                            AddAllowed(values, high);
+                        }
+                    }
+                }
+                return values;
+            }
+        }
+
+        private void AddAllowed(List<string> values, double value)
+        {
+            string text = value.ToString(CultureInfo.InvariantCulture);
+            if (!this.excluded.Contains(value) && !values.Contains(text))
+            {
+                values.Add(text);
+            }
+        }
+
         /// <summary>Replaces the range; "a..b;c..d;!e" (an empty text clears it).</summary>
         public void Parse(string definition)
         {

@@ -48,6 +48,9 @@ namespace ParametersManager.Valorizations.Attributes
         /// <summary>Makes the current value the persisted one and clears Modified.</summary>
         void ApplyChanges();
 
+        /// <summary>Puts the persisted value back as the current one and clears Modified.</summary>
+        void CancelChanges();
+
         void UpdateRange(string range);
 
         IAttribute GetProperty(string propertyId);

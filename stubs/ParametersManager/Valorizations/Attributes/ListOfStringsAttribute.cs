@@ -20,6 +20,12 @@ namespace ParametersManager.Valorizations.Attributes
         {
         }
 
+        /// <summary>The items of the list.</summary>
+        public new IList<string> Value
+        {
+            get { return this.AsList(); }
+        }
+
         public List<string> AsList()
         {
             return new List<string>((List<string>)this.RawValue);

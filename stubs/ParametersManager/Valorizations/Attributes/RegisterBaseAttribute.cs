@@ -86,6 +86,12 @@ namespace ParametersManager.Valorizations.Attributes
             base.ApplyChanges();
         }
 
+        public override void CancelChanges()
+        {
+            this.word.CancelChanges();
+            base.CancelChanges();
+        }
+
         public override string PersistedValueAsString()
         {
             return this.word.PersistedValueAsString();

@@ -18,6 +18,12 @@ namespace ParametersManager.Valorizations.Attributes
         {
         }
 
+        /// <summary>The value as text.</summary>
+        public new string Value
+        {
+            get { return this.AsString(); }
+        }
+
         protected override bool TryConvert(object input, out object converted)
         {
             if (input == null)

@@ -20,6 +20,12 @@ namespace ParametersManager.Valorizations.Attributes
             get { return (ushort)this.RawValue; }
         }
 
+        /// <summary>The value as its native type.</summary>
+        public new ushort Value
+        {
+            get { return this.TypedValue; }
+        }
+
         protected override object FromLong(long value)
         {
             return unchecked((ushort)value);

@@ -20,6 +20,12 @@ namespace ParametersManager.Valorizations.Attributes
             get { return (uint)this.RawValue; }
         }
 
+        /// <summary>The value as its native type.</summary>
+        public new uint Value
+        {
+            get { return this.TypedValue; }
+        }
+
         protected override object FromLong(long value)
         {
             return unchecked((uint)value);

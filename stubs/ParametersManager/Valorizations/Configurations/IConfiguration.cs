@@ -13,7 +13,7 @@ namespace ParametersManager.Valorizations.Configurations
 
         IExtendedAttribute GetAttribute(string attributeId);
 
-        IList<IAttribute> GetAttributes();
+        Dictionary<string, IExtendedAttribute> GetAttributes();
 
         IConfiguration GetSubConfiguration(string configurationId);
 

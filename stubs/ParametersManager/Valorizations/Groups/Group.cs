@@ -241,11 +241,21 @@ namespace ParametersManager.Valorizations.Groups
             }
         }
 
-        public IList<IAttribute> GetAttributes()
+        public Dictionary<string, IExtendedAttribute> GetAttributes()
         {
             lock (this.attributes)
             {
-                return new List<IAttribute>(this.attributes);
+                Dictionary<string, IExtendedAttribute> result = new Dictionary<string, IExtendedAttribute>();
+                foreach (IAttribute attribute in this.attributes)
+                {
+                    IExtendedAttribute extended = attribute as IExtendedAttribute;
+                    if (extended != null && !result.ContainsKey(attribute.Id))
+                    {
+                        result.Add(attribute.Id, extended);
+                    }
+                }
+
+                return result;
             }
         }
 

@@ -44,7 +44,8 @@ namespace ParametersManager.Valorizations.Groups
 
         IExtendedAttribute GetAttribute(string attributeId);
 
-        IList<IAttribute> GetAttributes();
+        /// <summary>The group's own attributes by id.</summary>
+        Dictionary<string, IExtendedAttribute> GetAttributes();
 
         void Clear();
 

@@ -292,10 +292,10 @@ namespace ParametersManager.Valorizations.Model
 
         private static void CollectAttributes(IConfiguration configuration, List<IAttribute> result)
         {
-            result.AddRange(configuration.GetAttributes());
+            result.AddRange(configuration.GetAttributes().Values);
             foreach (IParameter parameter in configuration.GetParameters())
             {
-                result.AddRange(parameter.GetAttributes());
+                result.AddRange(parameter.GetAttributes().Values);
             }
             foreach (IConfiguration sub in configuration.GetSubConfigurations())
             {

@@ -25,7 +25,7 @@ namespace ParametersManager.Valorizations.Parameters
             : base(parameterDescriptor)
         {
             this.servicesManager = servicesManager;
-            foreach (IAttribute attribute in this.GetAttributes())
+            foreach (IAttribute attribute in this.GetAttributes().Values)
             {
                 this.baseline[attribute.Id] = attribute.AsString();
             }
@@ -120,7 +120,7 @@ namespace ParametersManager.Valorizations.Parameters
 
         public virtual void ApplyAttributeChanges()
         {
-            foreach (IAttribute attribute in this.GetAttributes())
+            foreach (IAttribute attribute in this.GetAttributes().Values)
             {
                 this.baseline[attribute.Id] = attribute.AsString();
             }
@@ -136,7 +136,7 @@ namespace ParametersManager.Valorizations.Parameters
 
         public virtual void CancelAttributeChanges()
         {
-            foreach (IAttribute attribute in this.GetAttributes())
+            foreach (IAttribute attribute in this.GetAttributes().Values)
             {
                 this.CancelAttributeChanges(attribute.Id);
             }
@@ -154,7 +154,7 @@ namespace ParametersManager.Valorizations.Parameters
 
         public virtual bool HasModifiedAttributes()
         {
-            foreach (IAttribute attribute in this.GetAttributes())
+            foreach (IAttribute attribute in this.GetAttributes().Values)
             {
                 if (this.IsAttributeModified(attribute.Id))
                 {

@@ -10,7 +10,7 @@ namespace ParametersManager.Valorizations.Parameters
 
         IExtendedAttribute GetAttribute(string attributeId);
 
-        IList<IAttribute> GetAttributes();
+        Dictionary<string, IExtendedAttribute> GetAttributes();
 
         bool HasAttribute(string attributeId);
 

@@ -77,11 +77,21 @@ namespace ParametersManager.Valorizations.Parameters
             }
         }
 
-        public IList<IAttribute> GetAttributes()
+        /// <summary>The attributes keyed by id, in the order they were added.</summary>
+        public Dictionary<string, IExtendedAttribute> GetAttributes()
         {
             lock (this.attributes)
             {
-                return new List<IAttribute>(this.attributes);
+                Dictionary<string, IExtendedAttribute> result = new Dictionary<string, IExtendedAttribute>(this.attributes.Count);
+                foreach (IAttribute attribute in this.attributes)
+                {
+                    IExtendedAttribute extended = attribute as IExtendedAttribute;
+                    if (extended != null && extended.Id != null)
+                    {
+                        result[extended.Id] = extended;
+                    }
+                }
+                return result;
             }
         }
 

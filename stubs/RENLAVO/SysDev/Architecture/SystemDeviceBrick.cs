@@ -548,7 +548,7 @@ namespace RENLAVO.SysDev.Architecture
 
         private void CopyConfiguration(IConfiguration source, IConfiguration target, string fromSuffix, string toSuffix)
         {
-            CopyAttributes(source.GetAttributes(), target.GetAttribute);
+            CopyAttributes(source.GetAttributes().Values, target.GetAttribute);
             IList<IParameter> parameters = source.GetParameters();
             if (parameters != null)
             {
@@ -557,7 +557,7 @@ namespace RENLAVO.SysDev.Architecture
                     IParameter targetParameter = parameter != null ? target.GetParameter(parameter.Id) : null;
                     if (targetParameter != null)
                     {
-                        CopyAttributes(parameter.GetAttributes(), id => targetParameter.GetAttribute(id));
+                        CopyAttributes(parameter.GetAttributes().Values, id => targetParameter.GetAttribute(id));
                     }
                 }
             }
@@ -582,7 +582,7 @@ namespace RENLAVO.SysDev.Architecture
             }
         }
 
-        private void CopyAttributes(IList<IAttribute> attributes, Func<string, IAttribute> findTarget)
+        private void CopyAttributes(IEnumerable<IAttribute> attributes, Func<string, IAttribute> findTarget)
         {
             if (attributes == null)
             {

@@ -7,8 +7,8 @@ using ParametersManager.Valorizations.Configurations;
 namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model.Style
 {
     /// <summary>
-    /// A column of the grid configuration, read from one configuration of the "Columns"
-    /// configuration: which parameter attributes it shows and edits, how it looks, sorts, filters
+    /// A column of the grid configuration, read from one parameter (or sub-configuration) of the
+    /// "Columns" configuration: which parameter attributes it shows and edits, how it looks, sorts, filters
     /// and hides rows. Its "ElementValueStyles" sub-configuration holds the styles applied by
     /// value.
     /// </summary>
@@ -91,7 +91,7 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model.Style
             get { return elementValueStyleDictionary; }
         }
 
-        public static ColumnSetting FromConfiguration(IConfiguration configuration, int number, KernelGetFullAbsoluteBitmapsPath bitmapsPath)
+        public static ColumnSetting FromConfiguration(SettingItem configuration, int number, KernelGetFullAbsoluteBitmapsPath bitmapsPath, IDictionary<string, StyleDefinitionSetting> gridStyles)
         {
             ColumnSetting column = new ColumnSetting();
             column.Id = SettingReader.GetString(configuration, "Id", configuration.Id);
@@ -128,19 +128,37 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model.Style
             column.StyleElementType = SettingReader.GetEnum(configuration, "StyleElementType", eElementType.Attribute);
             column.StyleType = SettingReader.GetEnum(configuration, "StyleType", eStyleType.Default);
 
-            IConfiguration styles = configuration.GetSubConfiguration("ElementValueStyles");
+            // Styles by value: an "ElementValueStyles" sub-configuration of styles, or an
+            // "ElementValueStyles" attribute naming styles of the grid (ids separated by ';' or ',').
+            IConfiguration styles = configuration.Configuration != null ? configuration.Configuration.GetSubConfiguration("ElementValueStyles") : null;
             if (styles != null)
             {
-                foreach (IConfiguration styleConfiguration in styles.GetSubConfigurations())
+                foreach (SettingItem styleItem in SettingItem.ItemsOf(styles))
                 {
-                    StyleDefinitionSetting style = StyleDefinitionSetting.FromConfiguration(styleConfiguration, bitmapsPath);
-                    if (style.Id != null && !column.elementValueStyleDictionary.ContainsKey(style.Id))
+                    column.AddElementValueStyle(StyleDefinitionSetting.FromConfiguration(styleItem, bitmapsPath));
+                }
+            }
+            string styleIds = SettingReader.GetString(configuration, "ElementValueStyles", null);
+            if (!string.IsNullOrEmpty(styleIds) && gridStyles != null)
+            {
+                foreach (string styleId in styleIds.Split(new[] { ';', ',' }, System.StringSplitOptions.RemoveEmptyEntries))
+                {
+                    StyleDefinitionSetting style;
+                    if (gridStyles.TryGetValue(styleId.Trim(), out style))
                     {
-                        column.elementValueStyleDictionary.Add(style.Id, style);
+                        column.AddElementValueStyle(style);
                     }
                 }
             }
             return column;
+        }
+
+        private void AddElementValueStyle(StyleDefinitionSetting style)
+        {
+            if (style != null && style.Id != null && !elementValueStyleDictionary.ContainsKey(style.Id))
+            {
+                elementValueStyleDictionary.Add(style.Id, style);
+            }
         }
 
         public override string ToString()

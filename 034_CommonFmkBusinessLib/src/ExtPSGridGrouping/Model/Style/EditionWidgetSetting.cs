@@ -18,7 +18,7 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model.Style
 
         public string WidgetCtrlId { get; private set; }
 
-        public static EditionWidgetSetting FromConfiguration(IConfiguration configuration)
+        public static EditionWidgetSetting FromConfiguration(SettingItem configuration)
         {
             return new EditionWidgetSetting(
                 SettingReader.GetString(configuration, "Id", configuration.Id),

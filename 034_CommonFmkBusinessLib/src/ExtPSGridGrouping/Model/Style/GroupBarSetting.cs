@@ -16,7 +16,7 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model.Style
 
         public eElementType StyleElementType { get; set; }
 
-        public static GroupBarSetting FromConfiguration(IConfiguration configuration)
+        public static GroupBarSetting FromConfiguration(SettingItem configuration)
         {
             GroupBarSetting setting = new GroupBarSetting();
             setting.Id = SettingReader.GetString(configuration, "Id", configuration.Id);

@@ -2,23 +2,87 @@ using System;
 using System.Drawing;
 using System.Globalization;
 using ParametersManager.Valorizations.Attributes;
+using System.Collections.Generic;
 using ParametersManager.Valorizations.Configurations;
+using ParametersManager.Valorizations.Parameters;
 
 namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model.Style
 {
     /// <summary>
-    /// Reads typed values from the attributes of a grid configuration (CFG#) of the grid's
-    /// configuration model; a missing or unreadable attribute gives the default.
+    /// One item of the grid configuration model: a configuration (CFG#) or a parameter (PRM#)
+    /// whose attributes hold the settings.
+    /// </summary>
+    public sealed class SettingItem
+    {
+        private readonly IConfiguration configuration;
+        private readonly IParameter parameter;
+
+        public SettingItem(IConfiguration configuration)
+        {
+            this.configuration = configuration;
+        }
+
+        public SettingItem(IParameter parameter)
+        {
+            this.parameter = parameter;
+        }
+
+        public string Id
+        {
+            get { return configuration != null ? configuration.Id : parameter != null ? parameter.Id : null; }
+        }
+
+        public IConfiguration Configuration
+        {
+            get { return configuration; }
+        }
+
+        public IAttribute GetAttribute(string attributeId)
+        {
+            if (configuration != null)
+            {
+                return configuration.GetAttribute(attributeId);
+            }
+            return parameter != null ? parameter.GetAttribute(attributeId) : null;
+        }
+
+        /// <summary>The items of a section: its parameters, then its sub-configurations.</summary>
+        public static IList<SettingItem> ItemsOf(IConfiguration section)
+        {
+            List<SettingItem> items = new List<SettingItem>();
+            if (section != null)
+            {
+                foreach (IParameter itemParameter in section.GetParameters())
+                {
+                    items.Add(new SettingItem(itemParameter));
+                }
+                foreach (IConfiguration itemConfiguration in section.GetSubConfigurations())
+                {
+                    items.Add(new SettingItem(itemConfiguration));
+                }
+            }
+            return items;
+        }
+    }
+
+    /// <summary>
+    /// Reads typed values from the attributes of an item of the grid's configuration model; a
+    /// missing or unreadable attribute gives the default.
     /// </summary>
     internal static class SettingReader
     {
         public static string GetString(IConfiguration configuration, string attributeId, string defaultValue)
         {
-            if (configuration == null)
+            return GetString(configuration != null ? new SettingItem(configuration) : null, attributeId, defaultValue);
+        }
+
+        public static string GetString(SettingItem item, string attributeId, string defaultValue)
+        {
+            if (item == null)
             {
                 return defaultValue;
             }
-            IAttribute attribute = configuration.GetAttribute(attributeId);
+            IAttribute attribute = item.GetAttribute(attributeId);
             if (attribute == null)
             {
                 return defaultValue;
@@ -27,7 +91,7 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model.Style
             return value ?? defaultValue;
         }
 
-        public static bool GetBool(IConfiguration configuration, string attributeId, bool defaultValue)
+        public static bool GetBool(SettingItem configuration, string attributeId, bool defaultValue)
         {
             string text = GetString(configuration, attributeId, null);
             if (string.IsNullOrEmpty(text))
@@ -46,19 +110,19 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model.Style
             return bool.TryParse(text, out value) ? value : defaultValue;
         }
 
-        public static int GetInt(IConfiguration configuration, string attributeId, int defaultValue)
+        public static int GetInt(SettingItem configuration, string attributeId, int defaultValue)
         {
             int value;
             return int.TryParse(GetString(configuration, attributeId, null), NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : defaultValue;
         }
 
-        public static float GetFloat(IConfiguration configuration, string attributeId, float defaultValue)
+        public static float GetFloat(SettingItem configuration, string attributeId, float defaultValue)
         {
             float value;
             return float.TryParse(GetString(configuration, attributeId, null), NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : defaultValue;
         }
 
-        public static T GetEnum<T>(IConfiguration configuration, string attributeId, T defaultValue) where T : struct
+        public static T GetEnum<T>(SettingItem configuration, string attributeId, T defaultValue) where T : struct
         {
             T value;
             string text = GetString(configuration, attributeId, null);
@@ -66,7 +130,7 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model.Style
         }
 
         /// <summary>A colour given by name, #RRGGBB, #AARRGGBB or "R,G,B".</summary>
-        public static Color GetColor(IConfiguration configuration, string attributeId, Color defaultValue)
+        public static Color GetColor(SettingItem configuration, string attributeId, Color defaultValue)
         {
             return ParseColor(GetString(configuration, attributeId, null), defaultValue);
         }

@@ -27,7 +27,7 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model.Style
 
         public int AreaNumber { get; set; }
 
-        public static StyleApplicationSetting FromConfiguration(IConfiguration configuration, IDictionary<string, StyleDefinitionSetting> styles)
+        public static StyleApplicationSetting FromConfiguration(SettingItem configuration, IDictionary<string, StyleDefinitionSetting> styles)
         {
             StyleApplicationSetting setting = new StyleApplicationSetting();
             setting.Id = SettingReader.GetString(configuration, "Id", configuration.Id);

@@ -46,7 +46,7 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model.Style
         public Image BitMapImage { get; set; }
 
         /// <summary>Reads a style from its configuration; the bitmap is loaded through the path resolver when given.</summary>
-        public static StyleDefinitionSetting FromConfiguration(IConfiguration configuration, KernelGetFullAbsoluteBitmapsPath bitmapsPath)
+        public static StyleDefinitionSetting FromConfiguration(SettingItem configuration, KernelGetFullAbsoluteBitmapsPath bitmapsPath)
         {
             StyleDefinitionSetting style = new StyleDefinitionSetting();
             style.Id = SettingReader.GetString(configuration, "Id", configuration.Id);

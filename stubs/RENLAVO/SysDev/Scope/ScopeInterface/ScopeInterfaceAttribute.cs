@@ -42,6 +42,28 @@ namespace RENLAVO.SysDev.Scope.ScopeInterface
             get { return attribute != null ? attribute.Parent : null; }
         }
 
+        /// <summary>
+        /// The bound attribute as a DoubleAttribute (callers that keep the model attribute itself); when the
+        /// view is not bound to a double attribute, a detached DoubleAttribute holding the current value.
+        /// </summary>
+        public static implicit operator DoubleAttribute(ScopeInterfaceAttribute<T> value)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+
+            DoubleAttribute bound = value.attribute as DoubleAttribute;
+            if (bound != null)
+            {
+                return bound;
+            }
+
+            double number;
+            double.TryParse(value.AsString(), NumberStyles.Any, CultureInfo.InvariantCulture, out number);
+            return new DoubleAttribute("Value", null, number);
+        }
+
         public T Value
         {
             get

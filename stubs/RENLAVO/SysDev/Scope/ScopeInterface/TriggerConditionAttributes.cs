@@ -12,6 +12,7 @@ namespace RENLAVO.SysDev.Scope.ScopeInterface
         {
             SelectedAttr = new ScopeInterfaceAttribute<bool>();
             ParameterPath = new ScopeInterfaceAttribute<string>();
+            ParameterDeviceName = new ScopeInterfaceAttribute<string>();
             TypeAttr = new ScopeInterfaceAttribute<eCommandOption>();
             Value1Attr = new ScopeInterfaceAttribute<string>();
             Value2Attr = new ScopeInterfaceAttribute<string>();
@@ -22,6 +23,9 @@ namespace RENLAVO.SysDev.Scope.ScopeInterface
         public ScopeInterfaceAttribute<bool> SelectedAttr { get; set; }
 
         public ScopeInterfaceAttribute<string> ParameterPath { get; set; }
+
+        /// <summary>Device of the condition's parameter (e.g. "DEV#Drive").</summary>
+        public ScopeInterfaceAttribute<string> ParameterDeviceName { get; set; }
 
         public ScopeInterfaceAttribute<eCommandOption> TypeAttr { get; set; }
 

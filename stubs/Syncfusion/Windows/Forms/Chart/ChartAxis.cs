@@ -16,6 +16,8 @@ namespace Syncfusion.Windows.Forms.Chart
         private bool isVisible = true;
         private RectangleF rect;
         private ChartScrollBar scrollBar;
+        private PointF? locationOverride;
+        private float? dimensionOverride;
 
         public ChartAxis()
             : this(ChartOrientation.Horizontal)
@@ -208,8 +210,59 @@ namespace Syncfusion.Windows.Forms.Chart
             }
         }
 
+        /// <summary>
+        /// Origin of the axis line in chart control coordinates. Setting it pins the axis there
+        /// (e.g. to line up the Y axes of stacked charts) for the following layouts.
+        /// </summary>
+        public PointF Location
+        {
+            get
+            {
+                return rect.Location;
+            }
+            set
+            {
+                locationOverride = value;
+                SetRect(rect);
+            }
+        }
+
+        /// <summary>
+        /// Length of the axis line in pixels (width of a horizontal axis, height of a vertical one).
+        /// Setting it fixes the length for the following layouts.
+        /// </summary>
+        public float Dimension
+        {
+            get
+            {
+                return Orientation == ChartOrientation.Horizontal ? rect.Width : rect.Height;
+            }
+            set
+            {
+                dimensionOverride = value;
+                SetRect(rect);
+            }
+        }
+
         internal void SetRect(RectangleF value)
         {
+            if (locationOverride.HasValue)
+            {
+                value.Location = locationOverride.Value;
+            }
+
+            if (dimensionOverride.HasValue)
+            {
+                if (Orientation == ChartOrientation.Horizontal)
+                {
+                    value.Width = dimensionOverride.Value;
+                }
+                else
+                {
+                    value.Height = dimensionOverride.Value;
+                }
+            }
+
             if (value != rect)
             {
                 rect = value;

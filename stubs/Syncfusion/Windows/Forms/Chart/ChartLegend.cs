@@ -23,6 +23,15 @@ namespace Syncfusion.Windows.Forms.Chart
 
         public string Name { get; set; }
 
+        /// <summary>Redraws the chart so the legend shows its current items and style.</summary>
+        public void Refresh()
+        {
+            if (chart != null)
+            {
+                chart.Redraw();
+            }
+        }
+
         public bool Visible { get; set; }
 
         public BrushInfo BackInterior { get; set; }

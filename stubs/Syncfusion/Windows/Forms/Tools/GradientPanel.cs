@@ -5,8 +5,29 @@ using Syncfusion.Drawing;
 
 namespace Syncfusion.Windows.Forms.Tools
 {
-    public class GradientPanel : Panel
+    public class GradientPanel : Panel, System.ComponentModel.ISupportInitialize
     {
+        private int initializing;
+
+        /// <summary>Designer initialisation starts: layout is suspended until EndInit.</summary>
+        public void BeginInit()
+        {
+            if (initializing++ == 0)
+            {
+                SuspendLayout();
+            }
+        }
+
+        /// <summary>Designer initialisation ends: layout resumes and the control repaints.</summary>
+        public void EndInit()
+        {
+            if (initializing > 0 && --initializing == 0)
+            {
+                ResumeLayout(true);
+                Invalidate();
+            }
+        }
+
         private BrushInfo backgroundColor = new BrushInfo(SystemColors.Control);
         private Color borderColor = Color.Black;
 
