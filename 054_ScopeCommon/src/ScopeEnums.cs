@@ -41,6 +41,7 @@ namespace ScopeCommon
         READY,
         UNDEFINED = NONE,
         Idle = STOPPED,
+        DefaultState = STOPPED,
         InStop = STOPPED,
         INITIALIZED = STOPPED,
         DATA_ACQUISITION_STOPPED = STOPPED,
@@ -79,6 +80,7 @@ namespace ScopeCommon
         dyDt,
         FFT,
         NORMAL = Time,
+        Oscilloscope = Time,
         Frequency = FFT,
     }
 

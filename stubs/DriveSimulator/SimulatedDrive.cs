@@ -24,6 +24,7 @@ namespace DriveSimulator
         private readonly Dictionary<ushort, eType> registerTypes = new Dictionary<ushort, eType>();
         private readonly Dictionary<ushort, byte[]> objects = new Dictionary<ushort, byte[]>();
         private readonly HashSet<byte> sessions = new HashSet<byte>();
+        private readonly List<TcpClient> clients = new List<TcpClient>();
         private readonly object sync = new object();
         private TcpListener listener;
         private Thread acceptThread;
@@ -84,7 +85,16 @@ namespace DriveSimulator
                 this.listener.Stop();
                 this.listener = null;
             }
-            lock (this.sync) { this.sessions.Clear(); }
+            lock (this.sync)
+            {
+                // A stopped drive answers no more: its open connections close too.
+                foreach (TcpClient client in this.clients)
+                {
+                    client.Close();
+                }
+                this.clients.Clear();
+                this.sessions.Clear();
+            }
         }
 
         public void Dispose()
@@ -100,6 +110,7 @@ namespace DriveSimulator
                 while (true)
                 {
                     TcpClient client = current.AcceptTcpClient();
+                    lock (this.sync) { this.clients.Add(client); }
                     new Thread(() => this.Serve(client)) { IsBackground = true }.Start();
                 }
             }
@@ -107,6 +118,9 @@ namespace DriveSimulator
             {
             }
             catch (ObjectDisposedException)
+            {
+            }
+            catch (InvalidOperationException)
             {
             }
         }
@@ -125,6 +139,9 @@ namespace DriveSimulator
                     }
                 }
                 catch (IOException)
+                {
+                }
+                catch (ObjectDisposedException)
                 {
                 }
             }

@@ -41,7 +41,7 @@ namespace BelroRa.Write
         {
             IDeviceBrick systemDevice = device;
 
-            while (systemDevice.ParentDevice != null)
+            while (systemDevice.ParentDevice != null && systemDevice.ParentDevice != systemDevice)
             {
                 systemDevice = systemDevice.ParentDevice;
             }

@@ -69,7 +69,7 @@ namespace BelroRa.Write
         private static IDeviceBrick GetSystemDevice(IDeviceBrick device)
         {
             var systemDevice = device;
-            while (systemDevice.ParentDevice != null)
+            while (systemDevice.ParentDevice != null && systemDevice.ParentDevice != systemDevice)
                 systemDevice = systemDevice.ParentDevice;
 
             return systemDevice;

@@ -32,6 +32,7 @@ namespace DalvoNo.Services.DriveReportsControls
         private MntReportHmiPresenter hmiPresenter;
         private int currentPage = 1;
         private bool layoutBuilt;
+        private bool deviceOnline;
 
         public MntReportMain()
         {
@@ -92,7 +93,8 @@ namespace DalvoNo.Services.DriveReportsControls
                 return;
             }
             base.BuildLayout(context);
-            EnableDriveButtons(hmiPresenter != null && hmiPresenter.IsDeviceOnline());
+            deviceOnline = hmiPresenter != null && hmiPresenter.IsDeviceOnline();
+            EnableDriveButtons(deviceOnline);
             ShowPage(1);
             layoutBuilt = true;
         }
@@ -112,6 +114,7 @@ namespace DalvoNo.Services.DriveReportsControls
         public override void SynchronizedStateChanged(bool online)
         {
             base.SynchronizedStateChanged(online);
+            deviceOnline = online;
             EnableDriveButtons(online);
         }
 
@@ -222,7 +225,7 @@ namespace DalvoNo.Services.DriveReportsControls
             finally
             {
                 Cursor = Cursors.Default;
-                button.Enabled = button == btnStoreToPc || IsOnlineState;
+                button.Enabled = button == btnStoreToPc || deviceOnline;
             }
         }
 

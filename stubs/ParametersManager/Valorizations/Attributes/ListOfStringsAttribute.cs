@@ -36,6 +36,44 @@ namespace ParametersManager.Valorizations.Attributes
             return this.AsList();
         }
 
+        /// <summary>Empties the list (raises ValueChanged).</summary>
+        public void Clear()
+        {
+            this.ChangeFrom(this, new List<string>(), true);
+        }
+
+        /// <summary>Appends an item (raises ValueChanged).</summary>
+        public void Add(string item)
+        {
+            this.Add(item, true);
+        }
+
+        /// <summary>Removes the first item equal to the text (raises ValueChanged); false when absent.</summary>
+        public bool Remove(string item)
+        {
+            List<string> list = this.AsList();
+            bool removed = list.Remove(item);
+            if (removed)
+            {
+                this.ChangeFrom(this, list, true);
+            }
+            return removed;
+        }
+
+        /// <summary>True when an item equals the text.</summary>
+        public bool ContainsAsString(string item)
+        {
+            return ((List<string>)this.RawValue).Contains(item);
+        }
+
+        /// <summary>Appends an item; notify raises ValueChanged.</summary>
+        public void Add(string item, bool notify)
+        {
+            List<string> list = this.AsList();
+            list.Add(item);
+            this.ChangeFrom(this, list, notify);
+        }
+
         public override object AsObject()
         {
             return this.AsList();

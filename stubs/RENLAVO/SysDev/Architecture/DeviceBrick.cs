@@ -416,9 +416,9 @@ namespace RENLAVO.SysDev.Architecture
 
         /// <summary>
         /// Runs a synchronous service of the device. After InitSynchronousDeviceService only the
-        /// work step runs (EndSynchronousDeviceService ends it); otherwise BeforeExecute,
-        /// DoExecute and EndExecute run in turn. Null when there is no such service or
-        /// BeforeExecute refused.
+        /// work step runs; otherwise BeforeExecute then the work step. EndExecute runs only through
+        /// EndSynchronousDeviceService (a service started here, e.g. a loop launcher, stays on until
+        /// then). Null when there is no such service or BeforeExecute refused.
         /// </summary>
         public object[] ExecuteSynchronousDeviceService(string serviceId, params object[] arguments)
         {
@@ -432,7 +432,11 @@ namespace RENLAVO.SysDev.Architecture
             {
                 initialized = initializedServices.Contains(serviceId);
             }
-            return initialized ? service.ExecuteCore(arguments) : service.Execute(arguments);
+            if (!initialized && !service.BeforeExecute())
+            {
+                return null;
+            }
+            return service.ExecuteCore(arguments);
         }
 
         /// <summary>Last step of a split run: runs the service's EndExecute. False when there is no such service.</summary>
