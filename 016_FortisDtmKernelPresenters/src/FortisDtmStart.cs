@@ -803,6 +803,10 @@ namespace FortisDtmKernelPresenters
                 {
                     continue;
                 }
+                if (element.HasAttribute("config"))
+                {
+                    brick.LoadConfiguration(Path.Combine(absoluteFolder, element.GetAttribute("config")));
+                }
                 kernel.RegisterElement(brick);
                 brick.Initialize();
                 created.Add(brick);
@@ -837,6 +841,14 @@ namespace FortisDtmKernelPresenters
             parent.AddSubDevice(device);
             devices[devicePath] = device;
             RegisterServicesOf(devicePath, device);
+            if (guiManager != null)
+            {
+                // The device's ports are given to every screen as the frame does (REGISTER_CLIENT#<device>).
+                foreach (string panel in guiManager.PanelIds)
+                {
+                    guiManager.SetFunctionalProperty(panel, "REGISTER_CLIENT#" + devicePath, new object[] { devicePath, device.ExtraDataParametersManager, device.ParametersManager });
+                }
+            }
             return device;
         }
 

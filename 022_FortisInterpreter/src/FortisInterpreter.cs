@@ -49,7 +49,7 @@ namespace FortisInterpreter
         /// GetParameterInfo and TransformRealValueToDisplayedValue accept any mnemonic.
         /// </summary>
         private List<string> lMnemos;
-        public List<string> ParameterMnemos { get { return lMnemos; } }
+        public List<string> ParameterMnemos { get { return lMnemos ?? new List<string>(); } }
 
         /// <summary>
         /// Replaced by reference in SetMonitoredParameters. Mnemonics in this list are not written

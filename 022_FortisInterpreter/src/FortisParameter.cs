@@ -66,7 +66,10 @@ namespace FortisInterpreter
             LIST_TYPE,
             MIXED_TYPE,
             REGISTER_TYPE,
-            MULTIPLE_LIST_TYPE
+            MULTIPLE_LIST_TYPE,
+            Bool,
+            Undef = UNKNOWN_TYPE, Long = NUMERICAL_TYPE, Enum = LIST_TYPE, Mixed = MIXED_TYPE, BitSet = MULTIPLE_LIST_TYPE,
+            SIMPLE = NUMERICAL_TYPE, LIST = LIST_TYPE, MIXED = MIXED_TYPE, REG16 = REGISTER_TYPE, MULTILIST = MULTIPLE_LIST_TYPE
         }
 
         public enum enumValueType

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DeviceView.ActionArea.Common;
+using static CalveRen.MessageIds.Actions;
 using DeviceView.ActionArea.UI.ActionControls;
 using GUILibraryInterfaces.BaseClassContainer;
 using GUILibraryInterfaces.FunctionalPanel;

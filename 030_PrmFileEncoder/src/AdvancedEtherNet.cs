@@ -6,6 +6,7 @@ namespace PrmFileEncoder
 	using KernelInterfaces;
 	using KernelInterfaces.Techno;
 	using EtherNet;
+	using EtherNet = global::EtherNet.EtherNet;
 	using ParametersManager.Architecture;
     using ParametersManager.Valorizations;
     using ParametersManager.Valorizations.Files;

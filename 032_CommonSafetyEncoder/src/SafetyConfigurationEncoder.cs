@@ -1352,7 +1352,7 @@ namespace CommonSafetyEncoder
                                 if (variable.Key.Equals("SC13"))
                                 {
                                     parameters = sioParameters?.GetParameter("SI7");
-                                    if (!variable.Value.GetAttribute("Value")?.PersistedValueAsHexString().Equals("0") 
+                                    if (variable.Value.GetAttribute("Value")?.PersistedValueAsHexString().Equals("0") == false
                                         && parameters != null)
                                     {
                                         parameters.SetAttributeValue("Value", variable.Value.GetAttribute("Value")?.AsDisplayedValue());

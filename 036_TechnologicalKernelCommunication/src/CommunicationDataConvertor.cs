@@ -43,9 +43,9 @@ namespace TechnologicalKernel.Communication
 		}
 
 		/// <summary>FDT message → kernel message.</summary>
-		public string FromFdtDtmToPS3 (CommunicationFormatId formatId, string message)
+		public string FromFdtDtmToPS3 (Enum formatId, string message)
 		{
-			return Convert(this.fromFdt, formatId, message);
+			return formatId is CommunicationFormatId ? Convert(this.fromFdt, (CommunicationFormatId)formatId, message) : message;
 		}
 
 		private string Convert (Dictionary<CommunicationFormatId, Func<string, string>> table,

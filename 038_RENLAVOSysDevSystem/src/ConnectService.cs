@@ -178,8 +178,10 @@ namespace RENLAVO.SysDev.System
         private void SetSynchronized(bool synchronized)
         {
             string value = synchronized ? SYNCHRO_ON : SYNCHRO_OFF;
-            foreach (string path in new string[] { SYNCHRO_SHORT_ATT_PATH, DTM_SYNCHRO_ATT_PATH, SYNCHRO_ATT_PATH })
+            // DtmSynchronized (project against drive configuration) is set by the device services while online.
+            foreach (string path in synchronized ? new string[] { SYNCHRO_SHORT_ATT_PATH, SYNCHRO_ATT_PATH } : new string[] { SYNCHRO_SHORT_ATT_PATH, DTM_SYNCHRO_ATT_PATH, SYNCHRO_ATT_PATH })
             {
+                value = path == DTM_SYNCHRO_ATT_PATH ? "NOTCONNECTED" : value;
                 IAttribute attribute = systemDevice.ExtraDataParametersManager != null
                     ? systemDevice.ExtraDataParametersManager.GetAttribute(path)
                     : null;

@@ -48,7 +48,7 @@ namespace FortisParametersManager
                 // The device brick id is a format string completed with the kernel domain id, so
                 // each domain resolves its own brick; it is fetched only once and reused on
                 // reloads.
-                dtmDeviceBrick = this.kernel.ElementsProvider.GetElement<RENLAVO.SysDev.Architecture.DeviceBrick>(string.Format(this.deviceBrickId, this.kernel.DomainId));
+                dtmDeviceBrick = this.kernel.ElementsProvider.GetElement<RENLAVO.SysDev.Architecture.DeviceBrick>(string.Format(deviceBrickId, this.kernel.DomainId));
             }
 
 

@@ -476,7 +476,7 @@ namespace FortisParametersManager
 
             foreach (IParameter param in group.GetParameters())
             {
-                IAttribute paramValueAttribute = param.GetAttribute(this.AttributeValue) ;
+                IAttribute paramValueAttribute = param.GetAttribute(AttributeValue) ;
 
                 if (paramValueAttribute != null && paramValueAttribute.Range != null)
                 {

@@ -28,8 +28,6 @@ using KernelInterfaces;
 using KernelInterfaces.Architecture;
 using CommonParametersManager;
 using CommonParameterTemplates;
-using CommonParameterTemplates.DataTypes.Enums;
-using CommonParameterTemplates.DataTypes.Mixed;
 using ElvoDor;
 using ArchitectureLayer.Services;
 using GUIManager;
@@ -465,7 +463,7 @@ namespace FortisParametersManager
                 String filePath = Assembly.GetExecutingAssembly().Location;
                 // The side file is looked up in the folder of the executing assembly, i.e. the
                 // path up to the last backslash.
-                int indexOfBackSlash = filePath.LastIndexOf('\\');
+                int indexOfBackSlash = filePath.LastIndexOf(Path.DirectorySeparatorChar);
                 String fullProductCheckPath = Path.Combine(filePath.Substring(0, indexOfBackSlash), "FullProdctCheck.txt");
                 if (File.Exists(fullProductCheckPath))
                 {

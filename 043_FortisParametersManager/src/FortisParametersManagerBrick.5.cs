@@ -12,15 +12,11 @@ using ArchitectureLayer.Services;
 using RENLAVO.SysDev.Architecture;
 
 using CommonParameterTemplates;
-using CommonParameterTemplates.Valorizations.PseudoValue;
 using CommonParametersManager;
 using DD.FM.Architecture;
 
 using CommonDtmShared.Protection;
 
-using FormatParameterValue = CommonParameterTemplates.FormatDeviceParameterValue;
-using FormattedValue = CommonParameterTemplates.DeviceFormattedValue;
-using ActivationWord = CommonParameterTemplates.Valorizations.PseudoValue.ActivationWord;
 
 using System.Runtime.Remoting;
 using FortisParametersManager.Properties;

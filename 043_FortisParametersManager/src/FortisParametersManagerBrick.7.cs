@@ -21,8 +21,6 @@ using ParametersManager.Valorizations.Parameters;
 using ProtocolsManager.Services;
 using CommonDtmShared;
 using CommonParameterTemplates;
-using CommonParameterTemplates.Attributes.String;
-using ElvoDor.Management;
 using System.Reflection;
 
 

@@ -54,7 +54,8 @@ namespace FortisParametersManager
         public enum ParamType { Motor = 0,      
                                 User = 1,       // "Common_Backup" default parameters
                                 Common = 2,
-                                NotClassified= 3}     // "Common_Backup" other parameters
+                                NotClassified= 3,     // "Common_Backup" other parameters
+                                Standard, MCECompact, MCELHD, FORFSP, MultiDrive, APM = 27, LCAPM = 28 }
 
         /// <summary>
         /// None is 0, so the default value of this enum means no set; Set1 to Set3 match their

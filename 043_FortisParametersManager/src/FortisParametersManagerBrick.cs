@@ -92,7 +92,7 @@ namespace FortisParametersManager
         private const string SynchronizationStatusAttributPath ="MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#Synchronized|ATB#value";
         private const string CurrentoperationLabel = "MDL#Environment|CFG#DTMStatusBar|PRM#CurrentOperation_Area|ATB#label.Text";
         private const string RollingModeattr = "MDL#Environment|CFG#DTMStatusBar|PRM#ProgressAction_Area|ATB#progressBar.UseRollingMode";
-        private const string deviceBrickId = "FORTIS#"+DeviceBrickPath;
+        private const string deviceBrickId = "{0}"+DeviceBrickPath;
         private const string CurrentUcPath ="MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#CurrentUC";
         private const string DataSetStateAttributePath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#DeviceConfigurationStatus|ATB#DataSetState.Value";
         private const string ProcessParameterModifiedAttributePath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#ProcessParameterModified";

@@ -38,7 +38,7 @@ namespace CommonSafetyPanel
             // or wrong reply type) or any non-bool value shows the failure message.
             if (o != null && o is bool && (bool)o)
             {
-                System.Windows.Forms.MessageBox.Show(Resources.Transfer_Success, Resources.Transfer_Title);
+                System.Windows.Forms.MessageBox.Show(Resources.Transfer_Success_Approved, Resources.Transfer_Title);
             }
             else
             {

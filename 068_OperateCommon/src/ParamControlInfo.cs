@@ -207,6 +207,11 @@ namespace Operate.Common
         /// <summary>
         /// Parameter value control type is a numeric up/down control. Applicable if setting param is of Numeric type.
         /// </summary>
-        NumericUpDown
+        NumericUpDown,
+
+        ComboRead = Combobox,
+        Enum = Combobox,
+        TextBoxEdit = NumericUpDown,
+        Numeric = NumericUpDown
     }
 }

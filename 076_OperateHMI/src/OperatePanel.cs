@@ -18,10 +18,8 @@ namespace Operate.HMI
     using GUILibraryInterfaces.FunctionalPanel;
     using KernelInterfaces.Architecture;
     using Operate.Common;
-    using Operate.Common.IDs;
     using Operate.HMI.Properties;
     using Operate.HMIControls;
-    using Operate.ViewModel;
     using System.Collections.Generic;
 
     #endregion

@@ -128,6 +128,14 @@ namespace EvlaFen.V1.Services
 		#endregion
 			
 		#region Methods : Redefined Function
+		public override bool InitializePresenter(string id)
+		{
+			deviceBrick = kernel.ElementsProvider.GetElement<DeviceBrick>(kernel.DomainId + "#" + DeviceBrickPath);
+			ramConfiguration = deviceBrick.ParametersManager.GetModel("DeviceParameters").GetConfiguration("RAM");
+			_synchronizedAttribute = kernel.ElementsProvider.GetElement<ParametersManager.Architecture.ParametersManagerBrick>(kernel.DomainId + EnvironmentModuleElementId).GetAttribute(SynchronizedPath);
+			_synchronizedAttribute.ValueChanged += SynchronizedAttributeValueChanged;
+			return base.InitializePresenter(id);
+		}
 
 		/// <summary>
 		/// Execute a request

@@ -66,6 +66,22 @@ namespace EvlaFen
 
         #region Public methods
 
+        public override bool InitializePresenter(string id)
+        {
+            deviceBrick = GetDevice(kernel, DEV + DRIVE);
+            _systemBrick = deviceBrick.GetRootDevice() as DeviceBrick;
+            devicePM = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(kernel.DomainId + DeviceModuleElementId);
+            ramConfiguration = devicePM.GetModel(DEVICE_PARAMETERS_MODEL).GetConfiguration(RAM_CONFIG);
+            _extraPMBrick = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(ExtraDataPMFullId.Replace("LANRATRA", kernel.DomainId));
+            _synchronizedAttribute = _extraPMBrick.GetAttribute(SYNCHRONIZED_PARAM_PATH);
+            _motorRunningAttribute = _extraPMBrick.GetAttribute(MOTOR_RUNNING);
+            _currentInjectionAttribute = _extraPMBrick.GetAttribute(DCINJECTION_RUNNING);
+            _synchronizedAttribute.ValueChanged += _synchronizedAttribute_ValueChanged;
+            _motorRunningAttribute.ValueChanged += OnAttributeValueChanged;
+            _currentInjectionAttribute.ValueChanged += OnAttributeValueChanged;
+            return base.InitializePresenter(id);
+        }
+
         /// <summary>
         /// Releases presenter.
         /// </summary>

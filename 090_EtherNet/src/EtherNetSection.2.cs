@@ -5,7 +5,7 @@ namespace EtherNet
     /// <summary>
     /// Selects where the Ethernet board sits; None means no board.
     /// </summary>
-    public enum AdvancedBoardType{None,Embedded,Option}
+    public enum AdvancedBoardType{None,Embedded,Option,ADV_FBUS_BOARD = Option}
     public interface IEtherNetSection
     {
         byte[] GetHeader();

@@ -50,6 +50,9 @@ namespace DriveSimulator
         /// <summary>The TCP port the drive listens on (known once started).</summary>
         public int Port { get; private set; }
 
+        /// <summary>The drive services run through ExecuteService, as code &lt;&lt; 8 | sub-code, oldest first.</summary>
+        public List<int> ExecutedServices { get; } = new List<int>();
+
         /// <summary>Number of sessions open now.</summary>
         public int SessionCount
         {
@@ -66,6 +69,12 @@ namespace DriveSimulator
         public void SetRegister(ushort address, int value)
         {
             lock (this.sync) { this.registers[address] = value; }
+        }
+
+        /// <summary>Sets an object's bytes, as the drive itself would (e.g. a fault record).</summary>
+        public void SetObject(ushort id, byte[] bytes)
+        {
+            lock (this.sync) { this.objects[id] = bytes; }
         }
 
         /// <summary>Starts listening on 127.0.0.1 at the given port (0: any free port).</summary>
@@ -228,6 +237,9 @@ namespace DriveSimulator
                         return Frame(service, eResponseCode.ResponseCodeSuccess, session, rdata, this.WriteParams(body));
                     case eServiceId.ServiceReadObjectsCode:
                         return Frame(service, eResponseCode.ResponseCodeSuccess, session, rdata, this.ReadObjects(body));
+                    case eServiceId.ExecuteService:
+                        this.ExecutedServices.Add(body.Length > 1 ? body[0] << 8 | body[1] : -1);
+                        return Frame(service, eResponseCode.ResponseCodeSuccess, session, rdata, new byte[] { (byte)eServiceStatusResult.ServiceFinished, 0, 0, 0 });
                     default:
                         return Frame(service, eResponseCode.ServiceNotAvailable, session, rdata, null);
                 }

@@ -40,6 +40,13 @@ namespace HMIDeviceLibrary.TopologyPanel
             }
         }
 
+        /// <summary>True when the plug-in runs in its vendor's frame (asked from the business side).</summary>
+        public bool IsPS3FDT()
+        {
+            object value = GetInfo("IsPS3FDT");
+            return value is bool && (bool)value;
+        }
+
         protected override void NotifyAsyncRequestFinish(UiResponseMessage[] responseMessages)
         {
         }

@@ -86,6 +86,9 @@ namespace ScopeGUI.Architecture
             return (scopeTypeName ?? string.Empty).StartsWith("Fast", System.StringComparison.OrdinalIgnoreCase) ? "FastScope" : "SlowScope";
         }
 
+        /// <summary>Slots of the drive's scope interface: its services walk 10 channels and 10 conditions per trigger (unused: empty names).</summary>
+        private const int DeviceSlots = 10;
+
         private static ScopeSubConfigAttributes BuildScope(string name, IConfiguration scope)
         {
             ScopeSubConfigAttributes sub = new ScopeSubConfigAttributes();
@@ -100,7 +103,13 @@ namespace ScopeGUI.Architecture
             if (channels != null)
             {
                 IList<IParameter> channelParameters = channels.GetParameters();
-                sub.ChannelsConfig = new ChannelsConfigAttributes(channelParameters.Count);
+                sub.ChannelsConfig = new ChannelsConfigAttributes(System.Math.Max(DeviceSlots, channelParameters.Count));
+                foreach (ChannelAttributes unused in sub.ChannelsConfig.ChannelsArray)
+                {
+                    unused.ParameterPath = new ScopeInterfaceAttribute<string>(string.Empty);
+                    unused.ParameterDeviceName = new ScopeInterfaceAttribute<string>(string.Empty);
+                }
+
                 for (int index = 0; index < channelParameters.Count; index++)
                 {
                     sub.ChannelsConfig.ChannelsArray[index].ParameterPath = Bind<string>(channelParameters[index].GetAttribute("ParameterPath"));
@@ -136,13 +145,19 @@ namespace ScopeGUI.Architecture
 
         private static ScopeTriggerAttributes BuildTrigger(IConfiguration trigger)
         {
-            if (trigger == null)
+            IList<IParameter> conditions = trigger != null ? trigger.GetParameters() : new List<IParameter>();
+            ScopeTriggerAttributes result = new ScopeTriggerAttributes(System.Math.Max(DeviceSlots, conditions.Count));
+            foreach (TriggerConditionAttributes unused in result.TriggerConditionsArray)
             {
-                return new ScopeTriggerAttributes(0);
+                unused.ParameterPath = new ScopeInterfaceAttribute<string>(string.Empty);
+                unused.ParameterDeviceName = new ScopeInterfaceAttribute<string>(string.Empty);
             }
 
-            IList<IParameter> conditions = trigger.GetParameters();
-            ScopeTriggerAttributes result = new ScopeTriggerAttributes(conditions.Count);
+            if (trigger == null)
+            {
+                return result;
+            }
+
             result.SelectedDelayAttr = Bind<double>(trigger.GetAttribute("SelectedDelay"));
             result.SelectedFilterAttr = Bind<double>(trigger.GetAttribute("SelectedFilter"));
             for (int index = 0; index < conditions.Count; index++)

@@ -1,9 +1,7 @@
 using DD.ProtMgr.Architecture;
 using RENLAVO.SysDev.Architecture;
 using FMP.FileTransfert;
-using GUIDeviceLibrary.DataUpdates;
 using GUIDeviceLibrary.SketchView;
-using GUIDeviceLibrary.SketchView.Attributes;
 using KernelInterfaces.Techno;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;

@@ -384,7 +384,7 @@ namespace ValdaDor.Operate
                                 }
                             }
                             
-                            currentMonitoringParametersGroup.OnGroupModifiedStateChange += OnGroupModifiedStateChange;
+                            currentMonitoringParametersGroup.OnGroupModified += OnGroupModifiedStateChange;
                         }
                     }
                 }
@@ -488,7 +488,7 @@ namespace ValdaDor.Operate
                             }
                         }
                                                 
-                        currentSettingsParametersGroup.OnGroupModifiedStateChange += OnGroupModifiedStateChange;
+                        currentSettingsParametersGroup.OnGroupModified += OnGroupModifiedStateChange;
                     }
                 }
             }
@@ -543,7 +543,7 @@ namespace ValdaDor.Operate
                             }
                         }
                         
-                        currentMotorSettingParametersGroup.OnGroupModifiedStateChange += OnGroupModifiedStateChange;
+                        currentMotorSettingParametersGroup.OnGroupModified += OnGroupModifiedStateChange;
                     }
                 }
             }

@@ -9,7 +9,7 @@ namespace ValdaDor.Operate
     {
         public override BusinessModel InitializeBusinessModel()
         {
-            return new LanratraOperateModel(this);
+            return new FortisOperateModel(this);
         }
     }
 }

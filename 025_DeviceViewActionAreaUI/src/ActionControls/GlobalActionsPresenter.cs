@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using DeviceView.ActionArea.Common;
+using static CalveRen.MessageIds.Actions;
 using GUILibraryInterfaces.BaseClassContainer;
 using GUILibraryInterfaces.UIPresenter;
 using KernelInterfaces.Techno;

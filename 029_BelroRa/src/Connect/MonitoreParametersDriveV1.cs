@@ -10,6 +10,7 @@ using ParametersManager.Valorizations.Groups;
 using ParametersManager.Valorizations.Parameters;
 using System.Collections.Generic;
 using System.Linq;
+using ValriZo.Common;
 
 namespace BelroRa.Connect
 {
@@ -319,9 +320,9 @@ namespace BelroRa.Connect
 								return new object[] { false }; // exit do action of the service
 
 							var result = updateGroup.PerformOnUpdateStep();
-							if (result != RefreshResult.Good)
+							if (result != ValriZo.Common.RefreshResult.Good)
 							{
-								if (result == RefreshResult.NeedReConnect)
+								if (result == ValriZo.Common.RefreshResult.NeedReConnect)
 									_needConnection = true;
 							}
 						}

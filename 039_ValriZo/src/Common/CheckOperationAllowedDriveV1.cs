@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ArchitectureLayer.Services;
 using RENLAVO.SysDev.Architecture;
-using FMP.FeedbackManager;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Architecture;
 using FMP;

@@ -8,6 +8,9 @@ namespace ValriZo.Common
     {
         Success,
         TimeOut,
-        NeedReConnect
+        NeedReConnect,
+        Good = Success,
+        Ok = Success,
+        Refreshed = Success
     }
 }

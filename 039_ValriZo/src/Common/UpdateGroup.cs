@@ -209,6 +209,14 @@ namespace ValriZo.Common
         }
         #endregion ChangeParamValue
 
+        /// <summary>Fills the UpdateGroup with one parameter.</summary>
+        public int Fill(IParameter paramToAdd)
+        {
+            IEnumerator<IParameter> one = new List<IParameter> { paramToAdd }.GetEnumerator();
+            one.MoveNext();
+            return Fill(one);
+        }
+
         /// <summary>
         /// Fills the UpdateGroup with the desired number of params.
         /// </summary>

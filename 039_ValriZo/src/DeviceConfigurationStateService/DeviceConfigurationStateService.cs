@@ -6,7 +6,6 @@ using FMP;
 using ParametersManager.Valorizations.Parameters;
 using DriveTransportServices.DriveTransportTypes;
 using ParametersManager.Valorizations.Groups;
-using Operate.MonitoringServices;
 using ParametersManager.Architecture;
 using RENLAVO.SysDev.Architecture;
 using ParametersManager.Valorizations.Model;

@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using ArchitectureLayer.Services;
-using CommonDtmFunctions.DeleteParameterFiles;
 using CommonDtmFunctions.Properties;
 using RENLAVO.SysDev.Architecture;
 using RENLAVO.SysDev.Device;

@@ -54,7 +54,7 @@ namespace CommonDtmFunctions.src.EpromStatusMonitorService
             eepsValueReadCount = 0;
             if (deviceBrick != null)
             {
-                IParametersManagerPort pm = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(deviceBrick.Kernel.DomainId + modelPath);
+                ParametersManagerBrick pm = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(deviceBrick.Kernel.DomainId + modelPath);
 
                 IModel model = pm?.GetModel("DeviceParameters");
                 IConfiguration config = model?.GetConfiguration(Constants.ConfigurationType.RAM);
@@ -104,7 +104,7 @@ namespace CommonDtmFunctions.src.EpromStatusMonitorService
                         if (parameterRead != null)
                         {
                             var paramRes = parameterRead[0];
-                            if (paramRes.result == DTTypes.TypeReadParamResult.DONE)
+                            if (paramRes.result == eReadWriteParam.DONE)
                             {
                                 // When the value does not parse, TryParse leaves eepsValue at 0,
                                 // so it counts as a zero read.

@@ -85,7 +85,7 @@ namespace CommonDtmFunctions.OfflineFdrTransfer
                         result[index] = length[1];
 
                         ////calculate the CRC
-                        byte[] crc = Crc32.ComputeCRC(result);
+                        byte[] crc = CRC32.ComputeCRC(result);
 
                         // The checksum overwrites the first crc.Length bytes of the file, which
                         // were already included in the checksum's own input.

@@ -10,6 +10,7 @@ using GUILibraryInterfaces.FunctionalPanel;
 using GUILibraryInterfaces.UIPresenter;
 
 using CommonDtmShared.PanelBuilder;
+using CommonDtmPanels.Personalisation;
 
 
 using MiviRia.Properties;

@@ -6,7 +6,6 @@ using System.Globalization;
 using System.Windows.Forms;
 using CommonDtmShared;
 using FortisDtmKernelPresenters.Helpers;
-using FortisDtmKernelPresenters.Utilities;
 using GUILibrary.Controls.WindowsForms.CollapsablePanel;
 using GUILibraryInterfaces;
 using GUILibraryInterfaces.UIPresenter;

@@ -38,7 +38,7 @@ namespace MiviRia.TopologyPanel
         public string DefaultSelectedFamily { get; set; }
     }
 
-    public class LanratraTopologyHMIPresenter : TopologyHMIPresenter
+    public class FortisTopologyHMIPresenter : TopologyHMIPresenter
     {
         private const string REFERENCE_FILTERING_CONTENT = "referenceFilteringContent";
         private const string SEND_PREVIOUS_SELECTION = "SEND_PREVIOUS_SELECTION";
@@ -46,9 +46,9 @@ namespace MiviRia.TopologyPanel
         private const string COMBO_OPTION_BOARD2 = "comboBoxOptionBoard2";
         private const string COMBO_OPTION_BOARD3 = "comboBoxOptionBoard3";
 
-        private readonly LanratraTopology _lanratraTopologyPanel;
+        private readonly FortisTopology _lanratraTopologyPanel;
 
-        public LanratraTopologyHMIPresenter(string panelId, LanratraTopology _lanratraTopologyPanel)
+        public FortisTopologyHMIPresenter(string panelId, FortisTopology _lanratraTopologyPanel)
             : base(panelId, (PanelContainer)_lanratraTopologyPanel)
         {
             this._lanratraTopologyPanel = _lanratraTopologyPanel;

@@ -534,6 +534,8 @@ namespace CommonFmkHmiLib.TreeViewScreenPanel
             }
             if (panel != null)
             {
+                // The link first (a grid builds its data from it), then what the screen adds.
+                PrepareLinkedData(panel);
                 PreparePanelWithData(panel);
             }
             OnNodeSelectedEventHandler handler = OnNodeSelected;
@@ -629,6 +631,11 @@ namespace CommonFmkHmiLib.TreeViewScreenPanel
         /// A panel already given the same link is not given it again.
         /// </summary>
         protected virtual void PreparePanelWithData(IPanelContainer panelToDisplay)
+        {
+            PrepareLinkedData(panelToDisplay);
+        }
+
+        private void PrepareLinkedData(IPanelContainer panelToDisplay)
         {
             if (panelToDisplay == null)
             {

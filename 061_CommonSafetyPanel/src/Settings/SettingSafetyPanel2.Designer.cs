@@ -2,7 +2,7 @@
 
 using System.Windows.Forms;
 
-using CommonSafetyPanel.Settings.Common;
+using CommonSafetyPanel.src.Settings.Common;
 
 #endregion Using Directives
 

@@ -8,7 +8,7 @@ using CommonSafetyPanel.Common;
 
 using GUILibraryInterfaces.BaseClassContainer;
 using GUILibraryInterfaces.UIPresenter;
-using CommonSafetyPanel.Settings.Common;
+using CommonSafetyPanel.src.Settings.Common;
 using CommonDtmShared;
 using System.Drawing;
 

@@ -2,7 +2,6 @@ namespace LanlaRix.Service
 {
     using System;
     using ArchitectureLayer.Architecture;
-    using CommonDtmFunctions.CommonKernelFunctions;
     using CommonDtmFunctions.DiagnosticServices;
     using static CommonDtmShared.Services.CommParameterEnums;
     using RENLAVO.SysDev.Architecture;

@@ -3,7 +3,6 @@ using System.Linq;
 using RENLAVO.SysDev.Architecture;
 using ParametersManager.Valorizations.Attributes;
 using MiviRia.TopologyPanel;
-using MiviRia.ProtocolPanel;
 using System.Collections.Generic;
 
 namespace BriraTix.ImportExport

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ArchitectureLayer.Architecture;
 using MiviRia.TopologyPanel;
-using BriraTix.ImportExport;
 
 namespace BriraTix.src.ImportExport
 {

@@ -43,6 +43,13 @@ namespace EvlaFen.ParameterList
 
         #region Configuration Access
 
+        public override bool InitializePresenter(string id)
+        {
+            _devicePm = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(kernel.DomainId + DeviceModuleElementId);
+            _synchronizedAttribute = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(kernel.DomainId + EnvironmentModuleElementId).GetAttribute(SynchronizedPath);
+            return LoadConfiguration() & base.InitializePresenter(id);
+        }
+
         /// <summary>
         /// Load the Qos configuration
         /// </summary>

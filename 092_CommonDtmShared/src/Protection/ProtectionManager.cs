@@ -797,8 +797,13 @@ namespace CommonDtmShared.Protection
         public enum DriveState
         {
             Unprotected = 0,
+            Unlocked = 0,
             ProtectedUnlocked = 1,
+            LockedU = 1,
+            FactoryLockedUnlocked = 1,
             ProtectedLocked = 2,
+            LockedDL = 2,
+            FactoryLockedLocked = 2,
             _2 = 2,
             Unknown = 3
         }

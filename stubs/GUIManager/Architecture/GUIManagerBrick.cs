@@ -45,7 +45,7 @@ namespace GUIManager.Architecture
         /// <summary>Element id of the GUI manager without the domain id.</summary>
         public const string ElementIdSuffix = "#GUIModule#GUIModule.CD.GUIManager";
 
-        /// <summary>Panels file read at initialization when no configuration was loaded (relative to the program folder).</summary>
+        /// <summary>Panels file read at initialization when no configuration was loaded (relative to the program folder), with the Panels*.xml beside it.</summary>
         public const string DefaultPanelsFile = "data/GUIModule/Panels.xml";
 
         private readonly object registryLock = new object();
@@ -202,9 +202,15 @@ namespace GUIManager.Architecture
             if (PanelIds.Count == 0 && Kernel != null)
             {
                 string path = Kernel.GetFullAbsoluteBinPath(DefaultPanelsFile);
-                if (!string.IsNullOrEmpty(path) && File.Exists(path))
+                if (!string.IsNullOrEmpty(path) && Directory.Exists(Path.GetDirectoryName(path)))
                 {
-                    LoadPanels(path);
+                    // Panels.xml, then one Panels.<Area>.xml per area of screens.
+                    string[] files = Directory.GetFiles(Path.GetDirectoryName(path), "Panels*.xml");
+                    Array.Sort(files, StringComparer.Ordinal);
+                    foreach (string file in files)
+                    {
+                        LoadPanels(file);
+                    }
                 }
             }
         }
@@ -242,6 +248,15 @@ namespace GUIManager.Architecture
             if (presenter != null)
             {
                 presenter.ApplyProperty(panelId, propertyName, propertyValue);
+            }
+        }
+
+        /// <summary>Sets a functional property on every panel of the registry.</summary>
+        public void SetFunctionalProperty(string propertyName, object propertyValue)
+        {
+            foreach (string panelId in PanelIds)
+            {
+                SetFunctionalProperty(panelId, propertyName, propertyValue);
             }
         }
 
@@ -343,7 +358,8 @@ namespace GUIManager.Architecture
                 }
             }
 
-            HMIPresenter hmiPresenter = panel.GetHMIPresenter(panelId);
+            // Panels whose GetHMIPresenter only returns the presenter CreateHMIPresenter made (056, 042) get it created here.
+            HMIPresenter hmiPresenter = panel.GetHMIPresenter(panelId) ?? panel.CreateHMIPresenter(panelId);
             data.Panel = panel;
             data.Presenter = presenter;
             data.HmiPresenter = hmiPresenter;

@@ -40,7 +40,29 @@ namespace ProtocolsManager.Services
             return base.BeforeRun(arguments);
         }
 
+        /// <summary>Each step: the drive must still answer with the identifier read first, else the link goes down.</summary>
+        protected override void OnRun(params object[] arguments)
+        {
+            while (this.WaitWhilePaused())
+            {
+                this.CheckIdentifier();
+                if (this.StopRequired())
+                {
+                    break;
+                }
+                this.DoOneStep();
+                if (!this.WaitFor(this.WaitTime))
+                {
+                    break;
+                }
+            }
+        }
+
         protected override void DoOneStep()
+        {
+        }
+
+        private void CheckIdentifier()
         {
             if (this.m_systemDevice == null || this.m_systemDevice.ProtocolsManager == null)
             {

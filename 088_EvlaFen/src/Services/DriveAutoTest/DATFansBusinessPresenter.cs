@@ -132,6 +132,14 @@ namespace EvlaFen.Services.DriveAutoTest
             }
         }
 
+        public override bool InitializePresenter(string id)
+        {
+            _deviceBrick = kernel.ElementsProvider.GetElement(SystemBrickPath) as IDeviceBrick;
+            _synchronizedAttribute = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(kernel.DomainId + EnvironmentModuleElementId).GetAttribute(SynchronizedPath);
+            _synchronizedAttribute.ValueChanged += new IAttributeValueChangedHandler(SynchronizedAttributeValueChanged);
+            return base.InitializePresenter(id);
+        }
+
         public override bool ReleasePresenter()
         {
             // Unsubscribe from value changed events.

@@ -28,8 +28,16 @@ namespace ArchitectureLayer.Architecture.ElementsProvider
             lock (sync)
             {
                 object element;
-                return elements.TryGetValue(elementId, out element) ? element : null;
+                return elements.TryGetValue(elementId, out element) || elements.TryGetValue(InOwnDomain(elementId), out element) ? element : null;
             }
+        }
+
+        /// <summary>An id written with another domain prefix ("LANRATRA#..."), put in the registered elements' domain.</summary>
+        private string InOwnDomain(string elementId)
+        {
+            int mark = elementId.IndexOf('#');
+            string first = order.Find(id => id.IndexOf('#') > 0);
+            return mark < 0 || first == null ? elementId : first.Substring(0, first.IndexOf('#')) + elementId.Substring(mark);
         }
 
         public T GetElement<T>(string elementId) where T : class
@@ -62,7 +70,7 @@ namespace ArchitectureLayer.Architecture.ElementsProvider
             }
             lock (sync)
             {
-                return elements.ContainsKey(elementId);
+                return elements.ContainsKey(elementId) || elements.ContainsKey(InOwnDomain(elementId));
             }
         }
 

@@ -260,7 +260,7 @@ namespace DD.FM.Architecture
             return result;
         }
 
-        /// <summary>Makes the answer's first slot an int (an enum answer becomes its number; none becomes 0).</summary>
+        /// <summary>Makes the answer's first slot an int when it is an enum (its number) or missing (0).</summary>
         private static object[] NormalizeResult(object[] result)
         {
             if (result == null)
@@ -272,16 +272,13 @@ namespace DD.FM.Architecture
                 return new object[] { 0 };
             }
             object first = result[0];
-            if (first == null || first is Enum || first is bool)
+            // A bool answer is the dialog's own choice (e.g. the mode dialog's standard/expert) and stays.
+            if (first == null || first is Enum)
             {
                 result = (object[])result.Clone();
                 if (first == null)
                 {
                     result[0] = 0;
-                }
-                else if (first is bool)
-                {
-                    result[0] = (bool)first ? 1 : 0;
                 }
                 else
                 {

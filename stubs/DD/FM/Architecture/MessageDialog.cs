@@ -139,7 +139,8 @@ namespace DD.FM.Architecture
         }
 
         /// <summary>
-        /// Shows the message box and returns the button pressed. Without a screen it shows nothing
+        /// Shows the message box and returns the button pressed. Without a screen, or when the
+        /// environment variable DTM_MESSAGE_BOXES is "default" (unattended runs), it shows nothing
         /// and returns the default result button.
         /// </summary>
         public static MsgBt Show(MsgConf configuration, IList<string> messages)
@@ -148,7 +149,7 @@ namespace DD.FM.Architecture
             {
                 configuration = new MsgConf();
             }
-            if (!DialogThread.CanShowWindows)
+            if (!DialogThread.CanShowWindows || Environment.GetEnvironmentVariable("DTM_MESSAGE_BOXES") == "default")
             {
                 return configuration.defaultResultButton;
             }

@@ -39,7 +39,12 @@ namespace ParametersManager.Descriptors.DataTypes
         /// <summary>Creates an attribute of this type under the given parent.</summary>
         public abstract Attribute CreateAttribute(string attributeId, IElement parent);
 
-        public IAttribute InstantiateAttribute(string attributeId, bool isProperty, string initialValue)
+        IAttribute IDataType.InstantiateAttribute(string attributeId, bool isProperty, string initialValue)
+        {
+            return this.InstantiateAttribute(attributeId, isProperty, initialValue);
+        }
+
+        public Attribute InstantiateAttribute(string attributeId, bool isProperty, string initialValue)
         {
             Attribute attribute = this.CreateAttribute(attributeId, null);
             attribute.DataType = this;

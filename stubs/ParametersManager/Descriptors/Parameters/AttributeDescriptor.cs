@@ -26,6 +26,8 @@ namespace ParametersManager.Descriptors.Parameters
 
         public string Range { get; set; }
 
+        public string Link { get; set; }
+
         public IList<AttributeDescriptor> Properties
         {
             get { return this.properties; }
@@ -41,6 +43,10 @@ namespace ParametersManager.Descriptors.Parameters
                 && !(this.DataType is ParametersManager.Descriptors.DataTypes.Mixed.AbstractMixedType))
             {
                 attribute.UpdateRange(range);
+            }
+            if (attribute is BooleanAttribute)
+            {
+                ((BooleanAttribute)attribute).LinkedParameterPath = this.Link;
             }
             if (this.InitialValue != null)
             {

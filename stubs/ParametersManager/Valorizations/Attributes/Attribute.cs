@@ -188,6 +188,35 @@ namespace ParametersManager.Valorizations.Attributes
             }
         }
 
+        public string PersistedValueAsDisplayedValue()
+        {
+            return this.FormatDisplayed(this.PersistedValueAsObject());
+        }
+
+        public object PersistedValueAsObject()
+        {
+            lock (this.valueLock)
+            {
+                return this.persistedValue;
+            }
+        }
+
+        public string AsHexString()
+        {
+            return ToHex(this.AsBytes());
+        }
+
+        public string PersistedValueAsHexString()
+        {
+            return ToHex(this.ToBytes(this.PersistedValueAsObject()));
+        }
+
+        private static string ToHex(byte[] bytes)
+        {
+            string hex = bytes == null ? string.Empty : BitConverter.ToString(bytes).Replace("-", string.Empty).TrimStart('0');
+            return hex.Length == 0 ? "0" : hex;
+        }
+
         public bool ChangeFrom(object source, object newValue)
         {
             return this.ChangeFrom(source, newValue, true);
@@ -380,11 +409,11 @@ namespace ParametersManager.Valorizations.Attributes
             }
         }
 
-        public IList<IAttribute> GetProperties()
+        public IAttributesDictionary GetProperties()
         {
             lock (this.properties)
             {
-                List<IAttribute> list = new List<IAttribute>();
+                AttributesDictionary list = new AttributesDictionary();
                 foreach (string id in this.propertyOrder)
                 {
                     list.Add(this.properties[id]);
@@ -429,10 +458,11 @@ namespace ParametersManager.Valorizations.Attributes
 
         #region Byte helpers
 
-        protected static byte[] BigEndian(long value, int size)
+        /// <summary>The value's low bytes in host (BitConverter, low byte first) order, as the file encoders read them.</summary>
+        protected static byte[] HostOrder(long value, int size)
         {
             byte[] bytes = new byte[size];
-            for (int i = size - 1; i >= 0; i--)
+            for (int i = 0; i < size; i++)
             {
                 bytes[i] = (byte)(value & 0xFF);
                 value >>= 8;

@@ -17,6 +17,9 @@ namespace ParametersManager.Valorizations.Attributes
         {
         }
 
+        /// <summary>Path of the parameter the flag stands for ("...|PRM#id"), from the model's link.</summary>
+        public string LinkedParameterPath { get; set; }
+
         protected override bool TryConvert(object input, out object converted)
         {
             converted = false;

@@ -33,9 +33,18 @@ namespace ParametersManager.Valorizations.Attributes
 
         string PersistedValueAsString();
 
+        string PersistedValueAsDisplayedValue();
+
+        object PersistedValueAsObject();
+
+        /// <summary>The value's bytes as hex text without leading zeros ("0" for zero).</summary>
+        string AsHexString();
+
+        string PersistedValueAsHexString();
+
         bool ChangeFrom(object source, object newValue);
 
-        bool ChangeFrom(object source, object newValue, bool notify);
+        bool ChangeFrom(object source, object newValue, bool update);
 
         bool ChangeFromString(object source, string newValue);
 

@@ -8,7 +8,7 @@ namespace ParametersManager.Valorizations.Attributes
     /// </summary>
     public interface IExtendedAttribute : IAttribute
     {
-        IList<IAttribute> GetProperties();
+        IAttributesDictionary GetProperties();
 
         bool HasProperty(string propertyId);
 

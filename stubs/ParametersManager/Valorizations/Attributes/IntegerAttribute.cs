@@ -60,7 +60,7 @@ namespace ParametersManager.Valorizations.Attributes
 
         protected override byte[] ToBytes(object nativeValue)
         {
-            return BigEndian(Convert.ToInt64(nativeValue ?? 0, CultureInfo.InvariantCulture), this.size);
+            return HostOrder(Convert.ToInt64(nativeValue ?? 0, CultureInfo.InvariantCulture), this.size);
         }
     }
 }

@@ -37,6 +37,16 @@ namespace ParametersManager.Valorizations.Attributes
         }
 
         /// <summary>Empties the list (raises ValueChanged).</summary>
+        public int Count
+        {
+            get { return this.AsList().Count; }
+        }
+
+        public string GetItem(int index)
+        {
+            return this.AsList()[index];
+        }
+
         public void Clear()
         {
             this.ChangeFrom(this, new List<string>(), true);

@@ -87,6 +87,12 @@ namespace ParametersManager.Valorizations.Groups
 
         public bool AddParameter(IParameter parameter, string key)
         {
+            return this.AddParameter(parameter, key, true);
+        }
+
+        /// <summary>Adds a parameter; notify false raises no ParameterAdded (the group-modified event still follows EndModification).</summary>
+        public bool AddParameter(IParameter parameter, string key, bool notify)
+        {
             if (parameter == null || key == null)
             {
                 return false;
@@ -101,10 +107,11 @@ namespace ParametersManager.Valorizations.Groups
                 this.modifiedSinceLastEnd = true;
             }
             ParameterAdded handler = this.OnParameterAdded;
-            if (handler != null)
+            if (notify && handler != null)
             {
                 handler(this, parameter);
             }
+            this.NotifyIfEndOfModification();
             return true;
         }
 
@@ -170,10 +177,14 @@ namespace ParametersManager.Valorizations.Groups
             {
                 return existing;
             }
-            return this.AddSubgroup(new Group(groupId, this));
+            return this.AddSubGroup(new Group(groupId, this));
         }
 
-        public IGroup AddSubgroup(IGroup group)
+        public bool IsPersistent { get; set; }
+
+        public bool Persisted { get; set; }
+
+        public IGroup AddSubGroup(IGroup group)
         {
             Element element = group as Element;
             if (element != null)
@@ -194,7 +205,7 @@ namespace ParametersManager.Valorizations.Groups
             return group;
         }
 
-        public bool RemoveSubgroup(string groupId)
+        public bool RemoveSubGroup(string groupId)
         {
             IGroup removed;
             lock (this.subgroups)
@@ -261,20 +272,37 @@ namespace ParametersManager.Valorizations.Groups
 
         public void Clear()
         {
+            this.Clear(true);
+        }
+
+        /// <summary>Clears the group; notify false raises no GroupCleared.</summary>
+        public void Clear(bool notify)
+        {
             lock (this.parameters)
             {
                 this.modifiedSinceLastEnd |= this.parameters.Count > 0;
                 this.parameters.Clear();
             }
             GroupCleared handler = this.OnGroupCleared;
-            if (handler != null)
+            if (notify && handler != null)
             {
                 handler(this);
             }
+            this.NotifyIfEndOfModification();
         }
 
-        public void EndModification()
+        /// <summary>
+        /// Set by a caller before the last change of a batch: that change (add or clear) raises the
+        /// group-modified event, with whether the batch changed the group.
+        /// </summary>
+        public bool EndModification { get; set; }
+
+        private void NotifyIfEndOfModification()
         {
+            if (!this.EndModification)
+            {
+                return;
+            }
             bool modified;
             lock (this.parameters)
             {

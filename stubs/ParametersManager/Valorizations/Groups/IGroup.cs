@@ -40,7 +40,15 @@ namespace ParametersManager.Valorizations.Groups
 
         IGroup AddSubgroup(string groupId);
 
-        bool RemoveSubgroup(string groupId);
+        IGroup AddSubGroup(IGroup group);
+
+        bool RemoveSubGroup(string groupId);
+
+        /// <summary>True when the model marks the group persistent (its content is saved with the data set).</summary>
+        bool IsPersistent { get; }
+
+        /// <summary>False while the group's content differs from what the model declared (set by the owner).</summary>
+        bool Persisted { get; set; }
 
         IExtendedAttribute GetAttribute(string attributeId);
 
@@ -50,6 +58,8 @@ namespace ParametersManager.Valorizations.Groups
         void Clear();
 
         /// <summary>Ends a series of changes: raises OnGroupModified.</summary>
-        void EndModification();
+        bool EndModification { get; set; }
+        void Clear(bool notify);
+        bool AddParameter(IParameter parameter, string key, bool notify);
     }
 }

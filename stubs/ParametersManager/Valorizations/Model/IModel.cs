@@ -35,5 +35,8 @@ namespace ParametersManager.Valorizations.Model
         byte[] GetFileContent(string fileName, string fileVersion, string confName, params object[] arguments);
 
         bool SetFileContent(string fileName, string fileVersion, byte[] fileData, string confName, string currentUsecase);
+
+        /// <summary>How the file data would change the model (through the file's encoder); ECD_Null_NoDataModel when the file is unknown.</summary>
+        KernelInterfaces.Techno.TypeOfDatasetChange ValidateFileContent(string fileName, string fileVersion, byte[] fileData, string confName);
     }
 }

@@ -224,6 +224,7 @@ namespace ParametersManager.Valorizations.Model
             {
                 descriptor.Range = element.GetAttribute("range");
             }
+            descriptor.Link = element.GetAttribute("link");
             foreach (XmlElement property in ChildElements(element, "Property"))
             {
                 descriptor.Properties.Add(ReadAttributeDescriptor(property, model));
@@ -263,6 +264,7 @@ namespace ParametersManager.Valorizations.Model
         private static Group ReadGroup(XmlElement element, ParameterModel model, IElement parent)
         {
             Group group = new Group(Required(element, "id"), parent);
+            group.IsPersistent = group.Persisted = element.GetAttribute("persistent") == "true";
             foreach (XmlElement child in ChildElements(element, null))
             {
                 switch (child.LocalName)
@@ -278,7 +280,7 @@ namespace ParametersManager.Valorizations.Model
                         }
                         break;
                     case "Group":
-                        group.AddSubgroup(ReadGroup(child, model, group));
+                        group.AddSubGroup(ReadGroup(child, model, group));
                         break;
                 }
             }
@@ -299,6 +301,11 @@ namespace ParametersManager.Valorizations.Model
             string prefix = model.Path + "|";
             foreach (IAttribute attribute in model.GetAllAttributes())
             {
+                IParameter owner = attribute.Parent as IParameter;
+                if (owner != null && !owner.Persisted)
+                {
+                    continue;
+                }
                 XmlElement value = document.CreateElement("Value");
                 string path = attribute.Path;
                 value.SetAttribute("path", path.StartsWith(prefix, StringComparison.Ordinal) ? path.Substring(prefix.Length) : path);

@@ -129,8 +129,22 @@ namespace ParametersManager.Valorizations.Model
         {
             lock (this.groups)
             {
-                return this.groups.Find(g => g.Id == groupId);
+                return this.groups.Find(g => g.Id == groupId) ?? FindSubGroup(this.groups, groupId);
             }
+        }
+
+        /// <summary>Group ids are unique in a model: a sub-group is found by its id too.</summary>
+        private static IGroup FindSubGroup(IList<IGroup> groups, string groupId)
+        {
+            foreach (IGroup group in groups)
+            {
+                IGroup found = group.GetSubgroup(groupId) ?? FindSubGroup(group.GetSubgroups(), groupId);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
         }
 
         public IList<IGroup> GetGroups()
@@ -395,6 +409,12 @@ namespace ParametersManager.Valorizations.Model
             }
             encoder.WriteInFile(file, fileData, confName, currentUsecase);
             return true;
+        }
+
+        public KernelInterfaces.Techno.TypeOfDatasetChange ValidateFileContent(string fileName, string fileVersion, byte[] fileData, string confName)
+        {
+            FileContent file = this.FindFile(fileName, fileVersion);
+            return file == null ? KernelInterfaces.Techno.TypeOfDatasetChange.ECD_Null_NoDataModel : this.GetEncoder(file).ValidateFileContent(file, fileData, confName);
         }
 
         #endregion

@@ -14,6 +14,9 @@ namespace ParametersManager.Valorizations.Parameters
 
         bool HasAttribute(string attributeId);
 
+        /// <summary>True (default) when the parameter's values are saved with the data set.</summary>
+        bool Persisted { get; set; }
+
         /// <summary>Text value of an attribute (model attribute or custom attribute), null when unknown.</summary>
         string GetAttributeValue(string attributeId);
 

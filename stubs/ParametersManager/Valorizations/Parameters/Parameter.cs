@@ -39,6 +39,8 @@ namespace ParametersManager.Valorizations.Parameters
             get { return "PRM#"; }
         }
 
+        public bool Persisted { get; set; } = true;
+
         public IParameterDescriptor Descriptor
         {
             get { return this.descriptor; }

@@ -51,6 +51,9 @@ namespace RENLAVO.SysDev.Architecture
         {
         }
 
+        /// <summary>When false, the topology events are not sent to the frame application.</summary>
+        public bool NotifyFDTEnabled { get; set; }
+
         public DeviceBrick(string id, IKernel kernel)
             : base(id, kernel)
         {

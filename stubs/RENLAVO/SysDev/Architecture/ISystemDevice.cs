@@ -19,6 +19,9 @@ namespace RENLAVO.SysDev.Architecture
         /// <summary>True once a topology exists (applied, or marked created in Environment).</summary>
         bool TopologyCreated { get; }
 
+        /// <summary>True while translations are being loaded into the models (parameter-change notifications wait).</summary>
+        bool IsLoadingTranslations { get; }
+
         /// <summary>Raised after a topology has been applied.</summary>
         event TopologyAppliedEventHandler TopologyApplied;
     }

@@ -51,6 +51,8 @@ namespace RENLAVO.SysDev.Architecture
         private bool transferInProgress;
         private DependenciesEngine.IDependenciesEngine dependencies;
 
+        public bool IsLoadingTranslations { get; set; }
+
         public SystemDeviceBrick()
         {
             DeviceId = SystemDeviceId;
@@ -71,9 +73,6 @@ namespace RENLAVO.SysDev.Architecture
 
         /// <summary>Set while the topology is re-applied because the mode changes between standard and expert.</summary>
         public bool ModeChangingBetweenStandardAndExpert { get; set; }
-
-        /// <summary>When false, the topology events are not sent to the frame application.</summary>
-        public bool NotifyFDTEnabled { get; set; }
 
         /// <summary>True while ChangeUserActionsStateDuringTransfer(true) holds the user functions.</summary>
         public bool TransferInProgress
@@ -198,6 +197,12 @@ namespace RENLAVO.SysDev.Architecture
                     CopyTopology(CurrentSuffix, TempSuffix);
                 }
             }
+        }
+
+        /// <summary>The apply of the identification (087 CheckPhysicalTopology): the topology read from the drive, told to the frame.</summary>
+        public bool ApplyTopology(bool fromIdentification, bool notifyFrame = true)
+        {
+            return ApplyTopology(notifyFrame);
         }
 
         /// <summary>

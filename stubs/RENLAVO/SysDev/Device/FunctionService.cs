@@ -13,7 +13,8 @@ namespace RENLAVO.SysDev.Device
     /// </summary>
     public abstract class FunctionService : AsynchronousService
     {
-        private readonly string functionModelId;
+        /// <summary>Id of the functions model; a function may set it in its constructor.</summary>
+        protected string functionModelId;
         private readonly IArchitectureElement serviceOwnerElement;
         private volatile bool functionResult;
 

@@ -11,7 +11,7 @@ namespace ParametersManager.Valorizations.Attributes.Enum
     /// Attribute of an enumerated type. The native value is the number; AsString gives the code,
     /// AsDisplayedValue the label. ChangeFrom accepts a code, a label or a number.
     /// </summary>
-    public abstract class AbstractEnumAttribute : Attribute, IEnumerableAttribute
+    public abstract class AbstractEnumAttribute : Attribute, IEnumAttribute
     {
         private readonly long minimum;
         private readonly long maximum;
@@ -96,7 +96,7 @@ namespace ParametersManager.Valorizations.Attributes.Enum
 
         protected override byte[] ToBytes(object nativeValue)
         {
-            return BigEndian(Convert.ToInt64(nativeValue ?? 0, CultureInfo.InvariantCulture), this.size);
+            return HostOrder(Convert.ToInt64(nativeValue ?? 0, CultureInfo.InvariantCulture), this.size);
         }
 
         protected override IDataType CreateDefaultDataType()
@@ -122,6 +122,15 @@ namespace ParametersManager.Valorizations.Attributes.Enum
             AbstractEnumType type = this.EnumType;
             EnumItem item = type != null ? type.FindByCode(code) : null;
             return item != null ? item.Label : null;
+        }
+
+        /// <summary>Code of a numeric value given as text, null when no item has that value.</summary>
+        public string GetCodeFromValue(string value)
+        {
+            long number;
+            AbstractEnumType type = this.EnumType;
+            EnumItem item = type != null && AbstractEnumType.TryNumber(value, out number) ? type.FindByValue(number) : null;
+            return item != null ? item.Code : null;
         }
 
         /// <summary>Code of a label, null when the label is unknown.</summary>

@@ -1,0 +1,10 @@
+namespace CommonSafetyDisplayEncoder
+{
+    /// <summary>
+    /// Ids of the parameter models of a device's parameters manager.
+    /// </summary>
+    public enum ModelByType
+    {
+        DeviceParameters
+    }
+}

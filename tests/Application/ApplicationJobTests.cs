@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CalveRen;
+using CommonDtmPanels.Common;
+using DalvoNo.Services.AutotestControls;
+using DD.FM;
+using DD.FM.Architecture;
+using DriveSimulator;
+using FortisDtmKernelPresenters;
+using KernelInterfaces.Techno;
+using Tests.Diagnostics;
+using Tests.Start;
+using UIMessagesLibrary.UISpecificMessages;
+using Xunit;
+
+namespace Tests.ApplicationScreens
+{
+    /// <summary>
+    /// The drive application screens (042 with 088) through the start and the GUI manager's Panels.Application.xml, against the
+    /// simulated drive on 127.0.0.1.
+    /// </summary>
+    [Collection("Start")]
+    public class ApplicationJobTests : IDisposable
+    {
+        private readonly SimulatedDrive drive;
+        private readonly FortisDtmStart start;
+        private readonly Form form = new Form();
+
+        public ApplicationJobTests()
+        {
+            // With the drive's own parameters manager the start warns in a message box (its native-library check): answered here.
+            FunctionsManagerBrick.MessageDialogAnswer = (conf, messages) => MsgBt.OK;
+            string root = StartJobTests.FindDataRoot();
+            drive = new SimulatedDrive(Path.Combine(root, "data", "DriveSimulator", "Drive.xml"));
+            drive.Start(0);
+            start = new FortisDtmStart(root, drive.Port);
+        }
+
+        public void Dispose()
+        {
+            FunctionsManagerBrick.MessageDialogAnswer = null;
+            form.Dispose();
+            start.Dispose();
+            drive.Stop();
+        }
+
+        private Control Open(string panelId)
+        {
+            Control panel = (Control)start.GuiManager.OpenPanel(panelId);
+            form.Controls.Add(panel);
+            form.Show();
+            DiagnosticJobTests.Pump(() => true);
+            return panel;
+        }
+
+        private object Ask(string panelId, UiRequestMessage request)
+        {
+            UiResponseMessage answer = start.GuiManager.TreatRequests(panelId, new[] { request })[0];
+            return answer is GetInfoRsp ? ((GetInfoRsp)answer).Value : (object)((SetInfoRsp)answer).Success;
+        }
+
+        [Fact]
+        public void HoistingPage_ShowsTheModelValueAndWritesTheEditBack()
+        {
+            const string cloPath = "MDL#DeviceParameters|CFG#RAM|PRM#CLO|ATB#Value";
+            Control page = Open("HighSpeedHoisting");
+            SketchviewUserControl clo = (SketchviewUserControl)page.Controls.Find("cloSketchViewUserControl", true).Single();
+            DiagnosticJobTests.Pump(() => Convert.ToString(clo.Value) == "100");
+            Assert.Equal("100", Convert.ToString(clo.Value));
+
+            TextBox box = AllControls(clo).OfType<TextBox>().First();
+            box.Text = "120";
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Enter) });
+
+            Assert.Equal("120", start.Drive.ParametersManager.GetAttribute(cloPath).AsString());
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control inner in AllControls(child))
+                {
+                    yield return inner;
+                }
+            }
+        }
+
+        [Fact]
+        public void DriveCounters_AreReadFromTheDriveAndResetThere()
+        {
+            drive.SetRegister(13730, 42);
+            Assert.True(start.GoOnline());
+            Control panel = Open("DriveCounters");
+
+            Dictionary<string, object> counters = (Dictionary<string, object>)Ask("DriveCounters", new GetInfoRqst("DriveCounters") { InfoId = "GetDriveCountersParamInfo" });
+            Assert.Equal("42", Convert.ToString(counters["RTHI"]));
+
+            Assert.Equal(true, Ask("DriveCounters", new SetInfoRqst("DriveCounters") { InfoId = "RTHI" }));
+            Assert.Equal(3, drive.GetRegister(3120));
+            Assert.Equal(0x4F4B, drive.GetRegister(1500));   // the reset mode is left again
+
+            // No reset while the motor runs.
+            Control reset = panel.Controls.Find("RthiReset", true).Single();
+            start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#DeviceStates|PRM#MotorRunning|ATB#value").ChangeFromString(this, "true");
+            DiagnosticJobTests.Pump(() => !reset.Enabled);
+            Assert.False(reset.Enabled);
+        }
+    
+        [Fact]
+        public void FanAutoTest_RunsOnTheDriveAndShowsItsResult()
+        {
+            drive.SetRegister(13726, 0x05);   // the drive's fan test result: passed running and stopped
+            drive.SetRegister(13728, 2);      // diagnostic done
+            drive.SetRegister(3263, 1200);
+            Assert.True(start.GoOnline());
+            FanTestControl panel = (FanTestControl)Open("FanTest");
+
+            object[] result = ((FantestUCPresenter)panel.SketchViewPresenter).ExecuteAction();
+
+            DiagnosticsInfo info = (DiagnosticsInfo)result[1];
+            Assert.Equal(DiagnosticTestInfo.TestStatus.Pass, info.FanTestResult);
+            Assert.Equal(1200u, Convert.ToUInt32(((object[])info.DiagnosticResult)[0]));
+            Assert.Equal(5, drive.GetRegister(13702));        // the fan test was launched
+            Assert.Equal(0x4F4B, drive.GetRegister(1500));    // and the drive left the test mode
+        }
+    
+        [Fact]
+        public void EthernetQos_ShowsTheModelsSettingsAndWritesAnEdit()
+        {
+            Open("EthernetQOS");
+            List<GetInfoRsp> info = (List<GetInfoRsp>)Ask("EthernetQOS", new GetInfoRqst("EthernetQOS") { InfoId = "GetQOSInfo" });
+            Assert.Equal(7, info.Count);
+
+            Assert.Equal(true, Ask("EthernetQOS", new SetInfoRqst("EthernetQOS") { InfoId = "HighPriority", Value = "40" }));
+            Assert.Equal("40", start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#QOS|PRM#HighPriority|ATB#Value").AsString());
+            Assert.Equal(false, Ask("EthernetQOS", new SetInfoRqst("EthernetQOS") { InfoId = "EnableQOS", Value = null }));
+        }
+    
+        [Fact]
+        public void EveryApplicationScreenOpensWithItsPresenter()
+        {
+            foreach (string id in new[] { "MotorThermalCurrent", "Optimisation", "MotorCharacteristics", "MacroConfiguration", "BrakingSequence", "MotorControl", "TorqueSpeedCurve", "MntReport" })
+            {
+                Control panel = Open(id);
+                Assert.NotNull(start.GuiManager.GetPanelData(id).Presenter);
+                form.Controls.Remove(panel);
+                start.GuiManager.ClosePanel(id);
+            }
+        }
+    
+        [Fact]
+        public void DiagnosticParameters_WriteTheWarrantyDateToTheDrive()
+        {
+            Assert.True(start.GoOnline());
+            Open("DiagnosticParameters");
+            PerformActionRqst write = new PerformActionRqst("DiagnosticParameters") { ActionId = "WriteWarrantyDate", Arguments = new DateTime(2024, 3, 15) };
+
+            Assert.Equal(true, ((PerformActionRspExt)start.GuiManager.TreatRequests("DiagnosticParameters", new UiRequestMessage[] { write })[0]).Result);
+            Assert.Equal(15 + (3 << 5) + (24 << 9), drive.GetRegister(13721));
+            Assert.Equal(20299, drive.GetRegister(1500));
+        }
+    }
+}

@@ -1,0 +1,219 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using CommonFmkHmiLib.TreeViewScreenPanel;
+using DD.FM;
+using DD.FM.Architecture;
+using DiagnosticPanel.Panels;
+using CommonDtmShared.UnitCustomization;
+using DriveSimulator;
+using FortisDtmKernelPresenters;
+using ParametersManager.Valorizations.Attributes;
+using KernelInterfaces.Techno;
+using SyroNix.Diagnostic;
+using Tests.Start;
+using UIMessagesLibrary.UISpecificMessages;
+using Xunit;
+
+namespace Tests.Diagnostics
+{
+    /// <summary>
+    /// The diagnostic jobs through the start (016 FortisDtmStart) and the GUI manager's Panels.Diagnostics.xml, against the
+    /// simulated drive on 127.0.0.1.
+    /// </summary>
+    [Collection("Start")]
+    public class DiagnosticJobTests : IDisposable
+    {
+        private const string PersistPath = "MDL#ExtraDataPM|CFG#ErrorStaus|ATB#Persist";
+        private const string AlarmPath = "MDL#DeviceParameters|CFG#Alarms|PRM#PTCL|ATB#AlarmOccured";
+        private const string CurrentFaultPath = "MDL#DeviceParameters|CFG#RAM|PRM#DP0|ATB#Value";
+
+        private readonly SimulatedDrive drive;
+        private readonly FortisDtmStart start;
+        private readonly Form form = new Form();
+
+        public DiagnosticJobTests()
+        {
+            // With the drive's own parameters manager the start warns in a message box (its native-library check): answered here.
+            FunctionsManagerBrick.MessageDialogAnswer = (conf, messages) => MsgBt.OK;
+            string root = StartJobTests.FindDataRoot();
+            drive = new SimulatedDrive(Path.Combine(root, "data", "DriveSimulator", "Drive.xml"));
+            drive.Start(0);
+            start = new FortisDtmStart(root, drive.Port);
+        }
+
+        public void Dispose()
+        {
+            FunctionsManagerBrick.MessageDialogAnswer = null;
+            form.Dispose();
+            start.Dispose();
+            drive.Stop();
+        }
+
+        internal static void Pump(Func<bool> until)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(5);
+            do
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            while (!until() && DateTime.UtcNow < end);
+        }
+
+        private Control Open(string panelId)
+        {
+            Control panel = (Control)start.GuiManager.OpenPanel(panelId);
+            form.Controls.Add(panel);
+            form.Show();
+            Pump(() => true);
+            return panel;
+        }
+
+        private IAttribute SystemExtra(string path)
+        {
+            return start.SystemDevice.ExtraDataParametersManager.GetAttribute(path);
+        }
+
+        [Fact]
+        public void DiagnosticTab_ShowsItsTreeAndKeepsThePersistSetting()
+        {
+            TreeViewScreenPanel screen = (TreeViewScreenPanel)Open("DiagnosticTabPage");
+            CheckBox persist = (CheckBox)screen.Controls.Find("chkPersist", true).Single();
+
+            Assert.Contains("Current alarms", screen.TreeViews[0].AllNodes().Select(n => n.Text));
+            Assert.False(persist.Checked);
+            persist.Checked = true;
+            Assert.True(SystemExtra(PersistPath).AsBoolean());
+
+            // Unchecking asks for a confirmation: only Yes lets it through.
+            FunctionsManagerBrick.MessageDialogAnswer = (conf, messages) => MsgBt.None;
+            persist.Checked = false;
+            Assert.True(persist.Checked);
+            Assert.True(SystemExtra(PersistPath).AsBoolean());
+            FunctionsManagerBrick.MessageDialogAnswer = (conf, messages) => MsgBt.ButtonYes;
+            persist.Checked = false;
+            Assert.False(SystemExtra(PersistPath).AsBoolean());
+        }
+
+        [Fact]
+        public void CurrentAlarms_ShowNoAlarmThenTheRaisedAlarmWithItsRemedy()
+        {
+            BaseNotificationPanel panel = (BaseNotificationPanel)Open("CurrentStatusAlarmPanel");
+            Assert.Empty(panel.NotificationControls.OfType<CurrentAlarmControl>());
+
+            start.Drive.ParametersManager.GetAttribute(AlarmPath).ChangeFrom(this, true, true);
+            Pump(() => panel.NotificationControls.OfType<CurrentAlarmControl>().Any());
+
+            Assert.Equal("PTCL", panel.NotificationControls.OfType<CurrentAlarmControl>().Single().Id);
+            BaseNotificationPanelPresenter presenter = (BaseNotificationPanelPresenter)panel.SketchViewPresenter;
+            Assert.Equal("Check motor cooling", presenter.SendPerformActionRequest("ProbableCause", "PTCL"));
+
+            start.Drive.ParametersManager.GetAttribute(AlarmPath).ChangeFrom(this, false, true);
+            Pump(() => !panel.NotificationControls.OfType<CurrentAlarmControl>().Any());
+            Assert.Empty(panel.NotificationControls.OfType<CurrentAlarmControl>());
+        }
+
+        [Fact]
+        public void CurrentFault_ShowsTheDrivesFaultWithItsProbableCause()
+        {
+            BaseNotificationPanel panel = (BaseNotificationPanel)Open("CurrentStatusFaultPanel");
+            BaseNotificationPanelPresenter presenter = (BaseNotificationPanelPresenter)panel.SketchViewPresenter;
+            Assert.Empty(panel.NotificationControls.OfType<CurrentFaultControl>());
+
+            // The fault context service writes the drive's current fault here (FaultContext test).
+            start.Drive.ParametersManager.GetAttribute(CurrentFaultPath).ChangeFromString(this, "OCF");
+            Pump(() => panel.NotificationControls.OfType<CurrentFaultControl>().Any());
+
+            CurrentFaultControl fault = panel.NotificationControls.OfType<CurrentFaultControl>().Single();
+            Assert.Equal("OCF", fault.Id);
+            Assert.Equal("Overcurrent", fault.LongLabel);
+            Assert.Equal("Short circuit or motor parameters wrong", presenter.SendPerformActionRequest("ProbableCause", "OCF"));
+            // A code the drive's fault list does not describe.
+            Assert.Equal("No probable cause available", presenter.SendPerformActionRequest("ProbableCause", "OLF"));
+        }
+
+        [Fact]
+        public void CurrentStatus_ListsItsStatusPanels()
+        {
+            Open("CurrentStatus");
+            UiResponseMessage[] answer = start.GuiManager.TreatRequests("CurrentStatus", new UiRequestMessage[] { new GetInfoRqst("CurrentStatus") { InfoId = "GetCurrentStatusPanels" } });
+
+            Assert.Equal(new[] { "CurrentStatusFaultPanel", "CurrentStatusAlarmPanel" }, (List<string>)((GetInfoRsp)answer[0]).Value);
+        }
+
+        [Fact]
+        public void DiagnosticsSummary_ShowsTheLastFaultStampAndDriveStateReadFromTheDrive()
+        {
+            drive.SetObject(4608, FaultRecord(9));
+            Assert.True(start.GoOnline());
+
+            Control panel = Open("DiagnosticsSummary");
+
+            Assert.EndsWith("01/01/13   14:30", ((SummaryLabelValueControl)panel.Controls.Find("ucLastFault", true).Single()).LabelValue);
+            Assert.Equal("RDY", ((SummaryLabelValueControl)panel.Controls.Find("ucDriveState", true).Single()).LabelValue);
+        }
+
+        /// <summary>A fault record of the drive: fault code, date 01/01/13, time 14:30.</summary>
+        private static byte[] FaultRecord(byte code)
+        {
+            byte[] record = new byte[84];
+            record[0] = code;
+            record[8] = 14; record[9] = 30;
+            record[3] = 0x1A; record[4] = 0x21;
+            return record;
+        }
+
+        [Fact]
+        public void FaultContext_ReadsTheDrivesCurrentFaultRecord()
+        {
+            drive.SetObject(4608, FaultRecord(9));   // OCF
+            Assert.True(start.GoOnline());
+
+            object[] result = start.Drive.ExecuteSynchronousDeviceService("FaultContextData", new object[] { "PS30", "FLT" });
+
+            Assert.Equal(true, result[0]);
+            Assert.Equal("OCF", start.Drive.ParametersManager.GetAttribute(CurrentFaultPath).AsString());
+            Assert.Equal("14:30 01/01/13", start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#FaultTimestamp|PRM#FaultTime0|ATB#Value").AsString());
+
+            // The drive back to ready clears the current fault without reading it.
+            start.Drive.ExecuteSynchronousDeviceService("FaultContextData", new object[] { "HMIS", "RDY" });
+            Assert.Equal("NOF", start.Drive.ParametersManager.GetAttribute(CurrentFaultPath).AsString());
+        }
+    
+        [Fact]
+        public void UnitCustomization_ShowsTheUnitsAndWritesTheChoice()
+        {
+            Control dialog = Open("UnitCustomization");
+            Assert.Equal("Celsius", ((ComboBox)dialog.Controls.Find("cmbboxSUTP", true).Single()).Text);
+
+            List<UnitCustomizationData> choice = new List<UnitCustomizationData> { new UnitCustomizationData { UiControl = "SUTP", SelectedValue = "Fahrenheit" } };
+            start.GuiManager.TreatRequests("UnitCustomization", new UiRequestMessage[] { new SetInfoRqst("UnitCustomization") { InfoId = "UpdateUnitsToModel", Value = choice } });
+
+            Assert.Equal("F", start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#SUTP|ATB#Value").AsString());
+        }
+    
+        [Fact]
+        public void LedStatus_ShowsTheDrivesLeds()
+        {
+            byte[] leds = new byte[31];
+            leds[0] = 10;
+            for (int i = 0; i < 10; i++)
+            {
+                leds[1 + 3 * i] = (byte)i;
+            }
+            leds[2] = 1; leds[3] = 1;            // LED 0 (203): green, fixed on
+            drive.SetObject(1026, leds);
+            Assert.True(start.GoOnline());
+            Open("LEDStatus");
+
+            UiResponseMessage answer = start.GuiManager.TreatRequests("LEDStatus", new UiRequestMessage[] { new GetInfoRqst("LEDStatus") { InfoId = "GetLEDStatus" } })[0];
+            CalveRen.LED run = ((Dictionary<uint, CalveRen.LED>)((GetInfoRsp)answer).Value)[0];
+            Assert.Equal(CalveRen.LEDStatus.FixedOn, run.Status);
+            Assert.Equal("RUN", run.Description);
+        }
+    }
+}

@@ -1,0 +1,159 @@
+using System;
+using System.Linq;
+using DD.FM;
+using DD.FM.Architecture;
+using FortisDtmKernelPresenters;
+using ParametersManager.Valorizations.Groups;
+using ParametersManager.Valorizations.Model;
+using Tests.Start;
+using Xunit;
+
+namespace Tests.Files
+{
+    /// <summary>
+    /// Drive files through the start: the drive's parameter model picks each file's encoder by the file's name
+    /// (data/Drive.V1/DeviceParameters.xml), encodes the model's values and decodes them back as upload does ("Custom/Conf0").
+    /// </summary>
+    [Collection("Start")]
+    public class DriveFileTests : IDisposable
+    {
+        private readonly FortisDtmStart start;
+        private readonly IModel model;
+
+        public DriveFileTests()
+        {
+            // The parameters manager warns in a message box when its native engine is refused.
+            FunctionsManagerBrick.MessageDialogAnswer = (configuration, lines) => MsgBt.OK;
+            start = new FortisDtmStart(StartJobTests.FindDataRoot(), 1);
+            model = start.Drive.ParametersManager.GetModel("DeviceParameters");
+        }
+
+        public void Dispose()
+        {
+            start.Dispose();
+            FunctionsManagerBrick.MessageDialogAnswer = null;
+        }
+
+        private string Value(string prm)
+        {
+            return model.GetConfiguration("RAM").GetParameter(prm).GetAttribute("Value").AsString();
+        }
+
+        private void Set(string prm, object value)
+        {
+            model.GetConfiguration("RAM").GetParameter(prm).GetAttribute("Value").ChangeFrom(null, value.ToString(), true);
+        }
+
+        [Fact]
+        public void VariableFile_EncodesAtItsOffsets_WithHeaderAndCrc_AndDecodesBack()
+        {
+            Set("BFR", 5);
+            Set("STMO", 258);
+            Set("DCBS", 7);
+            Set("CODA", 0x1234);
+            byte[] file = model.GetFileContent("CfgCommonNotFactVar", "V1", "");
+            // Header: version 1, file id 2, size 16 + 2, 7 + 1 items; then 16 data bytes and the CRC.
+            Assert.Equal(new byte[] { 0, 1, 0, 2, 0, 18, 0, 8 }, new[] { file[0], file[1], file[2], file[3], file[4], file[5], file[6], file[7] });
+            Assert.Equal(28, file.Length);
+            Assert.Equal(new byte[] { 5, 1, 2 }, new[] { file[8], file[9], file[10] });
+            Assert.Equal(new byte[] { 0x34, 0x12 }, new[] { file[12], file[13] });
+            Assert.Equal(7, file[23]);
+
+            Set("BFR", 0);
+            Set("STMO", 0);
+            Set("DCBS", 0);
+            Assert.True(model.SetFileContent("CfgCommonNotFactVar", "V1", file, "Custom/Conf0", ""));
+            Assert.Equal("5", Value("BFR"));
+            Assert.Equal("258", Value("STMO"));
+            Assert.Equal("7", Value("DCBS"));
+
+            // A file whose CRC does not match is refused and changes nothing.
+            file[9] = 9;
+            Set("STMO", 1);
+            Assert.False(model.SetFileContent("CfgCommonNotFactVar", "V1", file, "Custom/Conf0", ""));
+            Assert.Equal("1", Value("STMO"));
+        }
+
+        [Fact]
+        public void NetworkFile_RoundTrips_ButKeepsThePxxxParametersOfCustomConf0()
+        {
+            Assert.Equal("FortisFilesEncoders.CfgNetPrmFileEncoder",
+                ((ParameterModel)model).GetEncoder(model.GetIFileContent("CfgNetPrm", "V1")).GetType().FullName);
+            Set("IPM1", 300);
+            Set("P100", 7);
+            byte[] file = model.GetFileContent("CfgNetPrm", "V1", "");
+            Assert.Equal(new byte[] { 1, 44, 0, 0, 0, 7 }, new[] { file[8], file[9], file[10], file[11], file[12], file[13] });
+
+            Set("IPM1", 0);
+            Set("P100", 0);
+            Assert.True(model.SetFileContent("CfgNetPrm", "V1", file, "Custom/Conf0", ""));
+            Assert.Equal("300", Value("IPM1"));
+            Assert.Equal("0", Value("P100"));
+        }
+        [Fact]
+        public void MenuAndConfigurationNameFiles_CarryTheirOwnLayouts()
+        {
+            var hidden = model.GetConfiguration("Hmi_Menus").GetParameter("MenuMon").GetAttribute("Hidden");
+            hidden.ChangeFrom(null, true, true);
+            byte[] menus = model.GetFileContent("CfgHmiPresenceTokenMenuVar", "V1", "");
+            // Menu count big-endian, then one visibility bit per menu rank, first rank in the top bit.
+            Assert.Equal(new byte[] { 0, 2, 0x80 }, new[] { menus[8], menus[9], menus[10] });
+            hidden.ChangeFrom(null, false, true);
+            Assert.True(model.SetFileContent("CfgHmiPresenceTokenMenuVar", "V1", menus, "Custom/Conf0", ""));
+            Assert.True(hidden.AsBoolean());
+
+            var names = model.GetConfiguration("DeviceConfigStateManagement").GetParameter("DeviceConfigStatePrm");
+            names.SetAttributeValue("Conf1Name", "Pump");
+            byte[] file = model.GetFileContent("CfgHmiConfigurationsNameVar", "V1", "");
+            Assert.Equal("Conf0", System.Text.Encoding.ASCII.GetString(file, 8, 5));
+            Assert.Equal("Pump", System.Text.Encoding.ASCII.GetString(file, 24, 4));
+            names.SetAttributeValue("Conf1Name", "X");
+            Assert.True(model.SetFileContent("CfgHmiConfigurationsNameVar", "V1", file, "Custom/Conf0", ""));
+            Assert.Equal("Pump", names.GetAttributeValue("Conf1Name"));
+        }
+        [Fact]
+        public void PresetFile_ListsThePresetParameters_AndRebuildsThePresetGroup()
+        {
+            start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#PresetActive").ChangeFrom(null, true, true);
+            var acc = model.GetConfiguration("RAM").GetParameter("ACC").GetAttribute("Conf0Value");
+            acc.ChangeFrom(null, "30", true);
+            byte[] file = model.GetFileContent("PresetDataFileEncoder", "V1", "");
+            // 00 01 'P' 's', size without the 10 header bytes, count, then address 9001, length 2, value; CRC32 last.
+            Assert.Equal(new byte[] { 0, 1, 0x50, 0x73, 0, 7, 0, 1, 0x23, 0x29, 2, 0, 30 }, file.Take(13).ToArray());
+            Assert.Equal(17, file.Length);
+            Assert.NotEqual("0", model.GetConfiguration("PresetConf").GetParameter("CRC1").GetAttributeValue("Value"));
+
+            IGroup preset = model.GetGroup("PresetParameterGroup");
+            preset.Clear();
+            acc.ChangeFrom(null, "0", true);
+            Assert.True(model.SetFileContent("PresetDataFileEncoder", "V1", file, "PresetDataFileEncoder", ""));
+            Assert.Equal("ACC", preset.GetParameters().Single().Id);
+            Assert.Equal("30", acc.AsString());
+        }
+
+        [Fact]
+        public void UserMenuFile_CarriesTheMenuPositions_AndRebuildsMyMenu()
+        {
+            byte[] file = model.GetFileContent("CfgHmiParamUserMenuCustomVar", "V1", "");
+            Assert.Equal(new byte[] { 1, 3, 0 }, new[] { file[8 + 52], file[8 + 53], file[8 + 54] });
+            IGroup menu = model.GetGroup("MyMenu");
+            menu.Clear();
+            Assert.True(model.SetFileContent("CfgHmiParamUserMenuCustomVar", "V1", file, "Custom/Conf0", ""));
+            Assert.Equal("BFR", menu.GetParameters().Single().Id);
+        }
+
+        [Fact]
+        public void OptionBoardFile_KeepsItsImage_AndTheHeaderCarriesTheCrcOfTheSections()
+        {
+            byte[] image = new byte[2992];
+            image[100] = 0x5A;
+            model.GetConfiguration("Files").GetParameter("ComOption").GetAttribute("Data").ChangeFrom(null, Convert.ToBase64String(image), true);
+            byte[] file = model.GetFileContent("ComOption", "V1", "");
+            Assert.Equal(2992, file.Length);
+            Assert.Equal("KALA", System.Text.Encoding.ASCII.GetString(file, 0, 4));
+            Assert.Equal(0x5A, file[100]);
+            Assert.Equal(EtherNet.CRC32.CalculateCRC(file.Skip(56).ToArray()), BitConverter.ToUInt32(file, 24));
+            Assert.False(model.SetFileContent("ComOption", "V1", new byte[2991], "ComOption", ""));
+        }
+    }
+}

@@ -1,0 +1,283 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using ControlPanelBusinessPresenter.Architecture;
+using GUILibraryInterfaces.UIPresenter;
+using DD.FM.Architecture;
+using DriveSimulator;
+using FortisDtmKernelPresenters;
+using RENLAVO.SysDev.Architecture;
+using UIMessagesLibrary.UISpecificMessages;
+using Xunit;
+
+namespace Tests.Functions
+{
+    /// <summary>The device functions (041, 046, 078) and the control panel (063 with 071's commands), run from the start.</summary>
+    [Collection("Start")]
+    public class FunctionJobTests : IDisposable
+    {
+        private readonly SimulatedDrive drive;
+        private readonly FortisDtmStart start;
+        private readonly List<string> dialogs = new List<string>();
+
+        public FunctionJobTests()
+        {
+            string root = Tests.Start.StartJobTests.FindDataRoot();
+            drive = new SimulatedDrive(Path.Combine(root, "data", "DriveSimulator", "Drive.xml"));
+            drive.Start(0);
+            start = new FortisDtmStart(root, drive.Port);
+        }
+
+        public void Dispose()
+        {
+            FunctionsManagerBrick.ComplexDialogAnswer = null;
+            FunctionsManagerBrick.MessageDialogAnswer = null;
+            start.Dispose();
+            drive.Stop();
+        }
+
+        private DeviceBrick Drive
+        {
+            get { return (DeviceBrick)start.Drive; }
+        }
+
+        private static string Text(string name)
+        {
+            return new System.Resources.ResourceManager("CommonDtmFunctions.Properties.Resource", typeof(FortisDtmStart).Assembly).GetString(name);
+        }
+
+        private string Value(string path)
+        {
+            return start.Drive.ParametersManager.GetAttribute(path).AsString();
+        }
+
+        [Fact]
+        public void TheMenuOffersTheDeviceFunctions()
+        {
+            foreach (string id in new[] { "ExportService", "ImportService", "ExecuteFactorySettingService", "Config3Service", "MultiConfigurationService",
+                "PrmFileTransferService", "TransferRightService", "LaunchHelpChmService", "ChangeModeTypeService", "ConfigureFaultParameterService" })
+            {
+                Assert.Contains(id, start.FunctionIds);
+            }
+            Assert.IsType<LanlaRix.Service.FortisDisplayCustomTab>(Drive.GetService("DisplayCustomTabService"));
+            Assert.NotNull(Drive.GetService("AutotuneLauncher"));
+            Assert.NotNull(Drive.GetService("WaitForEPromReadyStatus"));
+        }
+
+        [Fact]
+        public void ConfigFunctionsSwitchTheActiveConfiguration_AndTheDialogsOpen()
+        {
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { dialogs.Add(id); return new object[] { 0 }; };
+
+            Assert.Equal(true, start.RunFunction("Config2Service", 5000)[0]);
+            Assert.Equal("CNF2", Value("MDL#DeviceParameters|CFG#RAM|PRM#CNFS|ATB#Value"));
+            start.RunFunction("MultiConfigurationService", 5000);
+            start.RunFunction("ConfigurationConfirmationBoxService", 5000);
+            Assert.Equal(2, dialogs.Count);
+        }
+
+        [Fact]
+        public void FactorySettingsReportTheResetAreas_OrTheFailure()
+        {
+            List<IList<string>> messages = new List<IList<string>>();
+            FunctionsManagerBrick.MessageDialogAnswer = (conf, lines) => { messages.Add(lines); return conf.defaultResultButton; };
+            bool reset = true;
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { dialogs.Add(id + ":" + data[0]); return new object[] { 1, reset }; };
+
+            Assert.Equal(true, start.RunFunction("ExecuteFactorySettingService", 5000)[0]);
+            reset = false;
+            start.RunFunction("ExecuteFactorySettingService", 5000);
+
+            Assert.Equal("ExecuteFactorySettingsId:1", dialogs[0]);
+            Assert.Equal(Text("FACTORY_SETTING_SUCCESS"), messages[0][0]);
+            Assert.Equal(Text("ErrorFactorySettings"), messages[1][0]);
+        }
+
+        [Fact]
+        public void DriveServicesReadTheDriveOnline()
+        {
+            Assert.True(start.GoOnline());
+            drive.SetRegister(3206, 0x10);
+
+            Assert.Equal(new object[] { true, true }, Drive.ExecuteSynchronousDeviceService("CheckMotorRunningStatusService"));
+            Assert.Equal(true, Drive.ExecuteSynchronousDeviceService("DeviceReadyToConnectService")[0]);
+            drive.SetRegister(3206, 0);
+            Assert.Equal(false, Drive.ExecuteSynchronousDeviceService("CheckMotorRunningStatusService")[1]);
+        }
+
+        [Fact]
+        public void ModeChangeWritesTheChosenModeAndAppliesTheTopology()
+        {
+            bool standard = false;
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) =>
+            {
+                dialogs.Add(id);
+                if (id == "ChangeModeType")
+                {
+                    standard = (bool)data[0];
+                    return new object[] { !standard };
+                }
+                return Wait(data);
+            };
+
+            Assert.Equal(true, start.RunFunction("ChangeModeTypeService", 10000)[0]);
+
+            Assert.Equal(new[] { "ChangeModeType", "PleaseWaitDialogBoxId" }, dialogs);
+            Assert.Equal(standard ? "NO" : "YES", start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Temp|CFG#Drive_Temp|PRM#Drive_Identification|ATB#Drive_IsStandardMode").AsString());
+            Assert.True(start.SystemDevice.IsTopologyInitialized);
+        }
+
+        [Fact]
+        public void AutotuneStartsOnTheDriveAndReportsItsEnd()
+        {
+            List<IList<string>> messages = new List<IList<string>>();
+            FunctionsManagerBrick.MessageDialogAnswer = (conf, lines) => { lock (messages) { messages.Add(lines); } return conf.defaultResultButton; };
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => id == "PleaseWaitDialogBoxId" ? Wait(data) : new object[] { 1 };
+            Assert.True(start.GoOnline());
+            drive.SetRegister(9609, 4);
+
+            Assert.Equal(true, Drive.ExecuteSynchronousDeviceService("AutotuneManager", false)[0]);
+
+            Assert.True(SpinWait.SpinUntil(() => { lock (messages) { return messages.Count == 1; } }, 5000));
+            Assert.Equal(1, drive.GetRegister(9608));
+        }
+
+        /// <summary>The wait box, as its window does: built, then closed by the function.</summary>
+        private static object[] Wait(object[] data)
+        {
+            var wait = (CommonDtmShared.PleaseWaitDialogBox.PleaseWaitDialogBox.ModalParam)((object[])data[1])[0];
+            wait.BeforeClosing.Set();
+            wait.CloseDialogBox.WaitOne();
+            return new object[] { 1 };
+        }
+
+        [Fact]
+        public void TransferRightsAreWrittenToTheProject()
+        {
+            List<IList<string>> messages = new List<IList<string>>();
+            FunctionsManagerBrick.MessageDialogAnswer = (conf, lines) => { messages.Add(lines); return conf.defaultResultButton; };
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) =>
+            {
+                dialogs.Add(id);
+                var rights = (CommonDtmShared.Protection.ProtectionOptions)data[0];
+                rights.Dlr = 2;
+                return new object[] { 1, rights };
+            };
+
+            start.RunFunction("TransferRightService", 5000);
+
+            Assert.Equal(new[] { "TransferRightWhenPasswordNotDefinedDialogBox" }, dialogs);
+            Assert.Equal("Dlr2", Value("MDL#DeviceParameters|CFG#RAM|PRM#DLR|ATB#Value"));
+            Assert.Equal(Text("TRANSFER_RIGHTS_SUCCESS"), messages[0][0]);
+        }
+
+        [Fact]
+        public void ConfigureFaultParametersKeepsTheChosenParameters()
+        {
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) =>
+            {
+                dialogs.Add(id);
+                return new object[] { new object[] { "OK", new Dictionary<string, string> { { "HMIS", "" }, { "SPD", "" }, { "NOSUCH", "" } } } };
+            };
+
+            start.RunFunction("ConfigureFaultParameterService", 5000);
+
+            var group = start.Drive.ParametersManager.GetModel("DeviceParameters").GetGroup("DiagnosticCurrentFaultParameters");
+            Assert.Equal(new[] { "ConfigureParametersDialog" }, dialogs);
+            Assert.Equal(new[] { "HMIS", "SPD" }, group.GetParameters().Select(p => p.Id));
+        }
+
+        [Fact]
+        public void ServicesTabOpensAfterThePassword_AndARefusedPasswordAsksAgain()
+        {
+            bool accepted = false;
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { dialogs.Add(id); return new object[] { 1, new object[] { accepted, !accepted } }; };
+            var tabs = DeviceView.TabsPanel.DeviceTabs.Of(start.Kernel);
+
+            Drive.ExecuteSynchronousDeviceService("DisplayCustomTabService");
+            Assert.Equal(new[] { "DiagnosticServicesPasswordDialogBox", "ServicePasswordRequest" }, dialogs);
+            Assert.Null(tabs.Find("DEV#Drive", "ServicesTabPage"));
+
+            accepted = true;
+            Drive.ExecuteSynchronousDeviceService("DisplayCustomTabService");
+            Assert.Equal("ServicesTabPage", tabs.Active.TabId);
+        }
+
+        [Fact]
+        public void CustomFactorySettingsOpenTheScreenOfTheDrivesMode()
+        {
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { dialogs.Add(id + ":" + Convert.ToInt32(data[0])); return new object[] { 0 }; };
+
+            start.RunFunction("CustomFactorySettingService", 5000);
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#CGTY|ATB#Value").ChangeFromString(this, "OEM");
+            start.RunFunction("CustomFactorySettingService", 5000);
+
+            Assert.Equal(new[] { "CustomizeFactorySettingsId:" + (int)CommonDtmShared.CommonEnums.ModalResult.Ok,
+                "CustomizeFactorySettingsId:" + (int)CommonDtmShared.CommonEnums.ModalResult.ShowModifySettingsDlg }, dialogs);
+        }
+
+        [Fact]
+        public void HelpFunctionsAskTheFrameForTheirFile()
+        {
+            List<string> events = new List<string>();
+            start.GuiManager.HmiManagerEventOccured += (sender, e) => events.Add(e.EventName);
+
+            start.RunFunction("LaunchHelpChmService", 5000);
+            start.RunFunction("LaunchProgrammingHelpService", 5000);
+
+            Assert.Equal(new[] { "ShowDtmCHMFile", "ShowProgMnCHMFile" }, events);
+        }
+
+        [Fact]
+        public void ProtectionUnlockAsksAgainAfterAnInvalidPassword()
+        {
+            List<object[]> shown = new List<object[]>();
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) =>
+            {
+                shown.Add(data);
+                return shown.Count == 1 ? new object[] { 1, "1234567" } : new object[] { 0 };
+            };
+
+            object[] result = Drive.ExecuteSynchronousDeviceService("ProtectionUnlock", 1);
+
+            Assert.Equal(2, shown.Count);
+            Assert.False(string.IsNullOrEmpty(shown[1][0] as string));
+            Assert.False((bool)result[0]);
+        }
+
+        [Fact]
+        public void ControlPanelCommandsReachTheDrive_AndConnectIsRefusedOffline()
+        {
+            Assert.Equal(false, Drive.ExecuteSynchronousDeviceService("ConnectCommandService")[0]);
+            Assert.True(start.GoOnline());
+            CommandPanelBusinessPresenter panel = new CommandPanelBusinessPresenter();
+            panel.SetKernel(start.Kernel);
+            Assert.True(panel.InitializePresenter("CommandPanel"));
+            panel.TreatCurrentRequest(new GetInfoRqst("CommandPanel") { InfoId = "InitCommandManager" });
+            BusinessPresenter run = Zone("ATVRunZone");
+
+            run.TreatCurrentRequest(new SetInfoRqst("ATVRunZone") { InfoId = "COMMAND_RUN", Value = true });
+            // As the active zone does once the drive accepted the command mode.
+            Assert.True(start.SystemDevice.ExecuteAsynchronousDeviceService("CommandBackGroundManager", null, null));
+
+            CalneTec.Commands.LanratraCommandServiceTool tool = (CalneTec.Commands.LanratraCommandServiceTool)start.Kernel.ElementsProvider.GetElement("ServiceTool");
+            Assert.True(tool.RunOrder);
+            // The background loop sends the orders and the speed (execute service 1/2, WriteCmdAndTarget).
+            Assert.True(SpinWait.SpinUntil(() => { lock (drive.ExecutedServices) { return drive.ExecutedServices.Contains(0x0102); } }, 5000));
+            Assert.True(start.SystemDevice.IsServiceRunning("CommandBackGroundManager"));
+            panel.ReleasePresenter();
+        }
+
+        /// <summary>A zone of the control panel; the zones are internal, the GUI manager creates them by class name.</summary>
+        private BusinessPresenter Zone(string zone)
+        {
+            BusinessPresenter presenter = (BusinessPresenter)Activator.CreateInstance(
+                typeof(CommandPanelBusinessPresenter).Assembly.GetType("ControlPanelBusinessPresenter.ATVZones." + zone + "BusinessPresenter"), true);
+            presenter.SetKernel(start.Kernel);
+            Assert.True(presenter.InitializePresenter(zone));
+            return presenter;
+        }
+    }
+}

@@ -1,0 +1,173 @@
+using System;
+using System.IO;
+using System.Linq;
+using CommonDtmShared.SafetyModule;
+using CommonSafetyPanel;
+using GUILibraryInterfaces.UIPresenter;
+using UIMessagesLibrary.UISpecificMessages;
+using DriveSimulator;
+using CommonDtmShared.Common;
+using ParametersManager.Architecture;
+using ParametersManager.Valorizations.Attributes;
+using ParametersManager.Valorizations.Model;
+using RENLAVO.SysDev.Architecture;
+using KernelInterfaces.Techno;
+using FortisDtmKernelPresenters;
+using Xunit;
+
+namespace Tests.Safety
+{
+    /// <summary>The safety board DEV#Drive$DEV#OB3 the start loads (topology OB3 card type 136): its screens, services and safety file.</summary>
+    [Collection("Start")]
+    public class SafetyJobTests : IDisposable
+    {
+        private readonly SimulatedDrive drive;
+        private readonly FortisDtmStart start;
+
+        public SafetyJobTests()
+        {
+            string root = Tests.Start.StartJobTests.FindDataRoot();
+            drive = new SimulatedDrive(Path.Combine(root, "data", "DriveSimulator", "Drive.xml"));
+            drive.Start(0);
+            start = new FortisDtmStart(root, drive.Port);
+        }
+
+        public void Dispose()
+        {
+            DD.FM.Architecture.FunctionsManagerBrick.ComplexDialogAnswer = null;
+            start.Dispose();
+            drive.Stop();
+        }
+
+        [Fact]
+        public void SafetyTabListsTheWizardPagesOfItsConfiguration()
+        {
+            // The GUI manager's pair for the Safety tab of the safety board DEV#Drive$DEV#OB3.
+            GUIManager.Common.PanelData data = start.GuiManager.GetPanelData("SafetyTab");
+            Assert.Equal(typeof(BaseSafetyPanel).FullName, data.PanelTypeName);
+            BusinessPresenter presenter = (BusinessPresenter)Activator.CreateInstance(typeof(FortisDtmStart).Assembly.GetType(data.PresenterTypeName));
+            presenter.SetKernel(start.Kernel);
+            Assert.True(presenter.InitializePresenter("SafetyTab"));
+
+            GetInfoRsp pages = (GetInfoRsp)presenter.TreatCurrentRequest(new GetInfoRqst("SafetyTab") { InfoId = "GetPanels" });
+
+            SafetyPanelInfo info = (SafetyPanelInfo)pages.Value;
+            Assert.Equal("Safety settings", info.Context);
+            Assert.Equal(new[] { "SafetyHome", "Ss1SafetyPanel", "SlsSafetyPanel", "SMSConfiguration", "Input_OutputPanel", "Motor_EncoderPanel" },
+                info.SafetyPanelsDictionary.Keys.ToArray());
+            Assert.Equal("SS1", info.SafetyPanelsDictionary["Ss1SafetyPanel"].PanelTitle);
+        }
+
+        [Fact]
+        public void SafetyDisplayOpensWithItsAssignmentControls()
+        {
+            var panel = (CommonSafetyPanel.Display.SafetyDisplayDSMPanel)start.GuiManager.OpenPanel("SafetyDisplayTab");
+
+            Assert.NotEmpty(All(panel).OfType<CommonSafetyControls.SafetyAssignmentControl>());
+            start.GuiManager.ClosePanel("SafetyDisplayTab");
+        }
+
+        [Fact]
+        public void SafetyPageEditsAValueOnlyWithinItsLimits()
+        {
+            start.GuiManager.OpenPanel("Ss1SafetyPanel");
+            Assert.Equal("70", Write("SC30", "70"));
+            Assert.Equal("70", Write("SC30", "1001"));
+            Assert.Equal("70", Safety("SC30").AsString());
+            start.GuiManager.ClosePanel("Ss1SafetyPanel");
+        }
+
+        [Fact]
+        public void ResetOfChangesRestoresTheFactoryValues()
+        {
+            Safety("SC30").ChangeFromString(this, "70", true);
+            start.GuiManager.OpenPanel("SafetyResetParameterChangesDialog");
+
+            SetInfoRsp reset = (SetInfoRsp)start.GuiManager.TreatRequests("SafetyResetParameterChangesDialog",
+                new UiRequestMessage[] { new SetInfoRqst("SafetyResetParameterChangesDialog") { InfoId = "ResetSafetyMode" } })[0];
+
+            Assert.True(reset.Success);
+            Assert.Equal("50", Safety("SC30").AsString());
+            start.GuiManager.ClosePanel("SafetyResetParameterChangesDialog");
+        }
+
+        [Fact]
+        public void PasswordServiceStoresTheWordsAndValidationNeedsIt()
+        {
+            DeviceBrick board = start.Kernel.ElementsProvider.GetElement<DeviceBrick>("FORTIS#DEV#Drive$DEV#OB3#DeviceModule.DD.Device");
+            Assert.Equal("ZenbeLio.OB.SafetyServices.Services.SafetyAfterSynchroServiceV1", board.GetService("AfterConnectedMode").GetType().FullName);
+            Assert.False((bool)board.ExecuteSynchronousDeviceService("ValidateStatusService")[0]);
+
+            Assert.True((bool)board.ExecuteSynchronousDeviceService("SafetyPasswordManagerService", "ab12")[0]);
+
+            IModel drive = board.ParentDevice.ParametersManager.GetModel("DeviceParameters");
+            Assert.Equal(((int)'b' << 8 | 'a').ToString(), drive.GetConfiguration("SafetyPwdConf").GetParameter("SFMPWDA").GetAttribute("Value").AsString());
+            Assert.Equal("ab12", start.SystemDevice.ParametersManager.GetAttribute(
+                "MDL#Topology|CFG#System_Current|CFG#Drive_Current|CFG#OB3_Current|PRM#OB3_Identification|ATB#OB3_SM_DTM_DRV_PWD").AsString());
+            Assert.True((bool)board.ExecuteSynchronousDeviceService("ValidateStatusService")[0]);
+        }
+
+        [Fact]
+        public void TransferUnlocksValidatesAndConfirmsTheSafetyConfiguration()
+        {
+            Assert.True(start.GoOnline());
+            start.GuiManager.OpenPanel("SafetyTransferPanel");
+
+            var done = (PerformActionRspExt)start.GuiManager.TreatRequests("SafetyTransferPanel",
+                new UiRequestMessage[] { new PerformActionRqst("SafetyTransferPanel", "Download_SafetyConfiguration") })[0];
+
+            Assert.Equal(true, done.Result);
+            Assert.Equal(new[] { 0x2401, 0x2402, 0x2403, 0x2404 }, drive.ExecutedServices.Where(s => s >> 8 == 0x24).ToArray());
+            start.GuiManager.ClosePanel("SafetyTransferPanel");
+        }
+
+        [Fact]
+        public void ExportIsRefusedForAWrongPasswordOrCrcsTheDriveDoesNotHold()
+        {
+            var warnings = new System.Collections.Generic.List<string>();
+            DD.FM.Architecture.FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { warnings.Add(id); return new object[] { 1 }; };
+            Assert.True(start.GoOnline());
+            IModel driveModel = start.Kernel.ElementsProvider.GetElement<ParametersManagerBrick>("FORTIS#DEV#Drive#DeviceModule.CD.ParameterModel").GetModel("DeviceParameters");
+            Func<byte[]> export = () => driveModel.GetFileContent("CfgSafetyConfigurationVar", "V1", "ExportCFG");
+            const string Board = "MDL#Topology|CFG#System_Current|CFG#Drive_Current|CFG#OB3_Current|PRM#OB3_Identification|ATB#OB3_SM_";
+            start.SystemDevice.ParametersManager.GetAttribute(Board + "DTM_PWD").ChangeFromString(this, "ab12", true);
+            start.SystemDevice.ParametersManager.GetAttribute(Board + "DTM_DRV_PWD").ChangeFromString(this, "zz99", true);
+            CrcParameter("CRC1").ChangeFromString(this, "4660", true);
+            CrcParameter("CRC2").ChangeFromString(this, "22136", true);
+
+            Assert.Equal(new byte[] { 0 }, export());
+
+            start.SystemDevice.ParametersManager.GetAttribute(Board + "DTM_DRV_PWD").ChangeFromString(this, "ab12", true);
+            Assert.Equal(new byte[] { 0 }, export());
+            Assert.Equal(new[] { "SafetyStoreToDeviceWarning", "SafetyStoreToDeviceWarning" }, warnings);
+
+            drive.SetObject(9221, new byte[] { 3, 1, 0x78, 0x56, 0x34, 0x12, 0, 0, 0, 0 });
+            Assert.Equal(new byte[] { 1 }, export());
+            Assert.Equal(2, warnings.Count);
+        }
+
+        private IAttribute CrcParameter(string id)
+        {
+            return start.Kernel.ElementsProvider.GetElement<ParametersManagerBrick>("FORTIS#DEV#Drive$DEV#OB3#DeviceModule.CD.ParameterModel")
+                .GetModel("DeviceParameters").GetConfiguration("Safety_CRCs").GetParameter(id).GetAttribute("Value") as IAttribute;
+        }
+
+        private string Write(string code, string value)
+        {
+            var info = new SketchviewControlInfo { Id = code, ParameterCode = code, Value = value, ValueControlType = ValueControlType.NumericValueControl, ValueControlEnabled = true };
+            start.GuiManager.TreatRequests("Ss1SafetyPanel", new UiRequestMessage[] { new PerformActionRqst("Ss1SafetyPanel", "WriteEditModeValue") { Arguments = info } });
+            return Safety(code).AsString();
+        }
+
+        private IAttribute Safety(string code)
+        {
+            return start.Kernel.ElementsProvider.GetElement<ParametersManagerBrick>("FORTIS#DEV#Drive$DEV#OB3#DeviceModule.CD.ParameterModel")
+                .GetModel("DeviceParameters").GetConfiguration("SafetyParameters").GetParameter(code).GetAttribute("Value") as IAttribute;
+        }
+
+        private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control parent)
+        {
+            return parent.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+    }
+}

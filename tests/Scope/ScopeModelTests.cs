@@ -1,0 +1,279 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using DD.FM;
+using DD.FM.Architecture;
+using DriveSimulator;
+using FortisDtmKernelPresenters;
+using KernelInterfaces.Techno;
+using ParametersManager.Architecture;
+using ScopeCommon;
+using ScopeGUI;
+using ScopeGUI.Architecture;
+using Tests.Start;
+using UIMessagesLibrary.UISpecificMessages;
+using Xunit;
+
+namespace Tests.Scope
+{
+    /// <summary>
+    /// The scope through the start: the scope tab from the scope menu, channels and sampling, an acquisition from the drive
+    /// stand-in drawn on the tab, FFT and capture data, trace comments, configuration files (and one of another device),
+    /// trace export/import and image, and an empty acquisition (no channel: start, READY, stop).
+    /// </summary>
+    [Collection("Start")]
+    public class ScopeModelTests : IDisposable
+    {
+        private const string PanelId = "ScopePanel";
+        private readonly SimulatedDrive drive;
+        private readonly FortisDtmStart start;
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "scope-tests-" + Guid.NewGuid().ToString("N"));
+
+        public ScopeModelTests()
+        {
+            string root = StartJobTests.FindDataRoot();
+            drive = new SimulatedDrive(Path.Combine(root, "data", "DriveSimulator", "Drive.xml"));
+            drive.Start(0);
+            start = new FortisDtmStart(root, drive.Port);
+            Directory.CreateDirectory(folder);
+            FunctionsManagerBrick.MessageDialogAnswer = (configuration, lines) => MsgBt.OK;
+        }
+
+        public void Dispose()
+        {
+            FunctionsManagerBrick.MessageDialogAnswer = null;
+            FunctionsManagerBrick.FileDialogAnswer = null;
+            FunctionsManagerBrick.ComplexDialogAnswer = null;
+            start.Dispose();
+            drive.Stop();
+            try { Directory.Delete(folder, true); } catch (IOException) { }
+        }
+
+        private ScopeGUIBrick Scope
+        {
+            get { return start.Kernel.ElementsProvider.GetElements<ScopeGUIBrick>()[0]; }
+        }
+
+        private IScopeConfiguration Configuration
+        {
+            get { return Scope.ServicesManager.GetService<IScopeConfiguration>(); }
+        }
+
+        private IParametersManagerPort ScopeData
+        {
+            get { return start.Kernel.ElementsProvider.GetElement<ParametersManagerBrick>(FortisDtmStart.DomainId + FortisDtmStart.EnvironmentModelElementSuffix).parameterManagerPort; }
+        }
+
+        private ScopeBusinessPresenter Presenter()
+        {
+            ScopeBusinessPresenter presenter = new ScopeBusinessPresenter();
+            presenter.SetKernel(start.Kernel);
+            Assert.True(presenter.InitializePresenter(PanelId));
+            return presenter;
+        }
+
+        [Fact]
+        public void ScopeMenu_ActivatesTheScopeTab_WhosePanelOpensWithItsPresenters()
+        {
+            Assert.NotNull(start.RunFunction("ScopeFastService", 5000));
+            DeviceView.TabsPanel.DeviceTabs.TabEntry tab = DeviceView.TabsPanel.DeviceTabs.Of(start.Kernel).Active;
+            Assert.Equal("DEV#Drive/ScopeTabPage", tab.DeviceId + "/" + tab.TabId);
+            Assert.Equal(ScopeType.Fast, Configuration.ActiveScopeType);
+
+            using (Form form = new Form())
+            {
+                ScopePanel.ScopePanelContainer panel = Assert.IsType<ScopePanel.ScopePanelContainer>(start.GuiManager.OpenPanel(tab.TabId));
+                form.Controls.Add(panel);
+                form.Show();
+                Application.DoEvents();
+                Assert.IsType<ScopePanel.ScopePresenter>(panel.GetHMIPresenter(tab.TabId));
+                string image = Path.Combine(folder, "trace.png");
+                FunctionsManagerBrick.FileDialogAnswer = settings => { settings.SelectedFile = image; return new object[] { 1, settings }; };
+                Assert.NotNull(start.RunFunction("ScopeCopyTraceImageService", 5000));
+                for (int i = 0; i < 50 && !File.Exists(image); i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+
+                Assert.True(File.Exists(image));
+                start.GuiManager.ClosePanel(tab.TabId);
+            }
+        }
+
+        [Fact]
+        public void Acquisition_ReadsTheChannelFromTheDrive_AndTheScopeTabDrawsIt()
+        {
+            Assert.True(start.GoOnline());
+            drive.SetRegister(12004, 1234);
+            using (Form form = new Form())
+            {
+                ScopePanel.ScopePanelContainer panel = (ScopePanel.ScopePanelContainer)start.GuiManager.OpenPanel("ScopeTabPage");
+                form.Controls.Add(panel);
+                form.Show();
+                ScopeBusinessPresenter presenter = (ScopeBusinessPresenter)start.GuiManager.GetPanelData("ScopeTabPage").Presenter;
+                string path = SpdPath;
+                Assert.Equal(true, Perform(presenter, "AddChannelParameter", new ChannelParamControlInfo { Path = path, DeviceName = "DEV#Drive", Enabled = true }));
+
+                Perform(presenter, "PrepareStartDataAcquisition", null);
+                Perform(presenter, "StartDataAcquisition", null);
+                Perform(presenter, "ForceTrigger", null);
+                DateTime end = DateTime.UtcNow.AddSeconds(15);
+                while (Configuration.Acquisition.Run && DateTime.UtcNow < end)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+
+                Assert.False(Configuration.Acquisition.Run);
+                ScopeGUI.Architecture.ScopeModel.TraceData trace = Scope.Controller.ChannelController.GetTraceData(path, "DEV#Drive");
+                Assert.Equal(1234, trace.Data[0]);
+                for (int i = 0; i < 20; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+
+                Oscilloscope.Graph.Components.ScopeControl chart = (Oscilloscope.Graph.Components.ScopeControl)panel.Controls.Find("scopeControl", true).Single();
+                Oscilloscope.Graph.Data.TraceGraphInfo drawn;
+                Oscilloscope.Graph.Data.ChannelGraphInfo channel;
+                Assert.True(chart.GetChannelAndTraceByTraceId(out drawn, out channel, trace.Id));
+                Assert.Contains(1234.0, drawn.TraceData.Values);
+                start.GuiManager.ClosePanel("ScopeTabPage");
+            }
+        }
+
+        [Fact]
+        public void ScopeMenu_SetsTheFft_AndTogglesTheCaptureData()
+        {
+            Presenter();
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => new object[] { new object[] { "OK", new FftSettings(5, 512, ((FftSettings)data[0]).FftDisplayMode) }, 1 };
+            Assert.NotNull(start.RunFunction("ScopeFFTConfigurationService", 5000));
+            Assert.Equal(512, Configuration.FftSetting.NumberOfPoints);
+
+            Assert.NotNull(start.RunFunction("ScopeCaptureDataService", 5000));
+            Assert.Equal(true, start.FunctionsManager.GetFunctionState("DEV#DriveFunctions", "ScopeCaptureDataService", "Status.checked"));
+        }
+
+        [Fact]
+        public void Channels_AreAddedOnceAndRemoved_AndTheRateIsSet()
+        {
+            ScopeBusinessPresenter presenter = Presenter();
+            ChannelParamControlInfo channel = new ChannelParamControlInfo { Path = SpdPath, DeviceName = "DEV#Drive", Enabled = true };
+            Assert.Equal(true, Perform(presenter, "AddChannelParameter", channel));
+            Assert.Equal(false, Perform(presenter, "AddChannelParameter", channel));
+            Assert.Equal(SpdPath, Configuration.ActiveScope.Channels[0].ParameterPath);
+
+            presenter.TreatCurrentRequest(new SetInfoRqst(PanelId) { InfoId = "Rate", Value = 10.0 });
+            Assert.Equal(10, Configuration.ActiveScope.Sampling.Rate);
+
+            Assert.Equal(true, Perform(presenter, "DeleteChannelParameter", channel));
+            Assert.True(string.IsNullOrEmpty(Configuration.ActiveScope.Channels[0].ParameterPath));
+        }
+
+        private string SpdPath
+        {
+            get { return ((ParametersManager.Valorizations.Parameters.IParameter)start.Drive.ParametersManager.GetElement("MDL#DeviceParameters|CFG#RAM|PRM#SPD")).Path; }
+        }
+
+        private static object Perform(ScopeBusinessPresenter presenter, string action, object argument)
+        {
+            PerformActionRspExt response = presenter.TreatCurrentRequest(new PerformActionRqst(PanelId) { ActionId = action, Arguments = argument }) as PerformActionRspExt;
+            return response != null ? response.Result : null;
+        }
+
+        [Fact]
+        public void Presenter_InitializesAndSwitchesScope()
+        {
+            ScopeBusinessPresenter presenter = Presenter();
+            GetInfoRsp info = presenter.TreatCurrentRequest(new GetInfoRqst(PanelId) { InfoId = "InitializeScope" }) as GetInfoRsp;
+            Assert.NotNull(info);
+            Assert.IsType<ScopeControlInfo>(info.Value);
+
+            presenter.TreatCurrentRequest(new SetInfoRqst(PanelId) { InfoId = "ScopeTypeChanged", Value = ScopeType.Fast });
+            Assert.Equal(ScopeType.Fast, Configuration.ActiveScopeType);
+            Assert.Equal("Fast", ScopeData.GetAttribute("MDL#ScopeDataPM|CFG#ScopeConfig|ATB#SelectedScopeType").AsString());
+        }
+
+        [Fact]
+        public void ScopeMenu_SavesAndOpensTheConfigurationFile()
+        {
+            Presenter();
+            string file = Path.Combine(folder, "scope.xml");
+            FunctionsManagerBrick.FileDialogAnswer = settings => { settings.SelectedFile = file; return new object[] { 1, settings }; };
+            FunctionsManagerBrick.MessageDialogAnswer = (configuration, lines) => MsgBt.Yes;
+            Configuration.ActiveScope.Sampling.Rate = 250;
+            Assert.NotNull(start.RunFunction("ScopeSaveConfigurationService", 5000));
+            Assert.True(File.Exists(file));
+            Configuration.ActiveScope.Sampling.Rate = 10;
+
+            Assert.NotNull(start.RunFunction("ScopeOpenConfigurationService", 5000));
+            Assert.Equal(250, Configuration.SlowScope.Sampling.Rate);
+        }
+
+        [Fact]
+        public void Configuration_OfAnotherDevice_IsRefused()
+        {
+            Presenter();
+            string file = Path.Combine(folder, "other.xml");
+            Assert.True(Scope.Controller.SaveScopeConfiguration(file));
+            File.WriteAllText(file, File.ReadAllText(file).Replace("<DtmId value=\"DEV#Drive\"", "<DtmId value=\"DEV#Other\""));
+
+            Assert.Throws<DeviceMismatchException>(() => Scope.Controller.OpenScopeConfiguration(file));
+        }
+
+        [Fact]
+        public void TracePoints_WrittenByTheServices_ReachTheTrace_AndTheMenuExportsAndImportsThemWithTheirComment()
+        {
+            ScopeBusinessPresenter presenter = Presenter();
+            IScopeConfiguration configuration = Configuration;
+            ScopeGUI.Architecture.ScopeModel.TraceData trace = configuration.GetFreeTrace();
+            ParametersManager.Valorizations.Attributes.IAttribute points = ScopeData.GetAttribute("MDL#ScopeDataPM|CFG#ScopeTraces|PRM#" + trace.Id + "|ATB#Trace");
+            points.ChangeFromString(null, "{(0;1)}", true);
+            points.ChangeFromString(null, "+{(1;2)§(2;3)}", true);
+            Assert.Equal(3, trace.Data.Count);
+            Assert.Equal(3, trace.Data[2]);
+
+            trace.Name = "SPD";
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => new object[] { new object[] { "OK", "peak" } };
+            Assert.Equal(true, Perform(presenter, "AddCommentTrace", trace.Id));
+            Assert.Equal("peak", trace.Comments);
+            string file = Path.Combine(folder, "traces.xml");
+            FunctionsManagerBrick.FileDialogAnswer = settings => { settings.SelectedFile = file; return new object[] { 1, settings }; };
+            Assert.NotNull(start.RunFunction("ScopeExportService", 5000));
+            Assert.NotNull(start.RunFunction("ScopeImportService", 5000));
+            ScopeGUI.Architecture.ScopeModel.TraceData imported = configuration.TraceDataList.Single(t => t.Type == TraceType.Imported);
+            Assert.Equal("SPD", imported.Name);
+            Assert.Equal(3, imported.Data.Count);
+            Assert.Equal("peak", imported.Comments);
+        }
+
+        [Fact]
+        public void EmptyAcquisition_StartsAndComesBackStopped()
+        {
+            ScopeBusinessPresenter presenter = Presenter();
+            var acquisition = Configuration.Acquisition;
+            presenter.TreatCurrentRequest(new PerformActionRqst(PanelId) { ActionId = "PrepareStartDataAcquisition" });
+            presenter.TreatCurrentRequest(new PerformActionRqst(PanelId) { ActionId = "StartDataAcquisition" });
+            Assert.True(acquisition.Run);
+            Assert.Equal(ScopeStates.WAITING, acquisition.ScopeStateCurrent);
+
+            acquisition.ScopeStateNew = ScopeStates.READY;
+            DateTime end = DateTime.UtcNow.AddSeconds(5);
+            while (acquisition.Run && DateTime.UtcNow < end)
+            {
+                Thread.Sleep(20);
+            }
+
+            Assert.False(acquisition.Run);
+            Assert.Equal(ScopeStates.STOPPED, acquisition.ScopeStateCurrent);
+            Assert.True(acquisition.StartEnable);
+
+            presenter.TreatCurrentRequest(new PerformActionRqst(PanelId) { ActionId = "StartDataAcquisition" });
+            presenter.TreatCurrentRequest(new PerformActionRqst(PanelId) { ActionId = "StopDataAcquisition" });
+            Assert.False(acquisition.Run);
+        }
+    }
+}

@@ -1,0 +1,182 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DriveSimulator;
+using FortisDtmKernelPresenters;
+using FortisDtmKernelPresenters.Helpers;
+using CommonFmkHmiLib.Controls.ExtPSGridGrouping;
+using CommonFmkHmiLib.HierarchicalGridPanel;
+using CommonFmkHmiLib.TreeViewScreenPanel;
+using GUILibraryInterfaces.DialogBox;
+using MiviRia.TopologyPanel;
+using Tests.Start;
+using Xunit;
+
+namespace Tests.Topology
+{
+    /// <summary>The topology, information, services and functions screens through the start and data/GUIModule/Panels.Topology.xml.</summary>
+    [Collection("Start")]
+    public class TopologyJobTests : IDisposable
+    {
+        private const string Identification = "MDL#Topology|CFG#System_{0}|CFG#Drive_{0}|PRM#Drive_Identification|ATB#Drive_";
+
+        private readonly SimulatedDrive drive;
+        private readonly FortisDtmStart start;
+        private readonly Form form = new Form();
+
+        public TopologyJobTests()
+        {
+            string root = StartJobTests.FindDataRoot();
+            drive = new SimulatedDrive(Path.Combine(root, "data", "DriveSimulator", "Drive.xml"));
+            drive.Start(0);
+            // Message boxes (the parameter engine's warnings at load) answer their first button.
+            DD.FM.Architecture.FunctionsManagerBrick.MessageDialogAnswer = (configuration, lines) => DD.FM.MsgBt.OK;
+            start = new FortisDtmStart(root, drive.Port);
+        }
+
+        public void Dispose()
+        {
+            form.Dispose();
+            start.Dispose();
+            DD.FM.Architecture.FunctionsManagerBrick.MessageDialogAnswer = null;
+            drive.Stop();
+        }
+
+        private Control Open(string panelId)
+        {
+            Control panel = (Control)start.GuiManager.OpenPanel(panelId);
+            form.Controls.Add(panel);
+            form.Show();
+            Tests.Diagnostics.DiagnosticJobTests.Pump(() => true);
+            return panel;
+        }
+
+        private string Topology(string configuration, string attribute)
+        {
+            return start.SystemDevice.ParametersManager.GetAttribute(string.Format(Identification, configuration) + attribute).AsString();
+        }
+
+        [Fact]
+        public void EditTopology_WritesTheSelectionAndOkAppliesIt()
+        {
+            Assert.IsType<FortisTopology>(Open("EditTopologyDialog"));
+            FortisTopologyHMIPresenter presenter = (FortisTopologyHMIPresenter)start.GuiManager.GetPanelData("EditTopologyDialog").HmiPresenter;
+            Assert.Equal(false, presenter.SendGetInfoRequest("CreationModeActivated"));
+
+            SelectedReferenceData selection = new SelectedReferenceData { Family = "Standard", Reference = "ATV630U22N4", Version = "V3.1", Voltage = "380-480V" };
+            Assert.Equal(true, presenter.SendSetInfoRequest("updateValueToModel", selection));
+            Assert.Equal("ATV630U22N4", Topology("Temp", "Reference"));
+            Assert.Equal("", Topology("Current", "Reference"));
+
+            presenter.SetInfo("DialogResult", new object[] { DialogBoxResult.OK });
+            Assert.Equal("ATV630U22N4", Topology("Current", "Reference"));
+            Assert.Equal("0", Topology("Current", "OCCT"));
+            Assert.NotNull(start.Drive);
+        }
+    
+        [Fact]
+        public void PartialFactorySettings_OnlyAConfirmedSafetyDialogUnloadsTheModules()
+        {
+            Open("EditTopologyDialog");
+            FortisTopologyHMIPresenter presenter = (FortisTopologyHMIPresenter)start.GuiManager.GetPanelData("EditTopologyDialog").HmiPresenter;
+            try
+            {
+                DD.FM.Architecture.FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => new object[] { id == "ModifyTopologySafetyDialogBox" ? 0 : 1 };
+                Assert.Equal(false, presenter.SendSetInfoRequest("PARTIAL_FACTORY_SETTINGS_MSG", true));
+                Assert.False(start.SystemDevice.ModeChangingBetweenStandardAndExpert);
+
+                DD.FM.Architecture.FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => new object[] { 1 };
+                Assert.Equal(true, presenter.SendSetInfoRequest("PARTIAL_FACTORY_SETTINGS_MSG", true));
+                Assert.True(start.SystemDevice.ModeChangingBetweenStandardAndExpert);
+            }
+            finally
+            {
+                DD.FM.Architecture.FunctionsManagerBrick.ComplexDialogAnswer = null;
+            }
+
+            // The dialog itself: OK answers 1.
+            ModifyTopologySafetyDialogBox dialog = (ModifyTopologySafetyDialogBox)Open("ModifyTopologySafetyDialogBox");
+            dialog.SetUserData(false, DD.FM.MsgStyle.vbOKCancel);
+            ((Button)dialog.Controls.Find("buttonOK", true).Single()).PerformClick();
+            Assert.Equal(1, dialog.Result[0]);
+        }
+
+        [Fact]
+        public void MyDevice_ExportsTheTopologyToATextFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "topology-" + Guid.NewGuid().ToString("N") + ".txt");
+            start.SystemDevice.ParametersManager.GetAttribute(string.Format(Identification, "Current") + "Reference").ChangeFrom(this, "ATV630U22N4", true);
+            Open("DeviceView.MyDevicePanel");
+            DD.FM.Architecture.FunctionsManagerBrick.FileDialogAnswer = settings => { settings.SelectedFile = file; return new object[] { 1, settings }; };
+            try
+            {
+                UIMessagesLibrary.UISpecificMessages.PerformActionRspExt response = (UIMessagesLibrary.UISpecificMessages.PerformActionRspExt)start.GuiManager.TreatRequests("DeviceView.MyDevicePanel",
+                    new KernelInterfaces.Techno.UiRequestMessage[] { new UIMessagesLibrary.UISpecificMessages.PerformActionRqst("DeviceView.MyDevicePanel", "ExportTopology") })[0];
+                Assert.True(response.Success);
+                Assert.NotEmpty(File.ReadAllText(file));
+            }
+            finally
+            {
+                DD.FM.Architecture.FunctionsManagerBrick.FileDialogAnswer = null;
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ServicesTab_ShowsTheSelectedServiceScreenAndFollowsTheSynchronizedState()
+        {
+            TreeViewScreenPanel screen = (TreeViewScreenPanel)Open("ServicesTabPage");
+            Assert.Equal(new[] { "Drive identification" }, screen.TreeViews[0].AllNodes().Select(n => n.Text).ToArray());
+            Control identification = Assert.IsType<MiviRia.InformationTopologyPanel.FortisInformationTopologyPanel>(screen.CurrentSelectedPanel);
+            Assert.Equal(false, ((GUILibraryInterfaces.FunctionalPanel.FunctionalPanel)identification).GetPropertyValue("SYNCHRONIZED_STATE"));
+
+            // What the connection does when the drive is synchronized.
+            start.SynchronizedAttribute.ChangeFromString(this, "YES", true);
+            Tests.Diagnostics.DiagnosticJobTests.Pump(() => Equals(((GUILibraryInterfaces.FunctionalPanel.FunctionalPanel)identification).GetPropertyValue("SYNCHRONIZED_STATE"), true));
+            Assert.Equal(true, ((GUILibraryInterfaces.FunctionalPanel.FunctionalPanel)identification).GetPropertyValue("SYNCHRONIZED_STATE"));
+            start.SynchronizedAttribute.ChangeFromString(this, "NO", true);
+        }
+
+        [Fact]
+        public void ParameterSelection_ListsTheSupportedAndTheCurrentParameters()
+        {
+            PSDialogBoxGeneric dialog = (PSDialogBoxGeneric)Open("ParameterSelectionDialogBox");
+            dialog.SetUserData(new ParameterSelectionDialogSettings("MonitoringDS.Motor", "Hmi_Menus", 5, true, true, true));
+            Application.DoEvents();
+            System.Collections.Generic.Dictionary<string, ListView> lists = All(dialog).OfType<ListView>().ToDictionary(l => l.Name);
+            Assert.Equal(new[] { "MenuMon", "MenuSet" }, lists["lvSelectedParamters"].Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+            Assert.Subset(new System.Collections.Generic.HashSet<string>(lists["lvAllParamters"].Items.Cast<ListViewItem>().SelectMany(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(x => x.Text))), new System.Collections.Generic.HashSet<string> { "SPD", "IL1R" });
+        }
+
+        [Fact]
+        public void FunctionsTab_ShowsTheFunctionsTree()
+        {
+            TreeViewScreenPanel screen = (TreeViewScreenPanel)Open("FunctionsTabPage");
+            Assert.Equal(new[] { "Menus" }, screen.TreeViews[0].AllNodes().Select(n => n.Text).ToArray());
+            Assert.IsType<GridPanel>(screen.CurrentSelectedPanel);
+        }
+
+        [Fact]
+        public void InformationTab_ShowsTheTopologyOfTheDrive()
+        {
+            start.SystemDevice.ParametersManager.GetAttribute(string.Format(Identification, "Current") + "Reference").ChangeFrom(this, "ATV630U22N4", true);
+            Control panel = Open("TopologyTabPage");
+            Tests.Diagnostics.DiagnosticJobTests.Pump(() => All(panel).Any(c => c.Text == "ATV630U22N4"));
+            Assert.Contains(All(panel), c => c.Text == "ATV630U22N4");
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> All(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in All(child))
+                {
+                    yield return grandChild;
+                }
+            }
+        }
+    }
+}
