@@ -14,9 +14,9 @@ namespace DeviceView
     /// The device view (panel "DeviceView"): the frame panels its configuration names
     /// (&lt;Panel id=".." dock="Top|Bottom|Left|Right" size=".."/&gt;), opened through the panel provider,
     /// around the tab control of the tabs of DeviceTabs. The tabs are those the configuration declares
-    /// (&lt;Tab device=".." id=".." text=".." closable="false"/&gt;) and every other registered panel whose
+    /// (&lt;Tab device=".." id=".." text=".." closable="false" panel=".."/&gt;) and every other registered panel whose
     /// id ends in "TabPage" (a tab of DEV#Drive); the "DeviceView.TabsPanel.*" services change them.
-    /// A page opens the panel of its tab id when it is first selected.
+    /// A page opens the panel of its tab id (or of its declared panel id) when it is first selected.
     /// </summary>
     public class DeviceViewPanel : FunctionalPanel
     {
@@ -24,6 +24,7 @@ namespace DeviceView
         private readonly CustomTabControl tabs = new CustomTabControl();
         private readonly Dictionary<string, TabPageEx> pages = new Dictionary<string, TabPageEx>(StringComparer.Ordinal);
         private readonly Dictionary<string, string> texts = new Dictionary<string, string>(StringComparer.Ordinal);
+        private readonly Dictionary<string, string> panelIds = new Dictionary<string, string>(StringComparer.Ordinal);
         private DeviceTabs deviceTabs;
 
         public DeviceViewPanel()
@@ -71,19 +72,20 @@ namespace DeviceView
             List<string[]> declared = new List<string[]>();
             foreach (XmlElement tab in configuration.SelectNodes("//Tab"))
             {
-                declared.Add(new[] { tab.GetAttribute("device"), tab.GetAttribute("id"), tab.GetAttribute("text"), tab.GetAttribute("closable") });
+                declared.Add(new[] { tab.GetAttribute("device"), tab.GetAttribute("id"), tab.GetAttribute("text"), tab.GetAttribute("closable"), tab.GetAttribute("panel") });
             }
             foreach (string id in gui != null ? gui.PanelIds : new List<string>())
             {
-                if (id.EndsWith("TabPage", StringComparison.Ordinal) && !declared.Exists(t => t[1] == id))
+                if (id.EndsWith("TabPage", StringComparison.Ordinal) && !declared.Exists(t => t[1] == id || t[4] == id))
                 {
-                    declared.Add(new[] { DefaultDevice, id, id.Substring(0, id.Length - 7), string.Empty });
+                    declared.Add(new[] { DefaultDevice, id, id.Substring(0, id.Length - 7), string.Empty, string.Empty });
                 }
             }
             foreach (string[] tab in declared)
             {
                 string text = string.IsNullOrEmpty(tab[2]) ? tab[1] : tab[2];
                 texts[tab[0] + "/" + tab[1]] = text;
+                panelIds[tab[0] + "/" + tab[1]] = string.IsNullOrEmpty(tab[4]) ? tab[1] : tab[4];
                 tabs.AddTabPageInfo(text, new List<object> { tab[0], tab[1], text, tab[1], string.Empty, string.Empty, true, string.Empty, tab[3] != "false" });
                 if (deviceTabs.Find(tab[0], tab[1]) == null)
                 {
@@ -124,7 +126,7 @@ namespace DeviceView
                 if (!pages.TryGetValue(key, out page))
                 {
                     string text;
-                    page = new TabPageEx(texts.TryGetValue(key, out text) ? text : tab.TabId) { Name = key, Tag = tab.TabId };
+                    page = new TabPageEx(texts.TryGetValue(key, out text) ? text : tab.TabId) { Name = key, Tag = panelIds.TryGetValue(key, out text) ? text : tab.TabId };
                     pages[key] = page;
                 }
                 if (!tabs.TabPages.Contains(page))

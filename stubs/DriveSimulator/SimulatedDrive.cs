@@ -45,7 +45,14 @@ namespace DriveSimulator
             {
                 this.objects[ushort.Parse(obj.GetAttribute("id"), CultureInfo.InvariantCulture)] = FromHex(obj.GetAttribute("hex"));
             }
+            foreach (XmlElement file in doc.SelectNodes("/Drive/File"))
+            {
+                this.Files.SetFile(file.GetAttribute("path"), File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(dataFile), file.GetAttribute("src"))));
+            }
         }
+
+        /// <summary>The drive's files, reached by the file-manager frames (function code 0x22).</summary>
+        public DriveFileStore Files { get; } = new DriveFileStore();
 
         /// <summary>The TCP port the drive listens on (known once started).</summary>
         public int Port { get; private set; }
@@ -193,6 +200,10 @@ namespace DriveSimulator
         /// <summary>Answers one DTS request frame.</summary>
         public byte[] Answer(byte[] request)
         {
+            if (request.Length > 0 && request[0] == 0x22)
+            {
+                return this.Files.Answer(request);
+            }
             if (request.Length < HeaderSize)
             {
                 return Frame(0, eResponseCode.CodecErrorHeaderNotCorrect, 0, 0, null);
@@ -217,7 +228,8 @@ namespace DriveSimulator
                     byte[] answer = { (byte)eSessionResult.REQUEST_ACCEPTED, id, body.Length > 0 ? body[0] : (byte)0, body.Length > 1 ? body[1] : (byte)0 };
                     return Frame(service, eResponseCode.ResponseCodeSuccess, id, rdata, answer);
                 }
-                if (!this.sessions.Contains(session))
+                // Objects are read without a session too (the identification before connecting: 087 CheckPhysicalReference).
+                if (!this.sessions.Contains(session) && !(session == 0 && service == eServiceId.ServiceReadObjectsCode))
                 {
                     return Frame(service, eResponseCode.ServiceNotAvailable, session, rdata, null);
                 }

@@ -8,7 +8,7 @@ namespace Linker
     {
         /// <summary>
         /// Links id to the attribute at fullPath ("&lt;brick element id&gt;|MDL#...|ATB#a[|PPT#p]").
-        /// A second call with the same id replaces the earlier link. False when the path does not resolve.
+        /// A second call with the same id replaces the earlier link; the owner gets the current value at once. False when the path does not resolve.
         /// </summary>
         bool RegisterLink(string id, string fullPath);
 

@@ -48,6 +48,7 @@ namespace Linker
                 links[id] = link;
                 attribute.ValueChanged += link.OnValueChanged;
             }
+            Notify(id, attribute);
             return true;
         }
 

@@ -131,6 +131,40 @@ namespace Tests.ApplicationScreens
         }
     
         [Fact]
+        public void IgbtAutoTests_DriveTheTransistorsAndRunTheMotorTest()
+        {
+            Assert.True(start.GoOnline());
+            IGBTWithoutMotorUC panel = (IGBTWithoutMotorUC)Open("IGBTWithoutMotor");
+            Assert.True(panel.Controls.Find("btnStart", true).Single().Enabled);
+            ((CheckBox)panel.Controls.Find("T2Btn", true).Single()).Checked = true;
+
+            object[] result = ((IgbtWoMotorUCPresenter)panel.SketchViewPresenter).ExecuteAction(new IgbtWoMotorTestsInfo { IgbtToTest = panel.SelectedTransistors(), IsStop = false });
+            Assert.Equal(DiagnosticTestInfo.DiagnosticTestState.Ok, ((DiagnosticsInfo)result[1]).State);
+            Assert.Equal(19, drive.GetRegister(1521));         // T2 with the even enable bits
+            Assert.Equal(0x4F4B, drive.GetRegister(1500));
+
+            drive.SetRegister(13727, 7);                       // the drive's IGBT result
+            drive.SetRegister(13728, 2);                       // diagnostic done
+            IGBTWithMotorUC withMotor = (IGBTWithMotorUC)Open("IGBTWithMotor");
+            DiagnosticsInfo info = (DiagnosticsInfo)((IgbtWithMotorUCPresenter)withMotor.SketchViewPresenter).ExecuteAction()[1];
+            Assert.Equal(DiagnosticTestInfo.DiagnosticTestState.Ok, info.State);
+            Assert.Equal(7, Convert.ToInt32(((object[])info.DiagnosticResult)[0]));
+        }
+
+        [Fact]
+        public void TorqueSpeedCurve_DrawsTheStaticCurvesReadFromTheDrive()
+        {
+            drive.Files.SetFile("Proc:/Drive/Log/TQvsSpDCurve.json", System.Text.Encoding.ASCII.GetBytes(
+                "[{\"XUnit\":\"rpm\",\"YUnit\":\"Nm\",\"id\":\"c\",\"series\":[{\"id\":\"Limit\",\"color\":\"#FF0000\",\"data\":[[0,10],[1500,8]]}]}]"));
+            Assert.True(start.GoOnline());
+            Control panel = Open("TorqueSpeedCurve");
+            Syncfusion.Windows.Forms.Chart.ChartControl chart = AllControls(panel).OfType<CommonDtmPanels.Common.MyChart>().Single().ChartControl;
+            DiagnosticJobTests.Pump(() => chart.Series["Limit"] != null);
+
+            Assert.Equal(2, chart.Series["Limit"].Points.Count);
+        }
+
+        [Fact]
         public void EthernetQos_ShowsTheModelsSettingsAndWritesAnEdit()
         {
             Open("EthernetQOS");

@@ -79,8 +79,9 @@ namespace Tests.View
 
             Assert.DoesNotContain("Scope", Tabs);
             Assert.False(View.Tabs.TabPages.Cast<TabPageEx>().Single(p => p.Text == "Diagnostic").Selectable);
-            Assert.Equal("OperateTab", View.Tabs.SelectedTab.Text);
-            Assert.Contains("no panel is registered", View.Tabs.SelectedTab.Controls[0].Text);
+            Assert.Equal("Operate", View.Tabs.SelectedTab.Text);
+            Assert.IsType<Operate.HMI.OperatePanel>(View.Tabs.SelectedTab.Controls[0]);
+            Assert.Single(Tabs, "Operate");
         }
 
         [Fact]
@@ -113,6 +114,7 @@ namespace Tests.View
         public void MyDeviceLocatesTheDeviceAndFollowsTheModel()
         {
             Control range = All(View).First(c => c.Name == "lblDTMRange");
+            Assert.Equal("Variable speed drive", range.Text);
             Set("MDL#LocalizableDatas|CFG#DeviceView.TabsPanel.TopologyPanel|ATB#topologyTabPage.ProductRange.name", "Drive B");
             Assert.Equal("Drive B", range.Text);
 
@@ -143,6 +145,72 @@ namespace Tests.View
             Assert.True(start.Disconnect());
             Pump();
             Assert.False(status.Visible);
+        }
+
+        [Fact]
+        public void TheDangerScreenAcceptsTheFirstConnectOnlyWithAltF()
+        {
+            bool confirm = false;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                var warning = Application.OpenForms.Cast<Form>().SelectMany(All).OfType<GUIDeviceLibrary.SafetyPopup.WarningMessage>().FirstOrDefault();
+                if (warning == null)
+                {
+                    return;
+                }
+                if (confirm)
+                {
+                    var key = Message.Create(warning.Handle, 0x0104, (IntPtr)(int)(Keys.F | Keys.Alt), IntPtr.Zero);
+                    warning.PreProcessMessage(ref key);
+                }
+                else
+                {
+                    All(warning).OfType<Button>().Single().PerformClick();
+                }
+            };
+            timer.Start();
+            Func<object> connect = () => start.SystemDevice.ExecuteSynchronousDeviceService("CheckIsServiceAuthorized", "Connect")[1];
+            Assert.Equal(ArchitectureLayer.Services.ServiceResult.ServiceRejected, connect());
+            confirm = true;
+            Assert.Equal(ArchitectureLayer.Services.ServiceResult.ServiceAccepted, connect());
+            confirm = false;
+            Assert.Equal(ArchitectureLayer.Services.ServiceResult.ServiceAccepted, connect());
+            timer.Dispose();
+        }
+
+        [Fact]
+        public void ThePrintSelectionShowsTheActiveContextAndCancelRestoresTheChoice()
+        {
+            var manager = new SYSATIX.PrintManager.Services.PrintableDataSetContextManager();
+            var set = manager.ActivateContext("Device").Add(new SYSATIX.PrintManager.Services.PrintableDataSet("Settings", "Settings"));
+            var motor = set.RootPrintableDataElement.Add(new SYSATIX.PrintManager.Services.PrintableDataElement("Motor", "Motor"));
+            set.RootPrintableDataElement.Add(new SYSATIX.PrintManager.Services.PrintableDataElement("Io", "Io") { IsEnabled = false });
+            manager.GetContext("Device").Add(new SYSATIX.PrintManager.Services.PrintableDataSet("Off", "Off") { IsEnabled = false });
+            start.GuiManager.SetFunctionalProperty("PrintManagerScreen", "PrintableDataSetContextManager", manager);
+            Control screen = start.GuiManager.OpenPanel("PrintManagerScreen");
+            TreeView tree = All(screen).OfType<TreeView>().Single();
+            Assert.Equal("Settings/Motor", string.Join("|", tree.Nodes.Cast<TreeNode>().Select(n => n.Text + "/" + string.Join(",", n.Nodes.Cast<TreeNode>().Select(c => c.Text)))));
+
+            motor.IsSelected = false;
+            Assert.False(tree.Nodes[0].Nodes[0].Checked);
+            All(screen).OfType<GUILibraryInterfaces.DialogBox.CommandBar>().Single().buttonCancel.PerformClick();
+            Assert.True(motor.IsSelected);
+            Assert.True(tree.Nodes[0].Nodes[0].Checked);
+            start.GuiManager.ClosePanel("PrintManagerScreen");
+        }
+
+        [Fact]
+        public void TheCommissioningWizardReadsItsMainMenusFromItsModel()
+        {
+            var wizard = (HMIDeviceLibrary.Commissioning.CRContainerPanel)start.GuiManager.OpenPanel("CommissiongReportPanel");
+            var presenter = (HMIDeviceLibrary.Commissioning.CRContainerPanelHMIPresenter)wizard.CurrentHMIPresenter;
+            var headers = presenter.GetPanelHeaderDetails();
+            Assert.Equal("Commissioning", headers.Context);
+            Assert.Equal("General:Motor,Ramps", string.Join("|", headers.HeaderLabels.Select(h => h.HeaderName + ":" + string.Join(",", h.PageGroups.SelectMany(g => g.PanelMenusList).Select(p => p.PanelName)))));
+            Assert.Null(wizard.DataModel);
+            Assert.EndsWith("Pages.dll", (string)presenter.SendPerformActionRequest("GetAssemblyPath", "Pages.dll"));
+            start.GuiManager.ClosePanel("CommissiongReportPanel");
         }
 
         [Fact]

@@ -137,6 +137,39 @@ namespace Tests.Diagnostics
         }
 
         [Fact]
+        public void FaultHistory_ShowsTheDrivesFaultWithItsContextParameters()
+        {
+            start.Drive.ParametersManager.GetAttribute(CurrentFaultPath).ChangeFromString(this, "OCF");
+            BaseNotificationPanel panel = (BaseNotificationPanel)Open("FaultHistory");
+
+            DalvoNo.Diagnostic.FaultControl fault = panel.NotificationControls.OfType<DalvoNo.Diagnostic.FaultControl>().Single();
+            Assert.Equal("OCF", fault.Code);
+            BaseNotificationPanelPresenter presenter = (BaseNotificationPanelPresenter)panel.SketchViewPresenter;
+            System.Data.DataTable parameters = (System.Data.DataTable)presenter.SendPerformActionRequest("NotificationParameterList", new object[] { "OCF", 0 });
+            Assert.Equal(new[] { "EP0", "FCSP" }, parameters.Rows.Cast<System.Data.DataRow>().Select(r => (string)r[0]));
+        }
+
+        [Fact]
+        public void AlarmHistory_ShowsTheDrivesAlarmLogNewestFirst()
+        {
+            drive.Files.SetFile("Proc:/Drive/Log/AlarmsHist.json", System.Text.Encoding.ASCII.GetBytes(
+                "{\"LN\":\"2\",\"ALARMS\":[{\"ID\":1,\"VAL\":0,\"DATE\":\"01/01/13\",\"TIME\":\"14:30\"},{\"ID\":2,\"VAL\":0,\"DATE\":\"02/01/13\",\"TIME\":\"08:00\"}]}"));
+            Assert.True(start.GoOnline());
+            BaseNotificationPanel panel = (BaseNotificationPanel)Open("AlarmHistory");
+            Pump(() => panel.NotificationControls.OfType<CurrentAlarmControl>().Any());
+
+            CurrentAlarmControl[] alarms = panel.NotificationControls.OfType<CurrentAlarmControl>().ToArray();
+            Assert.Equal(new[] { "2", "1" }, alarms.Select(a => a.Id));
+            Assert.Contains("08:00", alarms[0].TimeStamp);
+
+            // A new alarm count reads the log again: an unreadable one leaves the "no alarms" notice.
+            drive.Files.SetFile("Proc:/Drive/Log/AlarmsHist.json", new byte[] { (byte)'{' });
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#ALCT|ATB#Value").ChangeFromString(this, "3");
+            Pump(() => !panel.NotificationControls.OfType<CurrentAlarmControl>().Any());
+            Assert.Single(panel.NotificationControls.OfType<LabelUserControl>());
+        }
+
+        [Fact]
         public void CurrentStatus_ListsItsStatusPanels()
         {
             Open("CurrentStatus");

@@ -89,6 +89,33 @@ namespace Tests.Files
             Assert.True(model.SetFileContent("CfgNetPrm", "V1", file, "Custom/Conf0", ""));
             Assert.Equal("300", Value("IPM1"));
             Assert.Equal("0", Value("P100"));
+            // A file of the right size whose CRC does not match is refused.
+            file[13] = 8;
+            Assert.False(model.SetFileContent("CfgNetPrm", "V1", file, "Custom/Conf0", ""));
+        }
+
+        [Fact]
+        public void ProtectionAndCompatibilityFiles_FindTheParameterModelUnderTheirOwnDomainId()
+        {
+            var hidden = model.GetConfiguration("RAM").GetParameter("DEC").GetAttribute("Hidden");
+            hidden.ChangeFrom(null, true, true);
+            byte[] protection = model.GetFileContent("CfgParametersProtectionVar", "V1", "");
+            // One hidden bit per protectable parameter from byte 5, bit index = ValRank.
+            Assert.Equal(2, protection[8 + 5]);
+            hidden.ChangeFrom(null, false, true);
+            Assert.True(model.SetFileContent("CfgParametersProtectionVar", "V1", protection, "Custom/Conf0", ""));
+            Assert.True(hidden.AsBoolean());
+
+            Set("VGP", 258);
+            Set("C1CT", 3);
+            byte[] compat = model.GetFileContent("CfgCheckCompatNotFactVar", "V1", "");
+            Assert.Equal(new byte[] { 1, 2, 0, 3 }, new[] { compat[8], compat[9], compat[12], compat[13] });
+            Set("VGP", 0);
+            Set("C1CT", 0);
+            Assert.True(model.SetFileContent("CfgCheckCompatNotFactVar", "V1", compat, "Custom/Conf0", ""));
+            Assert.Equal("3", Value("C1CT"));
+            // VGP is written by the drive after an upload, never from the file.
+            Assert.Equal("0", Value("VGP"));
         }
         [Fact]
         public void MenuAndConfigurationNameFiles_CarryTheirOwnLayouts()
@@ -129,6 +156,13 @@ namespace Tests.Files
             Assert.True(model.SetFileContent("PresetDataFileEncoder", "V1", file, "PresetDataFileEncoder", ""));
             Assert.Equal("ACC", preset.GetParameters().Single().Id);
             Assert.Equal("30", acc.AsString());
+
+            // A truncated record stops the load before the preset group is touched.
+            preset.Clear();
+            byte[] cut = file.Take(13).ToArray();
+            cut[7] = 2;
+            model.SetFileContent("PresetDataFileEncoder", "V1", cut, "PresetDataFileEncoder", "");
+            Assert.Empty(preset.GetParameters());
         }
 
         [Fact]
@@ -154,6 +188,9 @@ namespace Tests.Files
             Assert.Equal(0x5A, file[100]);
             Assert.Equal(EtherNet.CRC32.CalculateCRC(file.Skip(56).ToArray()), BitConverter.ToUInt32(file, 24));
             Assert.False(model.SetFileContent("ComOption", "V1", new byte[2991], "ComOption", ""));
+            // Version 2 of the board file is 3046 bytes and refuses a version 1 image.
+            Assert.Equal(3046, model.GetFileContent("ComOption", "V2", "").Length);
+            Assert.False(model.SetFileContent("ComOption", "V2", file, "ComOption", ""));
         }
     }
 }

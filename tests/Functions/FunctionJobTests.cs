@@ -34,6 +34,7 @@ namespace Tests.Functions
         {
             FunctionsManagerBrick.ComplexDialogAnswer = null;
             FunctionsManagerBrick.MessageDialogAnswer = null;
+            FunctionsManagerBrick.FileDialogAnswer = null;
             start.Dispose();
             drive.Stop();
         }
@@ -75,7 +76,9 @@ namespace Tests.Functions
             Assert.Equal("CNF2", Value("MDL#DeviceParameters|CFG#RAM|PRM#CNFS|ATB#Value"));
             start.RunFunction("MultiConfigurationService", 5000);
             start.RunFunction("ConfigurationConfirmationBoxService", 5000);
-            Assert.Equal(2, dialogs.Count);
+            start.RunFunction("FunctionPersonalisationId", 5000);
+            Assert.Equal(3, dialogs.Count);
+            Assert.Equal("HMIPersonalisationDialogBox", dialogs[2]);
         }
 
         [Fact]
@@ -268,6 +271,84 @@ namespace Tests.Functions
             Assert.True(SpinWait.SpinUntil(() => { lock (drive.ExecutedServices) { return drive.ExecutedServices.Contains(0x0102); } }, 5000));
             Assert.True(start.SystemDevice.IsServiceRunning("CommandBackGroundManager"));
             panel.ReleasePresenter();
+        }
+
+        [Fact]
+        public void ExportWritesThePackage_AndImportRefusesOneFromAnotherDevice()
+        {
+            const string dlr = "MDL#DeviceParameters|CFG#RAM|PRM#DLR|ATB#Value";
+            List<string> messages = new List<string>();
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".cfg");
+            FunctionsManagerBrick.FileDialogAnswer = s => { s.SelectedFile = file; return new object[] { 1, s }; };
+            FunctionsManagerBrick.MessageDialogAnswer = (conf, lines) => { messages.Add(lines[0]); return conf.defaultResultButton; };
+            start.Drive.ParametersManager.GetAttribute(dlr).ChangeFromString(this, "Dlr2");
+
+            start.RunFunction("ExportService", 20000);
+            start.Drive.ParametersManager.GetAttribute(dlr).ChangeFromString(this, "Dlr0");
+            using (Ionic.Zip.ZipFile zip = Ionic.Zip.ZipFile.Read(file))
+            {
+                Assert.Equal(new[] { "Conf.pck", "MANIFEST.MF", "PrdConfigPackCompat.cfg" }, zip.EntryFileNames.OrderBy(n => n));
+                MemoryStream pck = new MemoryStream();
+                zip["Conf.pck"].Extract(pck);
+                Assert.Contains("/Custom/ConfCmn/CfgParametersProtectionVar.cfg\0", System.Text.Encoding.ASCII.GetString(pck.ToArray()));
+                // Another device: compatibility word 11 (after the 8-byte header) differs from the project's.
+                byte[] compat = new byte[8 + 46 + 4];
+                compat[8 + 2 * 11 + 1] = 1;
+                zip.UpdateEntry("PrdConfigPackCompat.cfg", compat);
+                zip.Save();
+            }
+            start.RunFunction("ImportService", 20000);
+            File.Delete(file);
+
+            Assert.Equal("Dlr0", Value(dlr));
+            Assert.Equal(new[] { Text("CONFIG_EXPORT_SUCCESSFULLY"), Text("Message_ImportNotCompatibleWithProject") }, messages);
+        }
+
+        [Fact]
+        public void OfflineFdrTransferHandsThePrmFileToTheFrame()
+        {
+            string xml = null;
+            List<string> messages = new List<string>();
+            FunctionsManagerBrick.MessageDialogAnswer = (conf, lines) => { messages.Add(lines[0]); return conf.defaultResultButton; };
+            ((ArchitectureLayer.Services.ServicesManager)start.Kernel.ServicesManager).RegisterExternalService("OnDownloadData",
+                a => { xml = (string)a[0]; return new object[] { true, "<Status statusMessage=\"\" />" }; });
+
+            start.RunFunction("PrmFileTransferService", 20000);
+
+            // An 80-byte header (CRC, file length at byte 60) and the configuration package as body.
+            byte[] prm = Convert.FromBase64String(System.Xml.Linq.XDocument.Parse(xml).Descendants("Stream").Single().Value);
+            Assert.Equal(prm.Length, BitConverter.ToUInt16(prm, 60));
+            using (Ionic.Zip.ZipFile zip = Ionic.Zip.ZipFile.Read(new MemoryStream(prm, 80, prm.Length - 80)))
+            {
+                Assert.Contains("Conf.pck", zip.EntryFileNames);
+            }
+            Assert.Equal(new[] { Text("OfflineFDR_Transfer_Success") }, messages);
+        }
+
+        [Fact]
+        public void ResetPresetEmptiesThePresetGroupAfterTheSafetyScreen()
+        {
+            List<string> messages = new List<string>();
+            FunctionsManagerBrick.MessageDialogAnswer = (conf, lines) => { messages.Add(lines[0]); return DD.FM.MsgBt.btYes; };
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { dialogs.Add(id); return new object[] { 1 }; };
+
+            Assert.Equal(true, start.RunFunction("ResetPresetSettingService", 10000)[0]);
+
+            Assert.Equal(new[] { "SafetyScreenId" }, dialogs);
+            Assert.Empty(start.Drive.ParametersManager.GetModel("DeviceParameters").GetGroup("PresetParameterGroup").GetParameters());
+            Assert.Equal(Text("Message_ResetSuccessful"), messages[1]);
+        }
+
+        [Fact]
+        public void OnlineCompareIsRefusedOffline()
+        {
+            var services = (ArchitectureLayer.Services.ServicesManager)start.Kernel.ServicesManager;
+            ManualResetEvent refused = new ManualResetEvent(false);
+            services.ErrorNotified += (o, e) => { if (e.Message == Text("DTM_IS_OFFLINE")) refused.Set(); };
+
+            Assert.True(Drive.ExecuteAsynchronousDeviceService("OnlineRefreshCompareService", null, null));
+
+            Assert.True(refused.WaitOne(5000));
         }
 
         /// <summary>A zone of the control panel; the zones are internal, the GUI manager creates them by class name.</summary>

@@ -5,6 +5,7 @@ using System.Threading;
 using ArchitectureLayer.Services;
 using CommonParameterTemplates;
 using DD.FM.Architecture;
+using DD.ProtMgr.Architecture;
 using DriveSimulator;
 using FortisDtmKernelPresenters;
 using ParametersManager.Valorizations.Attributes;
@@ -196,6 +197,41 @@ namespace Tests.Online
             object[] status = Run(start.Drive, "CheckDeviceStatusService");
 
             Assert.Equal(new object[] { 5, 7, CommonDtmShared.PanelBuilder.DeviceStatusDrive.Default }, status);
+        }
+
+        /// <summary>Runs CheckPhysicalReference with the channel the frame hands before connecting (active protocol, no session).</summary>
+        private object CheckReference(List<string> errors)
+        {
+            start.SystemDevice.Kernel.ServicesManager.ErrorNotified += (s, e) => errors.Add(e.Message);
+            ProtocolsManagerBrick protocols = (ProtocolsManagerBrick)start.SystemDevice.ProtocolsManager;
+            Assert.True(protocols.ActivateProtocol(protocols.Protocols[0].Id));
+            return Run(start.SystemDevice, "CheckPhysicalReference", start.SystemDevice)[0];
+        }
+
+        [Fact]
+        public void CheckPhysicalReference_ReportsADriveReferenceMissingFromTheReferenceList()
+        {
+            List<string> errors = new List<string>();
+            Assert.Equal(true, CheckReference(errors));
+            Assert.Empty(errors);
+
+            drive.SetObject(1, System.Text.Encoding.ASCII.GetBytes("DRIVE-X"));
+
+            Assert.Equal(true, Run(start.SystemDevice, "CheckPhysicalReference", start.SystemDevice)[0]);
+            Assert.Equal(new[] { "REF_UNKNOWN DRIVE-X" }, errors);
+            Assert.Equal("true", start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#DeviceStates|PRM#IsServiceSparepartManagement|ATB#value").AsString().ToLowerInvariant());
+        }
+
+        [Fact]
+        public void CheckPhysicalReference_RefusesAnotherDriveTypeAndAnUnsupportedFirmwareTheUserDoesNotAccept()
+        {
+            List<string> errors = new List<string>();
+            drive.SetObject(2, System.Text.Encoding.ASCII.GetBytes("0101"));
+            Assert.Equal(false, CheckReference(errors));
+            Assert.Equal(new[] { "UpwardCompatibility" }, dialogs);
+
+            drive.SetObject(144, new byte[62]);
+            Assert.Equal(false, Run(start.SystemDevice, "CheckPhysicalReference", start.SystemDevice)[0]);
         }
     }
 }

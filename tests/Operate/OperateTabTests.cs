@@ -74,7 +74,7 @@ namespace Tests.OperateTab
         public void OperateTab_ShowsItsSections_AndTheMonitoringServiceRefreshesTheValues()
         {
             form.Controls.Add(start.GuiManager.OpenPanel("DeviceView"));
-            Assert.NotNull(DeviceView.TabsPanel.DeviceTabs.Of(start.Kernel).Find("DEV#Drive", TabId));
+            Assert.NotNull(DeviceView.TabsPanel.DeviceTabs.Of(start.Kernel).Find("DEV#Drive", "OperateTab"));
             Assert.NotNull(Find<SettingParameterControl>("MotorSetting_NCR"));
             Assert.Equal("Forward", Find<IOParameterControl>("InputOutputTerminal_LI1").AssignedParameterLabel);
             MonitoringParameterControl rfr = Find<MonitoringParameterControl>("Monitoring_RFR");

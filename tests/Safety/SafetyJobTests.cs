@@ -35,6 +35,7 @@ namespace Tests.Safety
         public void Dispose()
         {
             DD.FM.Architecture.FunctionsManagerBrick.ComplexDialogAnswer = null;
+            DD.FM.Architecture.FunctionsManagerBrick.MessageDialogAnswer = null;
             start.Dispose();
             drive.Stop();
         }
@@ -65,6 +66,41 @@ namespace Tests.Safety
 
             Assert.NotEmpty(All(panel).OfType<CommonSafetyControls.SafetyAssignmentControl>());
             start.GuiManager.ClosePanel("SafetyDisplayTab");
+        }
+
+        [Fact]
+        public void SafetyDisplayDecodesTheAssignmentsOfTheSafetyFileAndKeepsThemForAShortFile()
+        {
+            IModel board = start.Kernel.ElementsProvider.GetElement<ParametersManagerBrick>("FORTIS#DEV#Drive$DEV#OB3#DeviceModule.CD.ParameterModel").GetModel("DeviceParameters");
+            Func<string, string> sio = id => board.GetConfiguration("SIOParams").GetParameter(id).GetAttribute("Value").AsString();
+            board.GetConfiguration("SIOParams").GetParameter("SI1").SetAttributeValue("Value", "SC27");
+            // Item block at 16: size, count, then id, type, size, value: an unknown id 99, SC27 = SI2, SQ1 = STO.
+            byte[] items = { 3, 0, 99, 0, 2, 1, 5, 0, 27, 0, 2, 1, 2, 0, 70, 0, 2, 1, 1, 0 };
+            byte[] file = new byte[18 + items.Length];
+            file[16] = (byte)items.Length;
+            items.CopyTo(file, 18);
+
+            Assert.True(board.SetFileContent("CfgSafetyConfigurationVar", "V1", file, "", ""));
+            Assert.Equal(new[] { "0", "SC27", "STO" }, new[] { "SI1", "SI2", "SQ1" }.Select(sio).ToArray());
+            Assert.Equal(Convert.ToBase64String(file), board.GetConfiguration("Files").GetParameter("CfgSafetyConfigurationVar").GetAttribute("Data").AsString());
+
+            file[16] = 200;
+            board.SetFileContent("CfgSafetyConfigurationVar", "V1", file, "", "");
+            Assert.Equal("SC27", sio("SI2"));
+        }
+
+        [Theory]
+        [InlineData("SlsSafetyPanel", "SC39")]
+        [InlineData("SMSConfiguration", "SC57")]
+        [InlineData("Input_OutputPanel", "SC08")]
+        [InlineData("Motor_EncoderPanel", "SC01")]
+        public void SettingsPageOpensWithTheValuesOfTheSafetyModel(string page, string code)
+        {
+            Safety(code).ChangeFromString(this, "12", true);
+            var panel = (System.Windows.Forms.Control)start.GuiManager.OpenPanel(page);
+            var control = All(panel).OfType<CommonDtmPanels.Common.SketchviewUserControl>().Single(c => c.LinkedParameterName == code);
+            Assert.Equal("12", Convert.ToString(control.Value));
+            start.GuiManager.ClosePanel(page);
         }
 
         [Fact]
@@ -105,6 +141,29 @@ namespace Tests.Safety
             Assert.Equal("ab12", start.SystemDevice.ParametersManager.GetAttribute(
                 "MDL#Topology|CFG#System_Current|CFG#Drive_Current|CFG#OB3_Current|PRM#OB3_Identification|ATB#OB3_SM_DTM_DRV_PWD").AsString());
             Assert.True((bool)board.ExecuteSynchronousDeviceService("ValidateStatusService")[0]);
+        }
+
+        [Fact]
+        public void SafetyPasswordFileCarriesTheDtmPasswordAndOnlyARightSizedFileSetsTheDrivePassword()
+        {
+            var shown = new System.Collections.Generic.List<string>();
+            DD.FM.Architecture.FunctionsManagerBrick.MessageDialogAnswer = (msg, texts) => { shown.AddRange(texts); return DD.FM.MsgBt.Ok; };
+            IModel driveModel = start.Kernel.ElementsProvider.GetElement<ParametersManagerBrick>("FORTIS#DEV#Drive#DeviceModule.CD.ParameterModel").GetModel("DeviceParameters");
+            const string Board = "MDL#Topology|CFG#System_Current|CFG#Drive_Current|CFG#OB3_Current|PRM#OB3_Identification|ATB#OB3_SM_";
+            start.SystemDevice.ParametersManager.GetAttribute(Board + "DTM_PWD").ChangeFromString(this, "ab12", true);
+            IAttribute drivePassword = start.SystemDevice.ParametersManager.GetAttribute(Board + "DTM_DRV_PWD");
+            drivePassword.ChangeFromString(this, "zz99", true);
+
+            byte[] file = driveModel.GetFileContent("CfgSafetyCustomVar", "V1");
+            Assert.Equal("ab12\0\0", System.Text.Encoding.ASCII.GetString(file, 22, 6));
+
+            Assert.True(driveModel.SetFileContent("CfgSafetyCustomVar", "V1", file.Take(50).ToArray(), "", ""));
+            Assert.Equal("zz99", drivePassword.AsString());
+            Assert.Single(shown);
+
+            Assert.True(driveModel.SetFileContent("CfgSafetyCustomVar", "V1", file, "", ""));
+            Assert.Equal("ab12\0\0", drivePassword.AsString());
+            Assert.Single(shown);
         }
 
         [Fact]

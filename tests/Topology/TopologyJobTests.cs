@@ -11,6 +11,7 @@ using CommonFmkHmiLib.HierarchicalGridPanel;
 using CommonFmkHmiLib.TreeViewScreenPanel;
 using GUILibraryInterfaces.DialogBox;
 using MiviRia.TopologyPanel;
+using ParametersManager.Valorizations.Attributes;
 using Tests.Start;
 using Xunit;
 
@@ -156,6 +157,32 @@ namespace Tests.Topology
             TreeViewScreenPanel screen = (TreeViewScreenPanel)Open("FunctionsTabPage");
             Assert.Equal(new[] { "Menus" }, screen.TreeViews[0].AllNodes().Select(n => n.Text).ToArray());
             Assert.IsType<GridPanel>(screen.CurrentSelectedPanel);
+        }
+
+        [Fact]
+        public void ParametersList_ShowsTheGroupAndEditsAValueOnlyWithinItsRange()
+        {
+            TreeViewScreenPanel screen = (TreeViewScreenPanel)Open("ParametersListTabPage");
+            GridPanel grid = Assert.IsType<GridPanel>(screen.CurrentSelectedPanel);
+            Assert.Equal(new[] { "BFR", "HSP" }, All(grid).OfType<ExtPSGridGrouping>().Single().GetRows().Select(r => r.Id.Substring(r.Id.LastIndexOf('#') + 1)).ToArray());
+
+            IAttribute hsp = start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#HSP|ATB#Value");
+            Assert.Equal(true, Edit("IsValueInRangeOfEditionAttribute", "60"));
+            Assert.Equal(true, Edit("WriteEditModeValueOfEditionAttribute", "60"));
+            Assert.Equal("60", hsp.AsString());
+            // Range checks are on while the engine's consistency is on (043 EnableConsistency); the stand-in engine leaves them off at the start.
+            hsp.Range.CheckRangeEnabled = true;
+            Assert.Equal(false, Edit("IsValueInRangeOfEditionAttribute", "600"));
+            Assert.Equal(false, Edit("WriteEditModeValueOfEditionAttribute", "600"));
+            Assert.Equal("60", hsp.AsString());
+        }
+
+        private object Edit(string action, string value)
+        {
+            return ((UIMessagesLibrary.UISpecificMessages.PerformActionRspExt)start.GuiManager.TreatRequests("ParametersGrid", new KernelInterfaces.Techno.UiRequestMessage[]
+            {
+                new UIMessagesLibrary.UISpecificMessages.PerformActionRqst("ParametersGrid", action) { Arguments = new object[] { "MDL#DeviceParameters|GRP#CompleteSettings|PRM#HSP", "Value", value } }
+            })[0]).Result;
         }
 
         [Fact]

@@ -67,7 +67,8 @@ namespace DiagnosticPanel.Panels
         }
 
         /// <summary>
-        /// Setting true raises SelectionChanged (also when already selected).
+        /// Only kept: the label is a notice ("no alarms"), no notification, so selecting it asks the
+        /// presenter for no cause or parameters (SelectionChanged is never raised).
         /// </summary>
         public bool Selected
         {
@@ -79,14 +80,6 @@ namespace DiagnosticPanel.Panels
             set
             {
                 this.isSelected = value;
-                if (value)
-                {
-                    SelectionChange handler = this.SelectionChanged;
-                    if (handler != null)
-                    {
-                        handler(this.Id, this.Key);
-                    }
-                }
             }
         }
 

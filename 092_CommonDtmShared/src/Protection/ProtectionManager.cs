@@ -788,7 +788,11 @@ namespace CommonDtmShared.Protection
             Connect = 3,
             UnKnown = 4,
             UploadSecondSession = 5,
-            ConnectSecondSession = 6
+            ConnectSecondSession = 6,
+            RESET_PARAMS = 7,
+            LOCK = 8,
+            VALIDATE_CONFIG = 9,
+            USER_VALIDATE_CONFIG = 10
         }
 
         /// <summary>
@@ -805,7 +809,10 @@ namespace CommonDtmShared.Protection
             LockedDL = 2,
             FactoryLockedLocked = 2,
             _2 = 2,
-            Unknown = 3
+            Lock = 2,
+            LockMode = 2,
+            Unknown = 3,
+            Incomplete = 4
         }
 
         /// <summary>

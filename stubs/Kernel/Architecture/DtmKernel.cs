@@ -164,6 +164,12 @@ namespace Kernel.Architecture
         public string GetFullAbsoluteDataPath(IArchitectureElement element, string relativePath)
         {
             string root = filesManager.DataFolderAbsolutePath;
+            // A path given from the install folder ("data\TopologyFiles\...", ".\data\...") starts above the data folder.
+            string fromInstall = (DataFilesManager.Normalize(relativePath) ?? string.Empty).TrimStart('.', Path.DirectorySeparatorChar);
+            if (element == null && fromInstall.StartsWith("data" + Path.DirectorySeparatorChar) && Path.GetFileName(root.TrimEnd(Path.DirectorySeparatorChar)) == "data")
+            {
+                return Combine(Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar)), fromInstall);
+            }
             if (element != null)
             {
                 string moduleFolder = GetModuleDataFolder(GetModuleInstanceId(element.Id));

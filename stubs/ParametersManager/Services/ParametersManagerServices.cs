@@ -64,6 +64,7 @@ namespace ParametersManager.Services
                 case PMServicesType.ConvertRawValueToDisplayableValueFromAnyAttribute:
                 case PMServicesType.ENUM_NUMERIC_TO_LABEL:
                 case PMServicesType.GetMappedValue:
+                case PMServicesType.PMGetFSTFromValue:
                     return new object[] { attribute == null ? null : this.GetDisplayModeValueFromRawValue(attribute, text ?? attribute.AsString()) };
                 case PMServicesType.GetRawValueFromDisplayedValue:
                     return new object[] { attribute == null ? null : this.GetRawValueFromDisplayModeValue(attribute, text) };

@@ -2622,6 +2622,8 @@ namespace CommonFmkHmiLib.Controls.ExtPSGridGrouping
         {
             foreach (RowsInfo rowsInfo in nodesInformation.Values)
             {
+                if (rowsInfo == null)
+                    continue;
                 foreach (RowInfo rowInfo in rowsInfo)
                 {
                     // Check if NodeCellDictionary already exists for a given parameter otherwise, create new 

@@ -127,6 +127,14 @@ namespace EvlaFen.Services.DriveAutoTest
             base.NotifyHMIEventOccured(new UiEventMessage[] { changeEvent });
         }
 
+        public override bool InitializePresenter(string id)
+        {
+            _deviceBrick = kernel.ElementsProvider.GetElement(kernel.DomainId + "#" + DeviceBrickPath) as RENLAVO.SysDev.Architecture.IDeviceBrick;
+            _synchronizedAttribute = kernel.ElementsProvider.GetElement<ParametersManager.Architecture.ParametersManagerBrick>(kernel.DomainId + EnvironmentModuleElementId).GetAttribute(SynchronizedPath);
+            _synchronizedAttribute.ValueChanged += SynchronizedAttributeValueChanged;
+            return base.InitializePresenter(id);
+        }
+
         /// <summary>
         /// Online only when the Synchronized attribute is resolved and its string value is exactly
         /// "YES".

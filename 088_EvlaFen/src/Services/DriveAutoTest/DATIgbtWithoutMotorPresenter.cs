@@ -91,6 +91,14 @@ namespace EvlaFen.Services.DriveAutoTest
             NotifyHMIEventOccured(new UiEventMessage[] { eventInfo });
         }
 
+        public override bool InitializePresenter(string id)
+        {
+            _deviceBrick = kernel.ElementsProvider.GetElement(kernel.DomainId + "#" + DeviceBrickPath) as RENLAVO.SysDev.Architecture.IDeviceBrick;
+            _synchronizedAttribute = kernel.ElementsProvider.GetElement<ParametersManager.Architecture.ParametersManagerBrick>(kernel.DomainId + EnvironmentModuleElementId).GetAttribute(SynchronizedPath);
+            _synchronizedAttribute.ValueChanged += SynchronizedAttributeValueChanged;
+            return base.InitializePresenter(id);
+        }
+
         private bool IsOnline()
         {
             bool isOnline = false;

@@ -39,8 +39,8 @@ namespace ParametersManager.Descriptors.Parameters
             Attribute attribute = this.DataType.CreateAttribute(this.Id, parent);
             attribute.DataType = this.DataType;
             string range = !string.IsNullOrEmpty(this.Range) ? this.Range : this.DataType.GetRange();
-            if (!string.IsNullOrEmpty(range) && !(this.DataType is ParametersManager.Descriptors.DataTypes.Enums.AbstractEnumType)
-                && !(this.DataType is ParametersManager.Descriptors.DataTypes.Mixed.AbstractMixedType))
+            if (!string.IsNullOrEmpty(range) && (!string.IsNullOrEmpty(this.Range) || !(this.DataType is ParametersManager.Descriptors.DataTypes.Enums.AbstractEnumType)
+                && !(this.DataType is ParametersManager.Descriptors.DataTypes.Mixed.AbstractMixedType)))
             {
                 attribute.UpdateRange(range);
             }

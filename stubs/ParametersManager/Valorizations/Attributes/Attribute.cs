@@ -236,6 +236,16 @@ namespace ParametersManager.Valorizations.Attributes
             return this.SetNativeValue(source, converted, notify);
         }
 
+        public bool ChangeFrom(object source, object newValue, bool update = true, bool unsetModified = false)
+        {
+            bool changed = this.ChangeFrom(source, newValue, update);
+            if (unsetModified)
+            {
+                this.Modified = false;
+            }
+            return changed;
+        }
+
         public bool ChangeFromString(object source, string newValue)
         {
             return this.ChangeFrom(source, newValue, true);

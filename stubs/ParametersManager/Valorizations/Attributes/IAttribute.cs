@@ -46,6 +46,9 @@ namespace ParametersManager.Valorizations.Attributes
 
         bool ChangeFrom(object source, object newValue, bool update);
 
+        /// <summary>Changes the value; unsetModified leaves it not Modified (a value taken from the drive).</summary>
+        bool ChangeFrom(object source, object newValue, bool update = true, bool unsetModified = false);
+
         bool ChangeFromString(object source, string newValue);
 
         bool ChangeFromString(object source, string newValue, bool notify);
