@@ -107,8 +107,9 @@ namespace Tests.ApplicationScreens
 
             // No reset while the motor runs.
             Control reset = panel.Controls.Find("RthiReset", true).Single();
-            start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#DeviceStates|PRM#MotorRunning|ATB#value").ChangeFromString(this, "true");
-            DiagnosticJobTests.Pump(() => !reset.Enabled);
+            // The states synchronization may write the drive's own state back meanwhile: the state is set again until the screen follows.
+            var motorRunning = start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#DeviceStates|PRM#MotorRunning|ATB#value");
+            DiagnosticJobTests.Pump(() => { motorRunning.ChangeFromString(this, "true"); return !reset.Enabled; });
             Assert.False(reset.Enabled);
         }
     
