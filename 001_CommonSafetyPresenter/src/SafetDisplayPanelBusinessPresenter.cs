@@ -6,7 +6,7 @@ namespace CommonSafetyPresenter
     /// Diagnostic presenter that routes the SafetyParameters configuration to a fixed attribute
     /// path.
     /// </summary>
-    public class SafetDisplayPanelBusinessPresenter : DiagCommonPresenter
+    public partial class SafetDisplayPanelBusinessPresenter : DiagCommonPresenter
     {
         protected override string GetParameterPath(string configurationName, string parameterName)
         {

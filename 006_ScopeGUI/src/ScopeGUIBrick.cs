@@ -28,7 +28,7 @@ namespace ScopeGUI
 
         public const string DeviceParametersSuffix = "#DEV#Drive#DeviceModule.CD.ParameterModel";
         public const string DeviceElementSuffix = "#DEV#Drive#DeviceModule.DD.Device";
-        public const string ScopeDataSuffix = "#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel";
+        public const string ScopeDataSuffix = "#DEV#Drive#DeviceModule.CD.ExtraData.ParameterModel";
         public const string FunctionsSuffix = "#FunctionModule#FunctionModule.DD.UserFunctions";
 
         private static readonly string[] MenuFunctionsLockedWhileRunning =

@@ -320,8 +320,18 @@ namespace FortisDtmKernelPresenters
         {
             if (systemDevice.SynchronousServiceExists(GoOnlineServiceId))
             {
+                // The frame hands its channel first: the identification checks read the drive over the active protocol.
+                if (protocolsManager != null && protocolsManager.GetActiveProtocol() == null && protocolsManager.Protocols.Count > 0)
+                {
+                    protocolsManager.ActivateProtocol(protocolsManager.Protocols[0].Id);
+                }
                 object[] result = systemDevice.ExecuteSynchronousDeviceService(GoOnlineServiceId, new object[0]);
-                return result != null && result.Length > 0 && result[0] is bool && (bool)result[0];
+                bool online = result != null && result.Length > 0 && result[0] is bool && (bool)result[0];
+                if (!online && protocolsManager != null)
+                {
+                    protocolsManager.ReleaseProtocol();
+                }
+                return online;
             }
             object[] connect = RunFunction(ConnectFunctionId, Timeout.Infinite);
             return connect != null && connect.Length > 0 && connect[0] is bool && (bool)connect[0];
@@ -992,12 +1002,15 @@ namespace FortisDtmKernelPresenters
                 actualOwner.RegisterService(service);
                 registeredServices.Add(service);
 
-                // A user function (menu entry) is also given to the functions manager under its id;
-                // the first owner wins (the system's before the devices').
-                if (service is RENLAVO.SysDev.Device.FunctionService && functionsManager != null && !functionServices.ContainsKey(service.Id))
+                // A user function (menu entry) is also given to the functions manager under its function id (its
+                // function model id, e.g. 038's "EditTopologyDialog", unless that names the whole model: then its
+                // service id); the first owner wins (the system's before the devices').
+                RENLAVO.SysDev.Device.FunctionService function = service as RENLAVO.SysDev.Device.FunctionService;
+                string functionId = function == null || string.IsNullOrEmpty(function.FunctionModelId) || function.FunctionModelId == FunctionsModelId ? service.Id : function.FunctionModelId;
+                if (function != null && functionsManager != null && !functionServices.ContainsKey(functionId))
                 {
-                    functionsManager.RegisterFunction(service.Id, service);
-                    functionServices[service.Id] = service;
+                    functionsManager.RegisterFunction(functionId, service);
+                    functionServices[functionId] = service;
                 }
             }
         }

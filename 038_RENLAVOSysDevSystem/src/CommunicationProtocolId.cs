@@ -127,9 +127,8 @@ namespace RENLAVO.SysDev.System
         /// <returns>data item as string</returns>
         public string GetDataItem(XmlWriter writer)
         {
-            // The value is placed unquoted into the string attribute, and the template carries a
-            // fixed timestamp and good quality on every call.
-            string formatString = "<?xml version='1.0' encoding='utf-8'?><FDT xmlns='x-schema:DTMItemListSchema.xml' xmlns:fdt='x-schema:FDTDataTypesSchema.xml'><DtmItem fdt:id='activeProtocolId'><TimeStamp fdt:time='2016-07-07T11:56:59.528'/><Quality qualityBits='good'/><fdt:Variant dataType='ascii'><fdt:StringData string={0}/></fdt:Variant></DtmItem></DtmItemList></FDT>";
+            // The template carries a fixed timestamp and good quality on every call.
+            string formatString = "<?xml version='1.0' encoding='utf-8'?><FDT xmlns='x-schema:DTMItemListSchema.xml' xmlns:fdt='x-schema:FDTDataTypesSchema.xml'><DtmItemList><DtmItem fdt:id='activeProtocolId'><TimeStamp fdt:time='2016-07-07T11:56:59.528'/><Quality qualityBits='good'/><fdt:Variant dataType='ascii'><fdt:StringData string='{0}'/></fdt:Variant></DtmItem></DtmItemList></FDT>";
             string parameterPath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#CurrentCommProtocol";
             string sdParameterPath = "#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel";
             // Used when the kernel, parameter brick or attribute is unavailable or the stored

@@ -35,6 +35,7 @@ namespace CommonServicesPresenter.DriveIdentificationChange
         public string DeviceName { get; set; }
         public string OptionBoard1 { get; set; }
         public string OptionBoard2 { get; set; }
+        public string OptionBoard3 { get; set; }
         public string HardwareType { get; set; }
         public string Series { get; set; }
         public string SerialNo { get; set; }

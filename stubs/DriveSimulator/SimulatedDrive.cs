@@ -29,12 +29,15 @@ namespace DriveSimulator
         private TcpListener listener;
         private Thread acceptThread;
         private byte nextSession = 1;
+        private bool restarting;
+        private readonly FastScope fastScope;
 
         /// <summary>Loads the drive's registers and objects from a data file.</summary>
         public SimulatedDrive(string dataFile)
         {
             XmlDocument doc = new XmlDocument();
             doc.Load(dataFile);
+            this.fastScope = new FastScope(this);
             foreach (XmlElement reg in doc.SelectNodes("/Drive/Register"))
             {
                 ushort address = ushort.Parse(reg.GetAttribute("address"), CultureInfo.InvariantCulture);
@@ -57,7 +60,7 @@ namespace DriveSimulator
         /// <summary>The TCP port the drive listens on (known once started).</summary>
         public int Port { get; private set; }
 
-        /// <summary>The drive services run through ExecuteService, as code &lt;&lt; 8 | sub-code, oldest first.</summary>
+        /// <summary>The drive services run through ExecuteService, as code &lt;&lt; 8 | sub-code, oldest first (lock the list to read it).</summary>
         public List<int> ExecutedServices { get; } = new List<int>();
 
         /// <summary>Number of sessions open now.</summary>
@@ -72,10 +75,17 @@ namespace DriveSimulator
             lock (this.sync) { return this.registers[address]; }
         }
 
-        /// <summary>Sets a register, as the drive itself would (a fault, a state change).</summary>
+        /// <summary>Sets a register, as the drive itself would (a fault, a state change); a new one is a UINT.</summary>
         public void SetRegister(ushort address, int value)
         {
-            lock (this.sync) { this.registers[address] = value; }
+            lock (this.sync)
+            {
+                this.registers[address] = value;
+                if (!this.registerTypes.ContainsKey(address))
+                {
+                    this.registerTypes[address] = eType.UINT;
+                }
+            }
         }
 
         /// <summary>Sets an object's bytes, as the drive itself would (e.g. a fault record).</summary>
@@ -101,9 +111,15 @@ namespace DriveSimulator
                 this.listener.Stop();
                 this.listener = null;
             }
+            this.Restart();
+        }
+
+        /// <summary>A restarting or stopped drive answers no more: its open connections and sessions close.</summary>
+        private void Restart()
+        {
             lock (this.sync)
             {
-                // A stopped drive answers no more: its open connections close too.
+                this.restarting = false;
                 foreach (TcpClient client in this.clients)
                 {
                     client.Close();
@@ -152,6 +168,10 @@ namespace DriveSimulator
                     while ((request = ReadFrame(stream)) != null)
                     {
                         WriteFrame(stream, this.Answer(request));
+                        if (this.restarting)
+                        {
+                            this.Restart();
+                        }
                     }
                 }
                 catch (IOException)
@@ -250,12 +270,38 @@ namespace DriveSimulator
                     case eServiceId.ServiceReadObjectsCode:
                         return Frame(service, eResponseCode.ResponseCodeSuccess, session, rdata, this.ReadObjects(body));
                     case eServiceId.ExecuteService:
-                        this.ExecutedServices.Add(body.Length > 1 ? body[0] << 8 | body[1] : -1);
+                        lock (this.ExecutedServices)
+                        {
+                            this.ExecutedServices.Add(body.Length > 1 ? body[0] << 8 | body[1] : -1);
+                        }
+                        byte specific = body.Length > 7 && body[0] == 1 && body[1] == 2 ? this.Command(body) : (byte)0;
+                        return Frame(service, eResponseCode.ResponseCodeSuccess, session, rdata, new byte[] { (byte)eServiceStatusResult.ServiceFinished, specific, 0, 0 });
+                    case eServiceId.ServiceGetServiceStatus:
                         return Frame(service, eResponseCode.ResponseCodeSuccess, session, rdata, new byte[] { (byte)eServiceStatusResult.ServiceFinished, 0, 0, 0 });
                     default:
                         return Frame(service, eResponseCode.ServiceNotAvailable, session, rdata, null);
                 }
             }
+        }
+
+        /// <summary>
+        /// The command-mode order (048 WriteCmdAndTarget: code 1, sub-code 2, length, speed, 0, flags), flags as 071's background service,
+        /// its only sender, fills them: 0x01 run, 0x02 fault reset, 0x04 reverse. The motor follows at once: HMIS 3240 RUN (4) or
+        /// RDY (2), SPD 12004 the speed while running, status object 257 run bit 2 and reverse bit 4; a drive in fault (HMIS FLT 23)
+        /// follows only once reset. Answers "20 ms safe delay" (7).
+        /// </summary>
+        private byte Command(byte[] body)
+        {
+            if (this.registers[3240] == 23 && (body[7] & 0x02) == 0)
+            {
+                return 7;
+            }
+            bool run = (body[7] & 0x01) != 0;
+            this.registers[3240] = run ? 4 : 2;
+            this.registers[12004] = run ? body[4] << 8 | body[5] : 0;
+            byte[] status = this.objects[257];
+            status[3] = (byte)((status[3] & ~0x14) | (run ? 0x04 : 0) | ((body[7] & 0x04) != 0 ? 0x10 : 0));
+            return 7;
         }
 
         private byte[] ReadParams(byte[] body)
@@ -298,6 +344,9 @@ namespace DriveSimulator
                     continue;
                 }
                 this.registers[address] = value;
+                // The reset word (MODE 1500 = 21072) restarts the drive once it has answered.
+                this.restarting |= address == 1500 && value == 21072;
+                this.fastScope.Written(address, value);
                 answer.Add((byte)eReadWriteParam.Success);
             }
             return answer.ToArray();

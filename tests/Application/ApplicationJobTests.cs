@@ -180,7 +180,7 @@ namespace Tests.ApplicationScreens
         [Fact]
         public void EveryApplicationScreenOpensWithItsPresenter()
         {
-            foreach (string id in new[] { "MotorThermalCurrent", "Optimisation", "MotorCharacteristics", "MacroConfiguration", "BrakingSequence", "MotorControl", "TorqueSpeedCurve", "MntReport" })
+            foreach (string id in new[] { "MotorThermalCurrent", "Optimisation", "MotorCharacteristics", "MacroConfiguration", "BrakingSequence", "TorqueSpeedCurve", "AdvanceSleepChecking" })
             {
                 Control panel = Open(id);
                 Assert.NotNull(start.GuiManager.GetPanelData(id).Presenter);
@@ -199,6 +199,91 @@ namespace Tests.ApplicationScreens
             Assert.Equal(true, ((PerformActionRspExt)start.GuiManager.TreatRequests("DiagnosticParameters", new UiRequestMessage[] { write })[0]).Result);
             Assert.Equal(15 + (3 << 5) + (24 << 9), drive.GetRegister(13721));
             Assert.Equal(20299, drive.GetRegister(1500));
+        }
+
+        [Fact]
+        public void MaintenanceReport_ShowsTheModelDataStoresItToTheDriveAndExportsTheRetrievedReport()
+        {
+            Assert.True(start.GoOnline());
+            start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Reference").ChangeFromString(this, "ATV-R1");
+            DalvoNo.Services.DriveReportsControls.MntReportMain main = (DalvoNo.Services.DriveReportsControls.MntReportMain)Open("MntReport");
+            Assert.Equal("ATV-R1", Convert.ToString(((SketchviewUserControl)main.Controls.Find("ucInverterType", true).Single()).Value));
+            string pdf = Path.Combine(Path.GetTempPath(), "app3-report.pdf");
+            File.Delete(pdf);
+
+            // No report on the drive yet: the upload fails, nothing is written.
+            Assert.False(Act("MntReport", "RETRIEVE_FROM_DRIVE", new object[] { pdf }));
+            Assert.False(File.Exists(pdf));
+
+            Assert.True(Act("MntReport", "STORE_TO_DRIVE", main.GetReportContent()));
+            string csv = System.Text.Encoding.ASCII.GetString(drive.Files.GetFile("User:/Drive/Diag/MaintenanceReport.csv"));
+            Assert.Contains("Customer Information\r\n", csv);
+            Assert.Contains(",ATV-R1\r\n", csv);
+
+            Assert.True(Act("MntReport", "RETRIEVE_FROM_DRIVE", new object[] { pdf }));
+            Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+        }
+
+        private bool Act(string panelId, string actionId, object arguments)
+        {
+            PerformActionRqst request = new PerformActionRqst(panelId) { ActionId = actionId, Arguments = arguments };
+            return ((PerformActionRspExt)start.GuiManager.TreatRequests(panelId, new UiRequestMessage[] { request })[0]).Success;
+        }
+
+        [Fact]
+        public void MotorControl_ShowsItsTwoPagesWithTheModelValues()
+        {
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#NCR|ATB#Value").ChangeFromString(this, "12");
+            Control panel = Open("MotorControl");
+            Assert.IsType<DalvoNo.MotorControl.MotorControlHMIPresenter>(start.GuiManager.GetPanelData("MotorControl").HmiPresenter);
+            SketchviewUserControl ncr = (SketchviewUserControl)panel.Controls.Find("ncrSketchViewUserControl", true).Single();
+            DiagnosticJobTests.Pump(() => Convert.ToString(ncr.Value) == "12");
+            Assert.Equal("12", Convert.ToString(ncr.Value));
+
+            ((RadioButton)panel.Controls.Find("rdo2", true).Single()).Checked = true;
+            Assert.IsType<DalvoNo.MotorControl.MCPanelPage2>(panel.Controls.Find("pnlMotorParams", true).Single().Controls[0]);
+        }
+
+        [Fact]
+        public void MasterSlaveArchitecture_ShowsItsSettingsAndMonitorsTheDrive()
+        {
+            drive.SetRegister(3022, 42);
+            Assert.True(start.GoOnline());
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#ACC|ATB#Value").ChangeFromString(this, "33");
+            Control panel = Open("MasterSlaveArchitecturePanel");
+            Assert.Equal("33", Convert.ToString(((SketchviewUserControl)panel.Controls.Find("txtApplicationStatus", true).Single()).Value));
+
+            DiagnosticJobTests.Pump(() => start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#FRY|ATB#Value").AsString() == "42");
+            Assert.True(start.Drive.IsServiceRunning("MasterSlaveArchitectureService"));
+        }
+
+        [Fact]
+        public void ErrorMessageDialog_ShowsTheTextOfTheErrorCode()
+        {
+            CommonDtmPanels.Dialogs.ErrorMessageDialog dialog = (CommonDtmPanels.Dialogs.ErrorMessageDialog)Open("ErrorMessageDialog");
+            dialog.SetUserData("Error2001", "", "at Upload");
+
+            Assert.StartsWith("The configuration could not be uploaded", dialog.ErrorMessage);
+            Assert.EndsWith("at Upload", dialog.ErrorMessage);
+        }
+
+        [Fact]
+        public void FastIoScanningGrids_ShowTheirColumnsAndReloadTheScannedRows()
+        {
+            foreach (string id in new[] { "ScannerFastInPutGridPanel", "ScannerFastOutPutGridPanel" })
+            {
+                DataGridView grid = AllControls(Open(id)).OfType<DataGridView>().Single();
+                Assert.Equal("Logical address", grid.Columns[3].HeaderText);
+
+                ((EvlaFen.ParameterList.IOScanFlatGridBusinessPresenterBase)start.GuiManager.GetPanelData(id).Presenter).UpdateGridOnProfileChange(new Dictionary<string, CommonDtmShared.Ethernet.RowData>
+                {
+                    { "2", new CommonDtmShared.Ethernet.RowData { Code = "ETA", LongLabel = "Status word", Address = "3201", Length = "1" } }, { "1", null }, { "3", null }
+                });
+                DiagnosticJobTests.Pump(() => grid.Rows.Count == 3);
+                Assert.Equal(new object[] { "1", "-", "Not used" }, new[] { 0, 1, 2 }.Select(i => grid.Rows[0].Cells[i].Value));
+                Assert.Equal("ETA", grid.Rows[1].Cells[1].Value);
+                Assert.Equal("", grid.Rows[2].Cells[1].Value);
+            }
         }
     }
 }

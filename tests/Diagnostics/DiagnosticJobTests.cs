@@ -134,6 +134,14 @@ namespace Tests.Diagnostics
             Assert.Equal("Short circuit or motor parameters wrong", presenter.SendPerformActionRequest("ProbableCause", "OCF"));
             // A code the drive's fault list does not describe.
             Assert.Equal("No probable cause available", presenter.SendPerformActionRequest("ProbableCause", "OLF"));
+            start.Drive.ParametersManager.GetAttribute(CurrentFaultPath).ChangeFromString(this, "OLF");
+            Pump(() => panel.NotificationControls.OfType<CurrentFaultControl>().Single().Id == "OLF");
+            Assert.Equal("No LongLabel", panel.NotificationControls.OfType<CurrentFaultControl>().Single().LongLabel);
+
+            // The fault gone: the "no fault" notice again.
+            start.Drive.ParametersManager.GetAttribute(CurrentFaultPath).ChangeFromString(this, "NOF");
+            Pump(() => !panel.NotificationControls.OfType<CurrentFaultControl>().Any());
+            Assert.Equal("No (fault)", panel.NotificationControls.OfType<LabelUserControl>().Single().LabelText);
         }
 
         [Fact]
@@ -188,6 +196,33 @@ namespace Tests.Diagnostics
 
             Assert.EndsWith("01/01/13   14:30", ((SummaryLabelValueControl)panel.Controls.Find("ucLastFault", true).Single()).LabelValue);
             Assert.Equal("RDY", ((SummaryLabelValueControl)panel.Controls.Find("ucDriveState", true).Single()).LabelValue);
+        }
+
+        [Fact]
+        public void NetworkDiagnostics_DecodeTheDrivesDiagnosticFileAndResetTheCounters()
+        {
+            const string DiagFile = "Proc:/Mod/Diag/1/ADV/IPCL/DiagBasic0.bin";
+            byte[] diag = new byte[56];
+            new byte[] { 0x00, 0x80, 0xF4, 0x01, 0x02, 0x03 }.CopyTo(diag, 22);
+            diag[51] = 200;     // Modbus messages sent
+            diag[55] = 150;     // and received
+            drive.Files.SetFile(DiagFile, diag);
+            Assert.True(start.GoOnline());
+            TreeViewScreenPanel screen = (TreeViewScreenPanel)Open("DiagnosticTabPage");
+
+            screen.SelectNodeByPath("Network.Ethernet");
+            EthernetIp page = (EthernetIp)screen.CurrentSelectedPanel;
+            Pump(() => page.GetControlValue("macaddress") == "00-80-F4-01-02-03");
+            Assert.Equal("00-80-F4-01-02-03", page.GetControlValue("macaddress"));
+
+            screen.SelectNodeByPath("Network.ModbusTCP");
+            page = (EthernetIp)screen.CurrentSelectedPanel;
+            Pump(() => page.GetControlValue("MbFailureRate") == "25%");
+            Assert.Equal("200", page.GetControlValue("MbMsgSent"));
+            Assert.Equal("25%", page.GetControlValue("MbFailureRate"));
+
+            ((Button)page.Controls.Find("btnResetCounters", true).Single()).PerformClick();
+            Assert.Null(drive.Files.GetFile(DiagFile));
         }
 
         /// <summary>A fault record of the drive: fault code, date 01/01/13, time 14:30.</summary>

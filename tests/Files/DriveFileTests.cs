@@ -3,6 +3,7 @@ using System.Linq;
 using DD.FM;
 using DD.FM.Architecture;
 using FortisDtmKernelPresenters;
+using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Groups;
 using ParametersManager.Valorizations.Model;
 using Tests.Start;
@@ -191,6 +192,27 @@ namespace Tests.Files
             // Version 2 of the board file is 3046 bytes and refuses a version 1 image.
             Assert.Equal(3046, model.GetFileContent("ComOption", "V2", "").Length);
             Assert.False(model.SetFileContent("ComOption", "V2", file, "ComOption", ""));
+        }
+
+        [Fact]
+        public void OptionBoardFileV2_DecodesItsSectionsBackIntoTheModel()
+        {
+            string[][] values = { new[] { "GenericInformationOption", "Master1IPAddress4", "12" }, new[] { "GenericInformationOption", "TimeOut", "250" },
+                new[] { "DNSOption", "PreferredDNSServerIP2", "168" }, new[] { "SNTPOption", "SntpPrimaryServer", "pool" }, new[] { "RAM", "PAN3", "17" } };
+            Func<string[], IAttribute> at = v => model.GetConfiguration(v[0]).GetParameter(v[1]).GetAttribute("Value");
+            model.GetConfiguration("Files").GetParameter("ComOption").GetAttribute("Data").ChangeFrom(null, Convert.ToBase64String(new byte[3046]), true);
+            foreach (string[] v in values)
+            {
+                at(v).ChangeFromString(null, v[2], true);
+            }
+            byte[] file = model.GetFileContent("ComOption", "V2", "");
+            foreach (string[] v in values)
+            {
+                at(v).ChangeFromString(null, v[1] == "SntpPrimaryServer" ? "" : "0", true);
+            }
+
+            Assert.True(model.SetFileContent("ComOption", "V2", file, "ComOption", ""));
+            Assert.Equal(values.Select(v => v[2]), values.Select(v => at(v).AsString()));
         }
     }
 }

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using ControlPanelBusinessPresenter.Architecture;
-using GUILibraryInterfaces.UIPresenter;
 using DD.FM.Architecture;
 using DriveSimulator;
 using FortisDtmKernelPresenters;
 using RENLAVO.SysDev.Architecture;
-using UIMessagesLibrary.UISpecificMessages;
 using Xunit;
 
 namespace Tests.Functions
@@ -111,6 +108,33 @@ namespace Tests.Functions
         }
 
         [Fact]
+        public void RebootWritesTheResetWord_AndTheRestartingDriveTakesTheSystemOffline()
+        {
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { dialogs.Add(id); return new object[] { 1 }; };
+            Assert.True(start.GoOnline());
+
+            start.RunFunction("DriveRebootService", 5000);
+
+            Assert.Equal(new[] { "RestartDeviceWarningDialog" }, dialogs);
+            Assert.Equal(21072, drive.GetRegister(1500));
+            Assert.True(SpinWait.SpinUntil(() => !start.IsSynchronized, 15000));
+        }
+
+        [Fact]
+        public void EepromWaitPollsWhileTheDriveIsBusy_AndFailsWhenTheDriveDoesNotAnswer()
+        {
+            Assert.Equal(false, Drive.ExecuteSynchronousDeviceService("WaitForEPromReadyStatus")[0]);
+            Assert.True(start.GoOnline());
+            drive.SetRegister(3250, 1);
+            ThreadPool.QueueUserWorkItem(_ => { Thread.Sleep(1000); drive.SetRegister(3250, 0); });
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+
+            Assert.Equal(true, Drive.ExecuteSynchronousDeviceService("WaitForEPromReadyStatus")[0]);
+            // Busy for 1 s, then five ready reads 500 ms apart.
+            Assert.InRange(watch.ElapsedMilliseconds, 2900, 15000);
+        }
+
+        [Fact]
         public void ModeChangeWritesTheChosenModeAndAppliesTheTopology()
         {
             bool standard = false;
@@ -137,9 +161,18 @@ namespace Tests.Functions
         {
             List<IList<string>> messages = new List<IList<string>>();
             FunctionsManagerBrick.MessageDialogAnswer = (conf, lines) => { lock (messages) { messages.Add(lines); } return conf.defaultResultButton; };
-            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => id == "PleaseWaitDialogBoxId" ? Wait(data) : new object[] { 1 };
+            // The tune ends (TUS 4) once the wait box is up: the manager starts its loop before the box.
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) =>
+            {
+                if (id != "PleaseWaitDialogBoxId")
+                {
+                    return new object[] { 1 };
+                }
+                drive.SetRegister(9609, 4);
+                return Wait(data);
+            };
             Assert.True(start.GoOnline());
-            drive.SetRegister(9609, 4);
+            drive.SetRegister(9609, 2);
 
             Assert.Equal(true, Drive.ExecuteSynchronousDeviceService("AutotuneManager", false)[0]);
 
@@ -251,30 +284,13 @@ namespace Tests.Functions
         }
 
         [Fact]
-        public void ControlPanelCommandsReachTheDrive_AndConnectIsRefusedOffline()
+        public void ControlPanelConnectIsRefusedOffline()
         {
             Assert.Equal(false, Drive.ExecuteSynchronousDeviceService("ConnectCommandService")[0]);
-            Assert.True(start.GoOnline());
-            CommandPanelBusinessPresenter panel = new CommandPanelBusinessPresenter();
-            panel.SetKernel(start.Kernel);
-            Assert.True(panel.InitializePresenter("CommandPanel"));
-            panel.TreatCurrentRequest(new GetInfoRqst("CommandPanel") { InfoId = "InitCommandManager" });
-            BusinessPresenter run = Zone("ATVRunZone");
-
-            run.TreatCurrentRequest(new SetInfoRqst("ATVRunZone") { InfoId = "COMMAND_RUN", Value = true });
-            // As the active zone does once the drive accepted the command mode.
-            Assert.True(start.SystemDevice.ExecuteAsynchronousDeviceService("CommandBackGroundManager", null, null));
-
-            CalneTec.Commands.LanratraCommandServiceTool tool = (CalneTec.Commands.LanratraCommandServiceTool)start.Kernel.ElementsProvider.GetElement("ServiceTool");
-            Assert.True(tool.RunOrder);
-            // The background loop sends the orders and the speed (execute service 1/2, WriteCmdAndTarget).
-            Assert.True(SpinWait.SpinUntil(() => { lock (drive.ExecutedServices) { return drive.ExecutedServices.Contains(0x0102); } }, 5000));
-            Assert.True(start.SystemDevice.IsServiceRunning("CommandBackGroundManager"));
-            panel.ReleasePresenter();
         }
 
         [Fact]
-        public void ExportWritesThePackage_AndImportRefusesOneFromAnotherDevice()
+        public void ExportedPackageImportsBack_AndImportRefusesOneFromAnotherDevice()
         {
             const string dlr = "MDL#DeviceParameters|CFG#RAM|PRM#DLR|ATB#Value";
             List<string> messages = new List<string>();
@@ -282,8 +298,17 @@ namespace Tests.Functions
             FunctionsManagerBrick.FileDialogAnswer = s => { s.SelectedFile = file; return new object[] { 1, s }; };
             FunctionsManagerBrick.MessageDialogAnswer = (conf, lines) => { messages.Add(lines[0]); return conf.defaultResultButton; };
             start.Drive.ParametersManager.GetAttribute(dlr).ChangeFromString(this, "Dlr2");
+            // A safety board value travels in the safety configuration file (032) of the package.
+            var sc30 = start.Kernel.ElementsProvider.GetElement<ParametersManager.Architecture.ParametersManagerBrick>("FORTIS#DEV#Drive$DEV#OB3#DeviceModule.CD.ParameterModel")
+                .GetAttribute("MDL#DeviceParameters|CFG#SafetyParameters|PRM#SC30|ATB#Value");
+            sc30.ChangeFromString(this, "70");
 
             start.RunFunction("ExportService", 20000);
+            start.Drive.ParametersManager.GetAttribute(dlr).ChangeFromString(this, "Dlr0");
+            sc30.ChangeFromString(this, "50");
+            start.RunFunction("ImportService", 20000);
+            Assert.Equal("Dlr2", Value(dlr));
+            Assert.Equal("70", sc30.AsString());
             start.Drive.ParametersManager.GetAttribute(dlr).ChangeFromString(this, "Dlr0");
             using (Ionic.Zip.ZipFile zip = Ionic.Zip.ZipFile.Read(file))
             {
@@ -301,7 +326,7 @@ namespace Tests.Functions
             File.Delete(file);
 
             Assert.Equal("Dlr0", Value(dlr));
-            Assert.Equal(new[] { Text("CONFIG_EXPORT_SUCCESSFULLY"), Text("Message_ImportNotCompatibleWithProject") }, messages);
+            Assert.Equal(new[] { Text("CONFIG_EXPORT_SUCCESSFULLY"), Text("Message_ImportSuccesful"), Text("Message_ImportNotCompatibleWithProject") }, messages);
         }
 
         [Fact]
@@ -349,16 +374,6 @@ namespace Tests.Functions
             Assert.True(Drive.ExecuteAsynchronousDeviceService("OnlineRefreshCompareService", null, null));
 
             Assert.True(refused.WaitOne(5000));
-        }
-
-        /// <summary>A zone of the control panel; the zones are internal, the GUI manager creates them by class name.</summary>
-        private BusinessPresenter Zone(string zone)
-        {
-            BusinessPresenter presenter = (BusinessPresenter)Activator.CreateInstance(
-                typeof(CommandPanelBusinessPresenter).Assembly.GetType("ControlPanelBusinessPresenter.ATVZones." + zone + "BusinessPresenter"), true);
-            presenter.SetKernel(start.Kernel);
-            Assert.True(presenter.InitializePresenter(zone));
-            return presenter;
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using ArchitectureLayer.Services;
 using CommonParameterTemplates;
@@ -109,6 +110,22 @@ namespace Tests.Online
             Assert.Equal("False", Run(start.SystemDevice, "IsProcessDataModified")[0]);
         }
         [Fact]
+        public void ProcessChannels_AreBuiltFromTheScannedAddresses_AndTheRpiIsSet()
+        {
+            Assert.Contains("<ModbusTCPChannels", (string)Run(start.SystemDevice, "GetModbusTCPChannels")[0]);
+            string modbus = (string)Run(start.Drive, "GetModbusTCPChannels")[0];
+            Assert.Contains("id=\"input_0\" tag=\"CMD\"", modbus);
+            Assert.Contains("id=\"output_1\" tag=\"SPD\"", modbus);
+
+            Assert.Equal("true", Run(start.Drive, "SetEtherNetIPChannelsData", (object)new[] { "20000", "30000" })[0]);
+
+            Tools.EIP.CIPConnection connection = ((Tools.EIP.EtherNetProcessChannelInfo)Run(start.Drive, "GetEtherNetIPChannels")[0]).CurrentConnection;
+            Assert.Equal(20, connection.Originator2TargetParameters.rpi);
+            Assert.Equal(30, connection.Target2OriginatorParameters.rpi);
+            Assert.Equal(new[] { "ETA", "SPD" }, connection.Originator2TargetParameters.AssemblyMembers.Select(m => m.Code));
+        }
+
+        [Fact]
         public void DataVisualizationService_LocatesTheDrive()
         {
             Assert.Equal(false, Run(start.SystemDevice, "DataVisualizationService")[0]);
@@ -136,6 +153,19 @@ namespace Tests.Online
 
             Assert.Contains("127.0.0.1", xml);
             Assert.Equal(xml, start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#ControlParameters").AsString());
+        }
+        [Fact]
+        public void ControlParameters_SetByTheFrame_AreGivenBackWithTheProjectTopology()
+        {
+            start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Temp|CFG#Drive_Temp|PRM#Drive_Identification|ATB#Drive_Reference").ChangeFromString(this, "DRIVE-A");
+            string set = "<CetControlParameters><ParameterGroup id='EthernetParameters'><Parameter id='IPAddress' value='127.0.0.2'/><Parameter id='GatewayAddress' value='127.0.0.1'/>"
+                + "<Parameter id='Subnet' value='255.0.0.0'/><Parameter id='DHCPEnabled' value='false'/><Parameter id='DeviceName' value='PUMP1'/></ParameterGroup></CetControlParameters>";
+
+            Assert.Equal(true, Run(start.Drive, "SetCurrentControlParameters", set)[0]);
+
+            string xml = (string)Run(start.SystemDevice, "GetControlParameters")[0];
+            Assert.Contains("id=\"IPAddress\" lockedForChanges=\"true\" value=\"127.0.0.2\"", xml);
+            Assert.Contains("id=\"Drive_Reference\" lockedForChanges=\"true\" value=\"DRIVE-A\"", xml);
         }
         [Fact]
         public void DeviceConfigurationState_ComparesTheDriveCountersAndSignatureWithTheProject()
@@ -220,6 +250,34 @@ namespace Tests.Online
             Assert.Equal(true, Run(start.SystemDevice, "CheckPhysicalReference", start.SystemDevice)[0]);
             Assert.Equal(new[] { "REF_UNKNOWN DRIVE-X" }, errors);
             Assert.Equal("true", start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#DeviceStates|PRM#IsServiceSparepartManagement|ATB#value").AsString().ToLowerInvariant());
+        }
+
+        [Fact]
+        public void GoOnline_ChecksThePhysicalTopologyAndUpdatesTheProjectTopologyFromTheDrive()
+        {
+            Assert.True(start.GoOnline());
+
+            Assert.Equal("DRIVE-A", start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Reference").AsString());
+            Assert.Empty(dialogs);
+        }
+
+        [Fact]
+        public void GoOnline_WithOtherOptionBoardsThanTheProject_OffersTheDriveTopologyAndStaysOfflineWhenRefused()
+        {
+            byte[] compatibility = new byte[62];
+            System.Text.Encoding.ASCII.GetBytes("ATV9").CopyTo(compatibility, 0);
+            compatibility[31] = 20;
+            drive.SetObject(144, compatibility);
+            drive.SetObject(138, new byte[] { 0, 20 });
+            object[] shown = null;
+            FunctionsManagerBrick.ComplexDialogAnswer = (panel, data) => { dialogs.Add(panel); shown = data; return new object[] { 2, null }; };
+
+            Assert.False(start.GoOnline());
+
+            Assert.Equal(new[] { "ModifyTopologyMismatch" }, dialogs);
+            Assert.Equal("NO", start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#O1CT|ATB#Value").AsString());
+            Assert.Equal("20", ((BriraTix.Identification.TopologyInfo)shown[1]).SlotA);
+            Assert.Null(start.ProtocolsManager.GetActiveProtocol());
         }
 
         [Fact]

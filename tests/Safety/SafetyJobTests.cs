@@ -60,11 +60,23 @@ namespace Tests.Safety
         }
 
         [Fact]
-        public void SafetyDisplayOpensWithItsAssignmentControls()
+        public void SafetyDisplayShowsTheAssignmentsOfTheSafetyFileInTheDrive()
         {
+            // Item block at 16: size, count, then id, type, size, value: SC27 = SI2, SQ1 = STO.
+            byte[] items = { 2, 0, 27, 0, 2, 1, 2, 0, 70, 0, 2, 1, 1, 0 };
+            byte[] file = new byte[18 + items.Length];
+            file[16] = (byte)items.Length;
+            items.CopyTo(file, 18);
+            drive.Files.SetFile("Proc:/Mod/Conf/C/SFTY/SftyConfig.cfg", file);
+            Assert.True(start.GoOnline());
             var panel = (CommonSafetyPanel.Display.SafetyDisplayDSMPanel)start.GuiManager.OpenPanel("SafetyDisplayTab");
+            Func<string, string> shown = name => All(panel).OfType<CommonSafetyControls.SafetyAssignmentControl>().Single(c => c.Name == name).AssignmentDescription;
+            Assert.Equal("0", shown("SI2AssignmentControl"));
 
-            Assert.NotEmpty(All(panel).OfType<CommonSafetyControls.SafetyAssignmentControl>());
+            DeviceBrick board = start.Kernel.ElementsProvider.GetElement<DeviceBrick>("FORTIS#DEV#Drive$DEV#OB3#DeviceModule.DD.Device");
+            Assert.Equal(true, board.ExecuteSynchronousDeviceService("SafetyDisplayUpdateServiceLauncher")[0]);
+
+            Assert.Equal(new[] { "0", "SC27", "STO" }, new[] { "SI1AssignmentControl", "SI2AssignmentControl", "sq1AssignmentControl" }.Select(shown).ToArray());
             start.GuiManager.ClosePanel("SafetyDisplayTab");
         }
 
@@ -141,6 +153,13 @@ namespace Tests.Safety
             Assert.Equal("ab12", start.SystemDevice.ParametersManager.GetAttribute(
                 "MDL#Topology|CFG#System_Current|CFG#Drive_Current|CFG#OB3_Current|PRM#OB3_Identification|ATB#OB3_SM_DTM_DRV_PWD").AsString());
             Assert.True((bool)board.ExecuteSynchronousDeviceService("ValidateStatusService")[0]);
+
+            // A visible section parameter carrying a warning blocks the validation; a hidden one does not.
+            var sc30 = board.ParametersManager.GetModel("DeviceParameters").GetConfiguration("SafetyParameters").GetParameter("SC30");
+            sc30.SetAttributeValue("WarningMessage", "5");
+            Assert.False((bool)board.ExecuteSynchronousDeviceService("ValidateStatusService")[0]);
+            sc30.SetAttributeValue("ParameterVisible", "false");
+            Assert.True((bool)board.ExecuteSynchronousDeviceService("ValidateStatusService")[0]);
         }
 
         [Fact]
@@ -169,14 +188,25 @@ namespace Tests.Safety
         [Fact]
         public void TransferUnlocksValidatesAndConfirmsTheSafetyConfiguration()
         {
-            Assert.True(start.GoOnline());
             start.GuiManager.OpenPanel("SafetyTransferPanel");
-
-            var done = (PerformActionRspExt)start.GuiManager.TreatRequests("SafetyTransferPanel",
+            Func<PerformActionRspExt> download = () => (PerformActionRspExt)start.GuiManager.TreatRequests("SafetyTransferPanel",
                 new UiRequestMessage[] { new PerformActionRqst("SafetyTransferPanel", "Download_SafetyConfiguration") })[0];
+            Assert.Equal(false, download().Result);
+            Assert.Empty(drive.ExecutedServices);
+
+            Assert.True(start.GoOnline());
+            var done = download();
 
             Assert.Equal(true, done.Result);
+            byte[] sent = drive.Files.GetFile("Proc:/Mod/Conf/C/SFTY/SftyConfig.cfg");
+            Assert.Equal(Convert.ToBase64String(sent), start.Kernel.ElementsProvider.GetElement<ParametersManagerBrick>("FORTIS#DEV#Drive#DeviceModule.CD.ParameterModel")
+                .GetModel("DeviceParameters").GetConfiguration("Files").GetParameter("CfgSafetyConfigurationVar").GetAttribute("Data").AsString());
             Assert.Equal(new[] { 0x2401, 0x2402, 0x2403, 0x2404 }, drive.ExecutedServices.Where(s => s >> 8 == 0x24).ToArray());
+
+            // A board that does not report the configuration as configured (3) within 10 s fails the transfer; it is still validated and confirmed.
+            drive.SetObject(9221, new byte[] { 2, 1, 0, 0, 0, 0, 0, 0, 0, 0 });
+            Assert.Equal(false, download().Result);
+            Assert.Equal(new[] { 0x2403, 0x2404 }, drive.ExecutedServices.Skip(drive.ExecutedServices.Count - 2));
             start.GuiManager.ClosePanel("SafetyTransferPanel");
         }
 

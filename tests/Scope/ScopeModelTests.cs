@@ -19,9 +19,9 @@ using Xunit;
 namespace Tests.Scope
 {
     /// <summary>
-    /// The scope through the start: the scope tab from the scope menu, channels and sampling, an acquisition from the drive
-    /// stand-in drawn on the tab, FFT and capture data, trace comments, configuration files (and one of another device),
-    /// trace export/import and image, and an empty acquisition (no channel: start, READY, stop).
+    /// The scope through the start: the scope tab from the scope menu, channels and sampling, a slow and a fast acquisition from
+    /// the drive stand-in drawn on the tab, the fast trigger and captured data, FFT, trace comments, configuration files (and one of another device),
+    /// trace export/import and image, and an empty acquisition (no channel: refused).
     /// </summary>
     [Collection("Start")]
     public class ScopeModelTests : IDisposable
@@ -63,7 +63,7 @@ namespace Tests.Scope
 
         private IParametersManagerPort ScopeData
         {
-            get { return start.Kernel.ElementsProvider.GetElement<ParametersManagerBrick>(FortisDtmStart.DomainId + FortisDtmStart.EnvironmentModelElementSuffix).parameterManagerPort; }
+            get { return start.Kernel.ElementsProvider.GetElement<ParametersManagerBrick>(FortisDtmStart.DomainId + ScopeGUIBrick.ScopeDataSuffix).parameterManagerPort; }
         }
 
         private ScopeBusinessPresenter Presenter()
@@ -103,8 +103,10 @@ namespace Tests.Scope
             }
         }
 
-        [Fact]
-        public void Acquisition_ReadsTheChannelFromTheDrive_AndTheScopeTabDrawsIt()
+        [Theory]
+        [InlineData(ScopeType.Slow)]
+        [InlineData(ScopeType.Fast)]
+        public void Acquisition_ReadsTheChannelFromTheDrive_AndTheScopeTabDrawsIt(ScopeType type)
         {
             Assert.True(start.GoOnline());
             drive.SetRegister(12004, 1234);
@@ -115,20 +117,25 @@ namespace Tests.Scope
                 form.Show();
                 ScopeBusinessPresenter presenter = (ScopeBusinessPresenter)start.GuiManager.GetPanelData("ScopeTabPage").Presenter;
                 string path = SpdPath;
+                presenter.TreatCurrentRequest(new SetInfoRqst(PanelId) { InfoId = "ScopeTypeChanged", Value = type });
                 Assert.Equal(true, Perform(presenter, "AddChannelParameter", new ChannelParamControlInfo { Path = path, DeviceName = "DEV#Drive", Enabled = true }));
 
                 Perform(presenter, "PrepareStartDataAcquisition", null);
-                Perform(presenter, "StartDataAcquisition", null);
-                Perform(presenter, "ForceTrigger", null);
                 DateTime end = DateTime.UtcNow.AddSeconds(15);
-                while (Configuration.Acquisition.Run && DateTime.UtcNow < end)
+                ScopeGUI.Architecture.ScopeModel.TraceData trace = null;
+                bool forced = false;
+                while ((Configuration.Acquisition.Run || (trace = Scope.Controller.ChannelController.GetTraceData(path, "DEV#Drive")).Data.Count == 0) && DateTime.UtcNow < end)
                 {
                     Application.DoEvents();
                     Thread.Sleep(20);
+                    if (Configuration.Acquisition.Run && !forced)
+                    {
+                        forced = true;
+                        Perform(presenter, "ForceTrigger", null);
+                    }
                 }
 
                 Assert.False(Configuration.Acquisition.Run);
-                ScopeGUI.Architecture.ScopeModel.TraceData trace = Scope.Controller.ChannelController.GetTraceData(path, "DEV#Drive");
                 Assert.Equal(1234, trace.Data[0]);
                 for (int i = 0; i < 20; i++)
                 {
@@ -141,8 +148,45 @@ namespace Tests.Scope
                 Oscilloscope.Graph.Data.ChannelGraphInfo channel;
                 Assert.True(chart.GetChannelAndTraceByTraceId(out drawn, out channel, trace.Id));
                 Assert.Contains(1234.0, drawn.TraceData.Values);
+                drawn.IsSelected = true;
+                FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => new object[] { new object[] { "OK", "peak" } };
+                start.RunFunction("ScopeAddTraceCommentService", 0);
+                for (int i = 0; i < 50 && trace.Comments != "peak"; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+
+                Assert.Equal("peak", trace.Comments);
+                Perform(presenter, "StopDataAcquisition", null);
+                Assert.Equal(3, drive.GetRegister(16001));
                 start.GuiManager.ClosePanel("ScopeTabPage");
             }
+        }
+
+        [Fact]
+        public void FastTriggerAndCaptureData_AreWrittenToTheDrive_AndTheCapturedValueComesBack()
+        {
+            Assert.True(start.GoOnline());
+            drive.SetRegister(12004, 77);
+            ScopeBusinessPresenter presenter = Presenter();
+            presenter.TreatCurrentRequest(new SetInfoRqst(PanelId) { InfoId = "ScopeTypeChanged", Value = ScopeType.Fast });
+            Perform(presenter, "AddChannelParameter", new ChannelParamControlInfo { Path = SpdPath, DeviceName = "DEV#Drive", Enabled = true });
+            Configuration.ActiveScope.Capture.AddParameter(new ParamControlInfo { Path = SpdPath, DeviceName = "DEV#Drive" });
+            Configuration.ActiveScope.Capture.CaptureEnable = true;
+            TriggerParamControlInfo trigger = new TriggerParamControlInfo { Path = SpdPath, DeviceName = "DEV#Drive", Enabled = true, HighLevel = "-5" };
+            trigger.Type = Configuration.FmkTriggerConditionTypeList.Single(t => t.Id == "FallingEdge");
+            Assert.True(Scope.Controller.TriggerController.AddParameter(trigger));
+            Assert.Equal(true, Perform(presenter, "UpdateTrigger", trigger));
+
+            Perform(presenter, "StartDataAcquisition", null);
+            for (int i = 0; i < 250 && (Configuration.Acquisition.Run || string.IsNullOrEmpty(Configuration.ActiveScope.Capture.ModelParametersValues)); i++)
+            {
+                Thread.Sleep(20);
+            }
+
+            Assert.Equal(new[] { 1, 12004, 2, 0xFFFB, 0xFFFF, 12004 }, new ushort[] { 16003, 16005, 16006, 16011, 16013, 16024 }.Select(drive.GetRegister));
+            Assert.StartsWith("77", Configuration.ActiveScope.Capture.ModelParametersValues);
         }
 
         [Fact]
@@ -237,9 +281,7 @@ namespace Tests.Scope
             Assert.Equal(3, trace.Data[2]);
 
             trace.Name = "SPD";
-            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => new object[] { new object[] { "OK", "peak" } };
-            Assert.Equal(true, Perform(presenter, "AddCommentTrace", trace.Id));
-            Assert.Equal("peak", trace.Comments);
+            trace.Comments = "peak";
             string file = Path.Combine(folder, "traces.xml");
             FunctionsManagerBrick.FileDialogAnswer = settings => { settings.SelectedFile = file; return new object[] { 1, settings }; };
             Assert.NotNull(start.RunFunction("ScopeExportService", 5000));
@@ -251,29 +293,16 @@ namespace Tests.Scope
         }
 
         [Fact]
-        public void EmptyAcquisition_StartsAndComesBackStopped()
+        public void EmptyAcquisition_IsRefused_AndTheScopeStaysStopped()
         {
             ScopeBusinessPresenter presenter = Presenter();
             var acquisition = Configuration.Acquisition;
-            presenter.TreatCurrentRequest(new PerformActionRqst(PanelId) { ActionId = "PrepareStartDataAcquisition" });
-            presenter.TreatCurrentRequest(new PerformActionRqst(PanelId) { ActionId = "StartDataAcquisition" });
-            Assert.True(acquisition.Run);
-            Assert.Equal(ScopeStates.WAITING, acquisition.ScopeStateCurrent);
-
-            acquisition.ScopeStateNew = ScopeStates.READY;
-            DateTime end = DateTime.UtcNow.AddSeconds(5);
-            while (acquisition.Run && DateTime.UtcNow < end)
-            {
-                Thread.Sleep(20);
-            }
-
+            Perform(presenter, "PrepareStartDataAcquisition", null);
+            Perform(presenter, "StartDataAcquisition", null);
             Assert.False(acquisition.Run);
             Assert.Equal(ScopeStates.STOPPED, acquisition.ScopeStateCurrent);
             Assert.True(acquisition.StartEnable);
-
-            presenter.TreatCurrentRequest(new PerformActionRqst(PanelId) { ActionId = "StartDataAcquisition" });
-            presenter.TreatCurrentRequest(new PerformActionRqst(PanelId) { ActionId = "StopDataAcquisition" });
-            Assert.False(acquisition.Run);
+            Assert.StartsWith("SCOPE_CHANNELS_NOT_CONFIGURED", acquisition.Status);
         }
     }
 }

@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using DriveSimulator;
 using FortisDtmKernelPresenters;
-using FortisDtmKernelPresenters.Helpers;
+using CommonServicesPresenter.DriveIdentificationChange;
 using CommonFmkHmiLib.Controls.ExtPSGridGrouping;
 using CommonFmkHmiLib.HierarchicalGridPanel;
 using CommonFmkHmiLib.TreeViewScreenPanel;
@@ -66,13 +66,13 @@ namespace Tests.Topology
             FortisTopologyHMIPresenter presenter = (FortisTopologyHMIPresenter)start.GuiManager.GetPanelData("EditTopologyDialog").HmiPresenter;
             Assert.Equal(false, presenter.SendGetInfoRequest("CreationModeActivated"));
 
-            SelectedReferenceData selection = new SelectedReferenceData { Family = "Standard", Reference = "ATV630U22N4", Version = "V3.1", Voltage = "380-480V" };
+            SelectedReferenceData selection = new SelectedReferenceData { Family = "Standard", Reference = "DRIVE-B22", Version = "V3.1", Voltage = "380-480V" };
             Assert.Equal(true, presenter.SendSetInfoRequest("updateValueToModel", selection));
-            Assert.Equal("ATV630U22N4", Topology("Temp", "Reference"));
+            Assert.Equal("DRIVE-B22", Topology("Temp", "Reference"));
             Assert.Equal("", Topology("Current", "Reference"));
 
             presenter.SetInfo("DialogResult", new object[] { DialogBoxResult.OK });
-            Assert.Equal("ATV630U22N4", Topology("Current", "Reference"));
+            Assert.Equal("DRIVE-B22", Topology("Current", "Reference"));
             Assert.Equal("0", Topology("Current", "OCCT"));
             Assert.NotNull(start.Drive);
         }
@@ -104,11 +104,13 @@ namespace Tests.Topology
             Assert.Equal(1, dialog.Result[0]);
         }
 
-        [Fact]
-        public void MyDevice_ExportsTheTopologyToATextFile()
+        [Theory]
+        [InlineData(".txt")]
+        [InlineData(".xls")]
+        public void MyDevice_ExportsTheTopologyToATextOrSpreadsheetFile(string extension)
         {
-            string file = Path.Combine(Path.GetTempPath(), "topology-" + Guid.NewGuid().ToString("N") + ".txt");
-            start.SystemDevice.ParametersManager.GetAttribute(string.Format(Identification, "Current") + "Reference").ChangeFrom(this, "ATV630U22N4", true);
+            string file = Path.Combine(Path.GetTempPath(), "topology-" + Guid.NewGuid().ToString("N") + extension);
+            start.SystemDevice.ParametersManager.GetAttribute(string.Format(Identification, "Current") + "Reference").ChangeFrom(this, "DRIVE-B22", true);
             Open("DeviceView.MyDevicePanel");
             DD.FM.Architecture.FunctionsManagerBrick.FileDialogAnswer = settings => { settings.SelectedFile = file; return new object[] { 1, settings }; };
             try
@@ -116,7 +118,7 @@ namespace Tests.Topology
                 UIMessagesLibrary.UISpecificMessages.PerformActionRspExt response = (UIMessagesLibrary.UISpecificMessages.PerformActionRspExt)start.GuiManager.TreatRequests("DeviceView.MyDevicePanel",
                     new KernelInterfaces.Techno.UiRequestMessage[] { new UIMessagesLibrary.UISpecificMessages.PerformActionRqst("DeviceView.MyDevicePanel", "ExportTopology") })[0];
                 Assert.True(response.Success);
-                Assert.NotEmpty(File.ReadAllText(file));
+                Assert.Contains("CHARACTERISTICS", System.Text.Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(file)));
             }
             finally
             {
@@ -129,7 +131,7 @@ namespace Tests.Topology
         public void ServicesTab_ShowsTheSelectedServiceScreenAndFollowsTheSynchronizedState()
         {
             TreeViewScreenPanel screen = (TreeViewScreenPanel)Open("ServicesTabPage");
-            Assert.Equal(new[] { "Drive identification" }, screen.TreeViews[0].AllNodes().Select(n => n.Text).ToArray());
+            Assert.Equal(new[] { "Drive identification", "Drive identification change" }, screen.TreeViews[0].AllNodes().Select(n => n.Text).ToArray());
             Control identification = Assert.IsType<MiviRia.InformationTopologyPanel.FortisInformationTopologyPanel>(screen.CurrentSelectedPanel);
             Assert.Equal(false, ((GUILibraryInterfaces.FunctionalPanel.FunctionalPanel)identification).GetPropertyValue("SYNCHRONIZED_STATE"));
 
@@ -138,6 +140,21 @@ namespace Tests.Topology
             Tests.Diagnostics.DiagnosticJobTests.Pump(() => Equals(((GUILibraryInterfaces.FunctionalPanel.FunctionalPanel)identification).GetPropertyValue("SYNCHRONIZED_STATE"), true));
             Assert.Equal(true, ((GUILibraryInterfaces.FunctionalPanel.FunctionalPanel)identification).GetPropertyValue("SYNCHRONIZED_STATE"));
             start.SynchronizedAttribute.ChangeFromString(this, "NO", true);
+        }
+
+        [Fact]
+        public void IdentificationChange_WritesTheChosenReferenceToTheEditedTopology()
+        {
+            TreeViewScreenPanel screen = (TreeViewScreenPanel)Open("ServicesTabPage");
+            Assert.True(screen.SelectNodeByPath("IdentificationChangeNodeTest"));
+            Tests.Diagnostics.DiagnosticJobTests.Pump(() => screen.CurrentSelectedPanel is CommonServicesPanel.DriveIdentificationChange.CommonTopologyPanel);
+            var presenter = (CommonServicesPanel.DriveIdentificationChange.CommonTopologyHMIPresenter)Assert.IsType<CommonServicesPanel.DriveIdentificationChange.CommonTopologyPanel>(screen.CurrentSelectedPanel).GetHMIPresenter(null);
+            Assert.Equal(false, presenter.SendGetInfoRequest("ONLINE_STATUS"));
+
+            SelectedReferenceData selection = new SelectedReferenceData { Family = "Standard", Reference = "DRIVE-B22", Version = "V3.1", Voltage = "380-480V" };
+            Assert.Equal(true, presenter.SendSetInfoRequest("updateValueToDrive", selection));
+            Assert.Equal("DRIVE-B22", Topology("Temp", "Reference"));
+            Assert.Equal("DRIVE-B22", ((SelectedReferenceData)presenter.SendGetInfoRequest("GET_PREVIOUS_SELECTION")).Reference);
         }
 
         [Fact]
@@ -170,7 +187,8 @@ namespace Tests.Topology
             Assert.Equal(true, Edit("IsValueInRangeOfEditionAttribute", "60"));
             Assert.Equal(true, Edit("WriteEditModeValueOfEditionAttribute", "60"));
             Assert.Equal("60", hsp.AsString());
-            // Range checks are on while the engine's consistency is on (043 EnableConsistency); the stand-in engine leaves them off at the start.
+            // 043 turns range checks off at load (CopyConfiguration → DisableConsistency); only EnableConsistency turns them on again, once the
+            // engine has re-enabled consistency, which needs the engine its MD5 check refuses. Nothing else turns them on, so the test does.
             hsp.Range.CheckRangeEnabled = true;
             Assert.Equal(false, Edit("IsValueInRangeOfEditionAttribute", "600"));
             Assert.Equal(false, Edit("WriteEditModeValueOfEditionAttribute", "600"));
@@ -188,10 +206,11 @@ namespace Tests.Topology
         [Fact]
         public void InformationTab_ShowsTheTopologyOfTheDrive()
         {
-            start.SystemDevice.ParametersManager.GetAttribute(string.Format(Identification, "Current") + "Reference").ChangeFrom(this, "ATV630U22N4", true);
+            start.SystemDevice.ParametersManager.GetAttribute(string.Format(Identification, "Current") + "Reference").ChangeFrom(this, "DRIVE-B22", true);
             Control panel = Open("TopologyTabPage");
-            Tests.Diagnostics.DiagnosticJobTests.Pump(() => All(panel).Any(c => c.Text == "ATV630U22N4"));
-            Assert.Contains(All(panel), c => c.Text == "ATV630U22N4");
+            Tests.Diagnostics.DiagnosticJobTests.Pump(() => All(panel).Any(c => c.Text == "DRIVE-B22"));
+            Assert.Contains(All(panel), c => c.Text == "DRIVE-B22");
+            Assert.NotNull(((PictureBox)panel.Controls.Find("pbQRCode", true).Single()).Image);
         }
 
         private static System.Collections.Generic.IEnumerable<Control> All(Control control)

@@ -138,6 +138,7 @@ namespace ScopeGUI.Architecture
             object[] started = this.Execute(StartServiceId);
             if (started != null && started.Length > 0 && started[0] is bool && !(bool)started[0])
             {
+                acquisition.Status = started.Length > 1 ? started[1] as string : null;
                 this.Finish();
                 return;
             }
@@ -157,9 +158,19 @@ namespace ScopeGUI.Architecture
                 timer.Dispose();
             }
 
-            lock (this.cycleLock)
+            // A running poll cycle may be handing states to the screen on this thread: keep its messages flowing.
+            while (!Monitor.TryEnter(this.cycleLock, 20))
+            {
+                System.Windows.Forms.Application.DoEvents();
+            }
+
+            try
             {
                 this.Execute(StopServiceId);
+            }
+            finally
+            {
+                Monitor.Exit(this.cycleLock);
             }
 
             this.Finish();
@@ -203,6 +214,8 @@ namespace ScopeGUI.Architecture
                 }
 
                 ScopeAcquisition acquisition = this.Acquisition;
+                // READY gets one more cycle: the fast scope fetches the drive's record then, and asks for STOPPED.
+                bool ready = acquisition != null && acquisition.ScopeStateCurrent == ScopeStates.READY;
                 this.Run(GetDataServiceId);
                 if (acquisition == null)
                 {
@@ -216,7 +229,7 @@ namespace ScopeGUI.Architecture
                     acquisition.ScopeStateCurrent = asked;
                 }
 
-                if (asked == ScopeStates.READY || asked == ScopeStates.STOPPED)
+                if ((asked == ScopeStates.READY && ready) || asked == ScopeStates.STOPPED)
                 {
                     Timer timer = this.pollTimer;
                     this.pollTimer = null;

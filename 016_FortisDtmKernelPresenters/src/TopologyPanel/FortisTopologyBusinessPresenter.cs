@@ -6,7 +6,7 @@ using CommonDtmShared;
 using DD.FM;
 using DD.FM.Architecture;
 using RENLAVO.SysDev.Architecture;
-using FortisDtmKernelPresenters.Helpers;
+using CommonServicesPresenter.DriveIdentificationChange;
 using GUIDeviceLibrary.TopologyPanel2;
 using KernelInterfaces.Techno;
 using ParametersManager.Architecture;
@@ -157,6 +157,7 @@ namespace FortisDtmKernelPresenters.TopologyPanel
                 switch (infoId)
                 {
                     case UPDATE_VALUE_TO_MODEL:
+                    case "updateValueToDrive":
                         SelectedReferenceData selectedReferenceData = newValue as SelectedReferenceData;
                         // A payload that is not SelectedReferenceData becomes null and is ignored,
                         // yet the reply still reports success.

@@ -6,7 +6,7 @@
 	using System.Windows.Forms;
 	using GUILibrary.Controls.WindowsForms;
 	using GUILibrary.Controls.WindowsForms.CollapsablePanel;
-	using FortisDtmKernelPresenters.Helpers;
+	using CommonServicesPresenter.DriveIdentificationChange;
 	using HMIDeviceLibrary.TopologyPanel;
 
 	namespace MiviRia.TopologyPanel

@@ -65,7 +65,7 @@ namespace MiviRia.TopologyPanel
         //Validate OK
         protected override void ClickingButtonOK()
         {
-            FortisDtmKernelPresenters.Helpers.SelectedReferenceData refData = new FortisDtmKernelPresenters.Helpers.SelectedReferenceData();
+            CommonServicesPresenter.DriveIdentificationChange.SelectedReferenceData refData = new CommonServicesPresenter.DriveIdentificationChange.SelectedReferenceData();
 
             string focussedTabName = CheckForSelectionOfFamily();
 

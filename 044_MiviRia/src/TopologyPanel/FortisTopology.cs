@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using CommonDtmShared;
-using FortisDtmKernelPresenters.Helpers;
+using CommonServicesPresenter.DriveIdentificationChange;
 using GUILibrary.Controls.WindowsForms.CollapsablePanel;
 using GUILibraryInterfaces;
 using GUILibraryInterfaces.UIPresenter;

@@ -350,6 +350,7 @@ namespace CommonServicesPanel.DriveIdentificationChange
             this.cmbCStandard.Name = "cmbCStandard";
             this.cmbCStandard.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cmbCStandard.Width = 160;
+            this.cmbCStandard.Items.AddRange(new object[] { "CE (Europe)", "UL (North America)", "CCC (China)", "India", "Brasilia" });
             this.cb12pulse.Name = "cb12pulse";
             this.cb12pulse.AutoSize = true;
             this.cb12pulse.Text = "12pulse";

@@ -1,5 +1,7 @@
 using GUILibraryInterfaces.UIPresenter;
 using KernelInterfaces.Techno;
+using ParametersManager.Architecture;
+using ParametersManager.Valorizations.Attributes;
 using RENLAVO.SysDev.Architecture;
 using UIMessagesLibrary.UISpecificMessages;
 
@@ -13,6 +15,9 @@ namespace GUIDeviceLibrary.TopologyPanel2
     public class TopologyBusinessPresenter : PSDialogBoxGenericPresenter
     {
         private const string SYSTEM_DEVICE_PATH = "#SystemDeviceModule#SystemDeviceModule.DD.SystemDevice";
+        private const string EXTRADATA_PATH = "#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel";
+        private const string CONNEXION_PATH = "MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#ConnexionStatus|ATB#value";
+        private const string EXPERT_LEVEL_PATH = "MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#ServicePasswordLevel|ATB#ServiceExpertLevel";
 
         protected DeviceBrick systemDevice;
 
@@ -51,11 +56,17 @@ namespace GUIDeviceLibrary.TopologyPanel2
             {
                 return GetInfoIdValue(getInfo.InfoId);
             }
+            PerformActionRqst action = request as PerformActionRqst;
+            if (action != null)
+            {
+                return SetInfoIdValue(action.ActionId, action.Arguments);
+            }
             SetInfoRqst setInfo = request as SetInfoRqst;
             return setInfo != null ? SetInfoIdValue(setInfo.InfoId, setInfo.Value) : null;
         }
 
-        /// <summary>IsPS3FDT, and CreationModeActivated (true while no topology was created).</summary>
+        /// <summary>IsPS3FDT, CreationModeActivated (true while no topology was created), ONLINE_STATUS (connected) and
+        /// IsExpertLevel (the services password level is Expert).</summary>
         protected virtual UiResponseMessage GetInfoIdValue(string infoId)
         {
             GetInfoRsp response = new GetInfoRsp(panelId) { InfoId = infoId };
@@ -67,6 +78,13 @@ namespace GUIDeviceLibrary.TopologyPanel2
             else if (infoId == "CreationModeActivated")
             {
                 response.Value = system == null || !system.TopologyCreated;
+            }
+            else if (infoId == "ONLINE_STATUS" || infoId == "IsExpertLevel")
+            {
+                ParametersManagerBrick environment = kernel.ElementsProvider.GetElement(kernel.DomainId + EXTRADATA_PATH) as ParametersManagerBrick;
+                IAttribute attribute = environment == null ? null : environment.GetElement(infoId == "IsExpertLevel" ? EXPERT_LEVEL_PATH : CONNEXION_PATH) as IAttribute;
+                string value = attribute == null ? string.Empty : attribute.AsString();
+                response.Value = infoId == "IsExpertLevel" ? value == "Expert" : value == "1" || value == "2";
             }
             return response;
         }

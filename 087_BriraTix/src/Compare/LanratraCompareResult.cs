@@ -28,7 +28,7 @@ namespace BriraTix.Compare
             {
                 // If several models match, the last one wins. If none matches, null is passed to
                 // SetDataSourcePM.
-                if (pm.parameterManagerPort.PMId.Equals(PMId))
+                if (pm.parameterManagerPort.PMId.Equals(PMId.Replace("LANRATRA", kernel.DomainId)))
                 {
                     pmPort = pm.parameterManagerPort;
                 }

@@ -812,7 +812,8 @@ namespace CommonDtmShared.Protection
             Lock = 2,
             LockMode = 2,
             Unknown = 3,
-            Incomplete = 4
+            Incomplete = 4,
+            SecuredMode = 4
         }
 
         /// <summary>
@@ -822,6 +823,14 @@ namespace CommonDtmShared.Protection
         {
             Ulr0 = 0,
             Ulr1 = 1
+        }
+
+        /// <summary>
+        /// Represents the unlock right a ULR value gives (1: transfer rights, as 041 UnlockDevice reads it).
+        /// </summary>
+        public enum UnlockRight
+        {
+            WriteReadProductSecuredDataset = 1
         }
 
         /// <summary>

@@ -42,6 +42,9 @@ namespace CommonDtmPresenter.Common
         public const string EVENT_SET_CONTROL_VALUE = "SetControlValue";
         public const string ACTION_START_MONITORING = "StartMonitoringService";
         public const string ACTION_STOP_MONITORING = "StopMonitoringService";
+        public const string ACTION_DISPLAY_INFORMATION_MESSAGE = "DisplayInformationMessage";
+        public const string INFO_IS_MOTOR_RUNNING = "IsMortorRunning";
+        protected const string MotorRunningPath = "MDL#Environment|CFG#States|CFG#DeviceStates|PRM#MotorRunning|ATB#value";
         protected const string ActiveTabPath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#ActiveTab";
 
         protected const string DeviceParameterModuleElementId = "#DEV#Drive#DeviceModule.CD.ParameterModel";
@@ -150,6 +153,17 @@ namespace CommonDtmPresenter.Common
             base.Unload();
         }
 
+        /// <summary>"IsMortorRunning": the drive's motor-running state (system environment model); other ids as the sketch view base.</summary>
+        protected override UiResponseMessage GetInfoIdValue(string infoId)
+        {
+            if (infoId != INFO_IS_MOTOR_RUNNING)
+            {
+                return base.GetInfoIdValue(infoId);
+            }
+            IAttribute running = SystemDevice.ExtraDataParametersManager.GetAttribute(MotorRunningPath);
+            return new GetInfoRsp(panelId) { InfoId = infoId, Value = running != null && running.AsBoolean() };
+        }
+
         /// <summary>
         /// PerformActionRqst goes to ExecuteAction; everything else to the sketch view base.
         /// </summary>
@@ -235,6 +249,10 @@ namespace CommonDtmPresenter.Common
                 case ACTION_STOP_MONITORING:
                     StopMonitoringService();
                     response.Result = true;
+                    break;
+                case ACTION_DISPLAY_INFORMATION_MESSAGE:
+                    SystemDevice.FunctionManager.DisplayMessageDialogBox(new DD.FM.MsgConf(DD.FM.MsgIco.Information, DD.FM.MsgStyle.OK, DD.FM.MsgBt.OK, parameterCode),
+                        args != null && args.Length > 1 ? args[1] as IList<string> : null);
                     break;
                 default:
                     response.Success = false;

@@ -35,6 +35,32 @@ namespace ParametersManager.Services
         /// <summary>While true, the changes are gathered and reported later.</summary>
         public bool DelayNotificationsToContainer { get; set; }
 
+        /// <summary>Set by a subclass when a persisted value changed while the notifications were delayed.</summary>
+        protected bool valueChangedWhenNotificationDelayed;
+
+        /// <summary>The project's synchronization state (Environment "Synchronized": "YES" while connected).</summary>
+        protected IAttribute synchroModeAttr
+        {
+            get { return this.EnvironmentAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#Synchronized|ATB#value"); }
+        }
+
+        /// <summary>The DTM mode of the project (Environment "DtmMode": DIRECT_MODE, BLOCKED_MODE or empty).</summary>
+        protected string dtmMode
+        {
+            get
+            {
+                IAttribute mode = this.EnvironmentAttribute("MDL#Environment|CFG#ApplicativeStates|ATB#DtmMode");
+                return mode != null ? mode.AsString() : null;
+            }
+        }
+
+        private IAttribute EnvironmentAttribute(string path)
+        {
+            string id = this.kernel.DomainId + "#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel";
+            ParametersManagerBrick environment = this.kernel.ElementsProvider.ContainsElement(id) ? this.kernel.ElementsProvider.GetElement<ParametersManagerBrick>(id) : null;
+            return environment != null ? environment.GetElement(path) as IAttribute : null;
+        }
+
         protected override object[] DoExecute(params object[] arguments)
         {
             if (arguments == null || arguments.Length == 0 || !(arguments[0] is PMServicesType || arguments[0] is int))

@@ -177,7 +177,10 @@ namespace ParametersManager.Valorizations.Model
             IElement current = this;
             for (int i = start; i < parts.Length && current != null; i++)
             {
-                current = Step(current, parts[i]);
+                if (parts[i].Length > 0)
+                {
+                    current = Step(current, parts[i]);
+                }
             }
             return current;
         }

@@ -1,0 +1,128 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Xml;
+using ArchitectureLayer.Services;
+using CommonDtmShared.ImportExport;
+using DD.FM.Architecture;
+using DriveSimulator;
+using FortisDtmKernelPresenters;
+using Ionic.Zip;
+using Xunit;
+
+namespace Tests.Transfer
+{
+    /// <summary>The export, spreadsheet import and topology print jobs of issue 7 (jobs 6 and 7) through the start.</summary>
+    [Collection("Start")]
+    public class ExportImportTests : IDisposable
+    {
+        private readonly SimulatedDrive drive;
+        private readonly FortisDtmStart start;
+
+        public ExportImportTests()
+        {
+            string root = Tests.Start.StartJobTests.FindDataRoot();
+            drive = new SimulatedDrive(Path.Combine(root, "data", "DriveSimulator", "Drive.xml"));
+            drive.Start(0);
+            start = new FortisDtmStart(root, drive.Port);
+        }
+
+        public void Dispose()
+        {
+            FunctionsManagerBrick.ComplexDialogAnswer = null;
+            start.Dispose();
+            drive.Stop();
+        }
+
+        private ParametersManager.Valorizations.Attributes.IAttribute Ram(string name)
+        {
+            return start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#" + name + "|ATB#Value");
+        }
+
+        [Fact]
+        public void Export_GraphicalTerminal_GivesTheProjectPackageWithTheValueThatComesBack()
+        {
+            Ram("BFR").ChangeFromString(this, "1");
+
+            XmlDocument answer = new XmlDocument();
+            answer.LoadXml((string)start.SystemDevice.ExecuteSynchronousDeviceService("Export", "<Export formatId=\"GraphicalTerminal\" />")[0]);
+            Assert.Equal("True", answer.DocumentElement.GetAttribute("success"));
+            byte[] file;
+            using (ZipFile package = ZipFile.Read(new MemoryStream(Convert.FromBase64String(answer.DocumentElement.InnerText))))
+            using (MemoryStream content = new MemoryStream())
+            {
+                Assert.Contains("MANIFEST.MF", package.EntryFileNames);
+                package["Custom/ConfCmn/CfgCommonNotFactVar.cfg"].Extract(content);
+                file = content.ToArray();
+            }
+            Ram("BFR").ChangeFromString(this, "0");
+
+            Assert.True(start.Drive.ParametersManager.GetModel("DeviceParameters").SetFileContent("CfgCommonNotFactVar", "V1", file, "Custom/ConfCmn", ""));
+            Assert.Equal("1", Ram("BFR").AsString());
+        }
+
+        [Fact]
+        public void CheckIsServiceAuthorized_RefusesTheGraphicalTerminalExportWhileTheSafetyConfigurationIsNotValidated()
+        {
+            Func<object> check = () => start.SystemDevice.ExecuteSynchronousDeviceService("CheckIsServiceAuthorized", "ExportGraphicalTerminalData")[1];
+            Assert.Equal(ServiceResult.Authorized, check());
+
+            // A safety board (O3CT 136) whose configuration file does not start with 1.
+            start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_O3CT").ChangeFromString(this, "136");
+
+            Assert.Equal(ServiceResult.NotAuthorized, check());
+        }
+
+        [Fact]
+        public void SetDataFromImport_ImportsTheFilesOfAConfigurationPackage()
+        {
+            // The drive stand-in's package, with a compatibility file naming a Standard drive (PWT, word 14, = 10) of firmware V1 (VGP 0).
+            byte[] compat = new byte[42];
+            compat[1] = 1; compat[5] = 6; compat[7] = 15; compat[37] = 10;
+            MemoryStream imported = new MemoryStream();
+            using (ZipFile package = ZipFile.Read(new MemoryStream(drive.Files.GetFile("User:/Drive/Conf/ConfPackage.cfg"))))
+            {
+                package.UpdateEntry("PrdConfigPackCompat.cfg", compat);
+                package.Save(imported);
+            }
+
+            Assert.Equal(true, start.SystemDevice.ExecuteSynchronousDeviceService("SetDataFromImport", imported.ToArray())[0]);
+
+            Assert.Equal("1", Ram("BFR").AsString());
+            Assert.Equal("3", Ram("STMO").AsString());
+        }
+
+        [Fact]
+        public void ExcelData_ImportsTheValuesOnTheDrive_AndListsTheOutOfRangeOne()
+        {
+            object[] summary = null;
+            FunctionsManagerBrick.ComplexDialogAnswer = (panel, data) => { summary = data; return null; };
+            string info = "DRIVE-A|V2.4", entries = "FRY|7$HSP|70000$";
+            byte[] file = Encoding.ASCII.GetBytes("2" + (char)2 + info.Length + (char)2 + entries.Length + info + entries);
+
+            object[] result = start.SystemDevice.ExecuteSynchronousDeviceService("ExcelData", "<Data>" + Convert.ToBase64String(file) + "</Data>");
+
+            Assert.Equal(true, result[0]);
+            Assert.Equal("7", Ram("FRY").AsString());
+            Assert.Equal("50", Ram("HSP").AsString());
+            ImportData refused = Assert.Single(Assert.IsAssignableFrom<System.Collections.Generic.IEnumerable<ImportData>>(summary[0]));
+            Assert.Equal("HSP", refused.ImportParamId);
+            Assert.False(refused.IsInRagne);
+            // The spreadsheet's reference sets the topology (data/TopologyFiles/ReferenceFilterConfiguration.xml).
+            Assert.Equal("DRIVE-A", start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Reference").AsString());
+        }
+
+        [Fact]
+        public void GetTopologyTableToPrint_GivesTheHardwareSheetOfTheTopology()
+        {
+            start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Product serial number").ChangeFromString(this, "SN42");
+
+            XmlDocument table = new XmlDocument();
+            table.LoadXml((string)start.SystemDevice.ExecuteSynchronousDeviceService("GetTopologyTableToPrint", false, "Hardware")[0]);
+
+            Assert.Equal("Hardware", table.DocumentElement.GetAttribute("label"));
+            XmlElement serial = (XmlElement)table.SelectSingleNode("//Parameter[Attribute[@colId='Value' and @value='SN42']]");
+            Assert.Equal("Print_Serial_Number", ((XmlElement)serial.SelectSingleNode("Attribute[@colId='Label']")).GetAttribute("value"));
+        }
+    }
+}
