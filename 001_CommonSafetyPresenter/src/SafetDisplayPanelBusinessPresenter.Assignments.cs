@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using CommonDtmShared.SafetyModule;
 using KernelInterfaces.Techno;
 using ParametersManager.Architecture;
 using ParametersManager.Valorizations.Attributes;
@@ -67,6 +69,27 @@ namespace CommonSafetyPresenter
                     return base.TreatCurrentRequest(request);
             }
             return new GetInfoRsp(panelId) { InfoId = info.InfoId, Value = value };
+        }
+
+        /// <summary>
+        /// The ISM display's inputs (SI1..SI7) and outputs (SQ1, SQ2_A, SQ2_B, SQ3): { "On" when assigned else "Off", assignment },
+        /// filled into the dictionary the panel sends; a pin the board's model lacks shows as unassigned.
+        /// </summary>
+        public override PerformActionRspExt ExecuteAction(string actionId, object arguments)
+        {
+            string[] ids = actionId == "SetSafetyMonitoringInputParameters" ? new[] { "SI1", "SI2", "SI3", "SI4", "SI5", "SI6", "SI7" }
+                : actionId == "SetSafetyMonitoringOutputParameters" ? new[] { "SQ1", "SQ2_A", "SQ2_B", "SQ3" } : null;
+            if (ids == null)
+            {
+                return base.ExecuteAction(actionId, arguments);
+            }
+            var assignments = arguments as Dictionary<string, string[]> ?? new Dictionary<string, string[]>();
+            foreach (string id in ids)
+            {
+                string value = Pins().FirstOrDefault(pin => pin.Id == id)?.GetAttributeValue("Value") ?? Unassigned;
+                assignments[id] = new[] { (value == Unassigned ? DisplayConfiguredStatus.Off : DisplayConfiguredStatus.On).ToString(), value };
+            }
+            return new PerformActionRspExt(panelId) { ActionId = actionId, Success = true, Result = assignments, Value = assignments };
         }
 
         private IList<IParameter> Pins()

@@ -365,15 +365,22 @@ namespace Tests.Functions
         }
 
         [Fact]
-        public void OnlineCompareIsRefusedOffline()
+        public void OnlineCompareMarksTheDriveDifferences_AndIsRefusedOffline()
         {
             var services = (ArchitectureLayer.Services.ServicesManager)start.Kernel.ServicesManager;
             ManualResetEvent refused = new ManualResetEvent(false);
             services.ErrorNotified += (o, e) => { if (e.Message == Text("DTM_IS_OFFLINE")) refused.Set(); };
+            Assert.True(Drive.ExecuteAsynchronousDeviceService("OnlineRefreshCompareService", null, null));
+            Assert.True(refused.WaitOne(5000));
 
+            Assert.True(start.GoOnline());
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#STMO|ATB#Value").ChangeFromString(this, "2");
             Assert.True(Drive.ExecuteAsynchronousDeviceService("OnlineRefreshCompareService", null, null));
 
-            Assert.True(refused.WaitOne(5000));
+            var editing = start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#EditingMode");
+            Assert.True(SpinWait.SpinUntil(() => Value("MDL#DeviceParameters|CFG#RAM|PRM#STMO|ATB#IsDifferentFromValue") == "True" && editing.AsBoolean(), 30000));
+            Assert.Equal("3", Value("MDL#DeviceParameters|CFG#RAM|PRM#STMO|ATB#CompareValue"));
+            Assert.Equal("2", Value("MDL#DeviceParameters|CFG#RAM|PRM#STMO|ATB#Value"));
         }
     }
 }

@@ -78,6 +78,11 @@ namespace Tests.Safety
 
             Assert.Equal(new[] { "0", "SC27", "STO" }, new[] { "SI1AssignmentControl", "SI2AssignmentControl", "sq1AssignmentControl" }.Select(shown).ToArray());
             start.GuiManager.ClosePanel("SafetyDisplayTab");
+
+            var ism = (CommonSafetyPanel.Display.SafetyDisplayISMPanel)start.GuiManager.OpenPanel("SafetyDisplayISMPanel");
+            var outputs = All(ism).OfType<CommonSafetyPanel.Display.ISM.ISM_SafetyOutputs>().Single();
+            Assert.Equal(new[] { "STO", "0" }, new[] { outputs.SQ1Assignment, outputs.SQ3Assignment });
+            start.GuiManager.ClosePanel("SafetyDisplayISMPanel");
         }
 
         [Fact]
