@@ -100,8 +100,13 @@ namespace Host
                 bool ok = false;
                 try
                 {
-                    object[] result = start.RunFunction(functionId, Timeout.Infinite);
-                    ok = result != null && result.Length > 0 && result[0] is bool && (bool)result[0];
+                    // A frame hands Upload and Download their invoke id; they answer that they started.
+                    bool transfer = functionId == "Upload" || functionId == "Download";
+                    object[] result = transfer
+                        ? start.SystemDevice.ExecuteSynchronousDeviceService(functionId, "<" + functionId + "Args invokeId=\"1\" />")
+                        : start.RunFunction(functionId, Timeout.Infinite);
+                    ok = result != null && result.Length > 0
+                        && (transfer ? Convert.ToString(result[0]).Contains("started=\"True\"") : result[0] is bool && (bool)result[0]);
                 }
                 catch (Exception exception)
                 {

@@ -9,6 +9,9 @@ namespace RENLAVO.SysDev.System
         /// <summary>Upload from the device (UploadService).</summary>
         public const string Upload = "Upload";
 
+        /// <summary>Download to the device (DownloadService).</summary>
+        public const string Download = "Download";
+
         /// <summary>The asynchronous part of the upload (UploadServiceAsync).</summary>
         public const string UploadServiceAsync = "UploadServiceAsync";
 

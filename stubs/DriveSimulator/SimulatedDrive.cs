@@ -159,11 +159,12 @@ namespace DriveSimulator
 
         private void Serve(TcpClient client)
         {
+            // The drive may close the link (stop, restart) before its thread gets the stream.
             using (client)
-            using (NetworkStream stream = client.GetStream())
             {
                 try
                 {
+                    NetworkStream stream = client.GetStream();
                     byte[] request;
                     while ((request = ReadFrame(stream)) != null)
                     {
@@ -178,6 +179,9 @@ namespace DriveSimulator
                 {
                 }
                 catch (ObjectDisposedException)
+                {
+                }
+                catch (InvalidOperationException)
                 {
                 }
             }

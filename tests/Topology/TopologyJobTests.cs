@@ -169,6 +169,18 @@ namespace Tests.Topology
         }
 
         [Fact]
+        public void ScopeModifySelection_ListsTheSupportedAndOnlyTheReplacedCurrentParameter()
+        {
+            PSDialogBoxGeneric dialog = (PSDialogBoxGeneric)Open("ScopeParamSelectionModifyDialog");
+            Assert.IsType<CommonFmkBusinessLib.ParameterSelection.ParamSelectionModifyBusinessPresenter>(start.GuiManager.GetPanelData("ScopeParamSelectionModifyDialog").Presenter);
+            dialog.SetUserData(new ParameterSelectionDialogSettings("MonitoringDS.Motor", "Hmi_Menus", "MenuSet"));
+            string[] codes = All(dialog).OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
+            Assert.Contains("SPD", codes);
+            Assert.Contains("MenuSet", codes);
+            Assert.DoesNotContain("MenuMon", codes);
+        }
+
+        [Fact]
         public void FunctionsTab_ShowsTheFunctionsTree()
         {
             TreeViewScreenPanel screen = (TreeViewScreenPanel)Open("FunctionsTabPage");
