@@ -198,8 +198,10 @@ namespace Tests.Files
         public void OptionBoardFileV2_DecodesItsSectionsBackIntoTheModel()
         {
             string[][] values = { new[] { "GenericInformationOption", "Master1IPAddress4", "12" }, new[] { "GenericInformationOption", "TimeOut", "250" },
-                new[] { "DNSOption", "PreferredDNSServerIP2", "168" }, new[] { "SNTPOption", "SntpPrimaryServer", "pool" }, new[] { "RAM", "PAN3", "17" } };
-            Func<string[], IAttribute> at = v => model.GetConfiguration(v[0]).GetParameter(v[1]).GetAttribute("Value");
+                new[] { "DNSOption", "PreferredDNSServerIP2", "168" }, new[] { "SNTPOption", "SntpPrimaryServer", "pool" }, new[] { "RAM", "PAN3", "17" },
+                new[] { "IOScanning", "P005", "3201", "100/101AssemblyProfile" }, new[] { "RAM", "NCA1", "8502", "100/101AssemblyProfile" },
+                new[] { "IOScanning", "P103", "3202" }, new[] { "IOScanning", "P160", "12004" }, new[] { "IOScanning", "P160", "12004", "CustomProfile" } };
+            Func<string[], IAttribute> at = v => model.GetConfiguration(v[0]).GetParameter(v[1]).GetAttribute(v.Length > 3 ? v[3] : "Value");
             model.GetConfiguration("Files").GetParameter("ComOption").GetAttribute("Data").ChangeFrom(null, Convert.ToBase64String(new byte[3046]), true);
             foreach (string[] v in values)
             {
@@ -213,6 +215,7 @@ namespace Tests.Files
 
             Assert.True(model.SetFileContent("ComOption", "V2", file, "ComOption", ""));
             Assert.Equal(values.Select(v => v[2]), values.Select(v => at(v).AsString()));
+            Assert.Equal("Custom", model.GetConfiguration("IOScanningConfiguration").GetParameter("ModbusTCPIOAdvanceProfile").GetAttribute("Value").AsString());
         }
     }
 }

@@ -261,13 +261,18 @@ namespace Tests.Online
             Assert.Empty(dialogs);
         }
 
-        [Fact]
-        public void GoOnline_WithOtherOptionBoardsThanTheProject_OffersTheDriveTopologyAndStaysOfflineWhenRefused()
+        private static byte[] OptionBoardCompatibility(byte slotA)
         {
             byte[] compatibility = new byte[62];
             System.Text.Encoding.ASCII.GetBytes("ATV9").CopyTo(compatibility, 0);
-            compatibility[31] = 20;
-            drive.SetObject(144, compatibility);
+            compatibility[31] = slotA;
+            return compatibility;
+        }
+
+        [Fact]
+        public void GoOnline_WithOtherOptionBoardsThanTheProject_OffersTheDriveTopologyAndStaysOfflineWhenRefused()
+        {
+            drive.SetObject(144, OptionBoardCompatibility(20));
             drive.SetObject(138, new byte[] { 0, 20 });
             object[] shown = null;
             FunctionsManagerBrick.ComplexDialogAnswer = (panel, data) => { dialogs.Add(panel); shown = data; return new object[] { 2, null }; };
@@ -278,6 +283,19 @@ namespace Tests.Online
             Assert.Equal("NO", start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#O1CT|ATB#Value").AsString());
             Assert.Equal("20", ((BriraTix.Identification.TopologyInfo)shown[1]).SlotA);
             Assert.Null(start.ProtocolsManager.GetActiveProtocol());
+        }
+
+        [Fact]
+        public void GoOnline_WithOtherOptionBoardsThanTheProject_TakesTheDriveTopologyWhenAccepted()
+        {
+            drive.SetObject(144, OptionBoardCompatibility(20));
+            drive.SetObject(138, new byte[] { 0, 20 });
+            FunctionsManagerBrick.ComplexDialogAnswer = (panel, data) => { dialogs.Add(panel); return new object[] { 1, null }; };
+
+            Assert.True(start.GoOnline());
+
+            Assert.Equal(new[] { "ModifyTopologyMismatch", "ModifyTopologySafetyDialogBox" }, dialogs);
+            Assert.Equal("20", start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_O1CT").AsString());
         }
 
         [Fact]

@@ -223,6 +223,16 @@ namespace Tests.Topology
             Tests.Diagnostics.DiagnosticJobTests.Pump(() => All(panel).Any(c => c.Text == "DRIVE-B22"));
             Assert.Contains(All(panel), c => c.Text == "DRIVE-B22");
             Assert.NotNull(((PictureBox)panel.Controls.Find("pbQRCode", true).Single()).Image);
+
+            // A new device name is written to the drive's PAN0..7 (two characters a register, 16 at most) and shown.
+            IAttribute name = start.Kernel.ElementsProvider.GetElement<ParametersManager.Architecture.ParametersManagerBrick>("FORTIS" + FortisDtmStart.EnvironmentModelElementSuffix)
+                .parameterManagerPort.GetAttribute("MDL#Environment|CFG#ProjectInformation|ATB#DeviceName");
+            name.ChangeFrom(this, "ABCDEFGHIJKLMNOPQ", true);
+            Tests.Diagnostics.DiagnosticJobTests.Pump(() => All(panel).Any(c => c.Text == "ABCDEFGHIJKLMNOP"));
+            Assert.Equal("ABCDEFGHIJKLMNOP", name.AsString());
+            Assert.Equal("16706", ((IAttribute)start.Kernel.ElementsProvider.GetElement<ParametersManager.Architecture.ParametersManagerBrick>("FORTIS#DEV#Drive#DeviceModule.CD.ParameterModel")
+                .GetElement("MDL#DeviceParameters|CFG#RAM|PRM#PAN0|ATB#Value")).AsString());
+            Assert.Contains(All(panel), c => c.Text == "ABCDEFGHIJKLMNOP");
         }
 
         private static System.Collections.Generic.IEnumerable<Control> All(Control control)
