@@ -96,6 +96,8 @@ namespace FortisDtmKernelPresenters
             this.binFolder = bin;
             dataFolder = Path.Combine(bin, "data");
             kernel = new DtmKernel(DomainId, bin, dataFolder);
+            kernel.BitmapsFolder = Path.Combine(dataFolder, "Bitmaps");
+            Application.ThreadException += OnThreadException;
 
             XmlDocument modules = LoadXml(Path.Combine(dataFolder, ModulesFile));
             this.drivePort = drivePort > 0 ? drivePort : ReadPort(modules.DocumentElement);
@@ -720,7 +722,7 @@ namespace FortisDtmKernelPresenters
                     PhysicalProtocol created = CreateProtocolObject(physical.GetAttribute("class")) as PhysicalProtocol;
                     if (created != null)
                     {
-                        created.ConnectionInfo = new object[] { DriveHostAddress, drivePort };
+                        created.ConnectionInfo = new object[] { DriveHostAddress, (ushort)drivePort };
                         protocolsManager.SetPhysicalProtocol(created);
                     }
                 }
@@ -1121,8 +1123,18 @@ namespace FortisDtmKernelPresenters
                 {
                     protocolsManager.ReleaseProtocol();
                 }
+                Application.ThreadException -= OnThreadException;
                 kernel.Stop();
             }
+        }
+
+        /// <summary>
+        /// An exception on the UI thread is reported as an error and the view stays (Mono closes the
+        /// window otherwise, e.g. on 003 ShadowPanel's Windows-only GetWindowDC).
+        /// </summary>
+        private void OnThreadException(object sender, ThreadExceptionEventArgs e)
+        {
+            kernel.ServicesManager.NotifyError(ErrorLevel.ERROR, e.Exception.GetType().Name + ": " + e.Exception.Message);
         }
     }
 }

@@ -11,8 +11,8 @@ namespace RENLAVO.SysDev.System
     /// The "Connect" function of the system device (SystemFunctions): goes online with the
     /// protocols manager's protocol, runs the system "BeforeConnectedMode" service (the drive opens
     /// its session there), marks the system synchronized, and starts the heartbeat
-    /// ("DTSHeartBeat") and the states synchronization ("StatesSynchro"). When the states
-    /// synchronization ends (Disconnect stops it, or the link is lost) the heartbeat stops, the
+    /// ("DTSHeartBeat"), the states synchronization ("StatesSynchro") and the monitoring ("Monitoring"). When the states
+    /// synchronization ends (Disconnect stops it, or the link is lost) the heartbeat and the monitoring stop, the
     /// system "AfterConnectedMode" service runs (the drive closes its session), the protocol is
     /// released and Synchronized turns back to NO, which is what DisconnectService waits for.
     /// </summary>
@@ -23,6 +23,7 @@ namespace RENLAVO.SysDev.System
         private const string BEFORE_CONNECTED_MODE_SERVICE_ID = "BeforeConnectedMode";
         private const string AFTER_CONNECTED_MODE_SERVICE_ID = "AfterConnectedMode";
         private const string STATES_SYNCHRO_SERVICE_ID = "StatesSynchro";
+        private const string MONITORING_SERVICE_ID = "Monitoring";
         private const string HEARTBEAT_SERVICE_ID = "DTSHeartBeat";
         private const string DISCONNECT_FUNCTION_ID = "Disconnect";
 
@@ -118,6 +119,10 @@ namespace RENLAVO.SysDev.System
                 GoOffline();
                 return false;
             }
+            if (systemDevice.AsynchronousServiceExists(MONITORING_SERVICE_ID))
+            {
+                systemDevice.ExecuteAsynchronousDeviceService(MONITORING_SERVICE_ID, this, new object[0]);
+            }
             return true;
         }
 
@@ -132,9 +137,12 @@ namespace RENLAVO.SysDev.System
                 }
                 online = false;
             }
-            if (systemDevice.IsServiceRunning(HEARTBEAT_SERVICE_ID))
+            foreach (string loop in new[] { HEARTBEAT_SERVICE_ID, MONITORING_SERVICE_ID })
             {
-                systemDevice.StopAsynchronousDeviceService(HEARTBEAT_SERVICE_ID);
+                if (systemDevice.IsServiceRunning(loop))
+                {
+                    systemDevice.StopAsynchronousDeviceService(loop);
+                }
             }
             try
             {

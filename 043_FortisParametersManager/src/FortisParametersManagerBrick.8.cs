@@ -55,7 +55,7 @@ namespace FortisParametersManager
                                 User = 1,       // "Common_Backup" default parameters
                                 Common = 2,
                                 NotClassified= 3,     // "Common_Backup" other parameters
-                                Standard, MCECompact, MCELHD, FORFSP, MultiDrive, APM = 27, LCAPM = 28 }
+                                Standard = 10, MCECompact = 11, MCELHD = 13, FORFSP = 19, MultiDrive = 20, APM = 27, LCAPM = 28 }
 
         /// <summary>
         /// None is 0, so the default value of this enum means no set; Set1 to Set3 match their

@@ -22,7 +22,7 @@ namespace EvlaFen
     /// <summary>
     /// Implementation of SketchView Business Presenter.
     /// </summary>
-    class HomePagePumpProtectionBusinessPresenter : SketchViewBaseBusinessPresenter
+    partial class HomePagePumpProtectionBusinessPresenter : SketchViewBaseBusinessPresenter
     {
         #region Fields
         /// <summary>

@@ -228,6 +228,19 @@ namespace DriveSimulator
             {
                 return this.Files.Answer(request);
             }
+            // The Modbus diagnostic request (function 0x16, address in the last byte: 200) is answered with the function code
+            // followed by the diagnostic record held as that object (IP at 9, subnet 13, gateway 17, MAC 21, counters from 33).
+            if (request.Length > 1 && request[0] == 0x16)
+            {
+                byte[] record;
+                lock (this.sync)
+                {
+                    this.objects.TryGetValue(request[request.Length - 1], out record);
+                }
+                List<byte> answer = new List<byte> { 0x16 };
+                answer.AddRange(record ?? new byte[0]);
+                return answer.ToArray();
+            }
             if (request.Length < HeaderSize)
             {
                 return Frame(0, eResponseCode.CodecErrorHeaderNotCorrect, 0, 0, null);

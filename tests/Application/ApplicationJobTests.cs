@@ -180,7 +180,7 @@ namespace Tests.ApplicationScreens
         [Fact]
         public void EveryApplicationScreenOpensWithItsPresenter()
         {
-            foreach (string id in new[] { "MotorThermalCurrent", "Optimisation", "MotorCharacteristics", "MacroConfiguration", "BrakingSequence", "TorqueSpeedCurve", "AdvanceSleepChecking" })
+            foreach (string id in new[] { "MotorThermalCurrent", "Optimisation", "MotorCharacteristics", "MacroConfiguration", "BrakingSequence", "TorqueSpeedCurve", "AdvanceSleepChecking", "JockeyPumpPanel", "AntiJamPanel" })
             {
                 Control panel = Open(id);
                 Assert.NotNull(start.GuiManager.GetPanelData(id).Presenter);
@@ -284,6 +284,121 @@ namespace Tests.ApplicationScreens
                 Assert.Equal("ETA", grid.Rows[1].Cells[1].Value);
                 Assert.Equal("", grid.Rows[2].Cells[1].Value);
             }
+        }
+
+        [Fact]
+        public void DryRunningPage_CancelsOrAppliesTheGroupsEditsToTheDrive()
+        {
+            Assert.True(start.GoOnline());
+            var dryRunning = start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#DRYM|ATB#Value");
+            var isEditing = start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#IsEditing");
+            Control page = Open("DryRunningPanel");
+            Button apply = (Button)page.Controls.Find("btnApply", true).Single();
+            Control status = page.Controls.Find("lblStatus", true).Single();
+            apply.PerformClick();
+            Assert.Equal("Apply: False", status.Text);     // nothing edited, nothing written
+
+            dryRunning.ChangeFromString(this, "2");
+            ((Button)page.Controls.Find("btnCancel", true).Single()).PerformClick();
+            Assert.Equal("0", dryRunning.AsString());
+
+            dryRunning.ChangeFromString(this, "3");
+            isEditing.ChangeFrom(this, true);
+            apply.PerformClick();
+            Assert.Equal("Apply: True", status.Text);
+            Assert.Equal(3, drive.GetRegister(19100));
+            Assert.False(isEditing.AsBoolean());
+        }
+
+        [Fact]
+        public void SupplyThyristorAndSupplyControlAutoTests_RunOnTheDriveAndShowTheirResults()
+        {
+            drive.SetRegister(13725, 1);       // the 24 V supply fault bit
+            drive.SetRegister(13742, 240);
+            drive.SetRegister(13746, 50);
+            drive.SetRegister(13729, 0x04);    // thyristor 2 failed
+            drive.SetRegister(13724, 0x04);    // the 13 V supply failed
+            drive.SetRegister(13743, 240);
+            drive.SetRegister(13728, 2);       // diagnostic done
+            Assert.True(start.GoOnline());
+            DiagnosticTestInfo.TestStatus ok = DiagnosticTestInfo.TestStatus.Ok, nok = DiagnosticTestInfo.TestStatus.Nok;
+            foreach (var (id, command, shown) in new[] {
+                ("SupplyTest", 4, $"Status24VPower: {nok}, Status24VCustPower: {ok}, readings: 5 / 24"),
+                ("ThyristorTest", 7, $"TestResult: {ok}, Thyristor1: {ok}, Thyristor2: {nok}, Thyristor3: {ok}"),
+                ("SupplyControlTest", 1, $"Status24V: {ok}, Status13V: {nok}, Status5V: {ok}, Value24V: 24") })
+            {
+                Control page = Open(id);
+                Assert.Contains("Test allowed: " + (id != "ThyristorTest"), page.Controls.Find("lblResult", true).Single().Text);
+                ((Button)page.Controls.Find("btnTest", true).Single()).PerformClick();
+                Assert.Equal(command, drive.GetRegister(13702));
+                Assert.Equal(0x4F4B, drive.GetRegister(1500));
+                Assert.EndsWith(shown, page.Controls.Find("lblResult", true).Single().Text);
+            }
+        }
+
+        [Fact]
+        public void DistributionLogging_ShowsTheDrivesLogWithItsColumns()
+        {
+            drive.Files.SetFile("User:/Drive/Log/Distribution.csv", System.Text.Encoding.ASCII.GetBytes("Start Date;01/02/2024\nStop Date;03/02/2024\nLabel;SPD;XXX;;\nRange 1;10;20;30;40"));
+            drive.SetRegister(19110, 7);
+            Assert.True(start.GoOnline());
+            Control page = Open("DistributionLogging");
+            ((Button)page.Controls.Find("btnLoad", true).Single()).PerformClick();
+
+            Assert.Equal("01/02/2024 - 03/02/2024", page.Controls.Find("lblDates", true).Single().Text);
+            System.Data.DataTable table = (System.Data.DataTable)AllControls(page).OfType<DataGridView>().Single().DataSource;
+            Assert.Equal(new object[] { "Range 1", "10", "20", "30", "40" }, table.Rows[1].ItemArray);
+            Assert.Equal(new[] { 2, 3, 4 }, table.Columns.Cast<System.Data.DataColumn>().Where(c => c.ColumnMapping == System.Data.MappingType.Hidden).Select(c => c.Ordinal));
+            Assert.Equal("7", start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#LDD1|ATB#Value").AsString());
+        }
+
+        [Fact]
+        public void FdrPush_CommandsTheDriveAndShowsItsEnd()
+        {
+            drive.SetRegister(64433, 2);       // FDR status: done
+            Assert.True(start.GoOnline());
+            Control page = Open("FdrSettings");
+            Control status = page.Controls.Find("lblStatus", true).Single();
+            Assert.Equal("Ethernet option card: ", status.Text);
+            ((Button)page.Controls.Find("btnPush", true).Single()).PerformClick();
+
+            Assert.Equal("FdrPush: True", status.Text);
+            Assert.Equal("1", start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#FDRC|ATB#Value").AsString());
+            DiagnosticJobTests.Pump(() => status.Text.StartsWith("FDR done"));
+            DiagnosticJobTests.Pump(() => status.Text.StartsWith("FDR done"));
+            Assert.StartsWith("FDR done: True", status.Text);
+
+            Assert.Equal("Ethernet option card: False", Open("GenericEmbeddedEthernet").Controls.Find("lblStatus", true).Single().Text);
+        }
+
+        [Fact]
+        public void DriveIdentificationChange_WritesTheNewReferenceToTheDriveAndTheTopology()
+        {
+            Assert.True(start.GoOnline());
+            const string reference = "MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Reference";
+            start.SystemDevice.ParametersManager.GetAttribute(reference).ChangeFromString(this, "ATV-R1");
+            DalvoNo.Services.DriveIdentificationChange page = (DalvoNo.Services.DriveIdentificationChange)Open("DriveIdentificationChange");
+            Control shown = page.Controls.Find("lblCurrentReference", true).Single();
+            Assert.Equal("ATV-R1", shown.Text);
+
+            object[] result = ((DalvoNo.Services.DriveIdentificationChangePresenter)page.SketchViewPresenter).ExecuteAction("ATV320");
+            Assert.Equal(true, result[0]);
+            Assert.Equal(new[] { 0x3332, 0x3000, 0 }, new ushort[] { 3331, 3332, 3333 }.Select(drive.GetRegister));
+            Assert.Equal(0x4F4B, drive.GetRegister(1500));
+            Assert.Equal("ATV320", start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Reference").AsString());
+            DiagnosticJobTests.Pump(() => shown.Text == "ATV320");
+            Assert.Equal("ATV320", shown.Text);
+        }
+
+        [Fact]
+        public void DeviceViewGlobalActions_ApplyFollowsTheEditingState()
+        {
+            Control apply = AllControls(Open("DeviceView.GlobalActions")).Single(c => c.Name == "btnApply");
+            Assert.False(apply.Enabled);
+
+            start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#IsEditing").ChangeFrom(this, true);
+            DiagnosticJobTests.Pump(() => apply.Enabled);
+            Assert.True(apply.Enabled);
         }
     }
 }

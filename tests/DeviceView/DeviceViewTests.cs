@@ -85,6 +85,25 @@ namespace Tests.View
         }
 
         [Fact]
+        public void CtrlAltROnTheTabsAsksForTheServicesPassword()
+        {
+            var asked = new List<string>();
+            DD.FM.Architecture.FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { asked.Add(id); return new object[] { 0 }; };
+            var keyDown = typeof(CustomTabControl).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            try
+            {
+                keyDown.Invoke(View.Tabs, new object[] { new KeyEventArgs(Keys.Control | Keys.R) });
+                Assert.Empty(asked);
+                keyDown.Invoke(View.Tabs, new object[] { new KeyEventArgs(Keys.Control | Keys.Alt | Keys.R) });
+                Assert.Equal(new[] { "DiagnosticServicesPasswordDialogBox" }, asked);
+            }
+            finally
+            {
+                DD.FM.Architecture.FunctionsManagerBrick.ComplexDialogAnswer = null;
+            }
+        }
+
+        [Fact]
         public void AClosedTabIsReopenedFromTheTabMenu()
         {
             start.Kernel.ServicesManager.ExecuteInternalService("DeviceView.TabsPanel.RemoveTab", "DEV#Drive", "ScopeTabPage");
@@ -117,6 +136,8 @@ namespace Tests.View
             Assert.Equal("Variable speed drive", range.Text);
             Set("MDL#LocalizableDatas|CFG#DeviceView.TabsPanel.TopologyPanel|ATB#topologyTabPage.ProductRange.name", "Drive B");
             Assert.Equal("Drive B", range.Text);
+            Set("MDL#LocalizableDatas|CFG#DeviceView.TabsPanel.TopologyPanel|ATB#topologyTabPage.DeviceLogo.bitmapPath", "data/Bitmaps/CAImages/No_Image.png");
+            Assert.Equal(16, ((PictureBox)All(View).First(c => c.Name == "deviceBitmap")).Image.Width);
 
             // The locate-device toggle runs the system's DataVisualizationService: a visual localization request to the drive.
             Assert.True(start.GoOnline());
@@ -201,16 +222,46 @@ namespace Tests.View
         }
 
         [Fact]
-        public void TheCommissioningWizardReadsItsMainMenusFromItsModel()
+        public void TheCommissioningWizardKeepsEachPageInItsDataModel()
         {
-            var wizard = (HMIDeviceLibrary.Commissioning.CRContainerPanel)start.GuiManager.OpenPanel("CommissiongReportPanel");
-            var presenter = (HMIDeviceLibrary.Commissioning.CRContainerPanelHMIPresenter)wizard.CurrentHMIPresenter;
-            var headers = presenter.GetPanelHeaderDetails();
-            Assert.Equal("Commissioning", headers.Context);
-            Assert.Equal("General:Motor,Ramps", string.Join("|", headers.HeaderLabels.Select(h => h.HeaderName + ":" + string.Join(",", h.PageGroups.SelectMany(g => g.PanelMenusList).Select(p => p.PanelName)))));
-            Assert.Null(wizard.DataModel);
-            Assert.EndsWith("Pages.dll", (string)presenter.SendPerformActionRequest("GetAssemblyPath", "Pages.dll"));
-            start.GuiManager.ClosePanel("CommissiongReportPanel");
+            start.Kernel.ServicesManager.ExecuteInternalService("DeviceView.TabsPanel.ActivateTab", "DEV#Drive", "CommissioningTab");
+            Pump();
+            var wizard = Assert.IsType<HMIDeviceLibrary.Commissioning.CRContainerPanel>(View.Tabs.SelectedTab.Controls[0]);
+            var motor = Assert.IsType<HMIDeviceLibrary.Commissioning.CRWizardPage>(wizard.GetActiveWizardPanel());
+            Assert.Equal("Motor/General/Commissioning", motor.PanelHeaderName + "/" + motor.MainHeaderName + "/" + motor.Context);
+            Control entry = All(motor).Single(c => c.Name == "entry");
+            entry.Text = "4 kW";
+            ((Button)All(wizard).Single(c => c.Name == "curvedBtnNext")).PerformClick();
+
+            Assert.Equal("Ramps", wizard.GetActiveWizardPanel().PanelHeaderName);
+            Assert.Equal("Finish", wizard.NextButtonName);
+            var model = Assert.IsAssignableFrom<IDictionary<string, string>>(wizard.DataModel);
+            Assert.Equal("4 kW", model["MotorPage"]);
+            Assert.True(motor.IsConfigured);
+
+            // The business side's reset empties every reached page and goes back to the first one.
+            ((GUIDeviceLibrary.Commissioning.CRContainerPanelBusinessPresenter)start.GuiManager.GetPanelData("CommissiongReportPanel").Presenter).ResetCrDetails = true;
+            Pump();
+            Assert.Same(motor, wizard.GetActiveWizardPanel());
+            Assert.Equal("", entry.Text);
+            Assert.False(model.ContainsKey("MotorPage"));
+            Assert.EndsWith("Pages.dll", (string)((HMIDeviceLibrary.Commissioning.CRContainerPanelHMIPresenter)wizard.CurrentHMIPresenter).SendPerformActionRequest("GetAssemblyPath", "Pages.dll"));
+        }
+
+        [Fact]
+        public void TheGlobalActionsReachTheirBusinessPresenter()
+        {
+            var control = All(View).OfType<GlobalActionControl>().Single();
+            Assert.True(All(control).Single(c => c.Name == "btnCancel").Enabled);
+            Control apply = All(control).Single(c => c.Name == "btnApply");
+            Assert.False(apply.Enabled);
+            Set("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#IsEditing", "true");
+            Assert.True(apply.Enabled);
+            ((Button)apply).PerformClick();
+            var presenter = (global::DeviceView.ActionArea.UI.ActionControls.GlobalActionsPresenter)control.CurrentHMIPresenter;
+            // The pump-protection presenter answers in Result: Apply fails while the system runs no ApplyActionService, Cancel succeeds.
+            Assert.False(((UIMessagesLibrary.UISpecificMessages.PerformActionRspExt)presenter.ExecuteAction(CalveRen.MessageIds.Actions.GlobalActions.Apply)[1]).Success);
+            Assert.True(((UIMessagesLibrary.UISpecificMessages.PerformActionRspExt)presenter.ExecuteAction(CalveRen.MessageIds.Actions.GlobalActions.Cancel)[1]).Success);
         }
 
         [Fact]
@@ -229,9 +280,12 @@ namespace Tests.View
             Pump();
             Assert.Equal("42", speed.Controls.OfType<TableLayoutPanel>().First().Controls.OfType<Label>().Last().Text);
 
-            screen.SelectNodeByPath("Gauges.Linear");
-            Pump();
-            Assert.IsType<GeneratedPanels.LinearGauge>(screen.CurrentSelectedPanel);
+            foreach (var node in new Dictionary<string, Type> { { "Gauges.Linear", typeof(GeneratedPanels.LinearGauge) }, { "Gauges", typeof(GeneratedPanels.AngularGauge) }, { "Gauges.Led", typeof(GeneratedPanels.Led) } })
+            {
+                screen.SelectNodeByPath(node.Key);
+                Pump();
+                Assert.IsType(node.Value, screen.CurrentSelectedPanel);
+            }
         }
     }
 }

@@ -48,6 +48,7 @@ namespace Tests.Diagnostics
         public void Dispose()
         {
             FunctionsManagerBrick.MessageDialogAnswer = null;
+            FunctionsManagerBrick.ComplexDialogAnswer = null;
             form.Dispose();
             start.Dispose();
             drive.Stop();
@@ -282,6 +283,92 @@ namespace Tests.Diagnostics
             CalveRen.LED run = ((Dictionary<uint, CalveRen.LED>)((GetInfoRsp)answer).Value)[0];
             Assert.Equal(CalveRen.LEDStatus.FixedOn, run.Status);
             Assert.Equal("RUN", run.Description);
+        }
+
+        [Fact]
+        public void AlarmsByGroup_ShowTheActiveGroupsAndOpenTheGroupSettings()
+        {
+            start.Drive.ParametersManager.GetAttribute(AlarmPath).ChangeFrom(this, true, true);
+            start.Drive.ParametersManager.GetAttribute(AlarmPath + "InGroup2").ChangeFrom(this, true, true);
+            Control page = Open("CurrentAlarmGroups");
+            DataGridView grid = page.Controls.Find("dataGridView1", true).OfType<DataGridView>().Single();
+            CheckBox group1 = (CheckBox)page.Controls.Find("chkGroup1", true).Single();
+            Func<string, object> cell = column => ((System.Data.DataTable)grid.DataSource).Rows[0][column];
+            Assert.Equal("PTC alarm", cell("Alarm"));
+            Assert.Equal(true, cell("Group 2"));
+            Assert.False(group1.Checked);
+
+            // The drive's alarm group word: only group 1 active, so the alarm shows in no group.
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#AGS|ATB#Value").ChangeFromString(this, "1");
+            Pump(() => group1.Checked && false.Equals(cell("Group 2")));
+            Assert.True(group1.Checked);
+            Assert.Equal(false, cell("Group 2"));
+
+            string opened = null;
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { opened = id; return new object[] { 0 }; };
+            ((Button)page.Controls.Find("buttonSettings", true).Single()).PerformClick();
+            Assert.Equal("AlarmGroupSettingsDialogBox", opened);
+        }
+
+        [Fact]
+        public void AlarmGroupSettings_EditsReachTheModelAndAreLockedWhileTheMotorRuns()
+        {
+            Control page = Open("AlarmGroupSettingsDialogBox");
+            DataGridView grid = page.Controls.Find("dataGridView1", true).OfType<DataGridView>().Single();
+            Button apply = (Button)page.Controls.Find("buttonApply", true).Single();
+            Assert.Equal("PTCL", grid.Rows[0].Cells[0].Value);
+
+            grid.Rows[0].Cells[3].Value = true;     // group 2
+            apply.PerformClick();
+            Assert.True(start.Drive.ParametersManager.GetAttribute(AlarmPath + "InGroup2").AsBoolean());
+
+            SystemExtra("MDL#Environment|CFG#States|CFG#DeviceStates|PRM#MotorRunning|ATB#value").ChangeFrom(this, true, true);
+            Pump(() => !apply.Enabled);
+            Assert.False(apply.Enabled);
+            Assert.True(grid.ReadOnly);
+        }
+
+        [Fact]
+        public void FdrDiagnostic_DecodesTheDrivesFdrFile()
+        {
+            drive.Files.SetFile("Proc:/Mod/Diag/1/ADV/IPCL/DiagFdrClient0.bin", new byte[] { 0, 2, 0, 6 });
+            Assert.True(start.GoOnline());
+            start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Firmware Version").ChangeFromString(this, "V1.1IEXX");
+            TreeViewScreenPanel screen = (TreeViewScreenPanel)Open("DiagnosticTabPage");
+
+            screen.SelectNodeByPath("Network.FDR");
+            IAttribute error = start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#DiagAdvancedFDR|PRM#DiagFDRError|ATB#Value");
+            Pump(() => error.AsString() == "CRC Mismatch");
+
+            // Opened again, the page shows what the service decoded (later changes it re-reads from FDS0/FDR0).
+            start.GuiManager.ClosePanel("FDRDiagnostics");
+            DalvoNo.Diagnostic.FdrDiagnostic page = (DalvoNo.Diagnostic.FdrDiagnostic)Open("FDRDiagnostics");
+            Assert.Equal("Operational", page.GetValue("FdrStatus"));
+            Assert.Equal("CRC Mismatch", page.GetValue("FdrError"));
+        }
+
+        [Fact]
+        public void FdrDiagnostic_OtherFirmwareShowsTheDrivesFdrParameters()
+        {
+            Control page = Open("FDRDiagnostics");
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#FDR0|ATB#Value").ChangeFromString(this, "6");
+            Pump(() => ((DalvoNo.Diagnostic.FdrDiagnostic)page).GetValue("FdrError") == "6");
+            Assert.Equal("6", ((DalvoNo.Diagnostic.FdrDiagnostic)page).GetValue("FdrError"));
+        }
+
+        [Fact]
+        public void DigitalEncoder_ShowsTheResolutionOnlyForOldCardFirmware()
+        {
+            Control page = Open("DigitalEncoderPanel");
+            CommonDtmPanels.Common.SketchviewUserControl fres = page.Controls.Find("fresSketchviewUserControl", true).OfType<CommonDtmPanels.Common.SketchviewUserControl>().Single();
+            Assert.True(fres.Visible);
+            Assert.Equal("1024", Convert.ToString(fres.Value));
+
+            start.GuiManager.ClosePanel("DigitalEncoderPanel");
+            form.Controls.Clear();
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#O1SV|ATB#Value").ChangeFromString(this, "3");
+            page = Open("DigitalEncoderPanel");
+            Assert.False(page.Controls.Find("fresSketchviewUserControl", true).Single().Visible);
         }
     }
 }

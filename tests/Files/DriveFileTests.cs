@@ -140,6 +140,29 @@ namespace Tests.Files
             Assert.Equal("Pump", names.GetAttributeValue("Conf1Name"));
         }
         [Fact]
+        public void CompatibilityPackAndLastModifiedFiles_CountTheirItemsByTheirOwnRules()
+        {
+            Set("VGP", 5);
+            Set("NCV", 3);
+            Set("O3CG", 0x0102);
+            byte[] compat = model.GetFileContent("PrdConfigPackCompat", "V1", "");
+            // The 28 words 087 HelperTool reads, big-endian after the 8-byte header; the item count is NoElements (28).
+            // VGP is word 7, NCV word 11, PWT word 14 (10: this module's Standard family), O3CG word 26.
+            Assert.Equal(68, compat.Length);
+            Assert.Equal(new byte[] { 0, 28, 5, 3, 10, 1, 2 }, new[] { compat[6], compat[7], compat[23], compat[31], compat[37], compat[60], compat[61] });
+            Set("VGP", 0);
+            Set("NCV", 0);
+            Set("PWT", 0);
+            Set("O3CG", 0);
+            Assert.True(model.SetFileContent("PrdConfigPackCompat", "V1", compat, "PrdConfigPackCompat", ""));
+            // VGP is a post-upload parameter: the file never writes it back.
+            Assert.Equal(new[] { "0", "3", "10", "258" }, new[] { Value("VGP"), Value("NCV"), Value("PWT"), Value("O3CG") });
+            // Two items, though the file lists only its data string.
+            byte[] last = model.GetFileContent("CfgHmiLastModifiedParamVar", "V1", "");
+            Assert.Equal(2, last[7]);
+        }
+
+        [Fact]
         public void PresetFile_ListsThePresetParameters_AndRebuildsThePresetGroup()
         {
             start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#PresetActive").ChangeFrom(null, true, true);

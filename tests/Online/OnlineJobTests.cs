@@ -9,7 +9,9 @@ using DD.FM.Architecture;
 using DD.ProtMgr.Architecture;
 using DriveSimulator;
 using FortisDtmKernelPresenters;
+using JaldeMex.SutBrick;
 using ParametersManager.Valorizations.Attributes;
+using ParametersManager.Valorizations.Configurations;
 using RENLAVO.SysDev.Architecture;
 using Xunit;
 
@@ -59,7 +61,7 @@ namespace Tests.Online
         }
 
         [Fact]
-        public void MonitorParameters_ReadsTheSelectedGroupFromTheDrive()
+        public void MonitorParametersAndSketchView_ReadTheirGroupsFromTheDrive()
         {
             Assert.True(start.GoOnline());
             start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#AdditionnalStates|CFG#MonitoringParamGrid|ATB#LastSelectedMoniteringParamGroup")
@@ -70,6 +72,61 @@ namespace Tests.Online
 
             Assert.True(WaitFor(() => start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#SPD|ATB#Value").AsString() == "1234"));
             Assert.True(start.Drive.IsServiceRunning("MonitorParametersService"));
+
+            drive.SetRegister(19120, 40);
+            Assert.Equal(true, Run(start.Drive, "SketchViewMonitoringServiceLauncher")[0]);
+            Assert.True(WaitFor(() => start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#LVL|ATB#Value").AsString() == "40"));
+        }
+
+        [Fact]
+        public void Monitoring_ReadsTheMonitoringListWhileOnline_AndStopsOnDisconnect()
+        {
+            Assert.True(start.GoOnline());
+            drive.SetRegister(9630, 77);
+
+            Assert.True(WaitFor(() => start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#THR|ATB#Value").AsString() == "77"));
+            Assert.True(start.Disconnect());
+            Assert.True(WaitFor(() => !start.SystemDevice.IsServiceRunning("Monitoring")));
+        }
+
+        [Fact]
+        public void DiagnosticService_DecodesTheDrivesNetworkDiagnostics()
+        {
+            byte[] record = new byte[56];
+            new byte[] { 127, 0, 0, 9 }.CopyTo(record, 9);
+            record[36] = 5;
+            record[42] = 3;
+            drive.SetObject(200, record);
+            Assert.True(start.GoOnline());
+
+            Assert.Equal(true, Run(start.Drive, "DiagnosticServiceLauncher")[0]);
+
+            IConfiguration data = start.Drive.ParametersManager.GetModel("DeviceParameters").GetConfiguration("DiagBasicNetworkData");
+            Assert.True(WaitFor(() => data.GetParameter("DiagIpAddress").GetAttributeValue("Value") == "127.0.0.9"));
+            Assert.Equal("5", data.GetParameter("DiagEtherRecOk").GetAttributeValue("Value"));
+            Assert.Equal("3", data.GetParameter("OpenClientCon").GetAttributeValue("Value"));
+        }
+
+        [Fact]
+        public void UsageCounters_CountOnlyWithTheImprovementProgramOptIn()
+        {
+            SutConnect counters = ((RENLAVO.SysDev.System.DtmSutService)start.SystemDevice.GetService("DtmSutService")).SutConnect;
+            try
+            {
+                ImprovementProgramWatcher.IsSutUploadAllowed = true;
+                Assert.True(start.GoOnline());
+                Assert.True(WaitFor(() => counters.GetStatistics().Any(c => c.Name == "ModbusTCPCounter" && c.Count == 1)));
+
+                ImprovementProgramWatcher.IsSutUploadAllowed = false;
+                Assert.True(WaitFor(() => !start.SystemDevice.IsServiceRunning("DtmSutService")));
+                Assert.True(start.SystemDevice.ExecuteAsynchronousDeviceService("DtmSutService", null, "ModbusTCPCounter"));
+                Thread.Sleep(300);
+                Assert.Equal(1, counters.GetStatistics().Single(c => c.Name == "ModbusTCPCounter").Count);
+            }
+            finally
+            {
+                ImprovementProgramWatcher.IsSutUploadAllowed = false;
+            }
         }
 
         [Fact]
@@ -265,6 +322,7 @@ namespace Tests.Online
         {
             byte[] compatibility = new byte[62];
             System.Text.Encoding.ASCII.GetBytes("ATV9").CopyTo(compatibility, 0);
+            compatibility[29] = 10; // PWT: a Standard drive, as the project
             compatibility[31] = slotA;
             return compatibility;
         }

@@ -42,6 +42,8 @@ namespace Tests.Topology
             form.Dispose();
             start.Dispose();
             DD.FM.Architecture.FunctionsManagerBrick.MessageDialogAnswer = null;
+            DD.FM.Architecture.FunctionsManagerBrick.ComplexDialogAnswer = null;
+            DD.FM.Architecture.FunctionsManagerBrick.FileDialogAnswer = null;
             drive.Stop();
         }
 
@@ -184,8 +186,22 @@ namespace Tests.Topology
         public void FunctionsTab_ShowsTheFunctionsTree()
         {
             TreeViewScreenPanel screen = (TreeViewScreenPanel)Open("FunctionsTabPage");
-            Assert.Equal(new[] { "Menus" }, screen.TreeViews[0].AllNodes().Select(n => n.Text).ToArray());
+            Assert.Equal(new[] { "Menus", "Digital encoder" }, screen.TreeViews[0].AllNodes().Select(n => n.Text).ToArray());
             Assert.IsType<GridPanel>(screen.CurrentSelectedPanel);
+        }
+
+        [Fact]
+        public void PanelBuilderTab_OfAnApmDriveShowsItsIdentificationChange()
+        {
+            start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_New|CFG#Drive_New|PRM#Drive_Identification|ATB#Drive_Family").ChangeFrom(this, "APMStandard", true);
+            DD.FM.Architecture.FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => new object[] { 1, new object[] { true, false } };
+            // The P key asks for the APM tabs; the password and the user identification dialogs answer OK.
+            start.Drive.ExecuteSynchronousDeviceService("DisplayCustomTabService", new KeyEventArgs(Keys.P));
+            DeviceView.TabsPanel.DeviceTabs.TabEntry tab = DeviceView.TabsPanel.DeviceTabs.Of(start.Kernel).Find("DEV#Drive$DEV#MCE", "PanelBuilderTab");
+            Assert.True(tab.Visible);
+            TreeViewScreenPanel screen = (TreeViewScreenPanel)Open(tab.TabId);
+            Assert.Equal(new[] { "Drive identification change" }, screen.TreeViews[0].AllNodes().Select(n => n.Text).ToArray());
+            Assert.IsType<CommonServicesPanel.DriveIdentificationChange.CommonTopologyPanel>(screen.CurrentSelectedPanel);
         }
 
         [Fact]
@@ -233,6 +249,36 @@ namespace Tests.Topology
             Assert.Equal("16706", ((IAttribute)start.Kernel.ElementsProvider.GetElement<ParametersManager.Architecture.ParametersManagerBrick>("FORTIS#DEV#Drive#DeviceModule.CD.ParameterModel")
                 .GetElement("MDL#DeviceParameters|CFG#RAM|PRM#PAN0|ATB#Value")).AsString());
             Assert.Contains(All(panel), c => c.Text == "ABCDEFGHIJKLMNOP");
+        }
+
+        [Fact]
+        public void HelpLink_LocatesAPdfIntoTheMissingHelpFile_AndRefusesAnyOtherFile()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "help-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string target = Path.Combine(folder, "help.pdf");
+            Open("TopologyTabPage");
+            // The information presenter opens the HelpDocument dialog; there the user locates a text file, then a PDF.
+            DD.FM.Architecture.FunctionsManagerBrick.ComplexDialogAnswer = (id, data) =>
+            {
+                PSDialogBoxGeneric dialog = (PSDialogBoxGeneric)Open(id);
+                dialog.SetUserData(data);
+                foreach (string located in new[] { "manual.txt", "manual.pdf" })
+                {
+                    File.WriteAllText(Path.Combine(folder, located), "%PDF");
+                    DD.FM.Architecture.FunctionsManagerBrick.FileDialogAnswer = settings => { settings.SelectedFile = Path.Combine(folder, located); return new object[] { 1, settings }; };
+                    Assert.Null(dialog.Result[0]);
+                    ((Button)dialog.Controls.Find("buttonLocate", true).Single()).PerformClick();
+                }
+                return dialog.Result;
+            };
+            object result = ((UIMessagesLibrary.UISpecificMessages.PerformActionRspExt)start.GuiManager.TreatRequests("TopologyTabPage", new KernelInterfaces.Techno.UiRequestMessage[]
+            {
+                new UIMessagesLibrary.UISpecificMessages.PerformActionRqst("TopologyTabPage", "ShowOptionBoardHelp") { Arguments = new object[] { "HHID=OptionBoard::X", target } }
+            })[0]).Result;
+            Assert.Equal(1, ((object[])result)[0]);
+            Assert.Equal("%PDF", File.ReadAllText(target));
+            Directory.Delete(folder, true);
         }
 
         private static System.Collections.Generic.IEnumerable<Control> All(Control control)

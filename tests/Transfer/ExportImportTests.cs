@@ -30,6 +30,7 @@ namespace Tests.Transfer
         public void Dispose()
         {
             FunctionsManagerBrick.ComplexDialogAnswer = null;
+            FunctionsManagerBrick.FileDialogAnswer = null;
             start.Dispose();
             drive.Stop();
         }
@@ -62,6 +63,20 @@ namespace Tests.Transfer
         }
 
         [Fact]
+        public void Export_Loader_GivesTheDriveFilesInTheLoaderConfigurationFile()
+        {
+            XmlDocument answer = new XmlDocument();
+            answer.LoadXml((string)start.SystemDevice.ExecuteSynchronousDeviceService("Export", "<Export formatId=\"Loader\" />")[0]);
+
+            Assert.Equal("True", answer.DocumentElement.GetAttribute("success"));
+            Assert.Equal("OFFLINE", ((XmlElement)answer.DocumentElement.FirstChild).GetAttribute("SystemCfgTransferMode"));
+            XmlElement device = (XmlElement)answer.SelectSingleNode("//Device[@DeviceID='DEV#Drive']");
+            Assert.NotEmpty(device.SelectSingleNode("DeviceCompatibilityData").InnerText);
+            XmlElement file = (XmlElement)device.SelectSingleNode("ConfigurationSlot[@ConfigurationSlotID='Custom/ConfCmn']/CfgFile[@CfgFileID='CfgCommonNotFactVar.cfg']");
+            Assert.Equal(file.InnerText.Length.ToString(), file.GetAttribute("DataSize"));
+        }
+
+        [Fact]
         public void CheckIsServiceAuthorized_RefusesTheGraphicalTerminalExportWhileTheSafetyConfigurationIsNotValidated()
         {
             Func<object> check = () => start.SystemDevice.ExecuteSynchronousDeviceService("CheckIsServiceAuthorized", "ExportGraphicalTerminalData")[1];
@@ -74,22 +89,20 @@ namespace Tests.Transfer
         }
 
         [Fact]
-        public void SetDataFromImport_ImportsTheFilesOfAConfigurationPackage()
+        public void SetDataFromImport_ImportsThePackageTheProgramExported()
         {
-            // The drive stand-in's package, with a compatibility file naming a Standard drive (PWT, word 14, = 10) of firmware V1 (VGP 0).
-            byte[] compat = new byte[42];
-            compat[1] = 1; compat[5] = 6; compat[7] = 15; compat[37] = 10;
-            MemoryStream imported = new MemoryStream();
-            using (ZipFile package = ZipFile.Read(new MemoryStream(drive.Files.GetFile("User:/Drive/Conf/ConfPackage.cfg"))))
-            {
-                package.UpdateEntry("PrdConfigPackCompat.cfg", compat);
-                package.Save(imported);
-            }
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".cfg");
+            FunctionsManagerBrick.FileDialogAnswer = s => { s.SelectedFile = file; return new object[] { 1, s }; };
+            Ram("STMO").ChangeFromString(this, "6");
+            start.RunFunction("ExportService", 20000);
+            Ram("STMO").ChangeFromString(this, "2");
+            byte[] package = File.ReadAllBytes(file);
+            File.Delete(file);
 
-            Assert.Equal(true, start.SystemDevice.ExecuteSynchronousDeviceService("SetDataFromImport", imported.ToArray())[0]);
+            // The package's compatibility file names the drive family (PWT) that keeps the drive device loaded.
+            Assert.Equal(true, start.SystemDevice.ExecuteSynchronousDeviceService("SetDataFromImport", package)[0]);
 
-            Assert.Equal("1", Ram("BFR").AsString());
-            Assert.Equal("3", Ram("STMO").AsString());
+            Assert.Equal("6", Ram("STMO").AsString());
         }
 
         [Fact]

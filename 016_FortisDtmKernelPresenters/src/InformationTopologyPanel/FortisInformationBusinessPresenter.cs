@@ -77,6 +77,7 @@ namespace FortisDtmKernelPresenters.InformationTopologyPanel
                             SetDTMVersion(perfActionRqst.Arguments);
                             break;
                     }
+                    rsp = perfActionRsp;
                 }
             }
             return rsp;

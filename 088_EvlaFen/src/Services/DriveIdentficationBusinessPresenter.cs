@@ -15,7 +15,7 @@ using System.Text;
 
 namespace EvlaFen.Services
 {
-    public class DriveIdentficationBusinessPresenter : SketchViewBaseBusinessPresenter
+    public partial class DriveIdentficationBusinessPresenter : SketchViewBaseBusinessPresenter
     {
         private const ushort DiacParmAdd = 13702;
         private const ushort DiasParmAdd = 13728;

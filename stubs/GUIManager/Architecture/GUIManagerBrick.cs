@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Xml;
 using ArchitectureLayer.Architecture;
 using GUILibrary.Panels;
+using GUILibraryInterfaces.Architecture;
 using GUILibraryInterfaces.BaseClassContainer;
 using GUILibraryInterfaces.LinkerWidgetToPM;
 using GUILibraryInterfaces.UIPresenter;
@@ -58,6 +59,18 @@ namespace GUIManager.Architecture
         public GUIManagerBrick(string id, IKernel kernel)
             : base(id, kernel)
         {
+        }
+
+        /// <summary>Help file of the screens (data/Help/Drive.pdf beside the program).</summary>
+        public const string HelpFile = "data/Help/Drive.pdf";
+
+        private IHelpManager helpManager;
+
+        /// <summary>The help manager handed to every screen presenter (on HelpFile unless set).</summary>
+        public IHelpManager HelpManager
+        {
+            get { return helpManager ?? (helpManager = new HelpManager(this, Kernel != null ? Kernel.GetFullAbsoluteBinPath(HelpFile) : null)); }
+            set { helpManager = value; }
         }
 
         /// <summary>Raised by SendEventToHmiManager (the host shows help files, etc.).</summary>
@@ -150,7 +163,8 @@ namespace GUIManager.Architecture
             foreach (XmlElement panelElement in nodes)
             {
                 string id = panelElement.GetAttribute("id");
-                if (string.IsNullOrEmpty(id))
+                // A <Panel> inside a panel's Configuration only names a panel registered elsewhere.
+                if (string.IsNullOrEmpty(id) || panelElement.SelectSingleNode("ancestor::Configuration") != null)
                 {
                     continue;
                 }
@@ -360,6 +374,10 @@ namespace GUIManager.Architecture
 
             // Panels whose GetHMIPresenter only returns the presenter CreateHMIPresenter made (056, 042) get it created here.
             HMIPresenter hmiPresenter = panel.GetHMIPresenter(panelId) ?? panel.CreateHMIPresenter(panelId);
+            if (hmiPresenter != null && hmiPresenter.HelpManager == null)
+            {
+                hmiPresenter.HelpManager = HelpManager;
+            }
             data.Panel = panel;
             data.Presenter = presenter;
             data.HmiPresenter = hmiPresenter;

@@ -20,7 +20,7 @@ namespace EvlaFen.Services.DriveAutoTest
     /// The control business presenter.
     /// </summary>
     // ReSharper disable once RedundantExtendsListEntry
-    public class DriveAutoTestBusinessPresenter : SketchViewBaseBusinessPresenter
+    public partial class DriveAutoTestBusinessPresenter : SketchViewBaseBusinessPresenter
     {
         /// <summary>
         /// Detaches the connection-state handler so a released presenter no longer pushes

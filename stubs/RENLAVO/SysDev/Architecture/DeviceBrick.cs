@@ -38,6 +38,10 @@ namespace RENLAVO.SysDev.Architecture
         private readonly Dictionary<string, IDeviceBrick> subDevices = new Dictionary<string, IDeviceBrick>();
         private readonly HashSet<string> initializedServices = new HashSet<string>();
 
+        /// <summary>The synchronous services running on this thread, callers first.</summary>
+        [ThreadStatic]
+        private static List<Service> executing;
+
         private string deviceId;
         private IDeviceBrick parentDevice;
         private IProtocolsManagerPort protocolsManagerPort;
@@ -439,7 +443,23 @@ namespace RENLAVO.SysDev.Architecture
             {
                 return null;
             }
-            return service.ExecuteCore(arguments);
+            executing = executing ?? new List<Service>();
+            executing.Add(service);
+            try
+            {
+                return service.ExecuteCore(arguments);
+            }
+            finally
+            {
+                executing.RemoveAt(executing.Count - 1);
+            }
+        }
+
+        /// <summary>True while the device's synchronous service with that id runs on this thread (it is a caller of the one asking).</summary>
+        public bool IsExecutingSynchronousService(string serviceId)
+        {
+            Service service = GetService(serviceId);
+            return service != null && executing != null && executing.Contains(service);
         }
 
         /// <summary>Last step of a split run: runs the service's EndExecute. False when there is no such service.</summary>
