@@ -400,5 +400,22 @@ namespace Tests.ApplicationScreens
             DiagnosticJobTests.Pump(() => apply.Enabled);
             Assert.True(apply.Enabled);
         }
+
+        [Fact]
+        public void PumpSettingsAndPumpApplications_OpenTheirPagesInTheFunctionsTree()
+        {
+            form.Controls.Add(start.DeviceView);
+            start.Kernel.ServicesManager.ExecuteInternalService("DeviceView.TabsPanel.ActivateTab", "DEV#Drive", "FunctionsTabPage");
+            form.Show();
+            DiagnosticJobTests.Pump(() => true);
+            var screen = (CommonFmkHmiLib.TreeViewScreenPanel.TreeViewScreenPanel)start.GuiManager.GetPanelData("DeviceView.TabsPanel.DeviceFunctionsPanel").Panel;
+            screen.SelectNodeByPath("PumpSettings");
+            foreach (string action in new[] { "LoadPumpApplicationsPanel", "LoadBoosterControlPanel" })
+            {
+                ((Button)((Control)screen.CurrentSelectedPanel).Controls.Find("btn" + action, true).Single()).PerformClick();
+            }
+            Assert.Equal("Booster control", screen.CurrentSelectedNode.Text);
+            Assert.IsType<EvlaFen.BoosterControlBusinessPresenter>(start.GuiManager.GetPanelData("BoosterControlPanel").Presenter);
+        }
     }
 }

@@ -185,8 +185,8 @@ namespace Tests.Topology
         [Fact]
         public void FunctionsTab_ShowsTheFunctionsTree()
         {
-            TreeViewScreenPanel screen = (TreeViewScreenPanel)Open("FunctionsTabPage");
-            Assert.Equal(new[] { "Menus", "Digital encoder" }, screen.TreeViews[0].AllNodes().Select(n => n.Text).ToArray());
+            TreeViewScreenPanel screen = (TreeViewScreenPanel)Open("DeviceView.TabsPanel.DeviceFunctionsPanel");
+            Assert.Equal(new[] { "Menus", "Digital encoder", "Pump settings", "Pump applications", "Level control", "Booster control" }, screen.TreeViews[0].AllNodes().Select(n => n.Text).ToArray());
             Assert.IsType<GridPanel>(screen.CurrentSelectedPanel);
         }
 

@@ -229,6 +229,24 @@ namespace GUIManager.Architecture
             }
         }
 
+        /// <summary>Disposes the panels still open when the frame releases the GUI manager.</summary>
+        public override void Release()
+        {
+            List<PanelData> open;
+            lock (registryLock)
+            {
+                open = new List<PanelData>(panels.Values);
+            }
+            foreach (PanelData data in open)
+            {
+                if (data.Panel != null && !data.Panel.IsDisposed)
+                {
+                    data.Panel.Dispose();
+                }
+            }
+            base.Release();
+        }
+
         private static string NullIfEmpty(string text)
         {
             return string.IsNullOrEmpty(text) ? null : text;

@@ -1,0 +1,36 @@
+using System;
+using System.Windows.Forms;
+using CommonDtmPanels.Common;
+
+namespace DalvoNo.PumpFunctions
+{
+    /// <summary>
+    /// Plain page of the pump settings and pump applications presenters: one button per action id of
+    /// the panel's context (comma separated), sent as a PerformActionRqst; the business side then
+    /// selects the linked page in the Functions tree.
+    /// </summary>
+    public class PumpLinksPanel : SketchViewCommonPanel
+    {
+        private readonly FlowLayoutPanel layout = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown };
+
+        public PumpLinksPanel()
+        {
+            Controls.Add(layout);
+        }
+
+        public override void BuildLayout(string context)
+        {
+            if (!layoutBuilt)
+            {
+                foreach (string action in (context ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string actionId = action.Trim();
+                    Button button = new Button { Name = "btn" + actionId, Text = actionId, AutoSize = true };
+                    button.Click += delegate { hmiPresenter.PerformActionSync(actionId, null); };
+                    layout.Controls.Add(button);
+                }
+            }
+            base.BuildLayout(context);
+        }
+    }
+}
