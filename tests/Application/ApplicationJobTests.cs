@@ -391,17 +391,6 @@ namespace Tests.ApplicationScreens
         }
 
         [Fact]
-        public void DeviceViewGlobalActions_ApplyFollowsTheEditingState()
-        {
-            Control apply = AllControls(Open("DeviceView.GlobalActions")).Single(c => c.Name == "btnApply");
-            Assert.False(apply.Enabled);
-
-            start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#IsEditing").ChangeFrom(this, true);
-            DiagnosticJobTests.Pump(() => apply.Enabled);
-            Assert.True(apply.Enabled);
-        }
-
-        [Fact]
         public void PumpSettingsAndPumpApplications_OpenTheirPagesInTheFunctionsTree()
         {
             form.Controls.Add(start.DeviceView);

@@ -258,10 +258,17 @@ namespace Tests.View
             Set("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#IsEditing", "true");
             Assert.True(apply.Enabled);
             ((Button)apply).PerformClick();
+            // Apply applied the edits and ended the editing state.
+            Assert.False(start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#IsEditing").AsBoolean());
             var presenter = (global::DeviceView.ActionArea.UI.ActionControls.GlobalActionsPresenter)control.CurrentHMIPresenter;
-            // The pump-protection presenter answers in Result: Apply fails while the system runs no ApplyActionService, Cancel succeeds.
             Assert.False(((UIMessagesLibrary.UISpecificMessages.PerformActionRspExt)presenter.ExecuteAction(CalveRen.MessageIds.Actions.GlobalActions.Apply)[1]).Success);
+            // Cancel gives an edited value back its value before the edit.
+            var acc = start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#ACC|ATB#Value");
+            string before = acc.AsString();
+            start.SystemDevice.ExecuteSynchronousDeviceService("ParametersManagerServices", ParametersManager.Services.PMServicesType.SetDisplayedValueToModified, acc, "55");
+            Assert.Equal("55", acc.AsString());
             Assert.True(((UIMessagesLibrary.UISpecificMessages.PerformActionRspExt)presenter.ExecuteAction(CalveRen.MessageIds.Actions.GlobalActions.Cancel)[1]).Success);
+            Assert.Equal(before, acc.AsString());
         }
 
         [Fact]

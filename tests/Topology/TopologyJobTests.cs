@@ -78,7 +78,21 @@ namespace Tests.Topology
             Assert.Equal("0", Topology("Current", "OCCT"));
             Assert.NotNull(start.Drive);
         }
-    
+
+        [Fact]
+        public void ModifyTopology_ListsTheReferencesOfTheCreatedTopologyAndNoInvalidOne()
+        {
+            Control panel = Open("EditTopologyDialog");
+            TextBox search = (TextBox)panel.Controls.Find("txtBoxSearch", true).Single();
+            ListBox references = (ListBox)panel.Controls.Find("lstBox", true).Single();
+            Assert.Equal(new object[] { "DRIVE-A" }, references.Items.Cast<object>().ToArray());
+            // (Typing a valid one runs the selection path, which crashes Mono: not tested.)
+            search.Text = "DRIVE-Z";
+            Assert.Empty(references.Items);
+            Assert.Equal(System.Drawing.Color.Red, search.ForeColor);
+            Assert.Equal("", Topology("Temp", "Reference"));
+        }
+
         [Fact]
         public void PartialFactorySettings_OnlyAConfirmedSafetyDialogUnloadsTheModules()
         {
