@@ -7,10 +7,7 @@ using System.Windows.Forms;
 using CalveRen;
 using CommonDtmPanels.Common;
 using DalvoNo.Services.AutotestControls;
-using DD.FM;
 using DD.FM.Architecture;
-using DriveSimulator;
-using FortisDtmKernelPresenters;
 using KernelInterfaces.Techno;
 using Tests.Diagnostics;
 using Tests.Start;
@@ -24,39 +21,8 @@ namespace Tests.ApplicationScreens
     /// simulated drive on 127.0.0.1.
     /// </summary>
     [Collection("Start")]
-    public class ApplicationJobTests : IDisposable
+    public class ApplicationJobTests : StartFixture
     {
-        private readonly SimulatedDrive drive;
-        private readonly FortisDtmStart start;
-        private readonly Form form = new Form();
-
-        public ApplicationJobTests()
-        {
-            // With the drive's own parameters manager the start warns in a message box (its native-library check): answered here.
-            FunctionsManagerBrick.MessageDialogAnswer = (conf, messages) => MsgBt.OK;
-            string root = StartJobTests.FindDataRoot();
-            drive = new SimulatedDrive(Path.Combine(root, "data", "DriveSimulator", "Drive.xml"));
-            drive.Start(0);
-            start = new FortisDtmStart(root, drive.Port);
-        }
-
-        public void Dispose()
-        {
-            FunctionsManagerBrick.MessageDialogAnswer = null;
-            form.Dispose();
-            start.Dispose();
-            drive.Stop();
-        }
-
-        private Control Open(string panelId)
-        {
-            Control panel = (Control)start.GuiManager.OpenPanel(panelId);
-            form.Controls.Add(panel);
-            form.Show();
-            DiagnosticJobTests.Pump(() => true);
-            return panel;
-        }
-
         private object Ask(string panelId, UiRequestMessage request)
         {
             UiResponseMessage answer = start.GuiManager.TreatRequests(panelId, new[] { request })[0];

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -9,7 +8,6 @@ using DD.FM;
 using DD.FM.Architecture;
 using DiagnosticPanel.Panels;
 using CommonDtmShared.UnitCustomization;
-using DriveSimulator;
 using FortisDtmKernelPresenters;
 using ParametersManager.Valorizations.Attributes;
 using KernelInterfaces.Techno;
@@ -25,34 +23,11 @@ namespace Tests.Diagnostics
     /// simulated drive on 127.0.0.1.
     /// </summary>
     [Collection("Start")]
-    public class DiagnosticJobTests : IDisposable
+    public class DiagnosticJobTests : StartFixture
     {
         private const string PersistPath = "MDL#ExtraDataPM|CFG#ErrorStaus|ATB#Persist";
         private const string AlarmPath = "MDL#DeviceParameters|CFG#Alarms|PRM#PTCL|ATB#AlarmOccured";
         private const string CurrentFaultPath = "MDL#DeviceParameters|CFG#RAM|PRM#DP0|ATB#Value";
-
-        private readonly SimulatedDrive drive;
-        private readonly FortisDtmStart start;
-        private readonly Form form = new Form();
-
-        public DiagnosticJobTests()
-        {
-            // With the drive's own parameters manager the start warns in a message box (its native-library check): answered here.
-            FunctionsManagerBrick.MessageDialogAnswer = (conf, messages) => MsgBt.OK;
-            string root = StartJobTests.FindDataRoot();
-            drive = new SimulatedDrive(Path.Combine(root, "data", "DriveSimulator", "Drive.xml"));
-            drive.Start(0);
-            start = new FortisDtmStart(root, drive.Port);
-        }
-
-        public void Dispose()
-        {
-            FunctionsManagerBrick.MessageDialogAnswer = null;
-            FunctionsManagerBrick.ComplexDialogAnswer = null;
-            form.Dispose();
-            start.Dispose();
-            drive.Stop();
-        }
 
         internal static void Pump(Func<bool> until)
         {
@@ -63,15 +38,6 @@ namespace Tests.Diagnostics
                 Thread.Sleep(20);
             }
             while (!until() && DateTime.UtcNow < end);
-        }
-
-        private Control Open(string panelId)
-        {
-            Control panel = (Control)start.GuiManager.OpenPanel(panelId);
-            form.Controls.Add(panel);
-            form.Show();
-            Pump(() => true);
-            return panel;
         }
 
         private IAttribute SystemExtra(string path)

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using DD.FM.Architecture;
 using DeviceView.ControlPanel.Architecture;
-using DriveSimulator;
 using FortisDtmKernelPresenters;
 using Xunit;
 
@@ -14,21 +12,16 @@ namespace Tests.Functions
 {
     /// <summary>The control panel of the device view (063 zones with 071's commands) and My Device's functions, run from the start.</summary>
     [Collection("Start")]
-    public class ControlPanelTests : IDisposable
+    public class ControlPanelTests : Tests.Start.StartFixture
     {
         private const string Commands = "MDL#Environment|CFG#ATVCommandState|PRM#";
-        private readonly SimulatedDrive drive;
-        private readonly FortisDtmStart start;
-        private readonly Form form = new Form { Width = 1000, Height = 700 };
         private readonly List<string> messages = new List<string>();
         private DD.FM.MsgBt danger = DD.FM.MsgBt.OK;
 
         public ControlPanelTests()
         {
-            string root = Tests.Start.StartJobTests.FindDataRoot();
-            drive = new SimulatedDrive(Path.Combine(root, "data", "DriveSimulator", "Drive.xml"));
-            drive.Start(0);
-            start = new FortisDtmStart(root, drive.Port);
+            form.Width = 1000;
+            form.Height = 700;
             FunctionsManagerBrick.MessageDialogAnswer = (conf, lines) =>
             {
                 // The control panel's danger screen (063 DisplaySafetyDialogBox) before it takes control of the drive.
@@ -41,15 +34,6 @@ namespace Tests.Functions
             };
             form.Controls.Add(start.DeviceView);
             form.Show();
-        }
-
-        public void Dispose()
-        {
-            FunctionsManagerBrick.ComplexDialogAnswer = null;
-            FunctionsManagerBrick.MessageDialogAnswer = null;
-            form.Dispose();
-            start.Dispose();
-            drive.Stop();
         }
 
         private static void Until(Func<bool> condition)

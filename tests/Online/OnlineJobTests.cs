@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using ArchitectureLayer.Services;
 using CommonParameterTemplates;
 using DD.FM.Architecture;
 using DD.ProtMgr.Architecture;
-using DriveSimulator;
-using FortisDtmKernelPresenters;
 using JaldeMex.SutBrick;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Configurations;
@@ -19,31 +16,17 @@ namespace Tests.Online
 {
     /// <summary>The online services of the system and the drive (issue 6) through the start, against the simulated drive.</summary>
     [Collection("Start")]
-    public class OnlineJobTests : IDisposable
+    public class OnlineJobTests : Tests.Start.StartFixture
     {
-        private readonly SimulatedDrive drive;
-        private readonly FortisDtmStart start;
         private readonly List<string> dialogs = new List<string>();
 
         public OnlineJobTests()
         {
-            string root = Tests.Start.StartJobTests.FindDataRoot();
-            drive = new SimulatedDrive(Path.Combine(root, "data", "DriveSimulator", "Drive.xml"));
-            drive.Start(0);
-            start = new FortisDtmStart(root, drive.Port);
             FunctionsManagerBrick.ComplexDialogAnswer = (panel, data) => { dialogs.Add(panel); return new object[] { Answer }; };
             FunctionsManagerBrick.MessageDialogAnswer = (conf, lines) => { dialogs.Add(string.Join(" ", lines)); return DD.FM.MsgBt.OK; };
         }
 
         private int Answer { get; set; }
-
-        public void Dispose()
-        {
-            FunctionsManagerBrick.ComplexDialogAnswer = null;
-            FunctionsManagerBrick.MessageDialogAnswer = null;
-            start.Dispose();
-            drive.Stop();
-        }
 
         internal static bool WaitFor(Func<bool> condition)
         {

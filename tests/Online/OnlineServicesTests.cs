@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using ArchitectureLayer.Services;
 using CommonParameterTemplates;
 using DD.FM.Architecture;
-using DriveSimulator;
-using FortisDtmKernelPresenters;
 using ParametersManager.Valorizations.Attributes;
 using RENLAVO.SysDev.Architecture;
 using UIMessagesLibrary.UISpecificMessages;
@@ -18,29 +15,16 @@ namespace Tests.Online
 {
     /// <summary>The frame's item-list, lock and release services, the Ethernet signature loop and the catch-on-fly screen (issue 6), through the start.</summary>
     [Collection("Start")]
-    public class OnlineServicesTests : IDisposable, IAsynchronousServiceLauncher
+    public class OnlineServicesTests : Tests.Start.StartFixture, IAsynchronousServiceLauncher
     {
         private const string Environment = "MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#";
-        private readonly SimulatedDrive drive;
-        private readonly FortisDtmStart start;
         private readonly List<string> messages = new List<string>();
         private readonly ManualResetEvent finished = new ManualResetEvent(false);
         private object[] result;
 
         public OnlineServicesTests()
         {
-            string root = Tests.Start.StartJobTests.FindDataRoot();
-            drive = new SimulatedDrive(Path.Combine(root, "data", "DriveSimulator", "Drive.xml"));
-            drive.Start(0);
-            start = new FortisDtmStart(root, drive.Port);
             FunctionsManagerBrick.MessageDialogAnswer = (conf, lines) => { messages.Add(conf.title + ": " + string.Join(" ", lines)); return DD.FM.MsgBt.OK; };
-        }
-
-        public void Dispose()
-        {
-            FunctionsManagerBrick.MessageDialogAnswer = null;
-            start.Dispose();
-            drive.Stop();
         }
 
         public void NotifyAsynchronousServiceExecutionFinished(string serviceId, IServiceOwner owner, object[] result)

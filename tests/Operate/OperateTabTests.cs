@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using DD.FM;
 using DD.FM.Architecture;
-using DriveSimulator;
-using FortisDtmKernelPresenters;
 using KernelInterfaces.Techno;
 using Operate.Common;
 using Operate.HMIControls;
@@ -22,34 +18,22 @@ namespace Tests.OperateTab
     /// adding/removing parameters through the selection dialog, and editing a setting (the value reaches the drive; out of range is refused).
     /// </summary>
     [Collection("Start")]
-    public class OperateTabTests : IDisposable
+    public class OperateTabTests : StartFixture
     {
         private const string TabId = "OperateTabPage";
-        private readonly SimulatedDrive drive;
-        private readonly FortisDtmStart start;
-        private readonly Form form = new Form();
 
         public OperateTabTests()
         {
-            string root = StartJobTests.FindDataRoot();
-            drive = new SimulatedDrive(Path.Combine(root, "data", "DriveSimulator", "Drive.xml"));
-            drive.Start(0);
-            start = new FortisDtmStart(root, drive.Port);
-            FunctionsManagerBrick.MessageDialogAnswer = (configuration, lines) => MsgBt.OK;
             Assert.True(start.GoOnline());
             form.Controls.Add(start.GuiManager.OpenPanel(TabId));
             form.Show();
             Application.DoEvents();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            FunctionsManagerBrick.MessageDialogAnswer = null;
-            FunctionsManagerBrick.ComplexDialogAnswer = null;
             start.GuiManager.ClosePanel(TabId);
-            form.Dispose();
-            start.Dispose();
-            drive.Stop();
+            base.Dispose();
         }
 
         private T Find<T>(string id) where T : Control

@@ -5,7 +5,6 @@ using System.Threading;
 using System.Windows.Forms;
 using DD.FM;
 using DD.FM.Architecture;
-using DriveSimulator;
 using FortisDtmKernelPresenters;
 using KernelInterfaces.Techno;
 using ParametersManager.Architecture;
@@ -24,30 +23,19 @@ namespace Tests.Scope
     /// trace export/import and image, and an empty acquisition (no channel: refused).
     /// </summary>
     [Collection("Start")]
-    public class ScopeModelTests : IDisposable
+    public class ScopeModelTests : StartFixture
     {
         private const string PanelId = "ScopePanel";
-        private readonly SimulatedDrive drive;
-        private readonly FortisDtmStart start;
         private readonly string folder = Path.Combine(Path.GetTempPath(), "scope-tests-" + Guid.NewGuid().ToString("N"));
 
         public ScopeModelTests()
         {
-            string root = StartJobTests.FindDataRoot();
-            drive = new SimulatedDrive(Path.Combine(root, "data", "DriveSimulator", "Drive.xml"));
-            drive.Start(0);
-            start = new FortisDtmStart(root, drive.Port);
             Directory.CreateDirectory(folder);
-            FunctionsManagerBrick.MessageDialogAnswer = (configuration, lines) => MsgBt.OK;
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            FunctionsManagerBrick.MessageDialogAnswer = null;
-            FunctionsManagerBrick.FileDialogAnswer = null;
-            FunctionsManagerBrick.ComplexDialogAnswer = null;
-            start.Dispose();
-            drive.Stop();
+            base.Dispose();
             try { Directory.Delete(folder, true); } catch (IOException) { }
         }
 

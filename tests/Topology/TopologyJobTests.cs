@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using DriveSimulator;
 using FortisDtmKernelPresenters;
 using CommonServicesPresenter.DriveIdentificationChange;
 using CommonFmkHmiLib.Controls.ExtPSGridGrouping;
@@ -19,42 +18,9 @@ namespace Tests.Topology
 {
     /// <summary>The topology, information, services and functions screens through the start and data/GUIModule/Panels.Topology.xml.</summary>
     [Collection("Start")]
-    public class TopologyJobTests : IDisposable
+    public class TopologyJobTests : StartFixture
     {
         private const string Identification = "MDL#Topology|CFG#System_{0}|CFG#Drive_{0}|PRM#Drive_Identification|ATB#Drive_";
-
-        private readonly SimulatedDrive drive;
-        private readonly FortisDtmStart start;
-        private readonly Form form = new Form();
-
-        public TopologyJobTests()
-        {
-            string root = StartJobTests.FindDataRoot();
-            drive = new SimulatedDrive(Path.Combine(root, "data", "DriveSimulator", "Drive.xml"));
-            drive.Start(0);
-            // Message boxes (the parameter engine's warnings at load) answer their first button.
-            DD.FM.Architecture.FunctionsManagerBrick.MessageDialogAnswer = (configuration, lines) => DD.FM.MsgBt.OK;
-            start = new FortisDtmStart(root, drive.Port);
-        }
-
-        public void Dispose()
-        {
-            form.Dispose();
-            start.Dispose();
-            DD.FM.Architecture.FunctionsManagerBrick.MessageDialogAnswer = null;
-            DD.FM.Architecture.FunctionsManagerBrick.ComplexDialogAnswer = null;
-            DD.FM.Architecture.FunctionsManagerBrick.FileDialogAnswer = null;
-            drive.Stop();
-        }
-
-        private Control Open(string panelId)
-        {
-            Control panel = (Control)start.GuiManager.OpenPanel(panelId);
-            form.Controls.Add(panel);
-            form.Show();
-            Tests.Diagnostics.DiagnosticJobTests.Pump(() => true);
-            return panel;
-        }
 
         private string Topology(string configuration, string attribute)
         {
