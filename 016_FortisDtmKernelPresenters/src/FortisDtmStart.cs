@@ -232,12 +232,7 @@ namespace FortisDtmKernelPresenters
             get
             {
                 IAttribute attribute = ConnexionStatusAttribute;
-                uint value;
-                if (attribute == null || !uint.TryParse(attribute.AsString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out value))
-                {
-                    return ConnexionStatus.Disconnected;
-                }
-                return (ConnexionStatus)value;
+                return attribute == null ? ConnexionStatus.Disconnected : (ConnexionStatus)Convert.ToUInt32(attribute.AsObject(), CultureInfo.InvariantCulture);
             }
         }
 

@@ -8,6 +8,7 @@ namespace DeviceView
     using DeviceView.TabsPanel;
     using GUILibraryInterfaces.FunctionalPanel;
     using GUIManager.Architecture;
+    using ParametersManager.Architecture;
     using ParametersManager.Valorizations.Attributes;
 
     /// <summary>
@@ -26,6 +27,7 @@ namespace DeviceView
         private readonly Dictionary<string, string> texts = new Dictionary<string, string>(StringComparer.Ordinal);
         private readonly Dictionary<string, string> panelIds = new Dictionary<string, string>(StringComparer.Ordinal);
         private DeviceTabs deviceTabs;
+        private IKernel kernel;
 
         public DeviceViewPanel()
         {
@@ -50,6 +52,7 @@ namespace DeviceView
                 return;
             }
             tabs.Kernel = kernel;
+            this.kernel = kernel;
             tabs.ClosedTabPageList = new ListOfStringsAttribute("ClosedTabPages", null);
             deviceTabs = DeviceTabs.Of(kernel);
 
@@ -155,6 +158,7 @@ namespace DeviceView
         /// <summary>Opens the panel of the page's tab id the first time the page is shown.</summary>
         private void OpenContent(TabPage page)
         {
+            SetActiveTab(page);
             if (page == null || page.Controls.Count > 0)
             {
                 return;
@@ -162,6 +166,19 @@ namespace DeviceView
             Control panel = OpenPanel((string)page.Tag);
             panel.Dock = DockStyle.Fill;
             page.Controls.Add(panel);
+        }
+
+        /// <summary>Writes the selected tab's id into the Environment model ("ATB#ActiveTab"), where presenters read which tab is shown.</summary>
+        private void SetActiveTab(TabPage page)
+        {
+            ParametersManagerBrick environment = page != null && kernel != null
+                ? kernel.ElementsProvider.GetElement<ParametersManagerBrick>(kernel.DomainId + "#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel")
+                : null;
+            IAttribute activeTab = environment != null ? environment.parameterManagerPort.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#ActiveTab") : null;
+            if (activeTab != null)
+            {
+                activeTab.ChangeFromString(this, page.Name.Substring(page.Name.IndexOf('/') + 1));
+            }
         }
 
         /// <summary>The panel of the id from the panel provider, or a label telling why there is none.</summary>

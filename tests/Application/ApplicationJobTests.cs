@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -9,6 +10,7 @@ using CommonDtmPanels.Common;
 using DalvoNo.Services.AutotestControls;
 using DD.FM.Architecture;
 using KernelInterfaces.Techno;
+using ParametersManager.Valorizations.Attributes;
 using Tests.Diagnostics;
 using Tests.Start;
 using UIMessagesLibrary.UISpecificMessages;
@@ -312,9 +314,9 @@ namespace Tests.ApplicationScreens
             ((Button)page.Controls.Find("btnLoad", true).Single()).PerformClick();
 
             Assert.Equal("01/02/2024 - 03/02/2024", page.Controls.Find("lblDates", true).Single().Text);
-            System.Data.DataTable table = (System.Data.DataTable)AllControls(page).OfType<DataGridView>().Single().DataSource;
+            DataTable table = (DataTable)AllControls(page).OfType<DataGridView>().Single().DataSource;
             Assert.Equal(new object[] { "Range 1", "10", "20", "30", "40" }, table.Rows[1].ItemArray);
-            Assert.Equal(new[] { 2, 3, 4 }, table.Columns.Cast<System.Data.DataColumn>().Where(c => c.ColumnMapping == System.Data.MappingType.Hidden).Select(c => c.Ordinal));
+            Assert.Equal(new[] { 2, 3, 4 }, table.Columns.Cast<DataColumn>().Where(c => c.ColumnMapping == MappingType.Hidden).Select(c => c.Ordinal));
             Assert.Equal("7", start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#LDD1|ATB#Value").AsString());
         }
 
@@ -371,6 +373,87 @@ namespace Tests.ApplicationScreens
             }
             Assert.Equal("Booster control", screen.CurrentSelectedNode.Text);
             Assert.IsType<EvlaFen.BoosterControlBusinessPresenter>(start.GuiManager.GetPanelData("BoosterControlPanel").Presenter);
+        }
+
+        [Fact]
+        public void BrakingSequence_ShowsTheBitsOnItsPagesAndTellsWhenTheHoistingWizardIsActive()
+        {
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#BRH5|ATB#Value").ChangeFromString(this, "true");
+            var main = (DalvoNo.BreakingSequence.BrakeingSequenceMainPanel)Open("BrakingSequence");
+            ((RadioButton)main.Controls.Find("rdo2", true).Single()).Checked = true;
+            SketchviewUserControl brh5 = (SketchviewUserControl)main.Controls.Find("BRH5SketchviewUserControl", true).Single();
+            DiagnosticJobTests.Pump(() => Convert.ToString(brh5.Value) == "True");
+            Assert.Equal("True", Convert.ToString(brh5.Value));
+
+            var presenter = (DalvoNo.BreakingSequence.BrakeingSequencePresenter)main.SketchViewPresenter;
+            Assert.False(presenter.IsAdvancedSettingsDisplayed());
+            start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#ActiveNode").ChangeFromString(this, "FunctionsDataSources.TVFunctions.HoistingWizard");
+            Assert.True(presenter.IsAdvancedSettingsDisplayed());
+        }
+
+        [Fact]
+        public void HoistingSummary_ListsTheChangedHoistingParametersAndFollowsTheirValues()
+        {
+            var brh2 = start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#BRH2|ATB#Value");
+            ((IExtendedAttribute)brh2).GetProperty("ModifiedFS").ChangeFrom(this, true);
+            DataTable table = (DataTable)AllControls(Open("HoistingSummary")).OfType<DataGridView>().Single().DataSource;
+            Assert.Equal(new object[] { "BRH2", "", "False", "" }, table.Rows.Cast<DataRow>().Single().ItemArray);
+
+            brh2.ChangeFromString(this, "true");
+            DiagnosticJobTests.Pump(() => "True".Equals(table.Rows[0]["CurrentValue"]));
+            Assert.Equal("True", table.Rows[0]["CurrentValue"]);
+        }
+
+        [Fact]
+        public void DriveScriptGenerator_ExportsTheParametersAndShowsTheOptionForAnAdvancedCard()
+        {
+            Control page = Open("DriveScriptGenerator");
+            string file = Path.Combine(Path.GetTempPath(), "app088-script.txt");
+            page.Controls.Find("txtPath", true).Single().Text = file;
+            ((Button)page.Controls.Find("btnExport", true).Single()).PerformClick();
+            Assert.Contains("CLO=100", File.ReadAllLines(file));
+
+            Control option = page.Controls.Find("chkOption", true).Single();
+            Assert.False(option.Visible);
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#O1CT|ATB#Value").ChangeFromString(this, "ADV");
+            DiagnosticJobTests.Pump(() => option.Visible);
+            Assert.True(option.Visible);
+        }
+
+        [Fact]
+        public void MonitoringGrid_ShowsTheTreesGroupWithTheValuesTheMonitoringReads()
+        {
+            drive.SetRegister(12004, 1234);
+            Assert.True(start.GoOnline());
+            form.Controls.Add(start.DeviceView);
+            start.Kernel.ServicesManager.ExecuteInternalService("DeviceView.TabsPanel.ActivateTab", "DEV#Drive", "MonitoringTabPage");
+            form.Show();
+            var screen = (CommonFmkHmiLib.TreeViewScreenPanel.TreeViewScreenPanel)start.GuiManager.GetPanelData("MonitoringTabPage").Panel;
+            screen.SelectNodeByPath("MonitoringGrid");
+            DataGridView grid = AllControls((Control)screen.CurrentSelectedPanel).OfType<DataGridView>().Single();
+            Func<DataRow> spd = () => ((DataTable)grid.DataSource).Rows[0];
+            Assert.Equal("SPD", spd()["Code"]);
+
+            // Online with the monitoring tab shown, the grid's presenter starts the monitoring; each reading reloads the grid.
+            DiagnosticJobTests.Pump(() => "1234".Equals(spd()["CurrentValue"]));
+            Assert.Equal("1234", spd()["CurrentValue"]);
+            Assert.True(start.Drive.IsServiceRunning("MonitorParametersService"));
+        }
+
+        [Fact]
+        public void ApmSummary_WarnsOfTheFirmwareUpdateWhenTheLockedApmTabIsShownOnline()
+        {
+            string opened = null;
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { opened = id; return new object[] { 1 }; };
+            var environment = start.SystemDevice.ExtraDataParametersManager;
+            environment.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#APMLockEnabled").ChangeFrom(this, true);
+            Open("APMSummary");
+            Assert.True(start.GoOnline());
+            start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Temp|CFG#Drive_Temp|PRM#Drive_Identification|ATB#Drive_Firmware Version").ChangeFromString(this, "V2.1IE01");
+            Assert.Null(opened);
+
+            environment.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#ActiveTab").ChangeFromString(this, "ApmSeTab");
+            Assert.Equal("InformationDialog", opened);
         }
     }
 }

@@ -249,6 +249,24 @@ namespace Tests.View
         }
 
         [Fact]
+        public void TheStatusBarListsTheModifiedParametersInItsDialog()
+        {
+            var acc = start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#ACC|ATB#Value");
+            start.SystemDevice.ExecuteSynchronousDeviceService("ParametersManagerServices", ParametersManager.Services.PMServicesType.SetDisplayedValueToModified, acc, "55");
+            object[] shown = null;
+            DD.FM.Architecture.FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { shown = id == "ModifiedParameterDialog" ? data : null; return new object[] { 1 }; };
+            try
+            {
+                start.GuiManager.TreatRequests("DeviceView.StatusBar", new KernelInterfaces.Techno.UiRequestMessage[] { new UIMessagesLibrary.UISpecificMessages.GetInfoRqst("DeviceView.StatusBar") { InfoId = "GetModifiedParameters" } });
+            }
+            finally
+            {
+                DD.FM.Architecture.FunctionsManagerBrick.ComplexDialogAnswer = null;
+            }
+            Assert.Equal("ACC", Assert.Single((List<ParametersManager.Architecture.ModifiedParametersInfo>)shown[0]).Code);
+        }
+
+        [Fact]
         public void TheGlobalActionsReachTheirBusinessPresenter()
         {
             var control = All(View).OfType<GlobalActionControl>().Single();
@@ -277,7 +295,7 @@ namespace Tests.View
             start.Kernel.ServicesManager.ExecuteInternalService("DeviceView.TabsPanel.ActivateTab", "DEV#Drive", "MonitoringTabPage");
             Pump();
             var screen = Assert.IsType<global::DeviceView.TabsPanel.MonitoringPanel.MonitoringPanel>(View.Tabs.SelectedTab.Controls[0]);
-            Assert.Equal(new[] { "Motor", "Gauges", "Linear gauge", "LED" }, screen.TreeViews[0].AllNodes().Select(n => n.Text).ToArray());
+            Assert.Equal(new[] { "Motor", "Gauges", "Linear gauge", "LED", "Monitoring grid" }, screen.TreeViews[0].AllNodes().Select(n => n.Text).ToArray());
             var values = Assert.IsType<HMIDeviceLibrary.Monitoring.MonitoringDynamicPanel>(screen.CurrentSelectedPanel);
             var speed = Assert.IsType<HMIDeviceLibrary.Monitoring.MonitoringDynamicPanelChild>(values.CurrentCachedChild);
             Assert.Equal("MDL#DeviceParameters|CFG#RAM|PRM#SPD", speed.CurrentParameterId);

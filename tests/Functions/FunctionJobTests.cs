@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using DD.FM.Architecture;
 using DriveSimulator;
 using FortisDtmKernelPresenters;
+using GUILibraryInterfaces.DialogBox;
 using RENLAVO.SysDev.Architecture;
 using Xunit;
 
@@ -164,7 +166,7 @@ namespace Tests.Functions
             // The tune ends (TUS 4) once the wait box is up: the manager starts its loop before the box.
             FunctionsManagerBrick.ComplexDialogAnswer = (id, data) =>
             {
-                if (id != "PleaseWaitDialogBoxId")
+                if (id == "AutotuneConfirmationServiceId")
                 {
                     return new object[] { 1 };
                 }
@@ -266,21 +268,112 @@ namespace Tests.Functions
             Assert.Equal(new[] { "ShowDtmCHMFile", "ShowProgMnCHMFile" }, events);
         }
 
-        [Fact]
-        public void ProtectionUnlockAsksAgainAfterAnInvalidPassword()
+        /// <summary>Answers a dialog through its registered panel in a window (as the functions manager shows it), acted on by the user.</summary>
+        private object[] Through(string id, object[] data, Action<Control> user)
         {
-            List<object[]> shown = new List<object[]>();
-            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) =>
+            dialogs.Add(id);
+            var dialog = (PSDialogBoxGeneric)start.GuiManager.OpenPanel(id);
+            using (Form window = new Form())
             {
-                shown.Add(data);
-                return shown.Count == 1 ? new object[] { 1, "1234567" } : new object[] { 0 };
-            };
+                window.Controls.Add(dialog);
+                window.Show();
+                dialog.SetUserData(data);
+                user(dialog);
+            }
+            start.GuiManager.ClosePanel(id);
+            return dialog.Result;
+        }
 
-            object[] result = Drive.ExecuteSynchronousDeviceService("ProtectionUnlock", 1);
+        private static T Find<T>(Control dialog, string name) where T : Control
+        {
+            return (T)dialog.Controls.Find(name, true)[0];
+        }
 
-            Assert.Equal(2, shown.Count);
-            Assert.False(string.IsNullOrEmpty(shown[1][0] as string));
-            Assert.False((bool)result[0]);
+        private object[] Record(string id)
+        {
+            dialogs.Add(id);
+            return new object[] { 0 };
+        }
+
+        private static void Ok(Control dialog)
+        {
+            Find<Button>(dialog, "buttonOk").PerformClick();
+        }
+
+        [Fact]
+        public void ProtectionPasswordTypedIntoItsDialogIsCheckedByTheCode_AndTheUploadRightOffersTheStoredOne()
+        {
+            byte[] stored = CommonDtmShared.Protection.ProtectionUtilities.GetEncrypetedPassword("4711");
+            for (int i = 0; i < 3; i++)
+            {
+                drive.SetRegister((ushort)(8051 + i), BitConverter.ToUInt16(stored, 2 * i));
+            }
+            drive.SetObject(129, new byte[] { 0, 0, 0, 0, 0, 0, 0, 2, 0, 1, 0, 0 });
+            Assert.True(start.GoOnline());
+            Queue<string> typed = new Queue<string>(new[] { "1234", "4711" });
+            List<string> errors = new List<string>();
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => id == "DriveInFaultAskToContinueDialogBox" ? Record(id) : Through(id, data, dialog =>
+            {
+                errors.Add(Find<Label>(dialog, "labelError").Text);
+                Button offer = Find<Button>(dialog, "buttonContinue");
+                if (offer.Visible)
+                {
+                    offer.PerformClick();
+                    return;
+                }
+                Find<TextBox>(dialog, "textBoxPassword").Text = typed.Dequeue();
+                Ok(dialog);
+            });
+
+            Assert.Equal(new object[] { true, false, false, "4711" }, Drive.ExecuteSynchronousDeviceService("ProtectionUnlock", 1));
+            Assert.Equal(new[] { "", Text("PASSWORD_VALUE_NOT_VALID_ERROR") }, errors);
+
+            Assert.Equal(true, Drive.ExecuteSynchronousDeviceService("ProtectionUnlock", 3)[1]);
+            Assert.Equal(3, errors.Count);
+
+            // A locked drive in fault asks the password (087's own check) before offering to continue.
+            typed.Enqueue("4711");
+            drive.SetObject(257, new byte[] { 0, 0, 0, 0x20, 0, 0, 1, 0 });
+            Assert.Equal(false, start.SystemDevice.ExecuteSynchronousDeviceService("CheckOperationAllowed", "Connect")[0]);
+            Assert.Equal(new[] { "EnterPasswordForFCS", "DriveInFaultAskToContinueDialogBox" }, dialogs.Skip(3));
+        }
+
+        [Fact]
+        public void FunctionDialogsGiveBackWhatTheirCallersRead()
+        {
+            var rights = new CommonDtmShared.Protection.ProtectionOptions { Dlr = 0, Ulr = 1 };
+            string shown = null;
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => Through(id, data, dialog =>
+            {
+                if (id == "ImportStatusDialog")
+                {
+                    var status = (CommonDtmShared.ImportStatusData)data[1];
+                    status.Status = "Communication time out";
+                    Tests.Diagnostics.DiagnosticJobTests.Pump(() => Find<Label>(dialog, "labelStatus").Text == status.Status);
+                    status.ImportCompleted = true;
+                    Tests.Diagnostics.DiagnosticJobTests.Pump(() => dialog.IsDisposed);
+                    return;
+                }
+                if (id == "ModifiedParameterDialog")
+                {
+                    shown = Find<TextBox>(dialog, "text").Lines[0];
+                }
+                if (id.StartsWith("TransferRight"))
+                {
+                    Find<ComboBox>(dialog, "comboBoxDlr").SelectedItem = CommonDtmShared.Protection.ProtectionOptions.DlrValue.Dlr2;
+                }
+                Ok(dialog);
+            });
+            var functions = Drive.functionManager;
+
+            object[] result = functions.DisplayComplexDialogBox("TransferRightWhenPasswordDefinedDialogBox", rights);
+            Assert.Equal(new object[] { 1, rights }, result);
+            Assert.Equal(2, rights.Dlr);
+            Assert.Equal("1", functions.DisplayComplexDialogBoxNoBorder("RestartDeviceWarningDialog")[0].ToString());
+            Assert.Equal(1, functions.DisplayComplexDialogBox("ImportStatusDialog", "ImportStatusDialog", new CommonDtmShared.ImportStatusData())[0]);
+            Assert.Equal(1, functions.DisplayComplexDialogBoxNoBorder("InformationDialog", "AFE", "VCAL", null)[0]);
+            functions.DisplayComplexDialogBox("ModifiedParameterDialog", new List<ParametersManager.Architecture.ModifiedParametersInfo> { new ParametersManager.Architecture.ModifiedParametersInfo { Code = "STMO" } });
+            Assert.StartsWith("STMO", shown);
         }
 
         [Fact]
@@ -327,6 +420,29 @@ namespace Tests.Functions
 
             Assert.Equal("Dlr0", Value(dlr));
             Assert.Equal(new[] { Text("CONFIG_EXPORT_SUCCESSFULLY"), Text("Message_ImportSuccesful"), Text("Message_ImportNotCompatibleWithProject") }, messages);
+        }
+
+        [Fact]
+        public void ImportToTheDeviceShowsItsStatusUntilThePackageIsInTheDrive()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".cfg");
+            FunctionsManagerBrick.FileDialogAnswer = s => { s.SelectedFile = file; return new object[] { 1, s }; };
+            FunctionsManagerBrick.MessageDialogAnswer = (conf, lines) => DD.FM.MsgBt.MSG_BT3;
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) =>
+            {
+                dialogs.Add(id);
+                var status = (CommonDtmShared.ImportStatusData)data[1];
+                SpinWait.SpinUntil(() => status.ImportCompleted, 10000);
+                return new object[] { 1 };
+            };
+            start.RunFunction("ExportService", 20000);
+            drive.SetObject(129, new byte[12]);
+            Assert.True(start.GoOnline());
+
+            start.RunFunction("ImportService", 20000);
+            Assert.Equal(File.ReadAllBytes(file), drive.Files.GetFile("User:/Drive/Conf/ConfPackage.cfg"));
+            File.Delete(file);
+            Assert.Equal(new[] { "ImportStatusDialog" }, dialogs);
         }
 
         [Fact]

@@ -140,6 +140,17 @@ namespace Tests.Online
         }
 
         [Fact]
+        public void CheckIsServiceAuthorized_Disconnect_IsRefusedOnlineWhileTheControlPanelIsActive()
+        {
+            Assert.True(start.GoOnline());
+            IAttribute controlActive = start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#ATVCommandState|PRM#State_IsConnected|ATB#command.state");
+            controlActive.ChangeFrom(this, true);
+            Assert.Equal(ServiceResult.ServiceRejected, Run(start.SystemDevice, "CheckIsServiceAuthorized", "Disconnect")[1]);
+            controlActive.ChangeFrom(this, false);
+            Assert.Equal(ServiceResult.ServiceAccepted, Run(start.SystemDevice, "CheckIsServiceAuthorized", "Disconnect")[1]);
+        }
+
+        [Fact]
         public void DtmTag_IsKeptInTheProject_AndProcessDataModifiedIsReadOnce()
         {
             Assert.Equal("true", Run(start.SystemDevice, "SetDtmTag", "Pump 7")[0]);

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using DD.FM;
 using DD.FM.Architecture;
 using FortisDtmKernelPresenters;
+using GUILibraryInterfaces.DialogBox;
 using KernelInterfaces.Techno;
 using ParametersManager.Architecture;
 using ScopeCommon;
@@ -137,7 +138,9 @@ namespace Tests.Scope
                 Assert.True(chart.GetChannelAndTraceByTraceId(out drawn, out channel, trace.Id));
                 Assert.Contains(1234.0, drawn.TraceData.Values);
                 drawn.IsSelected = true;
-                FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => new object[] { new object[] { "OK", "peak" } };
+                object[] typed = DialogOk("AddTraceComment", trace.Comments, dialog => dialog.Controls.Find("txtComment", true)[0].Text = "peak");
+                string opened = null;
+                FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { opened = id; return typed; };
                 start.RunFunction("ScopeAddTraceCommentService", 0);
                 for (int i = 0; i < 50 && trace.Comments != "peak"; i++)
                 {
@@ -145,6 +148,7 @@ namespace Tests.Scope
                     Thread.Sleep(20);
                 }
 
+                Assert.Equal("AddTraceComment", opened);
                 Assert.Equal("peak", trace.Comments);
                 Perform(presenter, "StopDataAcquisition", null);
                 Assert.Equal(3, drive.GetRegister(16001));
@@ -181,9 +185,17 @@ namespace Tests.Scope
         public void ScopeMenu_SetsTheFft_AndTogglesTheCaptureData()
         {
             Presenter();
-            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => new object[] { new object[] { "OK", new FftSettings(5, 512, ((FftSettings)data[0]).FftDisplayMode) }, 1 };
+            FftDisplayMode mode = Configuration.FftSetting.FftDisplayMode;
+            object[] typed = DialogOk("FftConfiguration", new FftSettings(Configuration.FftSetting), dialog =>
+            {
+                dialog.Controls.Find("txtStartingPoint", true)[0].Text = "5";
+                ((ComboBox)dialog.Controls.Find("cmbNberOfPoints", true)[0]).SelectedIndex = 2;
+            });
+            string opened = null;
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { opened = id; return typed; };
             Assert.NotNull(start.RunFunction("ScopeFFTConfigurationService", 5000));
-            Assert.Equal(512, Configuration.FftSetting.NumberOfPoints);
+            Assert.Equal("FftConfiguration", opened);
+            Assert.Equal(new FftSettings(5, 512, mode), Configuration.FftSetting);
 
             Assert.NotNull(start.RunFunction("ScopeCaptureDataService", 5000));
             Assert.Equal(true, start.FunctionsManager.GetFunctionState("DEV#DriveFunctions", "ScopeCaptureDataService", "Status.checked"));
@@ -208,6 +220,22 @@ namespace Tests.Scope
         private string SpdPath
         {
             get { return ((ParametersManager.Valorizations.Parameters.IParameter)start.Drive.ParametersManager.GetElement("MDL#DeviceParameters|CFG#RAM|PRM#SPD")).Path; }
+        }
+
+        /// <summary>The scope dialog registered under panelId, opened through the GUI manager with its caller's data (then laid out, as the frame does), edited, OK: the answer its caller reads.</summary>
+        private object[] DialogOk(string panelId, object data, Action<Control> edit)
+        {
+            using (Form window = new Form())
+            {
+                PSDialogBoxGeneric dialog = (PSDialogBoxGeneric)start.GuiManager.OpenPanel(panelId);
+                window.Controls.Add(dialog);
+                window.Show();
+                dialog.SetUserData(data);
+                dialog.BuildLayout(null);
+                edit(dialog);
+                ((CommandBar)dialog.Controls.Find("commandBar", true)[0]).buttonOk.PerformClick();
+                return dialog.Result;
+            }
         }
 
         private static object Perform(ScopeBusinessPresenter presenter, string action, object argument)

@@ -97,7 +97,7 @@ namespace Tests.Start
             Assert.Equal(ConnexionStatus.Connected, start.ConnectionStatus);
             Assert.True(start.IsSynchronized);
             IAttributePair pair = new IAttributePair(start);
-            Assert.Equal("1", pair.ShortConnexion);
+            Assert.Equal("ONLINE", pair.ShortConnexion);
             Assert.Equal("YES", pair.ShortSynchronized);
             Assert.Equal(1, drive.SessionCount);
             Assert.True(start.SystemDevice.IsServiceRunning("StatesSynchro"));

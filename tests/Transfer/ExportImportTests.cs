@@ -79,6 +79,8 @@ namespace Tests.Transfer
         [Fact]
         public void CheckIsServiceAuthorized_RefusesTheGraphicalTerminalExportWhileTheSafetyConfigurationIsNotValidated()
         {
+            string shown = null;
+            FunctionsManagerBrick.ComplexDialogAnswer = (panel, data) => { shown = panel; return new object[] { 0 }; };
             Func<object> check = () => start.SystemDevice.ExecuteSynchronousDeviceService("CheckIsServiceAuthorized", "ExportGraphicalTerminalData")[1];
             Assert.Equal(ServiceResult.Authorized, check());
 
@@ -86,6 +88,7 @@ namespace Tests.Transfer
             start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_O3CT").ChangeFromString(this, "136");
 
             Assert.Equal(ServiceResult.NotAuthorized, check());
+            Assert.Equal("SafetyStoreToDeviceWarning", shown);
         }
 
         [Fact]

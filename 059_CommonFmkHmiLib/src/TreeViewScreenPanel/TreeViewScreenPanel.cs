@@ -530,7 +530,7 @@ namespace CommonFmkHmiLib.TreeViewScreenPanel
             LinkSetting link = GetNodeLinkSetting(tree, node);
             if (treeViewScreenPresenter != null)
             {
-                treeViewScreenPresenter.SetActiveNode(tree.TabId ?? tree.Name, link != null && !string.IsNullOrEmpty(link.DataSourceId) ? link.DataSourceId : node.Tag as string);
+                treeViewScreenPresenter.SetActiveNode(null, link != null && !string.IsNullOrEmpty(link.DataSourceId) ? link.DataSourceId : node.Tag as string);
             }
             if (panel != null)
             {

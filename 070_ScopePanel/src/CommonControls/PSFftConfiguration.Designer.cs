@@ -59,7 +59,8 @@ namespace ScopePanel.CommonControls
             this.cmbDisplayMode.FormattingEnabled = true;
             this.cmbDisplayMode.Items.AddRange(new object[] {
             resources.GetString("cmbDisplayMode.Items"),
-            resources.GetString("cmbDisplayMode.Items1")});
+            resources.GetString("cmbDisplayMode.Items1"),
+            resources.GetString("cmbDisplayMode.Items2")});
             resources.ApplyResources(this.cmbDisplayMode, "cmbDisplayMode");
             this.cmbDisplayMode.Name = "cmbDisplayMode";
 

@@ -38,6 +38,13 @@ namespace BriraTix.Identification
                 // data[3] = type of button used
                 ButtonType buttonType = ButtonType.OK;
 
+                // The identification's caller passes three items (header, message, image).
+                if (userData.Length > 1)
+                {
+                    lblHeader.Text = userData[0].ToString();
+                    lblInformation.Text = userData[1].ToString();
+                }
+
                 if (userData.Length > 3)
                 {
                     lblHeader.Text = userData[0].ToString();

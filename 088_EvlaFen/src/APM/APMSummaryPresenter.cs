@@ -12,7 +12,7 @@ using System.Linq;
 
 namespace EvlaFen.APM
 {
-    public class APMSummaryPresenter : SketchViewBaseBusinessPresenter
+    public partial class APMSummaryPresenter : SketchViewBaseBusinessPresenter
     {
 
         #region Fields

@@ -49,9 +49,9 @@ namespace EvlaFen.src.BreakingSequence
 
                     if (attribute != null)
                     {
-                        // Maps an attribute id to a control key; if two controls share a
-                        // parameter, Add throws on the duplicate id.
-                        attributeIdCtrlDictionary.Add(attribute.Id, sketchviewControlInfo.Key);
+                        // Maps an attribute path to a control key; if two controls share a
+                        // parameter, Add throws on the duplicate path.
+                        attributeIdCtrlDictionary.Add(attribute.Key, sketchviewControlInfo.Key);
                         attribute.ValueChanged += ValueAttribute_ValueChanged;
 
                         // Calls the handler once at registration so controls show the current
@@ -86,10 +86,10 @@ namespace EvlaFen.src.BreakingSequence
         /// </summary>
         private void ValueAttribute_ValueChanged(object sender, IAttribute attribute)
         {
-            if (attributeIdCtrlDictionary != null && attributeIdCtrlDictionary.ContainsKey(attribute.Id))
+            if (attributeIdCtrlDictionary != null && attributeIdCtrlDictionary.ContainsKey(attribute.Key))
             {
                 string value = attribute.AsString();                
-                string parameterId = attributeIdCtrlDictionary[attribute.Id];
+                string parameterId = attributeIdCtrlDictionary[attribute.Key];
                 OnNotificationLinkedDataHasChanged(parameterId, value);
 
                 UpdateModifiedFsState(parameterId, value);

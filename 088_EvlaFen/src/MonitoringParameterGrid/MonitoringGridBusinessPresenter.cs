@@ -23,7 +23,7 @@ namespace EvlaFen.MonitoringParameterGrid
     /// selected group, and starts, pauses or continues the monitoring service according to
     /// connection state and the active tab.
     /// </summary>
-    public class MonitoringGridBusinessPresenter:SketchViewBaseBusinessPresenter
+    public partial class MonitoringGridBusinessPresenter:SketchViewBaseBusinessPresenter
     {
         #region Attributes
 

@@ -79,6 +79,9 @@ namespace GUIManager.Architecture
         /// <summary>Raised after a panel was opened and its layout built.</summary>
         public event EventHandler<HmiManagerEventArgs> PanelOpened;
 
+        /// <summary>Raised when an opened panel is wired, just before its layout is built (a dialog gets its user data here).</summary>
+        public event EventHandler<HmiManagerEventArgs> PanelCreated;
+
         /// <summary>Raised after a panel was closed.</summary>
         public event EventHandler<HmiManagerEventArgs> PanelClosed;
 
@@ -423,6 +426,11 @@ namespace GUIManager.Architecture
                 presenter.ApplyProperty(panelId, property.Key, property.Value);
             }
 
+            EventHandler<HmiManagerEventArgs> created = PanelCreated;
+            if (created != null)
+            {
+                created(this, new HmiManagerEventArgs(panelId, panel));
+            }
             panel.BuildLayout(context);
 
             EventHandler<HmiManagerEventArgs> handler = PanelOpened;

@@ -109,7 +109,7 @@ namespace ParametersManager.Services
                 case PMServicesType.SendUserCancelModificationRequest:
                     return new object[] { this.OnCancelActionRequest() };
                 case PMServicesType.GET_MODIFIED_PARAMETERS_INFO:
-                    return this.GetListOfModifiedParametersInfo();
+                    return new object[] { this.GetListOfModifiedParametersInfo() };
                 case PMServicesType.GET_MODIFIED_DATASETS:
                     return new object[] { this.GetTypeOfDatasetChange() };
                 case PMServicesType.NOTIFY_MODIFICATION:

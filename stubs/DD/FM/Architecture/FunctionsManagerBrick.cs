@@ -170,6 +170,18 @@ namespace DD.FM.Architecture
         private static object[] ShowPanelWindow(IWin32Window owner, GUIManager.Architecture.GUIManagerBrick gui, string panelId, bool withBorder, object[] userData)
         {
             Control panel;
+            // The dialog gets the user data before its layout is built (dialogs read it in BuildLayout).
+            bool handed = false;
+            EventHandler<GUIManager.Common.HmiManagerEventArgs> handOn = (sender, e) =>
+            {
+                PSDialogBoxGeneric created = e.Value as PSDialogBoxGeneric;
+                if (e.EventName == panelId && created != null && !handed)
+                {
+                    handed = true;
+                    created.SetUserData(userData);
+                }
+            };
+            gui.PanelCreated += handOn;
             try
             {
                 panel = gui.OpenPanel(panelId);
@@ -178,6 +190,10 @@ namespace DD.FM.Architecture
             {
                 System.Diagnostics.Trace.WriteLine("FunctionsManagerBrick: the panel '" + panelId + "' cannot be opened: " + ex.Message);
                 return null;
+            }
+            finally
+            {
+                gui.PanelCreated -= handOn;
             }
             if (panel == null)
             {
@@ -201,7 +217,10 @@ namespace DD.FM.Architecture
 
                     if (dialogPanel != null)
                     {
-                        dialogPanel.SetUserData(userData);
+                        if (!handed)
+                        {
+                            dialogPanel.SetUserData(userData);
+                        }
                         if (!string.IsNullOrEmpty(dialogPanel.Title))
                         {
                             form.Text = dialogPanel.Title;
