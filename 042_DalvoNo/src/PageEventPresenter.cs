@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 using CommonDtmPanels.Common;
 using KernelInterfaces.Techno;
 
@@ -6,22 +7,32 @@ namespace DalvoNo
 {
     /// <summary>
     /// Screen presenter of a plain page that shows the business side's own events: each event is
-    /// handed to the page after the common handling.
+    /// handed to the page, on the page's thread, after the common handling.
     /// </summary>
     public class PageEventPresenter : SketchViewCommonHMIPresenter
     {
         private readonly Action<UiEventMessage> onEvent;
+        private readonly SketchViewCommonPanel page;
 
         public PageEventPresenter(string panelId, SketchViewCommonPanel page, Action<UiEventMessage> onEvent)
             : base(panelId, page)
         {
             this.onEvent = onEvent;
+            this.page = page;
         }
 
         public override void SetMessagesFromExternal(UiEventMessage[] eventMessages)
         {
             base.SetMessagesFromExternal(eventMessages);
-            Array.ForEach(eventMessages ?? new UiEventMessage[0], onEvent);
+            UiEventMessage[] messages = eventMessages ?? new UiEventMessage[0];
+            if (page.InvokeRequired)
+            {
+                page.BeginInvoke((MethodInvoker)delegate { Array.ForEach(messages, onEvent); });
+            }
+            else
+            {
+                Array.ForEach(messages, onEvent);
+            }
         }
     }
 }
