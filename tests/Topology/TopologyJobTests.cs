@@ -117,10 +117,13 @@ namespace Tests.Topology
             Control identification = Assert.IsType<MiviRia.InformationTopologyPanel.FortisInformationTopologyPanel>(screen.CurrentSelectedPanel);
             Assert.Equal(false, ((GUILibraryInterfaces.FunctionalPanel.FunctionalPanel)identification).GetPropertyValue("SYNCHRONIZED_STATE"));
 
-            // What the connection does when the drive is synchronized.
+            // What the connection does when the drive is synchronized; an APM drive also shows its registration status.
+            start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Family").ChangeFrom(this, "APMStandard", true);
             start.SynchronizedAttribute.ChangeFromString(this, "YES", true);
             Tests.Diagnostics.DiagnosticJobTests.Pump(() => Equals(((GUILibraryInterfaces.FunctionalPanel.FunctionalPanel)identification).GetPropertyValue("SYNCHRONIZED_STATE"), true));
             Assert.Equal(true, ((GUILibraryInterfaces.FunctionalPanel.FunctionalPanel)identification).GetPropertyValue("SYNCHRONIZED_STATE"));
+            Tests.Diagnostics.DiagnosticJobTests.Pump(() => identification.Controls.Find("labelStatus", true).Length > 0);
+            Assert.Equal("NotConfigured", identification.Controls.Find("labelStatus", true).Single().Text);
             start.SynchronizedAttribute.ChangeFromString(this, "NO", true);
         }
 
