@@ -19,6 +19,9 @@ namespace DalvoNo
         {
             this.onEvent = onEvent;
             this.page = page;
+            // The page's window is made on the thread that creates the page, so that an event from
+            // another thread is told apart and handed over even before the page is shown.
+            IntPtr handle = page.Handle;
         }
 
         public override void SetMessagesFromExternal(UiEventMessage[] eventMessages)

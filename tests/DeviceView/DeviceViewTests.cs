@@ -295,7 +295,7 @@ namespace Tests.View
             start.Kernel.ServicesManager.ExecuteInternalService("DeviceView.TabsPanel.ActivateTab", "DEV#Drive", "MonitoringTabPage");
             Pump();
             var screen = Assert.IsType<global::DeviceView.TabsPanel.MonitoringPanel.MonitoringPanel>(View.Tabs.SelectedTab.Controls[0]);
-            Assert.Equal(new[] { "Motor", "Gauges", "Linear gauge", "LED", "Monitoring grid" }, screen.TreeViews[0].AllNodes().Select(n => n.Text).ToArray());
+            Assert.Equal(new[] { "Motor", "Gauges", "Linear gauge", "LED", "Monitoring grid", "Level control" }, screen.TreeViews[0].AllNodes().Select(n => n.Text).ToArray());
             var values = Assert.IsType<HMIDeviceLibrary.Monitoring.MonitoringDynamicPanel>(screen.CurrentSelectedPanel);
             var speed = Assert.IsType<HMIDeviceLibrary.Monitoring.MonitoringDynamicPanelChild>(values.CurrentCachedChild);
             Assert.Equal("MDL#DeviceParameters|CFG#RAM|PRM#SPD", speed.CurrentParameterId);

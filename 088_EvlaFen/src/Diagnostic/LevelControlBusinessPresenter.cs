@@ -17,7 +17,7 @@ namespace EvlaFen.Diagnostic
     /// Starts, resumes or pauses the monitoring service, depending on the connection state and
     /// whether the monitoring tab is active.
     /// </summary>
-    public class LevelControlBusinessPresenter : SketchViewCommonBusinessPresenter
+    public partial class LevelControlBusinessPresenter : SketchViewCommonBusinessPresenter
     {
         private const string DeviceModuleElementId = "#DEV#Drive#DeviceModule.CD.ParameterModel";
         private const string SynchronizedPath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#Synchronized|ATB#value";
