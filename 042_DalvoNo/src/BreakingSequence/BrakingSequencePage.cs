@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 using CommonDtmPanels.Common;
 
@@ -15,10 +14,7 @@ namespace DalvoNo.BreakingSequence
             if (!layoutBuilt && Controls.Count == 0)
             {
                 FlowLayoutPanel layout = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown };
-                foreach (string code in (context ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                {
-                    layout.Controls.Add(new SketchviewUserControl { Name = code + "SketchviewUserControl", LinkedParameterName = code });
-                }
+                ContextValueControls.Add(layout, context);
                 Controls.Add(layout);
                 BindEventHanders(Controls);
                 PopulateSketchViewControlsList(Controls);

@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 using CommonDtmPanels.Common;
 using static CalveRen.MessageIds.Actions;
@@ -27,10 +26,7 @@ namespace DalvoNo.PumpFunctions
         {
             if (!layoutBuilt)
             {
-                foreach (string code in (context ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                {
-                    layout.Controls.Add(new SketchviewUserControl { Name = code.Trim() + "SketchviewUserControl", LinkedParameterName = code.Trim() });
-                }
+                ContextValueControls.Add(layout, context);
                 BindEventHanders(Controls);
             }
             PopulateSketchViewControlsList(Controls);

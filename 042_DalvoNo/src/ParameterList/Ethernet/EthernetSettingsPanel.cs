@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 using CommonDtmPanels.Common;
 using GUILibraryInterfaces.UIPresenter;
@@ -41,10 +40,7 @@ namespace DalvoNo.ParameterList.Ethernet
         {
             if (!layoutBuilt)
             {
-                foreach (string code in (context ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                {
-                    layout.Controls.Add(new SketchviewUserControl { Name = code.Trim() + "SketchviewUserControl", LinkedParameterName = code.Trim() });
-                }
+                ContextValueControls.Add(layout, context);
                 BindEventHanders(Controls);
             }
             PopulateSketchViewControlsList(Controls);
