@@ -62,6 +62,30 @@ namespace Tests.Transfer
             Assert.True(TransferJobTests.WaitFor(() => start.ProtocolsManager.GetActiveProtocol() == null));
         }
 
+        [Theory]
+        [InlineData(CommonDtmShared.CommonEnums.ModalResult.Yes, true)]
+        [InlineData(CommonDtmShared.CommonEnums.ModalResult.Cancel, false)]
+        public void UploadDevice_ToAProjectWithSafety_TakesTheDrivesSafetyOnlyWhenTheUserAccepts(CommonDtmShared.CommonEnums.ModalResult answer, bool taken)
+        {
+            var model = start.Drive.ParametersManager.GetModel("DeviceParameters");
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { lock (shown) { shown[id] = data; } return new object[] { id == "SafetyLoadFromDeviceWarning" ? (object)answer : 1 }; };
+            Assert.True(start.GoOnline());
+            start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_O3CT").ChangeFromString(this, "136");
+            byte[] inDrive = model.GetFileContent("CfgSafetyConfigurationVar", "V1");
+            Assert.Equal(true, start.Drive.ExecuteSynchronousDeviceService("DownloadDevice")[0]);
+            byte[] edited = (byte[])inDrive.Clone();
+            edited[36] ^= 0x01;
+            model.SetFileContent("CfgSafetyConfigurationVar", "V1", edited, "", "");
+            byte[] project = model.GetFileContent("CfgSafetyConfigurationVar", "V1");
+            Assert.NotEqual(inDrive, project);
+            start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#CurrentUC").ChangeFromString(this, "LoadValuesFromDevice");
+
+            start.Drive.ExecuteSynchronousDeviceService("UploadDevice");
+
+            Assert.Contains("SafetyLoadFromDeviceWarning", shown.Keys);
+            Assert.Equal(taken ? inDrive : project, model.GetFileContent("CfgSafetyConfigurationVar", "V1"));
+        }
+
         [Fact]
         public void UploadDevice_OfADriveInTimeout_ShowsTheInterruptionDangerScreen()
         {

@@ -12,8 +12,9 @@ namespace BelroRa.Common.CompatibilityDialogBoxes
     /// <summary>
     /// The warnings and confirmations that no dialog class of the tree shows (their panel ids in
     /// data/GUIModule/Panels.Transfer.xml and Panels.Online.xml): the caller's user data as text
-    /// (texts, rows of lists, an object's properties) over OK and Cancel. Result[0] is
-    /// ModalResult.OK or ModalResult.Cancel, the rest the user data.
+    /// (texts, rows of lists, an object's properties) over OK and Cancel. Result[0] is 1 (OK) or
+    /// 0 (Cancel), or ModalResult.OK/Cancel under the context "ModalResult" (callers that compare
+    /// with ModalResult values), the rest the user data.
     /// </summary>
     public class MessageConfirmDialogBox : PSDialogBoxGeneric
     {
@@ -60,7 +61,7 @@ namespace BelroRa.Common.CompatibilityDialogBoxes
 
         private void Close(ModalResult answer)
         {
-            Result[0] = answer;
+            Result[0] = LayoutContext == "ModalResult" ? (object)answer : (int)answer;
             if (answer == ModalResult.OK)
             {
                 ValidateAndClose();

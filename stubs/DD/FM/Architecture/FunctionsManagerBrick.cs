@@ -279,7 +279,10 @@ namespace DD.FM.Architecture
             return result;
         }
 
-        /// <summary>Makes the answer's first slot an int when it is an enum (its number) or missing (0).</summary>
+        /// <summary>
+        /// Makes the answer's first slot an int when it is an enum (its number) or missing (0). The product's
+        /// ModalResult stays: its callers compare the answer with ModalResult values.
+        /// </summary>
         private static object[] NormalizeResult(object[] result)
         {
             if (result == null)
@@ -292,7 +295,7 @@ namespace DD.FM.Architecture
             }
             object first = result[0];
             // A bool answer is the dialog's own choice (e.g. the mode dialog's standard/expert) and stays.
-            if (first == null || first is Enum)
+            if (first == null || (first is Enum && !(first is CommonDtmShared.CommonEnums.ModalResult)))
             {
                 result = (object[])result.Clone();
                 if (first == null)
