@@ -60,7 +60,7 @@ namespace Tests.Pm
             // The engine's device library fails its MD5 check: the warning, then the brick goes on without it.
             Assert.Contains("Assembly is invalid.", messages);
             // 043 gives the fault-context parameters (007) their default texts.
-            FaultContextParameter ep0 = (FaultContextParameter)model.GetElement("CFG#FaultContext|PRM#EP0");
+            FaultContextParameter ep0 = (FaultContextParameter)model.GetElement("CFG#RAM|PRM#EP0");
             Assert.Equal("0000.0000.0000.0000", ep0.DisplayedVaue2ms);
         }
 

@@ -346,9 +346,7 @@ namespace MiviRia.InformationTopologyPanel
                     case ("OB3_SERIALNUMBER_SELECTED_ITEM_PATH"):
                         infoList[ROW_OB3].SerialNumber = value;
                         break;
-                    // This id has no underscore after OB3, unlike the OB1 and OB2 ids; the sender
-                    // must use this exact spelling.
-                    case ("OB3FIRMWARE_VERSION_SELECTED_ITEM_PATH"):
+                    case ("OB3_FIRMWARE_VERSION_SELECTED_ITEM_PATH"):
                         infoList[ROW_OB3].Version = value;
                         break;
                     case ("OB3_VENDORNAME_SELECTED_ITEM_PATH"):

@@ -8,15 +8,15 @@ namespace CommonDtmShared.Protection
     }
 
     /// <summary>
-    /// Slots of the "ProtectionUnlock" reply: the user cancelled, a transaction may go on, the
-    /// device must be relocked afterwards. Count is the number of slots; a reply holds more than
-    /// Count entries (the slots, then the service's own data).
+    /// Slots of the "ProtectionUnlock" reply (041 UnlockDevice: unlocked, relock with the new
+    /// password, cancelled, then the password): a transaction may go on, the device must be
+    /// relocked afterwards, the user cancelled. A reply holds more than Count entries.
     /// </summary>
     public enum ProtectionAction
     {
-        Cancelled = 0,
-        Transaction = 1,
-        Relocked = 2,
+        Transaction = 0,
+        Relocked = 1,
+        Cancelled = 2,
         Count = 3,
     }
 
