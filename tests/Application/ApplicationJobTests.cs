@@ -161,7 +161,7 @@ namespace Tests.ApplicationScreens
         public void DiagnosticParameters_WriteTheWarrantyDateToTheDrive()
         {
             Assert.True(start.GoOnline());
-            Open("DiagnosticParameters");
+            Assert.True(Open("DiagnosticParameters").Controls.Find("btnWriteWarrantyDate", true).Single().Enabled);
             PerformActionRqst write = new PerformActionRqst("DiagnosticParameters") { ActionId = "WriteWarrantyDate", Arguments = new DateTime(2024, 3, 15) };
 
             Assert.Equal(true, ((PerformActionRspExt)start.GuiManager.TreatRequests("DiagnosticParameters", new UiRequestMessage[] { write })[0]).Result);
@@ -335,6 +335,9 @@ namespace Tests.ApplicationScreens
             DiagnosticJobTests.Pump(() => status.Text.StartsWith("FDR done"));
             DiagnosticJobTests.Pump(() => status.Text.StartsWith("FDR done"));
             Assert.StartsWith("FDR done: True", status.Text);
+            start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Firmware Version").ChangeFromString(this, "V1.1IEXX");
+            DiagnosticJobTests.Pump(() => !page.Controls.Find("btnPush", true).Single().Enabled);
+            Assert.False(page.Controls.Find("btnRestore", true).Single().Enabled);   // the presenter's PushRestoreAlwaysEnabled event
 
             Assert.Equal("Ethernet option card: False", Open("GenericEmbeddedEthernet").Controls.Find("lblStatus", true).Single().Text);
         }

@@ -18,7 +18,6 @@ namespace CalveRen.Views
     {
         private const string GetDataAction = "GetData";
         private const string WriteWarrantyDateAction = "WriteWarrantyDate";
-        private const string GetOnlineStatusAction = "GetOnlineStatus";
 
         private readonly FlowLayoutPanel groupsPanel;
         private readonly DateTimePicker warrantyDatePicker;
@@ -64,7 +63,7 @@ namespace CalveRen.Views
             if (presenter != null)
             {
                 UpdateParameterValues(presenter.SendPerformActionRequest(GetDataAction, null) as Dictionary<string, IList<string>>);
-                object online = presenter.SendPerformActionRequest(GetOnlineStatusAction, null);
+                object online = presenter.GetInfo("IsOnline");
                 EnableWarrantDatePicker(online is bool && (bool)online);
             }
         }

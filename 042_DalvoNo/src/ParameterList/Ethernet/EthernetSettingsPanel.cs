@@ -49,6 +49,15 @@ namespace DalvoNo.ParameterList.Ethernet
             base.BuildLayout(context);
         }
 
+        public override void ApplyProperty(string propertyName, object propertyValue)
+        {
+            base.ApplyProperty(propertyName, propertyValue);
+            if (propertyName == "PushRestoreAlwaysEnabled")
+            {
+                btnPush.Enabled = btnRestore.Enabled = !Equals(propertyValue, false);
+            }
+        }
+
         private class EthernetSettingsPresenter : SketchViewCommonHMIPresenter
         {
             private readonly EthernetSettingsPanel page;
