@@ -291,7 +291,7 @@ namespace DriveSimulator
                         {
                             this.ExecutedServices.Add(body.Length > 1 ? body[0] << 8 | body[1] : -1);
                         }
-                        byte specific = body.Length > 7 && body[0] == 1 && body[1] == 2 ? this.Command(body) : (byte)0;
+                        byte specific = body.Length > 7 && body[0] == 1 && body[1] == 2 ? this.Command(body) : body.Length > 0 && body[0] == 9 ? (byte)1 : (byte)0;
                         return Frame(service, eResponseCode.ResponseCodeSuccess, session, rdata, new byte[] { (byte)eServiceStatusResult.ServiceFinished, specific, 0, 0 });
                     case eServiceId.ServiceGetServiceStatus:
                         return Frame(service, eResponseCode.ResponseCodeSuccess, session, rdata, new byte[] { (byte)eServiceStatusResult.ServiceFinished, 0, 0, 0 });
