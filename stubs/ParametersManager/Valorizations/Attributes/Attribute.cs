@@ -411,7 +411,8 @@ namespace ParametersManager.Valorizations.Attributes
                 }
                 if (propertyId == "SupportedValues")
                 {
-                    property = new StringAttribute(propertyId, this, this.DataType != null ? this.DataType.GetRange() : string.Empty);
+                    property = new ListOfStringsAttribute(propertyId, this);
+                    ((Attribute)property).InitializeValue(this.DataType != null ? this.DataType.GetRange() : string.Empty);
                     this.AddPropertyUnlocked(property);
                     return property;
                 }
