@@ -138,8 +138,8 @@ namespace ScopeCommon
     {
         TriggerStart,
         TriggerStop,
-        CommonTrigger,
-        StartStopTrigger
+        CommonTrigger = TriggerStart,
+        StartStopTrigger = 3
     }
 
     /// <summary>

@@ -152,12 +152,12 @@ namespace EvlaFen
                 isActionButtonVisibilityChanged = isActionButtonVisibilityChanged && _isDirectMode;
             }
 
-            // The event is built but never sent to the HMI.
             var eventInfo = new EventInfo(panelId)
             {
                 InfoId = "SetActionButtonsVisibility",
                 Value = isActionButtonVisibilityChanged
             };
+            this.NotifyHMIEventOccured(eventInfo);
         }
 
         /// <summary>

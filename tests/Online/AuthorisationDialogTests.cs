@@ -47,7 +47,7 @@ namespace Tests.Online
             Assert.Equal(ServiceResult.NotAuthorized, Check("ConnectCommandService"));
             Set(Autotune, false);
             drive.SetRegister(3240, 9);
-            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#HMIS|ATB#Value").ChangeFromString(this, "FLU");
+            Assert.True(OnlineJobTests.WaitFor(() => start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#HMIS|ATB#Value").AsString() == "FLU"));
             Assert.Equal(ServiceResult.Cancelled, Check("DisconnectCommandService"));
             Set("CFG#AdditionnalStates|CFG#WarningStates|PRM#IsDisconnectDueToFirmwareInconsistency", true);
             Assert.Equal(ServiceResult.Authorized, Check("DisconnectCommandService"));

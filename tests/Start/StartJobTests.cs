@@ -162,8 +162,7 @@ namespace Tests.Start
             Assert.Equal("0", pair.ShortConnexion);
             Assert.Equal("NO", pair.ShortSynchronized);
             Assert.Equal(0, drive.SessionCount);
-            Assert.False(start.SystemDevice.IsServiceRunning("StatesSynchro"));
-            Assert.False(start.SystemDevice.IsServiceRunning("DTSHeartBeat"));
+            Assert.True(WaitFor(() => !start.SystemDevice.IsServiceRunning("StatesSynchro") && !start.SystemDevice.IsServiceRunning("DTSHeartBeat"), 5000));
             Assert.Null(start.ProtocolsManager.GetActiveProtocol());
             Assert.True(start.IsFunctionEnabled("Connect"));
             Assert.False(start.IsFunctionEnabled("Disconnect"));

@@ -573,7 +573,7 @@ namespace ValdaDor.Diagnostics
                     break;
             }
            // The whole dictionary is sent on every change, not just the entry that changed.
-           NotifyHMIEventOccured(new UiEventMessage[] { new HMIEventMessage(panelId, "DiagnosticsSummaryChange", _diagnosticsSummaryInfo) });
+           NotifyHMIEventOccured(new UiEventMessage[] { new HMIEventMessage(panelId, "DiagnosticsSummaryChange", _diagnosticsSummaryInfo.Select(i => new LanratraDriveCommon.DiagonsticInfo(i.Key, i.Value)).ToList()) });
         }
     }
 }

@@ -683,12 +683,12 @@ namespace BelroRa.Download
                                  true);
                     result = result &&
                              deviceStateParameter.SetAttributeValue(
-                                 DriveFunctionsUtility.DeviceStateParamAttributes.Conf1Stored.ToString(),
+                                 DeviceConfigStateParameters.Conf2StoredCounter,
                                  "false",
                                  true);
                     result = result &&
                              deviceStateParameter.SetAttributeValue(
-                                 DriveFunctionsUtility.DeviceStateParamAttributes.Conf1Stored.ToString(),
+                                 DeviceConfigStateParameters.Conf3StoredCounter,
                                  "false",
                                  true);
                 }

@@ -617,11 +617,9 @@ namespace EvlaFen.Services.DriveReports
         /// <returns>Timespan representing the elapsed time</returns>
         private string SecondsToTime(int seconds)
         {
-            // Hours are shown without a days part, so 90000 seconds (25 hours) is shown as
-            // 1:00:00; only time.Hours, Minutes and Seconds are used, never TotalHours. A negative
-            // count gives negative parts, e.g. -5 gives 0:00:-5.
+            // A negative count gives negative parts, e.g. -5 gives 0:00:-5.
             TimeSpan time = new TimeSpan(0, 0, seconds);
-            var timeSpan = string.Format("{0:0}:{1:00}:{2:00}", time.Hours, time.Minutes, time.Seconds);
+            var timeSpan = string.Format("{0:0}:{1:00}:{2:00}", (int)time.TotalHours, time.Minutes, time.Seconds);
             return timeSpan;
         }
 

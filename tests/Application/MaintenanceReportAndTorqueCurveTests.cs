@@ -1,0 +1,41 @@
+using System;
+using System.Linq;
+using DalvoNo.PumpFunctions;
+using DalvoNoControls;
+using KernelInterfaces.Architecture;
+using System.Windows.Forms;
+using Tests.Diagnostics;
+using Tests.Start;
+using Xunit;
+
+namespace Tests.ApplicationScreens
+{
+    /// <summary>Torque-speed curve and maintenance report pages (042 with 088) through the start, against the drive stand-in.</summary>
+    [Collection("Start")]
+    public class MaintenanceReportAndTorqueCurveTests : StartFixture
+    {
+        [Fact]
+        public void MaintenanceReport_ShowsTheDrivesOperatingTimeInHoursMinutesSeconds()
+        {
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#PTH|ATB#Value").ChangeFromString(this, "90125");
+            Control page = Open("MntReport2");
+            Assert.Equal("25:02:05", Convert.ToString(((MntReportUserControl)page.Controls.Find("ucVsdOperationHrs", true).Single()).Value));
+        }
+
+        [Fact]
+        public void TorqueSpeedCurve_ShowsItsActionButtonsWhileOnlineInDirectMode()
+        {
+            start.Kernel.DtmMode = DtmMode.Direct;
+            TorqueSpeedCurve page = (TorqueSpeedCurve)Open("TorqueSpeedCurve");
+            Assert.False(page.CommitVisible);
+
+            Assert.True(start.GoOnline());
+            DiagnosticJobTests.Pump(() => page.CommitVisible);
+            Assert.True(page.CommitVisible && page.DiscardVisible);
+
+            start.Disconnect();
+            DiagnosticJobTests.Pump(() => !page.CommitVisible);
+            Assert.False(page.CommitVisible);
+        }
+    }
+}
