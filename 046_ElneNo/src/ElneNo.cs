@@ -53,7 +53,7 @@ namespace ElneNo
 
             ((Object[])base.Result)[0] = isStandardMode;
 
-            return isStandardMode;
+            return true;
         }
     }
 }

@@ -19,6 +19,7 @@ namespace PresetParameterFileEncoder
     {
         private const string MODEL_PATH = "FORTIS#DEV#Drive#DeviceModule.CD.ParameterModel";
         private const string EXTRADATAPM = "FORTIS#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel";
+        private const string SYSTEMPM = "FORTIS#SystemDeviceModule#SystemDeviceModule.CD.ParameterModel";
         private const string PresetConfigPath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#PresetActive";
         private const string FirmwareVersionPath = "MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Firmware Version";
         private const string PresetGroupName = "PresetParameterGroup";
@@ -44,7 +45,7 @@ namespace PresetParameterFileEncoder
                 if (extraDataBrick != null)
                 {
                     presetEnabled = (IAttribute)extraDataBrick.GetElement(PresetConfigPath);
-                    IAttribute firmwareVersionAtt = (IAttribute)extraDataBrick.GetElement(FirmwareVersionPath);
+                    IAttribute firmwareVersionAtt = (IAttribute)kernel.ElementsProvider.GetElement<ParametersManagerBrick>(SYSTEMPM).GetElement(FirmwareVersionPath);
                     if (firmwareVersionAtt != null && firmwareVersionAtt.AsString().Equals("V1.2IEXX"))
                     {
                         isLegacyVersion = true;
@@ -420,9 +421,8 @@ namespace PresetParameterFileEncoder
 
         private UInt32 FromByteTo32(byte byte0, byte byte1, byte byte2, byte byte3)
         {
-            // The four bytes are passed to BitConverter in file order, so the result depends on
-            // the machine's byte order.
-            return BitConverter.ToUInt32(new Byte[] { byte0, byte1, byte2, byte3 }, 0);
+            // byte0 is the high byte, as EncodeContent writes it.
+            return BitConverter.ToUInt32(new Byte[] { byte3, byte2, byte1, byte0 }, 0);
         }
 
         /// <summary>

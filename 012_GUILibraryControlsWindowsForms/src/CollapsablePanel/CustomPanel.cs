@@ -3,6 +3,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
+using ScopePanel.CommonControls;
+using LinearGradientMode = ScopePanel.CommonControls.LinearGradientMode;
 
 namespace GUILibrary.Controls.WindowsForms.CollapsablePanel
 {

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GUILibrary.Controls.WindowsForms.CollapsablePanel;
+using ScopePanel.CommonControls;
 
 namespace MiviRia.TopologyPanel
 {

@@ -1,6 +1,7 @@
 namespace MiviRia.TopologyPanel
 {
     using GUILibrary.Controls.WindowsForms.CollapsablePanel;
+    using ScopePanel.CommonControls;
     using HMIDeviceLibrary.TopologyPanel;
     using KernelInterfaces;
     using System;

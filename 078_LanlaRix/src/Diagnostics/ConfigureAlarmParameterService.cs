@@ -110,6 +110,7 @@ namespace LanlaRix.src.Diagnostics
             // Without the DeviceParameters model the list stays empty and the dialog gets no tree.
             if (this.deviceModel != null)
             {
+                this.allParameters.Clear();
                 var subMenuGroup = this.deviceModel.GetGroup(FullMenuParamGroup);
                 string subgroupLabel = string.Empty;
 
@@ -166,8 +167,6 @@ namespace LanlaRix.src.Diagnostics
                             }
                         }
 
-                        // allParameters is never cleared, so each run of ExecuteFunction appends
-                        // the full menu again to the same list.
                         this.allParameters.Add(configureParamsNode);
                     }
                 }

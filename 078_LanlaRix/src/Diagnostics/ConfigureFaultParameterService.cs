@@ -110,6 +110,7 @@ namespace LanlaRix.Diagnostics
             // Without the DeviceParameters model the list stays empty and the dialog gets no tree.
             if (this.deviceModel != null)
             {
+                this.allParameters.Clear();
                 var subMenuGroup = this.deviceModel.GetGroup(FullMenuParamGroup);
                 string subgroupLabel = string.Empty;
 
@@ -162,8 +163,6 @@ namespace LanlaRix.Diagnostics
                             }
                         }
 
-                        // allParameters is never cleared, so each run of ExecuteFunction appends
-                        // the full menu again to the same list.
                         this.allParameters.Add(configureParamsNode);
                     }
                 }
