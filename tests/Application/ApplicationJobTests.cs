@@ -47,6 +47,14 @@ namespace Tests.ApplicationScreens
             Assert.Equal("120", start.Drive.ParametersManager.GetAttribute(cloPath).AsString());
         }
 
+        [Fact]
+        public void EncoderPage_OpensOnItsOwnWithTheEncoderTypeOfTheModel()
+        {
+            SketchviewUserControl o2ct = (SketchviewUserControl)Open("Encoder").Controls.Find("o2ctSketchViewUserControl", true).Single();
+            DiagnosticJobTests.Pump(() => o2ct.Value != null);
+            Assert.Equal("NO", Convert.ToString(o2ct.Value));
+        }
+
         private static IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control child in parent.Controls)

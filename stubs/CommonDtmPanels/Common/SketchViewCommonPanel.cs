@@ -342,9 +342,16 @@ namespace CommonDtmPanels.Common
 
         public string PagePanelId { get; set; }
 
+        private string id;
+
         public bool HasAdvancePage { get; set; }
 
-        public string Id { get; set; }
+        /// <summary>The page's id in its wizard; a page opened on its own answers its panel id.</summary>
+        public string Id
+        {
+            get { return id ?? PanelId; }
+            set { id = value; }
+        }
 
         public bool HasMultipleAdvancePage { get; set; }
 
