@@ -97,15 +97,6 @@ namespace DependenciesEngine
             };
         }
 
-        /// <summary>True when rules of the group are attached.</summary>
-        public bool IsAttached(string groupId)
-        {
-            lock (sync)
-            {
-                return groupId != null && groups.ContainsKey(groupId);
-            }
-        }
-
         /// <summary>
         /// Attaches the rules of a group (replacing those attached under the same id), subscribes
         /// to the attributes they watch and, when enabled, applies them once.
@@ -180,23 +171,6 @@ namespace DependenciesEngine
                 }
             }
             ApplyGroup(state);
-        }
-
-        /// <summary>Applies every rule of every enabled group once.</summary>
-        public void ApplyAll()
-        {
-            List<GroupState> states;
-            lock (sync)
-            {
-                states = new List<GroupState>(groups.Values);
-            }
-            foreach (GroupState state in states)
-            {
-                if (state.Enabled)
-                {
-                    ApplyGroup(state);
-                }
-            }
         }
 
         private void ApplyGroup(GroupState state)

@@ -31,12 +31,6 @@ namespace DependenciesEngine
             evaluator = new DependencyRulesEvaluator(resolver);
         }
 
-        /// <summary>The evaluator applying the rules.</summary>
-        public DependencyRulesEvaluator Evaluator
-        {
-            get { return evaluator; }
-        }
-
         public bool GroupExists(string group)
         {
             return store.GroupExists(group);

@@ -44,7 +44,7 @@ namespace Linker
                     unloaded = false;
                 }
                 RemoveLink(id);
-                Link link = new Link(this, id, fullPath, attribute);
+                Link link = new Link(this, id, attribute);
                 links[id] = link;
                 attribute.ValueChanged += link.OnValueChanged;
             }
@@ -80,27 +80,6 @@ namespace Linker
         {
             UnRegisterAllLinks();
             unloaded = true;
-        }
-
-        /// <summary>Full path linked under id, or null.</summary>
-        public string GetLinkPath(string id)
-        {
-            lock (sync)
-            {
-                Link link;
-                return id != null && links.TryGetValue(id, out link) ? link.FullPath : null;
-            }
-        }
-
-        public int LinkCount
-        {
-            get
-            {
-                lock (sync)
-                {
-                    return links.Count;
-                }
-            }
         }
 
         private bool RemoveLink(string id)
@@ -164,17 +143,14 @@ namespace Linker
         {
             private readonly Linker linker;
 
-            public Link(Linker linker, string id, string fullPath, IAttribute attribute)
+            public Link(Linker linker, string id, IAttribute attribute)
             {
                 this.linker = linker;
                 Id = id;
-                FullPath = fullPath;
                 Attribute = attribute;
             }
 
             public string Id { get; private set; }
-
-            public string FullPath { get; private set; }
 
             public IAttribute Attribute { get; private set; }
 

@@ -42,24 +42,6 @@ namespace Microsoft.VisualBasic.PowerPacks
             set { end.X = value; Invalidate(); }
         }
 
-        public int Y2
-        {
-            get { return end.Y; }
-            set { end.Y = value; Invalidate(); }
-        }
-
-        public Point StartPoint
-        {
-            get { return start; }
-            set { start = value; Invalidate(); }
-        }
-
-        public Point EndPoint
-        {
-            get { return end; }
-            set { end = value; Invalidate(); }
-        }
-
         internal override void Paint(Graphics g)
         {
             using (Pen pen = CreateBorderPen())

@@ -84,20 +84,6 @@ namespace WebApiServer
             }
         }
 
-        /// <summary>
-        /// A copy of the devices registered so far.
-        /// </summary>
-        public IList<RegisteredAsset> Registrations
-        {
-            get
-            {
-                lock (sync)
-                {
-                    return new List<RegisteredAsset>(assets);
-                }
-            }
-        }
-
         public void Dispose()
         {
             stopping = true;

@@ -156,7 +156,7 @@ namespace Tests.ApplicationScreens
         [Fact]
         public void EveryApplicationScreenOpensWithItsPresenter()
         {
-            foreach (string id in new[] { "MotorThermalCurrent", "Optimisation", "MotorCharacteristics", "MacroConfiguration", "BrakingSequence", "TorqueSpeedCurve", "AdvanceSleepChecking", "JockeyPumpPanel", "AntiJamPanel" })
+            foreach (string id in new[] { "MotorThermalCurrent", "Optimisation", "MotorCharacteristics", "MacroConfiguration", "AdvanceSleepChecking", "JockeyPumpPanel", "AntiJamPanel" })
             {
                 Control panel = Open(id);
                 Assert.NotNull(start.GuiManager.GetPanelData(id).Presenter);

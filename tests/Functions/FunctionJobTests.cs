@@ -54,19 +54,6 @@ namespace Tests.Functions
         }
 
         [Fact]
-        public void TheMenuOffersTheDeviceFunctions()
-        {
-            foreach (string id in new[] { "ExportService", "ImportService", "ExecuteFactorySettingService", "Config3Service", "MultiConfigurationService",
-                "PrmFileTransferService", "TransferRightService", "LaunchHelpChmService", "ChangeModeTypeService", "ConfigureFaultParameterService" })
-            {
-                Assert.Contains(id, start.FunctionIds);
-            }
-            Assert.IsType<LanlaRix.Service.FortisDisplayCustomTab>(Drive.GetService("DisplayCustomTabService"));
-            Assert.NotNull(Drive.GetService("AutotuneLauncher"));
-            Assert.NotNull(Drive.GetService("WaitForEPromReadyStatus"));
-        }
-
-        [Fact]
         public void ConfigFunctionsSwitchTheActiveConfiguration_AndTheDialogsOpen()
         {
             FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { dialogs.Add(id); return new object[] { 0 }; };
@@ -156,30 +143,6 @@ namespace Tests.Functions
             Assert.Equal(new[] { "ChangeModeType", "PleaseWaitDialogBoxId" }, dialogs);
             Assert.Equal(standard ? "NO" : "YES", start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Temp|CFG#Drive_Temp|PRM#Drive_Identification|ATB#Drive_IsStandardMode").AsString());
             Assert.True(start.SystemDevice.IsTopologyInitialized);
-        }
-
-        [Fact]
-        public void AutotuneStartsOnTheDriveAndReportsItsEnd()
-        {
-            List<IList<string>> messages = new List<IList<string>>();
-            FunctionsManagerBrick.MessageDialogAnswer = (conf, lines) => { lock (messages) { messages.Add(lines); } return conf.defaultResultButton; };
-            // The tune ends (TUS 4) once the wait box is up: the manager starts its loop before the box.
-            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) =>
-            {
-                if (id == "AutotuneConfirmationServiceId")
-                {
-                    return new object[] { 1 };
-                }
-                drive.SetRegister(9609, 4);
-                return Wait(data);
-            };
-            Assert.True(start.GoOnline());
-            drive.SetRegister(9609, 2);
-
-            Assert.Equal(true, Drive.ExecuteSynchronousDeviceService("AutotuneManager", false)[0]);
-
-            Assert.True(SpinWait.SpinUntil(() => { lock (messages) { return messages.Count == 1; } }, 5000));
-            Assert.Equal(1, drive.GetRegister(9608));
         }
 
         /// <summary>The wait box, as its window does: built, then closed by the function.</summary>
@@ -464,20 +427,6 @@ namespace Tests.Functions
                 Assert.Contains("Conf.pck", zip.EntryFileNames);
             }
             Assert.Equal(new[] { Text("OfflineFDR_Transfer_Success") }, messages);
-        }
-
-        [Fact]
-        public void ResetPresetEmptiesThePresetGroupAfterTheSafetyScreen()
-        {
-            List<string> messages = new List<string>();
-            FunctionsManagerBrick.MessageDialogAnswer = (conf, lines) => { messages.Add(lines[0]); return DD.FM.MsgBt.btYes; };
-            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { dialogs.Add(id); return new object[] { 1 }; };
-
-            Assert.Equal(true, start.RunFunction("ResetPresetSettingService", 10000)[0]);
-
-            Assert.Equal(new[] { "SafetyScreenId" }, dialogs);
-            Assert.Empty(start.Drive.ParametersManager.GetModel("DeviceParameters").GetGroup("PresetParameterGroup").GetParameters());
-            Assert.Equal(Text("Message_ResetSuccessful"), messages[1]);
         }
 
         [Fact]

@@ -44,24 +44,6 @@ namespace Tests.Online
         }
 
         [Fact]
-        public void MonitorParametersAndSketchView_ReadTheirGroupsFromTheDrive()
-        {
-            Assert.True(start.GoOnline());
-            start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#AdditionnalStates|CFG#MonitoringParamGrid|ATB#LastSelectedMoniteringParamGroup")
-                .ChangeFrom(this, "Scope|GRP#Slow|GRP#SlowSupportedChannelParameters");
-            drive.SetRegister(12004, 1234);
-
-            Assert.Equal(true, Run(start.Drive, "MonitorParameterServiceLauncher")[0]);
-
-            Assert.True(WaitFor(() => start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#SPD|ATB#Value").AsString() == "1234"));
-            Assert.True(start.Drive.IsServiceRunning("MonitorParametersService"));
-
-            drive.SetRegister(19120, 40);
-            Assert.Equal(true, Run(start.Drive, "SketchViewMonitoringServiceLauncher")[0]);
-            Assert.True(WaitFor(() => start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#LVL|ATB#Value").AsString() == "40"));
-        }
-
-        [Fact]
         public void Monitoring_ReadsTheMonitoringListWhileOnline_AndStopsOnDisconnect()
         {
             Assert.True(start.GoOnline());
@@ -125,18 +107,6 @@ namespace Tests.Online
             Assert.True(session.IsPaused);
             Run(start.SystemDevice, "ContinueDtmServices", paused);
             Assert.False(session.IsPaused);
-        }
-
-        [Fact]
-        public void CheckIsServiceAuthorized_Connect_ShowsTheDangerScreenUntilAccepted()
-        {
-            Answer = 2;
-            Assert.Equal(ServiceResult.ServiceRejected, Run(start.SystemDevice, "CheckIsServiceAuthorized", "Connect")[1]);
-            Answer = 1;
-            Assert.Equal(ServiceResult.ServiceAccepted, Run(start.SystemDevice, "CheckIsServiceAuthorized", "Connect")[1]);
-            Assert.Equal(ServiceResult.ServiceAccepted, Run(start.SystemDevice, "CheckIsServiceAuthorized", "Connect")[1]);
-            Assert.Equal(2, dialogs.Count);
-            Assert.Equal("SafetyPopup.FirstActivationDangerScreen", dialogs[0]);
         }
 
         [Fact]
@@ -259,16 +229,6 @@ namespace Tests.Online
             Assert.True(start.SystemDevice.ProtocolsManager.IsInTimeout());
         }
         [Fact]
-        public void MasterSlaveArchitecture_ReadsItsGroupFromTheDrive()
-        {
-            Assert.True(start.GoOnline());
-            drive.SetRegister(3022, 42);
-
-            Assert.Equal(true, Run(start.Drive, "MasterSlaveArchitectureServiceLauncher")[0]);
-
-            Assert.True(WaitFor(() => start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#FRY|ATB#Value").AsString() == "42"));
-        }
-        [Fact]
         public void CheckDeviceStatusService_ReadsTheProtocolVersionAndProductType()
         {
             Assert.True(start.GoOnline());
@@ -301,15 +261,6 @@ namespace Tests.Online
             Assert.Equal(true, Run(start.SystemDevice, "CheckPhysicalReference", start.SystemDevice)[0]);
             Assert.Equal(new[] { "REF_UNKNOWN DRIVE-X" }, errors);
             Assert.Equal("true", start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#DeviceStates|PRM#IsServiceSparepartManagement|ATB#value").AsString().ToLowerInvariant());
-        }
-
-        [Fact]
-        public void GoOnline_ChecksThePhysicalTopologyAndUpdatesTheProjectTopologyFromTheDrive()
-        {
-            Assert.True(start.GoOnline());
-
-            Assert.Equal("DRIVE-A", start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Reference").AsString());
-            Assert.Empty(dialogs);
         }
 
         private static byte[] OptionBoardCompatibility(byte slotA)

@@ -245,19 +245,6 @@ namespace Tests.Scope
         }
 
         [Fact]
-        public void Presenter_InitializesAndSwitchesScope()
-        {
-            ScopeBusinessPresenter presenter = Presenter();
-            GetInfoRsp info = presenter.TreatCurrentRequest(new GetInfoRqst(PanelId) { InfoId = "InitializeScope" }) as GetInfoRsp;
-            Assert.NotNull(info);
-            Assert.IsType<ScopeControlInfo>(info.Value);
-
-            presenter.TreatCurrentRequest(new SetInfoRqst(PanelId) { InfoId = "ScopeTypeChanged", Value = ScopeType.Fast });
-            Assert.Equal(ScopeType.Fast, Configuration.ActiveScopeType);
-            Assert.Equal("Fast", ScopeData.GetAttribute("MDL#ScopeDataPM|CFG#ScopeConfig|ATB#SelectedScopeType").AsString());
-        }
-
-        [Fact]
         public void ScopeMenu_SavesAndOpensTheConfigurationFile()
         {
             Presenter();

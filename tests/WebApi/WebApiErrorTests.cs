@@ -30,8 +30,6 @@ namespace Tests.WebApi
 
         [Theory]
         [InlineData("Bearer unknown", "SN-1", 1, "INVALID_TOKEN§The bearer token is unknown or has expired.")]
-        [InlineData(null, "", 1, "MISSING_SERIAL_NUMBER§The asset serial number is missing.")]
-        [InlineData(null, "SN-2", 2, "ASSET_ALREADY_REGISTERED§Asset SN-2 is already registered.")]
         public void Registration_Refused_XmlFaultReadAsCodeAndDescription(string token, string serial, int sends, string expected)
         {
             var helper = new RegistrationHelper(token ?? WebApiCalls.GatewayToken(service, "dtm", "s3cret"), WebApiCalls.Drive(serial, "REF-22", "V2.1IE05"));

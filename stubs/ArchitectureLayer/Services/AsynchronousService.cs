@@ -20,7 +20,6 @@ namespace ArchitectureLayer.Services
         private volatile bool paused;
         private IAsynchronousServiceLauncher launcher;
         private EventWaitHandle stoppedEvent;
-        private object[] lastResult;
 
         protected AsynchronousService(string id, IServiceOwner owner)
             : base(id, owner)
@@ -43,12 +42,6 @@ namespace ArchitectureLayer.Services
         public bool IsPaused
         {
             get { return paused; }
-        }
-
-        /// <summary>Result of the last AfterRun.</summary>
-        public object[] LastResult
-        {
-            get { return lastResult; }
         }
 
         /// <summary>Prepares a run; false ends it at once (AfterRun is still called, interrupted).</summary>
@@ -116,18 +109,6 @@ namespace ArchitectureLayer.Services
                 stoppedEvent = stopped;
             }
             Stop();
-        }
-
-        /// <summary>Stops and waits until the run has ended (or the timeout).</summary>
-        public bool StopAndWait(int millisecondsTimeout)
-        {
-            Thread current = thread;
-            Stop();
-            if (current == null || current == Thread.CurrentThread)
-            {
-                return true;
-            }
-            return current.Join(millisecondsTimeout);
         }
 
         /// <summary>True once Stop was called for the current run.</summary>
@@ -219,7 +200,6 @@ namespace ArchitectureLayer.Services
             EventWaitHandle stopped;
             lock (sync)
             {
-                lastResult = result;
                 running = false;
                 paused = false;
                 notPaused.Set();

@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using ArchitectureLayer.Architecture;
-using ArchitectureLayer.Architecture.Attributes;
 
 namespace ArchitectureLayer.Services
 {
@@ -295,48 +294,6 @@ namespace ArchitectureLayer.Services
         }
 
         /// <summary>
-        /// Creates a service of the type for the owner (through the constructor taking the owner, or
-        /// one taking the owner and the kernel) and registers it. Null when the type has no such constructor.
-        /// </summary>
-        public Service CreateAndRegister(Type serviceType, IServiceOwner owner)
-        {
-            if (serviceType == null || !typeof(Service).IsAssignableFrom(serviceType) || serviceType.IsAbstract)
-            {
-                return null;
-            }
-            ConstructorInfo[] constructors = serviceType.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            foreach (ConstructorInfo constructor in constructors.OrderBy(c => c.GetParameters().Length))
-            {
-                ParameterInfo[] parameters = constructor.GetParameters();
-                object[] values = new object[parameters.Length];
-                bool usable = parameters.Length > 0;
-                for (int i = 0; i < parameters.Length && usable; i++)
-                {
-                    Type type = parameters[i].ParameterType;
-                    if (owner != null && type.IsInstanceOfType(owner))
-                    {
-                        values[i] = owner;
-                    }
-                    else if (kernel != null && type.IsInstanceOfType(kernel))
-                    {
-                        values[i] = kernel;
-                    }
-                    else
-                    {
-                        usable = false;
-                    }
-                }
-                if (usable)
-                {
-                    Service service = (Service)constructor.Invoke(values);
-                    RegisterService(service);
-                    return service;
-                }
-            }
-            return null;
-        }
-
-        /// <summary>
         /// The concrete service classes of the assembly whose namespace starts with the prefix (every
         /// namespace when null), in name order: what a start class creates and registers per module.
         /// </summary>
@@ -356,13 +313,6 @@ namespace ArchitectureLayer.Services
                 .Where(t => namespacePrefix == null || (t.Namespace != null && t.Namespace.StartsWith(namespacePrefix, StringComparison.Ordinal)))
                 .OrderBy(t => t.FullName, StringComparer.Ordinal)
                 .ToList();
-        }
-
-        /// <summary>True when the type carries [DefaultService(true)] (or no DefaultService attribute at all).</summary>
-        public static bool IsDefaultService(Type serviceType)
-        {
-            object[] attributes = serviceType.GetCustomAttributes(typeof(DefaultServiceAttribute), false);
-            return attributes.Length == 0 || ((DefaultServiceAttribute)attributes[0]).IsDefault;
         }
 
         private object[] Run(Service service, string serviceId, object[] arguments)

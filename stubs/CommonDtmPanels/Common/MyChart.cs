@@ -142,12 +142,6 @@ namespace CommonDtmPanels.Common
             set { chartControl.PrimaryXAxis.Range = value; }
         }
 
-        public MinMaxInfo YAxisRange
-        {
-            get { return chartControl.PrimaryYAxis.Range; }
-            set { chartControl.PrimaryYAxis.Range = value; }
-        }
-
         public ChartAxisRangePaddingType XAxisRangePaddingType
         {
             get { return chartControl.PrimaryXAxis.RangePaddingType; }
@@ -164,12 +158,6 @@ namespace CommonDtmPanels.Common
         {
             get { return chartControl.PrimaryXAxis.RangeType; }
             set { chartControl.PrimaryXAxis.RangeType = value; }
-        }
-
-        public ChartAxisRangeType YAxisRangeType
-        {
-            get { return chartControl.PrimaryYAxis.RangeType; }
-            set { chartControl.PrimaryYAxis.RangeType = value; }
         }
 
         public ChartValueType XAxisValueType

@@ -39,12 +39,6 @@ namespace FilesManager.Architecture
             get { return !Directory.Exists(dataFolder) && File.Exists(archivePath); }
         }
 
-        /// <summary>Folder the extracted copies go to.</summary>
-        public string IsolatedStorageFolder
-        {
-            get { return storageFolder; }
-        }
-
         public string[] ExtractFileToIsoLatedStorage(string filePath)
         {
             string entryName = ToEntryName(filePath);

@@ -295,18 +295,6 @@ namespace GUIManager.Architecture
             }
         }
 
-        /// <summary>The functional property stored for the panel, or null.</summary>
-        public object GetFunctionalProperty(string panelId, string propertyName)
-        {
-            PanelData data = GetPanelData(panelId);
-            object value = null;
-            if (data != null && propertyName != null)
-            {
-                data.FunctionalProperties.TryGetValue(propertyName, out value);
-            }
-            return value;
-        }
-
         /// <summary>Sends an event to the screen-side manager (HmiManagerEventOccured).</summary>
         public void SendEventToHmiManager(string eventName, object value)
         {

@@ -48,12 +48,6 @@ namespace GUIManager.Common
         /// <summary>The screen presenter of the open panel; null while the panel is not open.</summary>
         public HMIPresenter HmiPresenter { get; internal set; }
 
-        /// <summary>True while the panel is open.</summary>
-        public bool IsOpen
-        {
-            get { return Panel != null; }
-        }
-
         /// <summary>
         /// Functional properties set through GUIManagerBrick.SetFunctionalProperty; they are given
         /// again to the presenter each time the panel is opened.

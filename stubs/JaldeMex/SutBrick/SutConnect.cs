@@ -68,26 +68,6 @@ namespace JaldeMex.SutBrick
             }
         }
 
-        /// <summary>Value of a counter of the group; 0 when it was never increased.</summary>
-        public long GetProductCounter(GroupSelector group, string counterName)
-        {
-            lock (sync)
-            {
-                SutStatistic statistic;
-                return counters.TryGetValue(Tuple.Create(group, counterName), out statistic) ? statistic.Count : 0;
-            }
-        }
-
-        /// <summary>The measured value of the group, or null when it has no sample.</summary>
-        public SutStatistic GetProductMinMaxAvgValue(GroupSelector group, string valueName)
-        {
-            lock (sync)
-            {
-                SutStatistic statistic;
-                return values.TryGetValue(Tuple.Create(group, valueName), out statistic) ? statistic : null;
-            }
-        }
-
         /// <summary>Every statistic recorded so far (counters first, then measured values).</summary>
         public IList<SutStatistic> GetStatistics()
         {

@@ -28,10 +28,5 @@ namespace JaldeMex.SutContracts
         public double Maximum { get; internal set; }
 
         public double Sum { get; internal set; }
-
-        public double Average
-        {
-            get { return Count == 0 ? 0.0 : Sum / Count; }
-        }
     }
 }

@@ -31,8 +31,6 @@ namespace DD.FM.Architecture
         public const string SystemFunctionModelId = "SystemFunctions";
 
         public const string StatusEnabled = "Status.enabled";
-        public const string StatusChecked = "Status.checked";
-        public const string StatusHidden = "Status.hidden";
 
         private const string AnyModel = "*";
 
@@ -55,11 +53,6 @@ namespace DD.FM.Architecture
         public FunctionsManagerBrick Owner
         {
             get { return owner; }
-        }
-
-        public bool NotificationsEnabled
-        {
-            get { return notificationsEnabled; }
         }
 
         /// <summary>Function models searched by EnableFunctions/DisableFunctions.</summary>

@@ -40,12 +40,6 @@ namespace DD.ProtMgr.Communication
         /// <summary>Time to wait for an answer, in milliseconds.</summary>
         public int ResponseTimeout { get; set; }
 
-        /// <summary>True while the default connection is open.</summary>
-        public bool IsDefaultConnectionOpen
-        {
-            get { return this.defaultConnectionOpen; }
-        }
-
         #region seam
         /// <summary>Opens the link described by the connection info; false when it cannot be opened.</summary>
         protected abstract bool OpenLink(object[] connectionInfo);

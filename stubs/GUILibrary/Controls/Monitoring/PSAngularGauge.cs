@@ -202,7 +202,6 @@ namespace GUILibrary.Controls.Monitoring
 
         public Color CaptionColor { get { return captionColors[captionIndex]; } set { captionColors[captionIndex] = value; Invalidate(); } }
         public Font CaptionFont { get { return captionFonts[captionIndex]; } set { captionFonts[captionIndex] = value; Invalidate(); } }
-        public Point CaptionPosition { get { return captionPositions[captionIndex]; } set { captionPositions[captionIndex] = value; Invalidate(); } }
         public string CaptionText { get { return captionTexts[captionIndex]; } set { captionTexts[captionIndex] = value; Invalidate(); } }
 
         public Color[] CaptionColorsArray { get { return captionColors; } set { captionColors = value ?? new Color[0]; EnsureCaption(captionIndex); Invalidate(); } }
@@ -227,10 +226,6 @@ namespace GUILibrary.Controls.Monitoring
         public int ScaleLinesMinorNumberOf { get { return minorNumberOf; } set { SetAndInvalidate(ref minorNumberOf, Math.Max(0, value)); } }
         public int ScaleLinesMinorOuterRadius { get { return minorOuter; } set { SetAndInvalidate(ref minorOuter, value); } }
         public int ScaleLinesMinorWidth { get { return minorWidth; } set { SetAndInvalidate(ref minorWidth, value); } }
-
-        /// <summary>Number of intervals between major scale lines.</summary>
-        [DefaultValue(10)]
-        public int ScaleLinesMajorNumberOf { get { return majorNumberOf; } set { SetAndInvalidate(ref majorNumberOf, Math.Max(1, value)); } }
 
         public Color ScaleNumbersColor { get { return numbersColor; } set { SetAndInvalidate(ref numbersColor, value); } }
         public string ScaleNumbersFormat { get { return numbersFormat; } set { SetAndInvalidate(ref numbersFormat, value); } }

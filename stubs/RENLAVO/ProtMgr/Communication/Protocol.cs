@@ -55,18 +55,6 @@ namespace RENLAVO.ProtMgr.Communication
             get { return this.protocolsManager != null && this.protocolsManager.IsCommunicationFrameSizeReduced; }
         }
 
-        /// <summary>Ids of the registered requests.</summary>
-        public IEnumerable<string> RequestIds
-        {
-            get
-            {
-                lock (this.requestsLock)
-                {
-                    return new List<string>(this.requests.Keys);
-                }
-            }
-        }
-
         /// <summary>Opens the protocol; by default opens the sub-protocol.</summary>
         public virtual object[] Connect(params object[] arguments)
         {

@@ -47,8 +47,6 @@ namespace RENLAVO.SysDev.Architecture
         private readonly object topologySync = new object();
         private volatile bool topologyInitialized;
         private bool topologyCreated;
-        private bool? isPS3Fdt;
-        private bool transferInProgress;
         private DependenciesEngine.IDependenciesEngine dependencies;
 
         public bool IsLoadingTranslations { get; set; }
@@ -73,12 +71,6 @@ namespace RENLAVO.SysDev.Architecture
 
         /// <summary>Set while the topology is re-applied because the mode changes between standard and expert.</summary>
         public bool ModeChangingBetweenStandardAndExpert { get; set; }
-
-        /// <summary>True while ChangeUserActionsStateDuringTransfer(true) holds the user functions.</summary>
-        public bool TransferInProgress
-        {
-            get { return transferInProgress; }
-        }
 
         /// <summary>True once a topology has been applied (false while one is being applied).</summary>
         public bool IsTopologyInitialized
@@ -142,19 +134,9 @@ namespace RENLAVO.SysDev.Architecture
             set { dependencies = value; }
         }
 
-        /// <summary>Forces the answer of IsPS3FDT (otherwise read from the IsPS3Fdt attribute).</summary>
-        public void SetPS3FDT(bool value)
-        {
-            isPS3Fdt = value;
-        }
-
         /// <summary>True when the plug-in runs in its vendor's own frame (Environment attribute IsPS3Fdt).</summary>
         public bool IsPS3FDT()
         {
-            if (isPS3Fdt.HasValue)
-            {
-                return isPS3Fdt.Value;
-            }
             IAttribute attribute = GetExtraDataAttribute(IsPS3FdtAttributePath);
             return attribute != null && IsTrue(attribute);
         }
@@ -165,7 +147,6 @@ namespace RENLAVO.SysDev.Architecture
         /// </summary>
         public void ChangeUserActionsStateDuringTransfer(bool inTransfer)
         {
-            transferInProgress = inTransfer;
             FunctionsManagerBrick functions = FunctionManager;
             if (functions == null)
             {

@@ -15,32 +15,18 @@ namespace RENLAVO.SysDev.Device
     {
         /// <summary>Id of the functions model; a function may set it in its constructor.</summary>
         protected string functionModelId;
-        private readonly IArchitectureElement serviceOwnerElement;
         private volatile bool functionResult;
 
         protected FunctionService(string functionModelId, string serviceId, IArchitectureElement serviceOwner)
             : base(serviceId, serviceOwner)
         {
             this.functionModelId = functionModelId;
-            serviceOwnerElement = serviceOwner;
         }
 
         /// <summary>Id of the functions model describing the function.</summary>
         public string FunctionModelId
         {
             get { return functionModelId; }
-        }
-
-        /// <summary>The element the function belongs to.</summary>
-        public IArchitectureElement ServiceOwnerElement
-        {
-            get { return serviceOwnerElement; }
-        }
-
-        /// <summary>Answer of the last ExecuteFunction.</summary>
-        public bool FunctionResult
-        {
-            get { return functionResult; }
         }
 
         /// <summary>The work of the function; true when it succeeded.</summary>

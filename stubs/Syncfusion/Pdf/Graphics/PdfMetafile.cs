@@ -65,9 +65,5 @@ namespace Syncfusion.Pdf.Graphics
         public PdfLayoutBreakType Break { get; set; }
 
         public PdfLayoutType Layout { get; set; }
-
-        public bool SplitTextLines { get; set; }
-
-        public bool SplitImages { get; set; }
     }
 }

@@ -36,10 +36,5 @@ namespace Syncfusion.Pdf.Graphics
         {
             return ConvertUnits(value, from, PdfGraphicsUnit.Pixel);
         }
-
-        public float ConvertFromPixels(float value, PdfGraphicsUnit to)
-        {
-            return ConvertUnits(value, PdfGraphicsUnit.Pixel, to);
-        }
     }
 }

@@ -15,16 +15,5 @@ namespace RENLAVO.SysDev.Scope.ScopeInterface
         public ScopeInterfaceAttribute<string> SelectedScopeAttr { get; set; }
 
         public Dictionary<string, ScopeSubConfigAttributes> ScopeSubConfigDic { get; set; }
-
-        /// <summary>The configuration named by SelectedScopeAttr, or null.</summary>
-        public ScopeSubConfigAttributes SelectedScopeConfig
-        {
-            get
-            {
-                ScopeSubConfigAttributes selected;
-                string name = SelectedScopeAttr != null ? SelectedScopeAttr.AsString() : null;
-                return name != null && ScopeSubConfigDic.TryGetValue(name, out selected) ? selected : null;
-            }
-        }
     }
 }

@@ -178,8 +178,6 @@ namespace Syncfusion.Windows.Forms.Chart
 
         public string DateTimeFormat { get; set; }
 
-        public bool HidePartialLabels { get; set; }
-
         public bool AutoSize { get; set; }
 
         /// <summary>Where the axis line was last drawn, in chart control coordinates.</summary>

@@ -166,16 +166,6 @@ namespace Syncfusion.Windows.Forms.Chart
             set { Legend.Visible = value; Redraw(); }
         }
 
-        public bool ShowScrollBars { get; set; }
-
-        public bool Skins { get; set; }
-
-        public double ZoomFactorX
-        {
-            get { return PrimaryXAxis.ZoomFactor; }
-            set { PrimaryXAxis.ZoomFactor = value; }
-        }
-
         public double ZoomFactorY
         {
             get { return PrimaryYAxis.ZoomFactor; }

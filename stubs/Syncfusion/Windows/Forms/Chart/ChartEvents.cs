@@ -43,11 +43,6 @@ namespace Syncfusion.Windows.Forms.Chart
 
         public double Value { get; private set; }
 
-        public DateTime ValueAsDate
-        {
-            get { return DateTime.FromOADate(Value); }
-        }
-
         public string Label { get; set; }
 
         public bool Handled { get; set; }

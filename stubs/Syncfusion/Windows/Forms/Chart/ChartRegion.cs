@@ -27,11 +27,6 @@ namespace Syncfusion.Windows.Forms.Chart
 
         public RectangleF Bounds { get; private set; }
 
-        public bool IsChartPoint
-        {
-            get { return Type == ChartRegionType.Series && PointIndex >= 0; }
-        }
-
         internal bool Contains(Point point)
         {
             if (path != null)

@@ -67,8 +67,6 @@ namespace Syncfusion.Windows.Forms.Chart
 
         public ChartLegendItem LegendItem { get; set; }
 
-        public bool ShowTicks { get; set; }
-
         /// <summary>Format of point tooltips, e.g. "{2}" (kept for callers).</summary>
         public string PointsToolTipFormat { get; set; }
 
@@ -83,19 +81,11 @@ namespace Syncfusion.Windows.Forms.Chart
 
         internal ChartControl Owner { get; set; }
 
-        /// <summary>The X axis the series is drawn against (its own or the chart's primary one).</summary>
-        public ChartAxis ActualXAxis
-        {
-            get { return XAxis ?? (Owner != null ? Owner.PrimaryXAxis : null); }
-        }
-
         /// <summary>The Y axis the series is drawn against (its own or the chart's primary one).</summary>
         public ChartAxis ActualYAxis
         {
             get { return YAxis ?? (Owner != null ? Owner.PrimaryYAxis : null); }
         }
-
-        public bool SmartLabels { get; set; }
 
         public Color Color
         {

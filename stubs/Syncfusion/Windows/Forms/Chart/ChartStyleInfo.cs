@@ -25,17 +25,7 @@ namespace Syncfusion.Windows.Forms.Chart
 
         public BrushInfo HighlightInterior { get; set; }
 
-        public bool HasHighlightInterior
-        {
-            get { return HighlightInterior != null; }
-        }
-
         public void ResetHihglightInterior()
-        {
-            HighlightInterior = null;
-        }
-
-        public void ResetHighlightInterior()
         {
             HighlightInterior = null;
         }

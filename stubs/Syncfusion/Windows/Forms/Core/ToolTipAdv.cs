@@ -38,11 +38,6 @@ namespace Syncfusion.Windows.Forms
 
         public Font Font { get; set; }
 
-        public bool IsPopupVisible
-        {
-            get { return popup != null && popup.Visible; }
-        }
-
         /// <summary>Shows the text in a small topmost window at <paramref name="screenLocation"/>.</summary>
         public void ShowPopup(Point screenLocation)
         {

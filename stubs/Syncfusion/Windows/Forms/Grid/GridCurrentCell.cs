@@ -10,10 +10,5 @@ namespace Syncfusion.Windows.Forms.Grid
         public GridCellRendererBase Renderer { get; internal set; }
 
         public bool IsEditing { get; internal set; }
-
-        public bool HasCurrentCell
-        {
-            get { return RowIndex >= 0 && ColIndex >= 0 && Renderer != null; }
-        }
     }
 }

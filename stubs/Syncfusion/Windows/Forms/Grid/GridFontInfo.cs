@@ -126,11 +126,6 @@ namespace Syncfusion.Windows.Forms.Grid
             }
         }
 
-        public Font GdipFont
-        {
-            get { return GetFont(null); }
-        }
-
         private static class Control
         {
             public static Font DefaultFont

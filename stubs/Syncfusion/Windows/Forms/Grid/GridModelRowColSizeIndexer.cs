@@ -42,15 +42,6 @@ namespace Syncfusion.Windows.Forms.Grid
             model.RaiseSizesChanged();
         }
 
-        public void ResetRange(int from, int to)
-        {
-            for (int i = from; i <= to; i++)
-            {
-                sizes.Remove(i);
-            }
-            model.RaiseSizesChanged();
-        }
-
         /// <summary>Sizes the rows of the range to their content, as measured by the control showing the model.</summary>
         public void ResizeToFit(GridRangeInfo range)
         {

@@ -20,10 +20,8 @@ namespace Syncfusion.Windows.Forms.Grid
         private bool? readOnly;
         private GridShowButtons? showButtons;
         private GridHorizontalAlignment? horizontalAlignment;
-        private GridVerticalAlignment? verticalAlignment;
         private Image backgroundImage;
         private GridBackgroundImageMode? backgroundImageMode;
-        private string cellTipText;
         private string format;
 
         public Color BackColor
@@ -108,12 +106,6 @@ namespace Syncfusion.Windows.Forms.Grid
             set { horizontalAlignment = value; }
         }
 
-        public GridVerticalAlignment VerticalAlignment
-        {
-            get { return verticalAlignment ?? GridVerticalAlignment.Middle; }
-            set { verticalAlignment = value; }
-        }
-
         public Image BackgroundImage
         {
             get { return backgroundImage; }
@@ -124,12 +116,6 @@ namespace Syncfusion.Windows.Forms.Grid
         {
             get { return backgroundImageMode ?? GridBackgroundImageMode.Normal; }
             set { backgroundImageMode = value; }
-        }
-
-        public string CellTipText
-        {
-            get { return cellTipText ?? string.Empty; }
-            set { cellTipText = value; }
         }
 
         public string Format
@@ -144,7 +130,6 @@ namespace Syncfusion.Windows.Forms.Grid
         public bool HasFont { get { return font != null && !font.IsEmpty; } }
         public bool HasCellType { get { return cellType != null; } }
         public bool HasHorizontalAlignment { get { return horizontalAlignment != null; } }
-        public bool HasCellValue { get { return cellValueSet; } }
 
         /// <summary>Copies every value that <paramref name="other"/> sets over the ones of this style.</summary>
         public void ModifyStyle(GridStyleInfo other)
@@ -166,10 +151,8 @@ namespace Syncfusion.Windows.Forms.Grid
             if (other.readOnly != null) readOnly = other.readOnly;
             if (other.showButtons != null) showButtons = other.showButtons;
             if (other.horizontalAlignment != null) horizontalAlignment = other.horizontalAlignment;
-            if (other.verticalAlignment != null) verticalAlignment = other.verticalAlignment;
             if (other.backgroundImage != null) backgroundImage = other.backgroundImage;
             if (other.backgroundImageMode != null) backgroundImageMode = other.backgroundImageMode;
-            if (other.cellTipText != null) cellTipText = other.cellTipText;
             if (other.format != null) format = other.format;
         }
     }

@@ -21,9 +21,5 @@ namespace Syncfusion.Windows.Forms
                 FlatStyle = value == ButtonAppearance.Classic ? FlatStyle.Standard : FlatStyle.System;
             }
         }
-
-        public bool IsBackStageButton { get; set; }
-
-        public bool UseVisualStyle { get; set; }
     }
 }

@@ -60,8 +60,6 @@ namespace Syncfusion.Windows.Forms.Tools
 
         public bool ThemesEnabled { get; set; }
 
-        public bool DrawFocusRectangle { get; set; }
-
         public Image CheckedImage
         {
             get { return checkedImage; }

@@ -54,9 +54,6 @@ namespace Syncfusion.Windows.Forms.Tools
 
         public Border3DSide BorderSides { get; set; }
 
-        /// <summary>Width of the single-line border drawn when BorderStyle is FixedSingle.</summary>
-        public int BorderSingle { get; set; } = 1;
-
         protected override void OnPaintBackground(PaintEventArgs e)
         {
             base.OnPaintBackground(e);

@@ -33,14 +33,10 @@ namespace Syncfusion.Windows.Forms.Tools
             set { Text = value; }
         }
 
-        public string HelpText { get; set; }
-
         public bool HasChildren
         {
             get { return Nodes.Count > 0; }
         }
-
-        public bool Optioned { get; set; }
 
         public bool ShowCheckBox { get; set; }
 
@@ -52,11 +48,6 @@ namespace Syncfusion.Windows.Forms.Tools
         public new TreeViewAdv TreeView
         {
             get { return base.TreeView as TreeViewAdv; }
-        }
-
-        public TreeNodeAdv GetNextNode()
-        {
-            return NextNode as TreeNodeAdv;
         }
     }
 }

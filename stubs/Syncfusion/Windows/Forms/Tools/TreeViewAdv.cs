@@ -40,10 +40,6 @@ namespace Syncfusion.Windows.Forms.Tools
 
         public TreeSelectionMode SelectionMode { get; set; }
 
-        public bool ShowFocusRect { get; set; }
-
-        public bool AutoScrolling { get; set; }
-
         /// <summary>The focused node.</summary>
         public TreeNodeAdv ActiveNode
         {

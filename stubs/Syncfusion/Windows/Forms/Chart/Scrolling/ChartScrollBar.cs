@@ -46,12 +46,6 @@ namespace Syncfusion.Windows.Forms.Chart.Scrolling
         /// <summary>Whether ResetScrollBar places the bar itself.</summary>
         public bool ShouldPosition { get; set; }
 
-        public bool ZoomButtonVisible
-        {
-            get { return m_zoomButton.Visible; }
-            set { m_zoomButton.Visible = value; OnLayout(); }
-        }
-
         public int Minimum
         {
             get { return m_scrollBar.Minimum; }

@@ -47,12 +47,6 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
             get { EnsureRecords(); return records; }
         }
 
-        /// <summary>All records, in source order.</summary>
-        public RecordCollection UnsortedRecords
-        {
-            get { EnsureRecords(); return unsortedRecords; }
-        }
-
         /// <summary>The elements of the table: caption row, column header row, then one GridRecordRow per record.</summary>
         public ElementCollection Elements
         {
@@ -82,11 +76,6 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
             }
         }
 
-        public Record CurrentRecord
-        {
-            get { return Element.GetRecord(currentElement); }
-        }
-
         public void ExpandAllRecords()
         {
             foreach (Record record in Records)
@@ -101,13 +90,6 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
             {
                 record.SetExpanded(false, true, false);
             }
-        }
-
-        /// <summary>The display row index of a record; -1 when it is filtered out or unknown.</summary>
-        public int GetRowIndex(Record record)
-        {
-            int index = Records.IndexOf(record);
-            return index < 0 ? -1 : index + RecordRowOffset;
         }
 
         internal object DataSource

@@ -60,11 +60,6 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
             owner.TableDescriptor.LayoutChanged += delegate { ScheduleRefresh(true); };
         }
 
-        public GridGroupingControl GroupingControl
-        {
-            get { return owner; }
-        }
-
         public GridTable Table
         {
             get { return owner.Table; }
@@ -98,12 +93,6 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
         {
             get { return vScrollBehavior; }
             set { vScrollBehavior = value; ApplyScrollBars(); }
-        }
-
-        public GridScrollbarMode HScrollBehavior
-        {
-            get { return hScrollBehavior; }
-            set { hScrollBehavior = value; ApplyScrollBars(); }
         }
 
         /// <summary>Display row index of the first record row shown.</summary>

@@ -9,7 +9,6 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
     {
         private SortColumnDescriptorCollection sortedColumns;
         private string frozenColumn = string.Empty;
-        private readonly List<string> relations = new List<string>();
 
         public GridTableDescriptor()
         {
@@ -74,15 +73,8 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
             }
         }
 
-        /// <summary>Names of the related child tables.</summary>
-        public IList<string> Relations
-        {
-            get { return relations; }
-        }
-
         public void ResetRelations()
         {
-            relations.Clear();
             OnLayoutChanged();
         }
 
