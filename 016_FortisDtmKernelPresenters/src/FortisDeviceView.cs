@@ -54,12 +54,6 @@ namespace FortisDtmKernelPresenters
             ShowConnectionState();
         }
 
-        /// <summary>The text of the connection line ("Connection: Connected, synchronized: YES").</summary>
-        public string ConnectionText
-        {
-            get { return connectionLabel.Text; }
-        }
-
         private void AddStates(IParametersManagerPort port, string configurationPath, string prefix)
         {
             IConfiguration configuration = port != null ? port.GetElement(configurationPath) as IConfiguration : null;

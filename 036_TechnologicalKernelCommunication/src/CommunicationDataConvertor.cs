@@ -18,24 +18,6 @@ namespace TechnologicalKernel.Communication
 
 		private readonly object syncObject = new object();
 
-		/// <summary>Sets the conversion of a kernel message of this kind into FDT format.</summary>
-		public void RegisterToFdtDtm (CommunicationFormatId formatId, Func<string, string> conversion)
-		{
-			lock (this.syncObject)
-			{
-				this.toFdt[formatId] = conversion;
-			}
-		}
-
-		/// <summary>Sets the conversion of an FDT message of this kind into kernel format.</summary>
-		public void RegisterFromFdtDtm (CommunicationFormatId formatId, Func<string, string> conversion)
-		{
-			lock (this.syncObject)
-			{
-				this.fromFdt[formatId] = conversion;
-			}
-		}
-
 		/// <summary>Kernel message → FDT message.</summary>
 		public string FromPS3ToFdtDtm (CommunicationFormatId formatId, string message)
 		{

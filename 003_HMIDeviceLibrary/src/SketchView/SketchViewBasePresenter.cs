@@ -72,15 +72,6 @@ namespace HMIDeviceLibrary.SketchView
         }
 
         /// <summary>
-        /// Sends a PerformActionRqst without waiting; the answer comes to NotifyAsyncRequestFinish.
-        /// </summary>
-        public void PerformActionAsync(string actionId, object arguments)
-        {
-            PerformActionRqst request = new PerformActionRqst(panelId) { ActionId = actionId, Arguments = arguments };
-            SendRequestAsync(new UiRequestMessage[] { request });
-        }
-
-        /// <summary>
         /// Handles the standard events, then the "IsOnline" info, which it passes to the sketch view.
         /// </summary>
         public override void SetMessagesFromExternal(UiEventMessage[] eventMessages)

@@ -73,17 +73,6 @@ namespace HMIDeviceLibrary.TopologyPanel
         {
         }
 
-        /// <summary>Tells listeners (and the OK button) whether the edited topology can be applied.</summary>
-        protected virtual void OnTopologyDataChanged(bool topologyCanBeApplyed)
-        {
-            SetOKButtonState(topologyCanBeApplyed);
-            TopologyDataChangedDelegate handler = TopologyDataChanged;
-            if (handler != null)
-            {
-                handler(topologyCanBeApplyed);
-            }
-        }
-
         private void PsButtonOK_Click(object sender, EventArgs e)
         {
             ClickingButtonOK();

@@ -24,7 +24,6 @@ namespace HMIDeviceLibrary.Wizard
             pageHost.Dock = DockStyle.Fill;
             Controls.Add(pageHost);
             NextEnabled = true;
-            BackEnabled = true;
             CancelEnabled = true;
         }
 
@@ -38,16 +37,7 @@ namespace HMIDeviceLibrary.Wizard
             get { return pages; }
         }
 
-        [Browsable(false)]
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public IWizardPage ActivePage
-        {
-            get { return activePage; }
-        }
-
         public bool NextEnabled { get; set; }
-
-        public bool BackEnabled { get; set; }
 
         public bool CancelEnabled { get; set; }
 

@@ -50,20 +50,6 @@ namespace ScopeGUI.Architecture
             this.OnChanged(this);
         }
 
-        /// <summary>
-        /// Registers the parameters manager brick of a sub-device model.
-        /// </summary>
-        public void AddDevice(DeviceModel deviceModel, string brickId)
-        {
-            if (deviceModel == null)
-            {
-                return;
-            }
-
-            this.rootDeviceModel.DeviceModels.Add(deviceModel);
-            this.brickIds[deviceModel.Id] = brickId;
-        }
-
         public string GetParameterBrickId(string deviceName)
         {
             string id;

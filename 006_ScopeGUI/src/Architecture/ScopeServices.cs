@@ -55,15 +55,6 @@ namespace ScopeGUI.Architecture
 
         public event EventHandler<ScopeStateEnableEventArgs> ProcessKeepTrace = (s, e) => { };
 
-        /// <summary>
-        /// Period of the data polling during an acquisition, in ms.
-        /// </summary>
-        public int PollingPeriod
-        {
-            get { return this.pollingPeriod; }
-            set { this.pollingPeriod = Math.Max(10, value); }
-        }
-
         public bool IsRunning
         {
             get { return this.pollTimer != null; }

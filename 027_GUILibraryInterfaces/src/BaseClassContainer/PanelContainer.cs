@@ -243,11 +243,6 @@ namespace GUILibraryInterfaces.BaseClassContainer
             return null;
         }
 
-        public bool HasPropertyValue(string propertyName)
-        {
-            return propertyName != null && propertyValues.ContainsKey(propertyName);
-        }
-
         /// <summary>
         /// Applies a property event from the business side; by default it is stored.
         /// </summary>
@@ -265,23 +260,6 @@ namespace GUILibraryInterfaces.BaseClassContainer
             {
                 presenterProperties[propertyName] = propertyValue;
             }
-        }
-
-        public string GetPresenterProperty(string propertyName)
-        {
-            string value;
-            if (propertyName != null && presenterProperties.TryGetValue(propertyName, out value))
-            {
-                return value;
-            }
-            return null;
-        }
-
-        [Browsable(false)]
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public IDictionary<string, string> PresenterProperties
-        {
-            get { return presenterProperties; }
         }
 
         /// <summary>

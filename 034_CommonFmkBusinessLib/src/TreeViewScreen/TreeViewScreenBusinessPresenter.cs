@@ -83,12 +83,6 @@ namespace CommonFmkBusinessLib.TreeViewScreen
             get { return treeViewPanelConfigurations; }
         }
 
-        /// <summary>The configuration XML of the screen (null when it has none).</summary>
-        protected XmlDocument ConfigurationDocument
-        {
-            get { return configurationDocument; }
-        }
-
         #endregion
 
         #region BusinessPresenter

@@ -116,21 +116,6 @@ namespace CalveRen.Views
             btnWriteWarrantyDate.Enabled = enable;
         }
 
-        /// <summary>The lines shown for a group (empty when the group is unknown).</summary>
-        public IList<string> GetGroupValues(string group)
-        {
-            List<string> values = new List<string>();
-            ListBox list;
-            if (group != null && groups.TryGetValue(group, out list))
-            {
-                foreach (object item in list.Items)
-                {
-                    values.Add(Convert.ToString(item));
-                }
-            }
-            return values;
-        }
-
         private void OnWriteWarrantyDateClick(object sender, EventArgs e)
         {
             if (presenter == null)

@@ -52,13 +52,5 @@ namespace SyroNix.Diagnostic
             get { return lblName.ForeColor; }
             set { lblName.ForeColor = value; }
         }
-
-        /// <summary>Width of the name column in pixels.</summary>
-        [DefaultValue(200)]
-        public int LabelNameWidth
-        {
-            get { return lblName.Width; }
-            set { lblName.Width = value; }
-        }
     }
 }

@@ -67,11 +67,6 @@ namespace CommonFmkHmiLib.GUICommonProvider
             get { return pictureBox; }
         }
 
-        public Label TextLabel
-        {
-            get { return label; }
-        }
-
         /// <summary>Applies LabelName, LabelText, LabelForeColor, LabelFontStyle and ImageToSet.</summary>
         public virtual void UpdateLabelControl()
         {

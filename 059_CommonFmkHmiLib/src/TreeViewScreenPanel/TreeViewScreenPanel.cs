@@ -192,12 +192,6 @@ namespace CommonFmkHmiLib.TreeViewScreenPanel
             get { return treeViews.AsReadOnly(); }
         }
 
-        /// <summary>The screen presenter (created by CreatePresenter).</summary>
-        protected TreeViewScreenHMIPresenter TreeViewScreenPresenter
-        {
-            get { return treeViewScreenPresenter; }
-        }
-
         #endregion
 
         #region Presenter

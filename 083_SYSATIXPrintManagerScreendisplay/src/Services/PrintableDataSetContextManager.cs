@@ -31,11 +31,5 @@ namespace SYSATIX.PrintManager.Services
             ActivatedContext = GetContext(name);
             return ActivatedContext;
         }
-
-        /// <summary>Leaves no context active.</summary>
-        public void DeactivateContext()
-        {
-            ActivatedContext = null;
-        }
     }
 }

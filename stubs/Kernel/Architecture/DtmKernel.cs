@@ -88,12 +88,6 @@ namespace Kernel.Architecture
 
         public CultureInfo UICulture { get; set; }
 
-        /// <summary>Folder the program runs from.</summary>
-        public string BinFolder
-        {
-            get { return binFolder; }
-        }
-
         /// <summary>Folder of the bitmaps ("&lt;bin&gt;/Bitmaps" unless set).</summary>
         public string BitmapsFolder
         {

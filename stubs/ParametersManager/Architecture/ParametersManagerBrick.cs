@@ -53,16 +53,6 @@ namespace ParametersManager.Architecture
             get { return this.Id; }
         }
 
-        public bool IsDeviceParameterModel
-        {
-            get { return this.deviceParameterModel; }
-        }
-
-        public bool ConsistencyEnabled
-        {
-            get { return this.consistencyEnabled; }
-        }
-
         /// <summary>Used by the plain port; returns true when the state was set.</summary>
         public virtual bool SetConsistency(bool enabled)
         {
@@ -262,15 +252,6 @@ namespace ParametersManager.Architecture
                 snapshot = new Dictionary<string, ParameterModel>(this.models);
             }
             ModelXmlLoader.RestoreValues(snapshot, dataElement, this);
-        }
-
-        /// <summary>Writes the values of every model under parent (the format LoadData reads).</summary>
-        public virtual void SaveData(XmlElement parent)
-        {
-            foreach (IModel model in this.GetModels())
-            {
-                ModelXmlLoader.SaveValues((ParameterModel)model, parent);
-            }
         }
 
         protected override void Releasing()

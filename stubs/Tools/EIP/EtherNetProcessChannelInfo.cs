@@ -14,20 +14,10 @@ namespace Tools.EIP
         private readonly List<CIPConnection> connections = new List<CIPConnection>();
         private readonly List<AssemblyMemberDefinition> assemblyMemberDefinitions = new List<AssemblyMemberDefinition>();
 
-        public IList<CIPConnection> Connections
-        {
-            get { return connections; }
-        }
-
         /// <summary>The connection added last (null before any).</summary>
         public CIPConnection CurrentConnection
         {
             get { return connections.Count > 0 ? connections[connections.Count - 1] : null; }
-        }
-
-        public IList<AssemblyMemberDefinition> AssemblyMemberDefinitions
-        {
-            get { return assemblyMemberDefinitions; }
         }
 
         public void AddCurrentConnection(CIPConnection connection)

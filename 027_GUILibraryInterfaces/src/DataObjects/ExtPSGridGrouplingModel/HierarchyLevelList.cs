@@ -22,11 +22,6 @@ namespace GUILibraryInterfaces.DataObjects.ExtPSGridGrouplingModel
             this.rootPath = rootPath ?? string.Empty;
         }
 
-        public string RootPath
-        {
-            get { return rootPath; }
-        }
-
         /// <summary>Node paths in the order they were added (parents before children).</summary>
         public IList<string> Levels
         {
@@ -57,18 +52,6 @@ namespace GUILibraryInterfaces.DataObjects.ExtPSGridGrouplingModel
             {
                 leaves.Remove(path);
             }
-        }
-
-        /// <summary>True when the path was added as a leaf.</summary>
-        public bool IsLeaf(string path)
-        {
-            return path != null && leaves.Contains(path);
-        }
-
-        public bool RemoveLevel(string path)
-        {
-            leaves.Remove(path ?? string.Empty);
-            return levels.Remove(path);
         }
 
         /// <summary>Depth of the path below the root: 1 for a direct child; -1 when it is not below the root.</summary>

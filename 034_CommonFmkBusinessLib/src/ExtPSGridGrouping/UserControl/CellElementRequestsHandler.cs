@@ -23,22 +23,15 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.UserControl
         public const string STEP_PROPERTY = "Step";
 
         private readonly IKernel kernel;
-        private readonly IModel dataSourceModel;
 
         public CellElementRequestsHandler(IKernel kernel, IModel dataSourceModel)
         {
             this.kernel = kernel;
-            this.dataSourceModel = dataSourceModel;
         }
 
         public IKernel Kernel
         {
             get { return kernel; }
-        }
-
-        public IModel DataSourceModel
-        {
-            get { return dataSourceModel; }
         }
 
         /// <summary>The possible values of an attribute (its SupportedValues property, separated by ';' or '|'; else its range bounds' enumeration when it is an enumeration).</summary>

@@ -65,12 +65,6 @@ namespace DalvoNo.Services.DriveReportsControls
             EnableDriveButtons(false);
         }
 
-        /// <summary>The page shown, 1 to 4.</summary>
-        public int CurrentPage
-        {
-            get { return currentPage; }
-        }
-
         public override HMIPresenter CreateHMIPresenter(string id)
         {
             if (hmiPresenter == null)

@@ -35,16 +35,6 @@ namespace CommonFmkHmiLib.Controls.ExtPSTreeView
         /// <summary>Tab of the screen the tree is shown in.</summary>
         public string TabId { get; set; }
 
-        /// <summary>The selected node's full path, or null.</summary>
-        public string SelectedNodeFullPath
-        {
-            get
-            {
-                TreeNodeAdv node = SelectedNode;
-                return node != null ? node.Tag as string : null;
-            }
-        }
-
         /// <summary>
         /// Adds (or finds) the node of a full path, creating the missing levels, and returns it.
         /// </summary>

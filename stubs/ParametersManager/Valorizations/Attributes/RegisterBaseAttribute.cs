@@ -1,6 +1,4 @@
 // Stand-in for the missing framework's parameter model: RegisterBaseAttribute, a bit-field register attribute.
-using System;
-using System.Globalization;
 using ParametersManager.Descriptors.DataTypes;
 
 namespace ParametersManager.Valorizations.Attributes
@@ -66,18 +64,6 @@ namespace ParametersManager.Valorizations.Attributes
                 }
             }
             return true;
-        }
-
-        public bool GetBit(int bit)
-        {
-            return ((Convert.ToInt64(this.word.AsObject(), CultureInfo.InvariantCulture) >> bit) & 1) == 1;
-        }
-
-        public bool SetBit(object source, int bit, bool set)
-        {
-            long word = Convert.ToInt64(this.word.AsObject(), CultureInfo.InvariantCulture);
-            word = set ? word | (1L << bit) : word & ~(1L << bit);
-            return this.ChangeFrom(source, word, true);
         }
 
         public override void ApplyChanges()

@@ -47,14 +47,6 @@ namespace ParametersManager.Valorizations.Groups
             }
         }
 
-        public IList<string> GetParameterKeys()
-        {
-            lock (this.parameters)
-            {
-                return this.parameters.ConvertAll(p => p.Key);
-            }
-        }
-
         public IDictionary<string, IParameter> GetParametersByLocalId()
         {
             lock (this.parameters)

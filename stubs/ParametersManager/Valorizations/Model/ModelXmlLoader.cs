@@ -289,34 +289,7 @@ namespace ParametersManager.Valorizations.Model
 
         #region Saved values
 
-        /// <summary>
-        /// Writes the current value of every attribute of the model under parent as
-        /// &lt;Model id&gt;&lt;Value path value/&gt;&lt;/Model&gt;.
-        /// </summary>
-        public static XmlElement SaveValues(ParameterModel model, XmlElement parent)
-        {
-            XmlDocument document = parent.OwnerDocument;
-            XmlElement modelElement = document.CreateElement("Model");
-            modelElement.SetAttribute("id", model.Id);
-            string prefix = model.Path + "|";
-            foreach (IAttribute attribute in model.GetAllAttributes())
-            {
-                IParameter owner = attribute.Parent as IParameter;
-                if (owner != null && !owner.Persisted)
-                {
-                    continue;
-                }
-                XmlElement value = document.CreateElement("Value");
-                string path = attribute.Path;
-                value.SetAttribute("path", path.StartsWith(prefix, StringComparison.Ordinal) ? path.Substring(prefix.Length) : path);
-                value.SetAttribute("value", attribute.AsString());
-                modelElement.AppendChild(value);
-            }
-            parent.AppendChild(modelElement);
-            return modelElement;
-        }
-
-        /// <summary>Restores values written by SaveValues (a &lt;Model&gt; element or any element holding some).</summary>
+        /// <summary>Restores saved values (a &lt;Model&gt; element or any element holding some).</summary>
         public static int RestoreValues(IDictionary<string, ParameterModel> models, XmlElement dataElement, object source)
         {
             int restored = 0;

@@ -296,30 +296,6 @@ namespace ParametersManager.Valorizations.Model
             }
         }
 
-        /// <summary>Every attribute of the configurations (recursively), with its path.</summary>
-        public IList<IAttribute> GetAllAttributes()
-        {
-            List<IAttribute> result = new List<IAttribute>();
-            foreach (IConfiguration configuration in this.GetConfigurations())
-            {
-                CollectAttributes(configuration, result);
-            }
-            return result;
-        }
-
-        private static void CollectAttributes(IConfiguration configuration, List<IAttribute> result)
-        {
-            result.AddRange(configuration.GetAttributes().Values);
-            foreach (IParameter parameter in configuration.GetParameters())
-            {
-                result.AddRange(parameter.GetAttributes().Values);
-            }
-            foreach (IConfiguration sub in configuration.GetSubConfigurations())
-            {
-                CollectAttributes(sub, result);
-            }
-        }
-
         #region Files
 
         public Dictionary<string, string> GetSupportedFileDetails()

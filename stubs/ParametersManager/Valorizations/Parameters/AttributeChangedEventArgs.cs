@@ -11,10 +11,5 @@ namespace ParametersManager.Valorizations.Parameters
         }
 
         public string AttributeName { get; private set; }
-
-        public string AttributeId
-        {
-            get { return this.AttributeName; }
-        }
     }
 }

@@ -63,11 +63,6 @@ namespace CommonFmkHmiLib.Controls.ExtPSGridGrouping.UIModel
             get { return (state & eCellStates._Selected) == eCellStates._Selected; }
         }
 
-        public bool IsActive
-        {
-            get { return (state & eCellStates._Active) == eCellStates._Active; }
-        }
-
         /// <summary>The column settings of the cell's column, or null.</summary>
         public ColumnSettingsInfo ColumnSetting
         {
@@ -171,11 +166,6 @@ namespace CommonFmkHmiLib.Controls.ExtPSGridGrouping.UIModel
         public bool SetSelectedState(bool selected)
         {
             return ChangeState(eCellStates._Selected, selected, false);
-        }
-
-        public bool SetActiveState(bool active)
-        {
-            return ChangeState(eCellStates._Active, active, false);
         }
 
         private bool ChangeState(eCellStates flag, bool value, bool cancelable)

@@ -6,18 +6,15 @@ namespace CommonFmkHmiLib.Controls.ExtPSGridGrouping.UIModel
 {
     /// <summary>
     /// A node (group bar) of the tree grid, kept in its node table row: id (node path), name,
-    /// style, hidden state, and the group bar settings that apply to it.
+    /// style and hidden state.
     /// </summary>
     public class NodeElement
     {
-        private readonly GroupBarInfoDictionary groupBarSettings;
-
         public NodeElement(DataRow row, string id, GroupBarInfoDictionary groupBarSettings)
         {
             Row = row;
             Id = id;
             Name = id;
-            this.groupBarSettings = groupBarSettings;
         }
 
         public DataRow Row { get; private set; }
@@ -35,23 +32,6 @@ namespace CommonFmkHmiLib.Controls.ExtPSGridGrouping.UIModel
 
         /// <summary>The style was applied once to the grid cell.</summary>
         public bool IsStyleApplied { get; set; }
-
-        /// <summary>The group bar setting of a node type id, or null.</summary>
-        public GroupBarSettingInfo GetGroupBarSetting(string nodeTypeId)
-        {
-            if (groupBarSettings == null || nodeTypeId == null)
-            {
-                return null;
-            }
-            foreach (GroupBarSettingInfo setting in groupBarSettings.Values)
-            {
-                if (setting != null && setting.NodeTypeId == nodeTypeId)
-                {
-                    return setting;
-                }
-            }
-            return null;
-        }
 
         public override string ToString()
         {

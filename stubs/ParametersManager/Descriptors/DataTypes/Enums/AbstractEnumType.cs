@@ -76,12 +76,6 @@ namespace ParametersManager.Descriptors.DataTypes.Enums
             return item != null ? item.Code : null;
         }
 
-        public string GetCodeFromDisplayedValue(string label)
-        {
-            EnumItem item = this.FindByLabel(label);
-            return item != null ? item.Code : null;
-        }
-
         /// <summary>Numeric value of a code, null when the code is unknown.</summary>
         public EnumValue GetValueByCode(string code)
         {

@@ -41,16 +41,6 @@ namespace ParametersManager.Valorizations.Attributes.Mixed
             }
         }
 
-        /// <summary>True when the current value is one of the named values.</summary>
-        public bool IsCodeValue
-        {
-            get
-            {
-                AbstractEnumType codes = this.Codes;
-                return codes != null && codes.FindByValue(Convert.ToInt64(this.RawValue, CultureInfo.InvariantCulture)) != null;
-            }
-        }
-
         protected override bool TryConvert(object input, out object converted)
         {
             converted = null;

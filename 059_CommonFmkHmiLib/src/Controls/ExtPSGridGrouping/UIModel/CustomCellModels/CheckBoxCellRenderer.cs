@@ -16,17 +16,5 @@ namespace CommonFmkHmiLib.Controls.ExtPSGridGrouping.UIModel.CustomCellModels
 
         /// <summary>A check box toggle is in progress.</summary>
         public bool IsInCustomizedEditing { get; private set; }
-
-        /// <summary>Called when the mouse is pressed on the check box.</summary>
-        public void BeginCustomizedEditing()
-        {
-            IsInCustomizedEditing = true;
-        }
-
-        /// <summary>Called when the toggle ends.</summary>
-        public void EndCustomizedEditing()
-        {
-            IsInCustomizedEditing = false;
-        }
     }
 }

@@ -36,11 +36,5 @@ namespace CommonFmkHmiLib.Controls.ExtPSGridGrouping.UIModel.CustomCellModels
         }
 
         public NodeButtonStaticCellButton Button { get; private set; }
-
-        /// <summary>Takes the button look from the current cell style (its Tag).</summary>
-        public void UpdateButton()
-        {
-            Button.Info = CurrentStyle != null ? CurrentStyle.Tag as NodeButtonStaticInfo : null;
-        }
     }
 }

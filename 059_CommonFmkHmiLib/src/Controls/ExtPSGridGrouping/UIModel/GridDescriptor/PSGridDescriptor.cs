@@ -35,11 +35,6 @@ namespace CommonFmkHmiLib.Controls.ExtPSGridGrouping.UIModel.GridDescriptor
         /// <summary>The hierarchy levels (null in grid mode).</summary>
         public HierarchyLevelList HierarchyLevels { get; private set; }
 
-        public bool IsTreeMode
-        {
-            get { return HierarchyLevels != null; }
-        }
-
         public void ResizeAllColumns(int iGridClientWidth)
         {
             columnsDescriptor.ResizeAllColumns(iGridClientWidth);
