@@ -43,9 +43,6 @@ namespace TechnologicalKernel.Communication
 			get { lock (this.syncObject) { return this.state; } }
 		}
 
-		/// <summary>Last error text reported by a failed connect or disconnect.</summary>
-		public string LastError { get; private set; }
-
 		public void OnConnecting ()
 		{
 			this.ChangeState(CommunicationState.Connecting, null);
@@ -102,7 +99,6 @@ namespace TechnologicalKernel.Communication
 			lock (this.syncObject)
 			{
 				this.state = newState;
-				this.LastError = error;
 				handler = this.StateChanged;
 			}
 			if (handler != null)

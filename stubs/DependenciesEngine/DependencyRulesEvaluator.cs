@@ -61,9 +61,6 @@ namespace DependenciesEngine
             this.resolver = resolver;
         }
 
-        /// <summary>Number of times a rule was applied (Then or Else), for diagnostics.</summary>
-        public int AppliedRuleCount { get; private set; }
-
         /// <summary>
         /// Looks up "PMId|path" through the kernel: the parameters manager registered under PMId
         /// (with the domain id put in front of a PMId that starts with '#'), then the attribute at
@@ -232,7 +229,6 @@ namespace DependenciesEngine
             try
             {
                 bool holds = Evaluate(rule);
-                AppliedRuleCount++;
                 foreach (RuleAction action in holds ? rule.ThenActions : rule.ElseActions)
                 {
                     Apply(action);

@@ -26,13 +26,6 @@ namespace HMIDeviceLibrary.SketchView
             set { sketchViewPresenter = value; }
         }
 
-        /// <summary>
-        /// Last online state told to the screen ("IsOnline" events of the business side).
-        /// </summary>
-        [Browsable(false)]
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public bool IsOnlineState { get; private set; }
-
         public override HMIPresenter CreateHMIPresenter(string id)
         {
             if (sketchViewPresenter == null)
@@ -52,7 +45,6 @@ namespace HMIDeviceLibrary.SketchView
         /// </summary>
         public virtual void SynchronizedStateChanged(bool online)
         {
-            IsOnlineState = online;
         }
 
         public override void Unload()

@@ -48,7 +48,5 @@ namespace GUILibraryInterfaces.DialogBox
         /// First chosen file (null when cancelled).
         /// </summary>
         public string SelectedFile { get; set; }
-
-        public string[] SelectedFiles { get; set; }
     }
 }

@@ -30,7 +30,6 @@ namespace GUILibraryInterfaces.DialogBox
         public ParameterSelectionDialogSettings(string supportedParametersGroup, string currentParametersGroup, string parameterToReplace)
             : this(supportedParametersGroup, currentParametersGroup, 1, true, false, false)
         {
-            ParameterToReplace = parameterToReplace;
             if (parameterToReplace != null)
             {
                 CurrentParameterList = new List<string> { parameterToReplace };
@@ -56,8 +55,6 @@ namespace GUILibraryInterfaces.DialogBox
         public bool AllowInternalParameters { get; set; }
 
         public bool SelectionLimitByBitLength { get; set; }
-
-        public string ParameterToReplace { get; private set; }
 
         /// <summary>
         /// Code of the parameter the modify dialog replaces, or NoSelectedParameterId ("-") when a

@@ -281,8 +281,6 @@ namespace CommonFmkBusinessLib.TreeViewScreen
                 setting.Bold = ParseBool(Attr(item, "bold"));
                 setting.ForeColor = Attr(item, "foreColor");
                 setting.BackColor = Attr(item, "backColor");
-                setting.SelectedForeColor = Attr(item, "selectedForeColor");
-                setting.SelectedBackColor = Attr(item, "selectedBackColor");
                 CopyAttributes(item, setting.Properties);
                 settings.Add(setting);
             }

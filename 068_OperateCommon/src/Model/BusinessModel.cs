@@ -61,7 +61,6 @@ namespace Operate.Model
         public List<IParameter> SupportedMotorSettingParamList { get; protected set; }
         protected IList<string> SupportedIOAnalogParamIds { get; set; }
 
-        public bool AddRemoveMode { get; set; }
         public string SettingsGroupName { get { return SupportedSettingsGroupName; } }
         public string MotorSettingsGroupName { get { return SupportedMotorSettingsGroupName; } }
 

@@ -128,7 +128,6 @@ namespace Operate.Model
                     Model.PersistParameterForPercentageUnit(monitoring);
                     return true;
                 case MessageIds.PerformAction.SetAddRemoveMode:
-                    Model.AddRemoveMode = (bool)arguments;
                     return true;
                 case MessageIds.PerformAction.SynchronizePercentageModeParametersGroup:
                     Model.SynchronizePercentageModeParametersGroup(arguments as IList<MonitoringParamControlInfo> ?? new List<MonitoringParamControlInfo>());

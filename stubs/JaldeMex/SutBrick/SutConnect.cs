@@ -63,7 +63,6 @@ namespace JaldeMex.SutBrick
                     statistic.Maximum = Math.Max(statistic.Maximum, value);
                 }
 
-                statistic.Sum += value;
                 statistic.Count++;
             }
         }

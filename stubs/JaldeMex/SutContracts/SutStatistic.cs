@@ -1,11 +1,11 @@
-// Stand-in for the missing usage-telemetry library: SutStatistic (one recorded counter or min/max/average value).
+// Stand-in for the missing usage-telemetry library: SutStatistic (one recorded counter or min/max value).
 using System;
 
 namespace JaldeMex.SutContracts
 {
     /// <summary>
     /// One statistic of a product group as kept by SutConnect: a counter (Count only) or a
-    /// measured value (Count samples with their minimum, maximum and average).
+    /// measured value (Count samples with their minimum and maximum).
     /// </summary>
     [Serializable]
     public class SutStatistic
@@ -26,7 +26,5 @@ namespace JaldeMex.SutContracts
         public double Minimum { get; internal set; }
 
         public double Maximum { get; internal set; }
-
-        public double Sum { get; internal set; }
     }
 }

@@ -5,8 +5,7 @@ namespace Tools.EIP
 {
     /// <summary>
     /// An I/O channel of the device: name, id and tag, whether it is a simple or structured
-    /// channel, its number of members, its direction ("input"/"output"), the length of its
-    /// description and the connection path it belongs to.
+    /// channel, its direction ("input"/"output") and the length of its description.
     /// </summary>
     [Serializable]
     public class ChannelInfo
@@ -16,12 +15,9 @@ namespace Tools.EIP
             Name = name;
             Id = id;
             Tag = tag;
-            IsSimple = isSimple;
             Structure = structure;
-            MemberCount = memberCount;
             Direction = direction;
             Length = length;
-            EPath = ePath;
         }
 
         public string Name { get; private set; }
@@ -30,18 +26,12 @@ namespace Tools.EIP
 
         public string Tag { get; private set; }
 
-        public bool IsSimple { get; private set; }
-
         /// <summary>"structured" or "simple".</summary>
         public string Structure { get; private set; }
-
-        public int MemberCount { get; private set; }
 
         /// <summary>"input" or "output".</summary>
         public string Direction { get; private set; }
 
         public int Length { get; private set; }
-
-        public string EPath { get; private set; }
     }
 }

@@ -17,7 +17,6 @@ namespace GUILibraryInterfaces.DataObjects.Common
             ColId = colId;
             Value = value;
             DisplayValue = displayValue;
-            RefreshDisplay = refreshDisplay;
         }
 
         /// <summary>A read-only state change.</summary>
@@ -26,7 +25,6 @@ namespace GUILibraryInterfaces.DataObjects.Common
             RowId = rowId;
             ColId = colId;
             IsReadOnly = isReadOnly;
-            IsReadOnlyChange = true;
         }
 
         public string RowId { get; private set; }
@@ -39,12 +37,6 @@ namespace GUILibraryInterfaces.DataObjects.Common
         /// <summary>New displayed text.</summary>
         public string DisplayValue { get; set; }
 
-        /// <summary>The page redraws the cell with the new text.</summary>
-        public bool RefreshDisplay { get; set; }
-
         public bool IsReadOnly { get; set; }
-
-        /// <summary>The event is about the read-only state, not the value.</summary>
-        public bool IsReadOnlyChange { get; private set; }
     }
 }

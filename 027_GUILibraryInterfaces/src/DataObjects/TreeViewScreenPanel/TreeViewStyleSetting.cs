@@ -35,10 +35,6 @@ namespace GUILibraryInterfaces.DataObjects.TreeViewScreenPanel
 
         public string BackColor { get; set; }
 
-        public string SelectedForeColor { get; set; }
-
-        public string SelectedBackColor { get; set; }
-
         /// <summary>Every attribute of the configuration item, by name.</summary>
         public IDictionary<string, string> Properties
         {

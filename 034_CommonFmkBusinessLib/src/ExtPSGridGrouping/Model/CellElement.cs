@@ -31,8 +31,6 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model
             this.parameter = parameter;
             this.columnSetting = columnSetting;
             this.getServiceExecutor = getServiceExecutor;
-            CellTypeName = cellTypeName;
-            StyleName = styleName;
 
             if (parameter != null && columnSetting != null)
             {
@@ -72,10 +70,6 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.Model
         {
             get { return ColId; }
         }
-
-        public string CellTypeName { get; private set; }
-
-        public string StyleName { get; private set; }
 
         public IParameter Parameter
         {

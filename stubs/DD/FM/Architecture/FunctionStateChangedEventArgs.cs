@@ -5,17 +5,14 @@ namespace DD.FM.Architecture
 
     public class FunctionStateChangedEventArgs : EventArgs
     {
-        public FunctionStateChangedEventArgs(string functionModelId, string functionId, string state, string value)
+        public FunctionStateChangedEventArgs(string functionModelId, string state, string value)
         {
             FunctionModelId = functionModelId;
-            FunctionId = functionId;
             State = state;
             Value = value;
         }
 
         public string FunctionModelId { get; private set; }
-
-        public string FunctionId { get; private set; }
 
         public string State { get; private set; }
 

@@ -372,7 +372,6 @@ namespace DD.FM.Architecture
                     return new object[] { 0, settings };
                 }
                 settings.SelectedFile = dialog.FileName;
-                settings.SelectedFiles = dialog.FileNames;
                 return new object[] { 1, settings };
             }
         }

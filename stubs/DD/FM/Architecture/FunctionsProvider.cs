@@ -305,7 +305,7 @@ namespace DD.FM.Architecture
             EventHandler<FunctionStateChangedEventArgs> handler = FunctionStateChanged;
             if (changed && notificationsEnabled && handler != null)
             {
-                handler(this, new FunctionStateChangedEventArgs(functionModelId, functionId, state, value));
+                handler(this, new FunctionStateChangedEventArgs(functionModelId, state, value));
             }
             return changed;
         }

@@ -44,7 +44,6 @@ namespace DD.FM.Architecture
             StatementOfHazard = statementOfHazard ?? string.Empty;
             StatementOfAvoidance = statementOfAvoidance ?? string.Empty;
             StatementOfConsequence = statementOfConsequence ?? string.Empty;
-            MoreInformation = moreInformation ?? string.Empty;
         }
 
         public eSafetyType SafetyType { get; set; }
@@ -58,7 +57,5 @@ namespace DD.FM.Architecture
         public string StatementOfAvoidance { get; set; }
 
         public string StatementOfConsequence { get; set; }
-
-        public string MoreInformation { get; set; }
     }
 }

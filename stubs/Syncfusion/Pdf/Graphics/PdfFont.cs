@@ -44,14 +44,11 @@ namespace Syncfusion.Pdf.Graphics
         public PdfTrueTypeFont(Font font, bool unicode)
             : base(font != null ? font.Name : "Arial", font != null ? font.SizeInPoints : 10f, font != null ? font.Style : FontStyle.Regular)
         {
-            Unicode = unicode;
         }
 
         public PdfTrueTypeFont(Font font, float size)
             : base(font != null ? font.Name : "Arial", size, font != null ? font.Style : FontStyle.Regular)
         {
         }
-
-        public bool Unicode { get; private set; }
     }
 }

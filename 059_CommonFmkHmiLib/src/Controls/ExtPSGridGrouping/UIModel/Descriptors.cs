@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace CommonFmkHmiLib.Controls.ExtPSGridGrouping.UIModel
 {
-    /// <summary>A grid row as other panels see it: its id (parameter or node path), parent id and name.</summary>
+    /// <summary>A grid row as other panels see it: its id (parameter or node path) and name.</summary>
     public class RowDescriptor
     {
         public RowDescriptor(string id)
@@ -10,16 +10,13 @@ namespace CommonFmkHmiLib.Controls.ExtPSGridGrouping.UIModel
             Id = id;
         }
 
-        public RowDescriptor(string id, string parentId, string name)
+        public RowDescriptor(string id, string name)
         {
             Id = id;
-            ParentId = parentId;
             Name = name;
         }
 
         public string Id { get; private set; }
-
-        public string ParentId { get; private set; }
 
         public string Name { get; private set; }
 

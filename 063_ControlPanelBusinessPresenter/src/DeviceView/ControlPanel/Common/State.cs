@@ -28,7 +28,6 @@ namespace DeviceView.ControlPanel.Common
             this.Id = id;
             this.attribute = attribute;
             this.Path = path;
-            this.ZoneId = zoneId;
         }
 
         /// <summary>
@@ -46,11 +45,6 @@ namespace DeviceView.ControlPanel.Common
         /// Path of the attribute in the extra-data model.
         /// </summary>
         public string Path { get; private set; }
-
-        /// <summary>
-        /// Zone the state belongs to; null for a state of the whole panel.
-        /// </summary>
-        public string ZoneId { get; private set; }
 
         /// <summary>
         /// The attribute holding the state.

@@ -587,7 +587,6 @@ namespace Syncfusion.Windows.Forms.Chart
             if (handler != null)
             {
                 ChartFormatAxisLabelEventArgs args = new ChartFormatAxisLabelEventArgs(axis, value, text);
-                args.IsAxisPrimary = axis == PrimaryXAxis || axis == PrimaryYAxis;
                 handler(this, args);
                 text = args.Label;
             }
@@ -647,7 +646,7 @@ namespace Syncfusion.Windows.Forms.Chart
             regions.Clear();
             if (CalcRegions)
             {
-                regions.Add(new ChartRegion(ChartRegionType.ChartArea, -1, -1, null, render));
+                regions.Add(new ChartRegion(ChartRegionType.ChartArea, -1, null, render));
             }
             Region oldClip = g.Clip;
             g.SetClip(render);
@@ -806,7 +805,7 @@ namespace Syncfusion.Windows.Forms.Chart
             }
             if (CalcRegions)
             {
-                regions.Add(new ChartRegion(ChartRegionType.Series, index, -1, path, path.GetBounds()));
+                regions.Add(new ChartRegion(ChartRegionType.Series, index, path, path.GetBounds()));
             }
             else
             {

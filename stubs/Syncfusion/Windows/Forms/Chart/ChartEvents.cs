@@ -39,8 +39,6 @@ namespace Syncfusion.Windows.Forms.Chart
             get { return Axis != null ? Axis.Orientation : ChartOrientation.Horizontal; }
         }
 
-        public bool IsAxisPrimary { get; internal set; }
-
         public double Value { get; private set; }
 
         public string Label { get; set; }

@@ -8,11 +8,10 @@ namespace Syncfusion.Windows.Forms.Chart
     {
         private readonly GraphicsPath path;
 
-        internal ChartRegion(ChartRegionType type, int seriesIndex, int pointIndex, GraphicsPath path, RectangleF bounds)
+        internal ChartRegion(ChartRegionType type, int seriesIndex, GraphicsPath path, RectangleF bounds)
         {
             Type = type;
             SeriesIndex = seriesIndex;
-            PointIndex = pointIndex;
             this.path = path;
             Bounds = bounds;
         }
@@ -21,9 +20,6 @@ namespace Syncfusion.Windows.Forms.Chart
 
         /// <summary>Index of the series hit, or -1.</summary>
         public int SeriesIndex { get; private set; }
-
-        /// <summary>Index of the nearest point hit, or -1.</summary>
-        public int PointIndex { get; private set; }
 
         public RectangleF Bounds { get; private set; }
 

@@ -25,8 +25,6 @@ namespace Syncfusion.Windows.Forms.Chart
 
         public double Width { get; set; }
 
-        public double Period { get; set; }
-
         public string Text { get; set; }
 
         public Color TextColor { get; set; }

@@ -10,7 +10,6 @@ namespace Syncfusion.Windows.Forms.Grid
             CellModels = new GridCellModelCollection();
             Rows = new GridModelRowOperations(this);
             RowHeights = new GridModelRowColSizeIndexer(this);
-            ColWidths = new GridModelRowColSizeIndexer(this);
             Options = new GridModelOptions();
             CutPaste = new GridModelCutPaste(this);
             CellModels.Add(GridCellTypeName.Static, new StaticCellModel(this));
@@ -24,7 +23,6 @@ namespace Syncfusion.Windows.Forms.Grid
         public GridCellModelCollection CellModels { get; private set; }
         public GridModelRowOperations Rows { get; private set; }
         public GridModelRowColSizeIndexer RowHeights { get; private set; }
-        public GridModelRowColSizeIndexer ColWidths { get; private set; }
         public GridModelOptions Options { get; private set; }
         public GridModelCutPaste CutPaste { get; private set; }
 

@@ -38,8 +38,6 @@ namespace Syncfusion.Windows.Forms.Tools
             get { return Nodes.Count > 0; }
         }
 
-        public bool ShowCheckBox { get; set; }
-
         public new TreeNodeAdv Parent
         {
             get { return base.Parent as TreeNodeAdv; }

@@ -10,7 +10,5 @@ namespace Syncfusion.Windows.Forms.Tools
         public Color TextColor { get; set; }
 
         public Font Font { get; set; }
-
-        public bool ShowCheckBox { get; set; }
     }
 }

@@ -192,7 +192,7 @@ namespace CommonFmkHmiLib.Controls.ExtPSGridGrouping.UIModel.DataTables
 
         private static RowDescriptor ToDescriptor(DataRow row)
         {
-            return new RowDescriptor(row[ItemIdColumnName] as string, row[ParentIdColumnName] as string, row[NameColumnName] as string);
+            return new RowDescriptor(row[ItemIdColumnName] as string, row[NameColumnName] as string);
         }
     }
 }

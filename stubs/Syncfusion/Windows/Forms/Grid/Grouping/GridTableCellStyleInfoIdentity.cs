@@ -5,14 +5,13 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
 {
     public class GridTableCellStyleInfoIdentity
     {
-        public GridTableCellStyleInfoIdentity(GridTable table, int rowIndex, int colIndex, Element displayElement, GridColumnDescriptor column, GridTableCellType tableCellType)
+        public GridTableCellStyleInfoIdentity(GridTable table, int rowIndex, int colIndex, Element displayElement, GridColumnDescriptor column)
         {
             Table = table;
             RowIndex = rowIndex;
             ColIndex = colIndex;
             DisplayElement = displayElement;
             Column = column;
-            TableCellType = tableCellType;
         }
 
         public GridTable Table { get; private set; }
@@ -22,7 +21,5 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
 
         /// <summary>The column of the cell; null for cells outside the columns (row headers).</summary>
         public GridColumnDescriptor Column { get; private set; }
-
-        public GridTableCellType TableCellType { get; private set; }
     }
 }

@@ -328,9 +328,8 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
             int rowIndex = dgvRow < 0 ? 1 : dgvRow + GridTable.RecordRowOffset;
             int colIndex = dgvColumn + 1;
             Element element = rowIndex < Table.DisplayElements.Count ? Table.DisplayElements[rowIndex] : null;
-            GridTableCellType cellType = dgvRow < 0 ? GridTableCellType.ColumnHeaderCell : GridTableCellType.RecordFieldCell;
 
-            style = new GridTableCellStyleInfo(new GridTableCellStyleInfoIdentity(Table, rowIndex, colIndex, element, column, cellType));
+            style = new GridTableCellStyleInfo(new GridTableCellStyleInfoIdentity(Table, rowIndex, colIndex, element, column));
             style.ModifyStyle(descriptor.Appearance.AnyCell);
             if (dgvRow < 0)
             {
