@@ -462,7 +462,7 @@ namespace FortisParametersManager
                 //For Development Purpose we are checking whether FullProductCheck.txt file is present at DTM folder if present show fullPrroductCheck low(0) else block start service(1) 
                 String filePath = Assembly.GetExecutingAssembly().Location;
                 // The side file is looked up in the folder of the executing assembly, i.e. the
-                // path up to the last backslash.
+                // path up to the last separator.
                 int indexOfBackSlash = filePath.LastIndexOf(Path.DirectorySeparatorChar);
                 String fullProductCheckPath = Path.Combine(filePath.Substring(0, indexOfBackSlash), "FullProdctCheck.txt");
                 if (File.Exists(fullProductCheckPath))

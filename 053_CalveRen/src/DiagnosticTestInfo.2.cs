@@ -5,7 +5,6 @@ namespace CalveRen
     /// <summary>
     /// Diagnostic Test Info class contains the Diagnostic Test Information.
     /// </summary>
-    [System.Serializable]
     public partial class DiagnosticTestInfo
     {
         #region Public Enum

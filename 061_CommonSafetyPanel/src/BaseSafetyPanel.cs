@@ -1,5 +1,6 @@
 namespace CommonSafetyPanel
 {
+    using CommonDtmPanels.Personalisation;
     using CommonDtmShared;
     using CommonDtmShared.SafetyModule;
     using CommonSafetyPanel.Properties;

@@ -17,6 +17,7 @@ namespace Operate.HMI
     using GUILibraryInterfaces.DialogBox;
     using GUILibraryInterfaces.FunctionalPanel;
     using KernelInterfaces.Architecture;
+    using Microsoft.VisualBasic.PowerPacks;
     using Operate.Common;
     using Operate.HMI.Properties;
     using Operate.HMIControls;

@@ -572,7 +572,7 @@ namespace ValdaDor.Diagnostics
                     _diagnosticsSummaryInfo["ActiveElectricalOpPowerEstmation"] = GetDisplayModeValue(attribute);
                     break;
             }
-           // The whole dictionary is sent on every change, not just the entry that changed.
+           // Every dictionary entry is sent on every change, not just the entry that changed.
            NotifyHMIEventOccured(new UiEventMessage[] { new HMIEventMessage(panelId, "DiagnosticsSummaryChange", _diagnosticsSummaryInfo.Select(i => new LanratraDriveCommon.DiagonsticInfo(i.Key, i.Value)).ToList()) });
         }
     }

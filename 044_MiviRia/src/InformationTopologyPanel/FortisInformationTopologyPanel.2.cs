@@ -10,7 +10,6 @@ using GUILibraryInterfaces.FunctionalPanel;
 using GUILibraryInterfaces.UIPresenter;
 
 using CommonDtmShared.PanelBuilder;
-using CommonDtmPanels.Personalisation;
 
 
 using MiviRia.Properties;
@@ -20,6 +19,7 @@ using UIMessagesLibrary.UISpecificMessages;
 
 using KernelInterfaces.Techno;
 
+using CommonDtmPanels.Personalisation;
 
 using FortisDtmKernelPresenters;
 

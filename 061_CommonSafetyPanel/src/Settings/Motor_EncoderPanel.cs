@@ -12,6 +12,7 @@ using System.Drawing;
 using CommonDtmControls.CustomControls;
 using static CommonDtmShared.CommonEnums;
 using CommonDtmPanels.Common;
+using CommonDtmPanels.Services;
 
 namespace CommonSafetyPanel.Settings
 {

@@ -8,6 +8,7 @@ using HMIDeviceLibrary.SketchView;
 using CommonDtmShared;
 using CommonServicesPresenter;
 using CommonServicesPanel.Properties;
+using GUILibrary;
 
 namespace CommonServicesPanel.DriveIdentificationChange
 {

@@ -5,6 +5,7 @@ using System.Linq;
 
 namespace CommonDtmShared.PanelBuilder
 {
+    using CommonDtmShared.Properties;
     /// <summary>
     /// Panel Builder Helper class
     /// </summary>

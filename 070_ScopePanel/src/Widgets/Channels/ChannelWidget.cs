@@ -4,6 +4,8 @@ using System.Windows.Forms;
 using DD.FM;
 using ScopeCommon;
 using ScopeGUI.Services;
+using Syncfusion.Drawing;
+using Syncfusion.Windows.Forms.Tools;
 using DialogService = GUILibraryInterfaces.DialogBox.DialogService;
 using Color = System.Drawing.Color;
 using Pen = System.Drawing.Pen;
