@@ -181,10 +181,10 @@ namespace Tests.ApplicationScreens
         public void MaintenanceReport_ShowsTheModelDataStoresItToTheDriveAndExportsTheRetrievedReport()
         {
             Assert.True(start.GoOnline());
-            start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Reference").ChangeFromString(this, "ATV-R1");
+            start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Reference").ChangeFromString(this, "DRV-R1");
             DalvoNo.Services.DriveReportsControls.MntReportMain main = (DalvoNo.Services.DriveReportsControls.MntReportMain)Open("MntReport");
-            Assert.Equal("ATV-R1", Convert.ToString(((SketchviewUserControl)main.Controls.Find("ucInverterType", true).Single()).Value));
-            string pdf = Path.Combine(Path.GetTempPath(), "app3-report.pdf");
+            Assert.Equal("DRV-R1", Convert.ToString(((SketchviewUserControl)main.Controls.Find("ucInverterType", true).Single()).Value));
+            string pdf = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pdf");
             File.Delete(pdf);
 
             // No report on the drive yet: the upload fails, nothing is written.
@@ -194,7 +194,7 @@ namespace Tests.ApplicationScreens
             Assert.True(Act("MntReport", "STORE_TO_DRIVE", main.GetReportContent()));
             string csv = System.Text.Encoding.ASCII.GetString(drive.Files.GetFile("User:/Drive/Diag/MaintenanceReport.csv"));
             Assert.Contains("Customer Information\r\n", csv);
-            Assert.Contains(",ATV-R1\r\n", csv);
+            Assert.Contains(",DRV-R1\r\n", csv);
 
             Assert.True(Act("MntReport", "RETRIEVE_FROM_DRIVE", new object[] { pdf }));
             Assert.StartsWith("%PDF", File.ReadAllText(pdf));
@@ -355,18 +355,18 @@ namespace Tests.ApplicationScreens
         {
             Assert.True(start.GoOnline());
             const string reference = "MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Reference";
-            start.SystemDevice.ParametersManager.GetAttribute(reference).ChangeFromString(this, "ATV-R1");
+            start.SystemDevice.ParametersManager.GetAttribute(reference).ChangeFromString(this, "DRV-R1");
             DalvoNo.Services.DriveIdentificationChange page = (DalvoNo.Services.DriveIdentificationChange)Open("DriveIdentificationChange");
             Control shown = page.Controls.Find("lblCurrentReference", true).Single();
-            Assert.Equal("ATV-R1", shown.Text);
+            Assert.Equal("DRV-R1", shown.Text);
 
-            object[] result = ((DalvoNo.Services.DriveIdentificationChangePresenter)page.SketchViewPresenter).ExecuteAction("ATV320");
+            object[] result = ((DalvoNo.Services.DriveIdentificationChangePresenter)page.SketchViewPresenter).ExecuteAction("DRV320");
             Assert.Equal(true, result[0]);
             Assert.Equal(new[] { 0x3332, 0x3000, 0 }, new ushort[] { 3331, 3332, 3333 }.Select(drive.GetRegister));
             Assert.Equal(0x4F4B, drive.GetRegister(1500));
-            Assert.Equal("ATV320", start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Reference").AsString());
-            DiagnosticJobTests.Pump(() => shown.Text == "ATV320");
-            Assert.Equal("ATV320", shown.Text);
+            Assert.Equal("DRV320", start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Reference").AsString());
+            DiagnosticJobTests.Pump(() => shown.Text == "DRV320");
+            Assert.Equal("DRV320", shown.Text);
         }
 
         [Fact]
@@ -419,7 +419,7 @@ namespace Tests.ApplicationScreens
         public void DriveScriptGenerator_ExportsTheParametersAndShowsTheOptionForAnAdvancedCard()
         {
             Control page = Open("DriveScriptGenerator");
-            string file = Path.Combine(Path.GetTempPath(), "app088-script.txt");
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".txt");
             page.Controls.Find("txtPath", true).Single().Text = file;
             ((Button)page.Controls.Find("btnExport", true).Single()).PerformClick();
             Assert.Contains("CLO=100", File.ReadAllLines(file));
