@@ -76,34 +76,7 @@ namespace DependenciesEngine
             {
                 return;
             }
-            XmlDocument document = new XmlDocument();
-            document.XmlResolver = null;
-            using (StringReader reader = new StringReader(dependenciesText))
-            using (XmlReader xmlReader = XmlReader.Create(reader, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null }))
-            {
-                document.Load(xmlReader);
-            }
-            XmlElement root = document.DocumentElement;
-            if (root == null)
-            {
-                return;
-            }
-            List<XmlElement> groupElements = new List<XmlElement>();
-            if (root.LocalName == "Group")
-            {
-                groupElements.Add(root);
-            }
-            else
-            {
-                foreach (XmlNode node in root.ChildNodes)
-                {
-                    XmlElement element = node as XmlElement;
-                    if (element != null && element.LocalName == "Group")
-                    {
-                        groupElements.Add(element);
-                    }
-                }
-            }
+            List<XmlElement> groupElements = ReadGroups(dependenciesText);
             lock (sync)
             {
                 foreach (XmlElement groupElement in groupElements)
@@ -136,6 +109,40 @@ namespace DependenciesEngine
                     groups.Remove(group);
                 }
             }
+        }
+
+        /// <summary>The Group elements of the text, in order.</summary>
+        internal static List<XmlElement> ReadGroups(string dependenciesText)
+        {
+            List<XmlElement> groupElements = new List<XmlElement>();
+            XmlDocument document = new XmlDocument();
+            document.XmlResolver = null;
+            using (StringReader reader = new StringReader(dependenciesText))
+            using (XmlReader xmlReader = XmlReader.Create(reader, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null }))
+            {
+                document.Load(xmlReader);
+            }
+            XmlElement root = document.DocumentElement;
+            if (root == null)
+            {
+                return groupElements;
+            }
+            if (root.LocalName == "Group")
+            {
+                groupElements.Add(root);
+            }
+            else
+            {
+                foreach (XmlNode node in root.ChildNodes)
+                {
+                    XmlElement element = node as XmlElement;
+                    if (element != null && element.LocalName == "Group")
+                    {
+                        groupElements.Add(element);
+                    }
+                }
+            }
+            return groupElements;
         }
 
         private void SetEnabled(string group, bool enabled)

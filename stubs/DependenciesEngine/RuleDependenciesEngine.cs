@@ -1,7 +1,5 @@
 // Stand-in for the missing dependencies engine: RuleDependenciesEngine, the engine that keeps the groups (PlainDependenciesEngine) and applies their rules (DependencyRulesEvaluator).
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Xml;
 using ArchitectureLayer.Architecture;
 using ParametersManager.Valorizations.Attributes;
@@ -61,12 +59,13 @@ namespace DependenciesEngine
             {
                 return;
             }
-            foreach (KeyValuePair<string, string> group in ReadGroupIds(dependenciesText))
+            foreach (XmlElement group in PlainDependenciesEngine.ReadGroups(dependenciesText))
             {
-                PlainDependenciesEngine.DependencyGroup loaded = store.GetGroup(group.Key);
+                string id = group.GetAttribute("id");
+                PlainDependenciesEngine.DependencyGroup loaded = store.GetGroup(id);
                 if (loaded != null)
                 {
-                    evaluator.Attach(group.Key, group.Value, loaded.Rules, loaded.Enabled);
+                    evaluator.Attach(id, group.GetAttribute("pm"), loaded.Rules, loaded.Enabled);
                 }
             }
         }
@@ -75,45 +74,6 @@ namespace DependenciesEngine
         {
             evaluator.Detach(group);
             store.UnloadDependenciesFromGroup(group);
-        }
-
-        /// <summary>Id and pm attribute of every Group of the text, in order.</summary>
-        private static List<KeyValuePair<string, string>> ReadGroupIds(string dependenciesText)
-        {
-            List<KeyValuePair<string, string>> result = new List<KeyValuePair<string, string>>();
-            XmlDocument document = new XmlDocument();
-            document.XmlResolver = null;
-            using (StringReader reader = new StringReader(dependenciesText))
-            using (XmlReader xmlReader = XmlReader.Create(reader, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null }))
-            {
-                document.Load(xmlReader);
-            }
-            XmlElement root = document.DocumentElement;
-            if (root == null)
-            {
-                return result;
-            }
-            List<XmlElement> groups = new List<XmlElement>();
-            if (root.LocalName == "Group")
-            {
-                groups.Add(root);
-            }
-            else
-            {
-                foreach (XmlNode node in root.ChildNodes)
-                {
-                    XmlElement element = node as XmlElement;
-                    if (element != null && element.LocalName == "Group")
-                    {
-                        groups.Add(element);
-                    }
-                }
-            }
-            foreach (XmlElement group in groups)
-            {
-                result.Add(new KeyValuePair<string, string>(group.GetAttribute("id"), group.GetAttribute("pm")));
-            }
-            return result;
         }
     }
 }

@@ -11,7 +11,7 @@ namespace HMIDeviceLibrary.Commissioning
     /// "GetBitmapsInfoPath", "GetCRDataModel"; actions "ShowDialog", "GetAssemblyPath",
     /// "ResetDataModel"; events EventInfo "ResetCRDetails" / "NotifyDataModelChange".
     /// </summary>
-    public class CRContainerPanelHMIPresenter : HMIPresenter
+    public class CRContainerPanelHMIPresenter : SyncRequestHMIPresenter
     {
         private readonly CRContainerPanel crContainerPanel;
 
@@ -30,33 +30,7 @@ namespace HMIDeviceLibrary.Commissioning
         /// <summary>Sends one GetInfo synchronously; the Value of its answer, or null.</summary>
         public object SendGetInfoRequest(string infoId)
         {
-            GetInfoRqst request = new GetInfoRqst(panelId) { InfoId = infoId };
-            UiResponseMessage[] responses = SendRequestsSync(new UiRequestMessage[] { request });
-            if (responses != null && responses.Length > 0)
-            {
-                GetInfoRsp response = responses[0] as GetInfoRsp;
-                if (response != null)
-                {
-                    return response.Value;
-                }
-            }
-            return null;
-        }
-
-        /// <summary>Sends one action synchronously; the Result of its answer, or null.</summary>
-        public object SendPerformActionRequest(string actionId, object arguments)
-        {
-            PerformActionRqst request = new PerformActionRqst(panelId, actionId) { Arguments = arguments };
-            UiResponseMessage[] responses = SendRequestsSync(new UiRequestMessage[] { request });
-            if (responses != null && responses.Length > 0)
-            {
-                PerformActionRspExt response = responses[0] as PerformActionRspExt;
-                if (response != null)
-                {
-                    return response.Result;
-                }
-            }
-            return null;
+            return GetInfo(infoId);
         }
 
         /// <summary>EventInfo messages go to the panel (ResetCRDetails, NotifyDataModelChange); the rest to the base.</summary>
@@ -75,10 +49,6 @@ namespace HMIDeviceLibrary.Commissioning
                 }
             }
             base.SetMessagesFromExternal(eventMessages);
-        }
-
-        protected override void NotifyAsyncRequestFinish(UiResponseMessage[] responseMessages)
-        {
         }
     }
 }

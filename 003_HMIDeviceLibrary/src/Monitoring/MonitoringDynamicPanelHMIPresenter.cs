@@ -13,7 +13,7 @@ namespace HMIDeviceLibrary.Monitoring
     /// Events received: HMIEventMessage or EventInfo "UpdateChildControl" with
     /// object[] { RegisterdMonitoringItem, value }.
     /// </summary>
-    public class MonitoringDynamicPanelHMIPresenter : HMIPresenter
+    public class MonitoringDynamicPanelHMIPresenter : SyncRequestHMIPresenter
     {
         public const string UPDATE_CHILD_CONTROL = "UpdateChildControl";
 
@@ -36,22 +36,6 @@ namespace HMIDeviceLibrary.Monitoring
                 return response != null && response.Success;
             }
             return false;
-        }
-
-        /// <summary>Sends one action synchronously; the Result of its answer, or null.</summary>
-        public object SendPerformActionRequest(string actionId, object arguments)
-        {
-            PerformActionRqst request = new PerformActionRqst(panelId, actionId) { Arguments = arguments };
-            UiResponseMessage[] responses = SendRequestsSync(new UiRequestMessage[] { request });
-            if (responses != null && responses.Length > 0)
-            {
-                PerformActionRspExt response = responses[0] as PerformActionRspExt;
-                if (response != null)
-                {
-                    return response.Result;
-                }
-            }
-            return null;
         }
 
         public override void SetMessagesFromExternal(UiEventMessage[] eventMessages)
@@ -87,10 +71,6 @@ namespace HMIDeviceLibrary.Monitoring
                 }
             }
             base.SetMessagesFromExternal(eventMessages);
-        }
-
-        protected override void NotifyAsyncRequestFinish(UiResponseMessage[] responseMessages)
-        {
         }
     }
 }

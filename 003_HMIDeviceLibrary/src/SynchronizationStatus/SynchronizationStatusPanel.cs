@@ -2,10 +2,6 @@ using System;
 using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
-using GUILibraryInterfaces.FunctionalPanel;
-using GUILibraryInterfaces.UIPresenter;
-using KernelInterfaces.Techno;
-using UIMessagesLibrary.UISpecificMessages;
 
 namespace HMIDeviceLibrary.SynchronizationStatus
 {
@@ -14,31 +10,19 @@ namespace HMIDeviceLibrary.SynchronizationStatus
     /// the label and tool tip of the synchronization state ("OnSynchronizationChanged" {state, label,
     /// tool tip}) and the right-area icon ("OnRightAreaBitmapPathChanged").
     /// </summary>
-    public class SynchronizationStatusPanel : FunctionalPanel
+    public class SynchronizationStatusPanel : StatusStripPanel
     {
         private readonly Label stateLabel = new Label { Name = "synchronizationLabel", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleRight };
         private readonly PictureBox icon = new PictureBox { Dock = DockStyle.Right, Width = 24, SizeMode = PictureBoxSizeMode.Zoom };
-        private readonly ToolTip toolTip = new ToolTip();
 
         public SynchronizationStatusPanel()
         {
-            Height = 24;
             Controls.Add(stateLabel);
             Controls.Add(icon);
         }
 
-        public override HMIPresenter CreateHMIPresenter(string id)
+        protected override void ShowInfo(string infoId, object value)
         {
-            return new SynchronizationStatusPresenter(id, this);
-        }
-
-        private void Show(string infoId, object value)
-        {
-            if (InvokeRequired)
-            {
-                BeginInvoke((MethodInvoker)(() => Show(infoId, value)));
-                return;
-            }
             object[] state = value as object[];
             if (infoId == "OnSynchronizationChanged" && state != null && state.Length == 3)
             {
@@ -48,30 +32,6 @@ namespace HMIDeviceLibrary.SynchronizationStatus
             else if (infoId == "OnRightAreaBitmapPathChanged")
             {
                 icon.Image = File.Exists(Convert.ToString(value)) ? Image.FromFile(Convert.ToString(value)) : null;
-            }
-        }
-
-        private class SynchronizationStatusPresenter : HMIPresenterGeneric
-        {
-            private readonly SynchronizationStatusPanel panel;
-
-            public SynchronizationStatusPresenter(string id, SynchronizationStatusPanel panel)
-                : base(id, panel)
-            {
-                this.panel = panel;
-            }
-
-            public override void SetMessagesFromExternal(UiEventMessage[] eventMessages)
-            {
-                foreach (UiEventMessage message in eventMessages)
-                {
-                    EventInfo info = message as EventInfo;
-                    if (info != null)
-                    {
-                        panel.Show(info.InfoId, info.Value);
-                    }
-                }
-                base.SetMessagesFromExternal(eventMessages);
             }
         }
     }

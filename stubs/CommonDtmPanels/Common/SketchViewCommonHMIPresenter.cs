@@ -28,17 +28,7 @@ namespace CommonDtmPanels.Common
         /// <summary>GetInfoRqst; the response's Value, or null.</summary>
         public object SendGetInfoRequest(string infoId)
         {
-            GetInfoRqst request = new GetInfoRqst(panelId) { InfoId = infoId };
-            UiResponseMessage[] responses = SendRequestsSync(new UiRequestMessage[] { request });
-            if (responses != null && responses.Length > 0)
-            {
-                GetInfoRsp response = responses[0] as GetInfoRsp;
-                if (response != null)
-                {
-                    return response.Value;
-                }
-            }
-            return null;
+            return GetInfo(infoId);
         }
 
         /// <summary>SetInfoRqst; true when a response came back.</summary>

@@ -14,18 +14,13 @@ namespace ScopeGUI.Architecture.ScopeModel
     /// "CaptureDataValues" (the values written by the acquisition services), plus the
     /// "CaptureDataEnabled" flag.
     /// </summary>
-    public class CaptureData
+    public class CaptureData : ScopeParameterListData
     {
-        private readonly ScopeType scopeType;
-        private readonly ServiceManager servicesManager;
-        private readonly ScopeModelAttributes attributes;
         private List<string> lastValues = new List<string>();
 
         public CaptureData(ScopeType scopeType, IParametersManagerPort scopeParameter, ServiceManager servicesManager)
+            : base("CaptureData", scopeType, scopeParameter, servicesManager)
         {
-            this.scopeType = scopeType;
-            this.servicesManager = servicesManager;
-            this.attributes = new ScopeModelAttributes(scopeType, scopeParameter);
             IAttribute values = this.attributes.Get("CaptureDataValues");
             if (values != null)
             {
@@ -43,24 +38,6 @@ namespace ScopeGUI.Architecture.ScopeModel
         {
             get { return string.Equals(this.attributes.Read("CaptureDataEnabled"), "true", StringComparison.OrdinalIgnoreCase); }
             set { this.attributes.Write("CaptureDataEnabled", value ? "true" : "false"); }
-        }
-
-        public string ModelParameterDeviceNamesList
-        {
-            get { return this.attributes.Read("CaptureDataDeviceNames"); }
-            set { this.attributes.Write("CaptureDataDeviceNames", value); }
-        }
-
-        public string ModelParametersList
-        {
-            get { return this.attributes.Read("CaptureDataPaths"); }
-            set { this.attributes.Write("CaptureDataPaths", value); }
-        }
-
-        public string ModelParametersValues
-        {
-            get { return this.attributes.Read("CaptureDataValues"); }
-            set { this.attributes.Write("CaptureDataValues", value); }
         }
 
         /// <summary>
@@ -103,7 +80,7 @@ namespace ScopeGUI.Architecture.ScopeModel
 
         public bool AddParameter(ParamControlInfo parameterInfo)
         {
-            if (parameterInfo == null || this.IndexOf(parameterInfo.Path, parameterInfo.DeviceName) >= 0)
+            if (parameterInfo == null || this.IndexOf(parameterInfo.DeviceName, parameterInfo.Path) >= 0)
             {
                 return false;
             }
@@ -121,7 +98,7 @@ namespace ScopeGUI.Architecture.ScopeModel
 
         public bool RemoveParameter(ParamControlInfo parameterInfo)
         {
-            int index = parameterInfo != null ? this.IndexOf(parameterInfo.Path, parameterInfo.DeviceName) : -1;
+            int index = parameterInfo != null ? this.IndexOf(parameterInfo.DeviceName, parameterInfo.Path) : -1;
             if (index < 0)
             {
                 return false;
@@ -141,7 +118,7 @@ namespace ScopeGUI.Architecture.ScopeModel
 
         public bool ModifyParameter(ParamControlInfo oldParameterInfo, ParamControlInfo newParameterInfo)
         {
-            int index = oldParameterInfo != null ? this.IndexOf(oldParameterInfo.Path, oldParameterInfo.DeviceName) : -1;
+            int index = oldParameterInfo != null ? this.IndexOf(oldParameterInfo.DeviceName, oldParameterInfo.Path) : -1;
             if (index < 0 || newParameterInfo == null)
             {
                 return false;
@@ -181,22 +158,6 @@ namespace ScopeGUI.Architecture.ScopeModel
             }
 
             return null;
-        }
-
-        private int IndexOf(string path, string deviceName)
-        {
-            List<string> devices = ScopeModelAttributes.SplitList(this.ModelParameterDeviceNamesList);
-            List<string> paths = ScopeModelAttributes.SplitList(this.ModelParametersList);
-            for (int index = 0; index < paths.Count; index++)
-            {
-                string device = index < devices.Count ? devices[index] : string.Empty;
-                if (paths[index] == path && (string.IsNullOrEmpty(deviceName) || device == deviceName))
-                {
-                    return index;
-                }
-            }
-
-            return -1;
         }
 
         private void Store(List<string> devices, List<string> paths, List<string> values)

@@ -17,38 +17,15 @@ namespace ScopeGUI.Architecture.ScopeModel
     /// values are followed through the linker (ids "SETTINGS_VALUE$device$path" and
     /// "SETTINGS_MOD$device$path") and edited through their value attribute.
     /// </summary>
-    public class ScopeParameterSettingsData
+    public class ScopeParameterSettingsData : ScopeParameterListData
     {
-        private readonly ScopeType scopeType;
-        private readonly ServiceManager servicesManager;
-        private readonly ScopeModelAttributes attributes;
         private readonly ScopeParameterManagerService converter = new ScopeParameterManagerService();
         private readonly HashSet<string> notValidated = new HashSet<string>();
         private readonly List<string> registeredLinks = new List<string>();
 
         public ScopeParameterSettingsData(ScopeType scopeType, IParametersManagerPort scopeParameter, ServiceManager servicesManager)
+            : base("ParametersSettings", scopeType, scopeParameter, servicesManager)
         {
-            this.scopeType = scopeType;
-            this.servicesManager = servicesManager;
-            this.attributes = new ScopeModelAttributes(scopeType, scopeParameter);
-        }
-
-        public string ModelParameterDeviceNamesList
-        {
-            get { return this.attributes.Read("ParametersSettingsDeviceNames"); }
-            set { this.attributes.Write("ParametersSettingsDeviceNames", value); }
-        }
-
-        public string ModelParametersList
-        {
-            get { return this.attributes.Read("ParametersSettingsPaths"); }
-            set { this.attributes.Write("ParametersSettingsPaths", value); }
-        }
-
-        public string ModelParametersValues
-        {
-            get { return this.attributes.Read("ParametersSettingsValues"); }
-            set { this.attributes.Write("ParametersSettingsValues", value); }
         }
 
         /// <summary>
@@ -318,22 +295,6 @@ namespace ScopeGUI.Architecture.ScopeModel
             }
 
             return Utility.GetParameterInfoFromDeviceModel<SettingParameterInfo>(service.RootDeviceModel, this.scopeType, deviceName, path);
-        }
-
-        private int IndexOf(string deviceName, string path)
-        {
-            List<string> devices = ScopeModelAttributes.SplitList(this.ModelParameterDeviceNamesList);
-            List<string> paths = ScopeModelAttributes.SplitList(this.ModelParametersList);
-            for (int index = 0; index < paths.Count; index++)
-            {
-                string device = index < devices.Count ? devices[index] : string.Empty;
-                if (paths[index] == path && (string.IsNullOrEmpty(deviceName) || device == deviceName))
-                {
-                    return index;
-                }
-            }
-
-            return -1;
         }
 
         private void Store(List<string> devices, List<string> paths)

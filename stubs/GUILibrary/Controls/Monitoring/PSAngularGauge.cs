@@ -1,10 +1,8 @@
 // Stand-in for the missing GUI library: PSAngularGauge, a needle gauge with coloured ranges, a graduated scale and captions.
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using GUILibraryInterfaces.Common;
 
 namespace GUILibrary.Controls.Monitoring
 {
@@ -14,7 +12,7 @@ namespace GUILibrary.Controls.Monitoring
     /// RangeIndex), scale lines and numbers, the needle at Value and the captions of the
     /// Caption*Array properties (the Caption* properties edit the one at CaptionIndex).
     /// </summary>
-    public class PSAngularGauge : PSControl
+    public class PSAngularGauge : PSGauge
     {
         private const int RangeCount = 5;
 
@@ -24,9 +22,6 @@ namespace GUILibrary.Controls.Monitoring
         private int baseArcStart = 135;
         private int baseArcSweep = 270;
         private int baseArcWidth = 2;
-        private double minValue;
-        private double maxValue = 100;
-        private double value;
         private Color needleColor1 = Color.Gainsboro;
         private Color needleColor2 = Color.DimGray;
         private int needleRadius = 80;
@@ -71,17 +66,6 @@ namespace GUILibrary.Controls.Monitoring
         private int numbersStartScaleLine;
         private int numbersStepScaleLines = 1;
 
-        private readonly PropertyModel psMaxValue = new PropertyModel(0);
-        private readonly PropertyModel psMinValue = new PropertyModel(0);
-        private readonly PropertyModel psUnitCaption = new PropertyModel(0);
-        private readonly PropertyModel psValue = new PropertyModel(0);
-
-        public PSAngularGauge()
-        {
-        }
-
-        public event EventHandler ValueChanged;
-
         private static T[] Filled<T>(int count, T item)
         {
             T[] array = new T[count];
@@ -115,30 +99,6 @@ namespace GUILibrary.Controls.Monitoring
         public int BaseArcStart { get { return baseArcStart; } set { SetAndInvalidate(ref baseArcStart, value); } }
         public int BaseArcSweep { get { return baseArcSweep; } set { SetAndInvalidate(ref baseArcSweep, value); } }
         public int BaseArcWidth { get { return baseArcWidth; } set { SetAndInvalidate(ref baseArcWidth, value); } }
-        public double MinValue { get { return minValue; } set { SetAndInvalidate(ref minValue, value); } }
-        public double MaxValue { get { return maxValue; } set { SetAndInvalidate(ref maxValue, value); } }
-
-        public double Value
-        {
-            get
-            {
-                return value;
-            }
-            set
-            {
-                if (this.value != value)
-                {
-                    this.value = value;
-                    Invalidate();
-                    EventHandler handler = ValueChanged;
-                    if (handler != null)
-                    {
-                        handler(this, EventArgs.Empty);
-                    }
-                }
-            }
-        }
-
         public Color NeedleColor1 { get { return needleColor1; } set { SetAndInvalidate(ref needleColor1, value); } }
         public Color NeedleColor2 { get { return needleColor2; } set { SetAndInvalidate(ref needleColor2, value); } }
         public int NeedleRadius { get { return needleRadius; } set { SetAndInvalidate(ref needleRadius, value); } }
@@ -235,18 +195,6 @@ namespace GUILibrary.Controls.Monitoring
         public int ScaleNumbersStepScaleLines { get { return numbersStepScaleLines; } set { SetAndInvalidate(ref numbersStepScaleLines, Math.Max(1, value)); } }
 
         #endregion
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public PropertyModel PSMaxValue { get { return psMaxValue; } }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public PropertyModel PSMinValue { get { return psMinValue; } }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public PropertyModel PSUnitCaption { get { return psUnitCaption; } }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public PropertyModel PSValue { get { return psValue; } }
 
         /// <summary>Angle in degrees (GDI+ convention) at which a value sits on the scale.</summary>
         public float AngleOf(double scaleValue)

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Globalization;
 using System.Windows.Forms;
-using GUILibraryInterfaces.Common;
 
 namespace GUILibrary.Controls.Monitoring
 {
@@ -13,7 +12,7 @@ namespace GUILibrary.Controls.Monitoring
     /// Horizontal or vertical bar: an inner rectangle filled with InteriorColor up to Value
     /// (clamped to MinValue..MaxValue), major and minor scale lines with numbers, and a caption.
     /// </summary>
-    public class PSLinearGauge : PSControl
+    public class PSLinearGauge : PSGauge
     {
         private Color borderColor = Color.DimGray;
         private bool borderVisible;
@@ -34,25 +33,12 @@ namespace GUILibrary.Controls.Monitoring
         private int minorLength = 2;
         private int minorNumber = 9;
         private int minorWidth = 1;
-        private double maxValue = 100;
-        private double minValue;
         private Color numbersColor = Color.DimGray;
         private Font numbersFont = new Font("Arial", 8F);
         private int numbersGap = 10;
         private Orientation orientation = Orientation.Horizontal;
         private int scaleLinesGap = 3;
         private bool scaleLinesVisible = true;
-        private double value;
-        private readonly PropertyModel psMaxValue = new PropertyModel(0);
-        private readonly PropertyModel psMinValue = new PropertyModel(0);
-        private readonly PropertyModel psUnitCaption = new PropertyModel(0);
-        private readonly PropertyModel psValue = new PropertyModel(0);
-
-        public PSLinearGauge()
-        {
-        }
-
-        public event EventHandler ValueChanged;
 
         public Color BorderColor { get { return borderColor; } set { SetAndInvalidate(ref borderColor, value); } }
         public bool BorderVisible { get { return borderVisible; } set { SetAndInvalidate(ref borderVisible, value); } }
@@ -79,42 +65,6 @@ namespace GUILibrary.Controls.Monitoring
         public Orientation Orientation { get { return orientation; } set { SetAndInvalidate(ref orientation, value); } }
         public int ScaleLinesGap { get { return scaleLinesGap; } set { SetAndInvalidate(ref scaleLinesGap, value); } }
         public bool ScaleLinesVisible { get { return scaleLinesVisible; } set { SetAndInvalidate(ref scaleLinesVisible, value); } }
-
-        public double MaxValue { get { return maxValue; } set { SetAndInvalidate(ref maxValue, value); } }
-        public double MinValue { get { return minValue; } set { SetAndInvalidate(ref minValue, value); } }
-
-        public double Value
-        {
-            get
-            {
-                return value;
-            }
-            set
-            {
-                if (this.value != value)
-                {
-                    this.value = value;
-                    Invalidate();
-                    EventHandler handler = ValueChanged;
-                    if (handler != null)
-                    {
-                        handler(this, EventArgs.Empty);
-                    }
-                }
-            }
-        }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public PropertyModel PSMaxValue { get { return psMaxValue; } }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public PropertyModel PSMinValue { get { return psMinValue; } }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public PropertyModel PSUnitCaption { get { return psUnitCaption; } }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public PropertyModel PSValue { get { return psValue; } }
 
         /// <summary>Share (0..1) of the bar filled by Value.</summary>
         [Browsable(false)]

@@ -12,12 +12,9 @@ namespace ParametersManager.Valorizations.Configurations
     /// </summary>
     public class Configuration : Element, IConfiguration
     {
-        private readonly List<IParameter> parameters = new List<IParameter>();
-        private readonly Dictionary<string, IParameter> parametersById = new Dictionary<string, IParameter>(StringComparer.Ordinal);
-        private readonly List<IAttribute> attributes = new List<IAttribute>();
-        private readonly Dictionary<string, IAttribute> attributesById = new Dictionary<string, IAttribute>(StringComparer.Ordinal);
-        private readonly List<IConfiguration> subConfigurations = new List<IConfiguration>();
-        private readonly Dictionary<string, IConfiguration> subConfigurationsById = new Dictionary<string, IConfiguration>(StringComparer.Ordinal);
+        private readonly ElementList<IParameter> parameters = new ElementList<IParameter>();
+        private readonly AttributeList attributes = new AttributeList();
+        private readonly ElementList<IConfiguration> subConfigurations = new ElementList<IConfiguration>();
 
         public Configuration(string id, IElement parent)
             : base(id, parent)
@@ -36,17 +33,7 @@ namespace ParametersManager.Valorizations.Configurations
             {
                 element.SetParent(this);
             }
-            lock (this.parameters)
-            {
-                IParameter existing;
-                if (this.parametersById.TryGetValue(parameter.Id, out existing))
-                {
-                    this.parameters.Remove(existing);
-                }
-                this.parameters.Add(parameter);
-                this.parametersById[parameter.Id] = parameter;
-            }
-            return parameter;
+            return this.parameters.Add(parameter.Id, parameter);
         }
 
         public IAttribute AddAttribute(IAttribute attribute)
@@ -56,17 +43,7 @@ namespace ParametersManager.Valorizations.Configurations
             {
                 element.SetParent(this);
             }
-            lock (this.attributes)
-            {
-                IAttribute existing;
-                if (this.attributesById.TryGetValue(attribute.Id, out existing))
-                {
-                    this.attributes.Remove(existing);
-                }
-                this.attributes.Add(attribute);
-                this.attributesById[attribute.Id] = attribute;
-            }
-            return attribute;
+            return this.attributes.Add(attribute.Id, attribute);
         }
 
         public IConfiguration AddSubConfiguration(IConfiguration configuration)
@@ -76,90 +53,38 @@ namespace ParametersManager.Valorizations.Configurations
             {
                 element.SetParent(this);
             }
-            lock (this.subConfigurations)
-            {
-                IConfiguration existing;
-                if (this.subConfigurationsById.TryGetValue(configuration.Id, out existing))
-                {
-                    this.subConfigurations.Remove(existing);
-                }
-                this.subConfigurations.Add(configuration);
-                this.subConfigurationsById[configuration.Id] = configuration;
-            }
-            return configuration;
+            return this.subConfigurations.Add(configuration.Id, configuration);
         }
 
         public IParameter GetParameter(string parameterId)
         {
-            if (parameterId == null)
-            {
-                return null;
-            }
-            lock (this.parameters)
-            {
-                IParameter parameter;
-                return this.parametersById.TryGetValue(parameterId, out parameter) ? parameter : null;
-            }
+            return this.parameters.Get(parameterId);
         }
 
         public IList<IParameter> GetParameters()
         {
-            lock (this.parameters)
-            {
-                return new List<IParameter>(this.parameters);
-            }
+            return this.parameters.ToList();
         }
 
         public IExtendedAttribute GetAttribute(string attributeId)
         {
-            if (attributeId == null)
-            {
-                return null;
-            }
-            lock (this.attributes)
-            {
-                IAttribute attribute;
-                return this.attributesById.TryGetValue(attributeId, out attribute) ? attribute as IExtendedAttribute : null;
-            }
+            return this.attributes.Get(attributeId) as IExtendedAttribute;
         }
 
         /// <summary>The attributes keyed by id, in the order they were added.</summary>
         public Dictionary<string, IExtendedAttribute> GetAttributes()
         {
-            lock (this.attributes)
-            {
-                Dictionary<string, IExtendedAttribute> result = new Dictionary<string, IExtendedAttribute>(this.attributes.Count);
-                foreach (IAttribute attribute in this.attributes)
-                {
-                    IExtendedAttribute extended = attribute as IExtendedAttribute;
-                    if (extended != null && extended.Id != null)
-                    {
-                        result[extended.Id] = extended;
-                    }
-                }
-                return result;
-            }
+            return this.attributes.ById();
         }
 
         public IConfiguration GetSubConfiguration(string configurationId)
         {
-            if (configurationId == null)
-            {
-                return null;
-            }
-            lock (this.subConfigurations)
-            {
-                IConfiguration configuration;
-                return this.subConfigurationsById.TryGetValue(configurationId, out configuration) ? configuration : null;
-            }
+            return this.subConfigurations.Get(configurationId);
         }
 
         public IList<IConfiguration> GetSubConfigurations()
         {
-            lock (this.subConfigurations)
-            {
-                return new List<IConfiguration>(this.subConfigurations);
-            }
+            return this.subConfigurations.ToList();
         }
     }
 }

@@ -13,8 +13,7 @@ namespace ParametersManager.Valorizations.Parameters
     /// </summary>
     public class Parameter : AttributeSet, IParameter
     {
-        private readonly List<IAttribute> attributes = new List<IAttribute>();
-        private readonly Dictionary<string, IAttribute> attributesById = new Dictionary<string, IAttribute>(StringComparer.Ordinal);
+        private readonly AttributeList attributes = new AttributeList();
         private readonly IParameterDescriptor descriptor;
 
         public event AttributeChangedEventHandler AttributeChanged;
@@ -53,48 +52,18 @@ namespace ParametersManager.Valorizations.Parameters
             {
                 concrete.SetParent(this);
             }
-            lock (this.attributes)
-            {
-                IAttribute existing;
-                if (this.attributesById.TryGetValue(attribute.Id, out existing))
-                {
-                    this.attributes.Remove(existing);
-                }
-                this.attributes.Add(attribute);
-                this.attributesById[attribute.Id] = attribute;
-            }
-            return attribute;
+            return this.attributes.Add(attribute.Id, attribute);
         }
 
         public override IExtendedAttribute GetAttribute(string attributeId)
         {
-            if (attributeId == null)
-            {
-                return null;
-            }
-            lock (this.attributes)
-            {
-                IAttribute attribute;
-                return this.attributesById.TryGetValue(attributeId, out attribute) ? attribute as IExtendedAttribute : null;
-            }
+            return this.attributes.Get(attributeId) as IExtendedAttribute;
         }
 
         /// <summary>The attributes keyed by id, in the order they were added.</summary>
         public Dictionary<string, IExtendedAttribute> GetAttributes()
         {
-            lock (this.attributes)
-            {
-                Dictionary<string, IExtendedAttribute> result = new Dictionary<string, IExtendedAttribute>(this.attributes.Count);
-                foreach (IAttribute attribute in this.attributes)
-                {
-                    IExtendedAttribute extended = attribute as IExtendedAttribute;
-                    if (extended != null && extended.Id != null)
-                    {
-                        result[extended.Id] = extended;
-                    }
-                }
-                return result;
-            }
+            return this.attributes.ById();
         }
 
         public virtual bool HasAttribute(string attributeId)

@@ -191,19 +191,7 @@ namespace RENLAVO.SysDev.Architecture
             {
                 if (functionsManagerBrick == null && kernel != null)
                 {
-                    string path = kernel.DomainId + FunctionManagerPath;
-                    if (kernel.ElementsProvider.ContainsElement(path))
-                    {
-                        functionsManagerBrick = kernel.ElementsProvider.GetElement(path) as FunctionsManagerBrick;
-                    }
-                    if (functionsManagerBrick == null)
-                    {
-                        IList<FunctionsManagerBrick> bricks = kernel.ElementsProvider.GetElements<FunctionsManagerBrick>();
-                        if (bricks != null && bricks.Count > 0)
-                        {
-                            functionsManagerBrick = bricks[0];
-                        }
-                    }
+                    functionsManagerBrick = FindBrick<FunctionsManagerBrick>(kernel.DomainId + FunctionManagerPath);
                 }
                 return functionsManagerBrick;
             }
@@ -223,19 +211,7 @@ namespace RENLAVO.SysDev.Architecture
             {
                 if (guiManagerBrick == null && kernel != null)
                 {
-                    string path = kernel.DomainId + GuiManagerPath;
-                    if (kernel.ElementsProvider.ContainsElement(path))
-                    {
-                        guiManagerBrick = kernel.ElementsProvider.GetElement(path) as GUIManagerBrick;
-                    }
-                    if (guiManagerBrick == null)
-                    {
-                        IList<GUIManagerBrick> bricks = kernel.ElementsProvider.GetElements<GUIManagerBrick>();
-                        if (bricks != null && bricks.Count > 0)
-                        {
-                            guiManagerBrick = bricks[0];
-                        }
-                    }
+                    guiManagerBrick = FindBrick<GUIManagerBrick>(kernel.DomainId + GuiManagerPath);
                 }
                 return guiManagerBrick;
             }
@@ -366,6 +342,14 @@ namespace RENLAVO.SysDev.Architecture
                 current = parent;
             }
             return current;
+        }
+
+        /// <summary>The brick at that path, else the first brick of that type.</summary>
+        private T FindBrick<T>(string path) where T : class
+        {
+            T brick = kernel.ElementsProvider.ContainsElement(path) ? kernel.ElementsProvider.GetElement(path) as T : null;
+            IList<T> bricks = brick == null ? kernel.ElementsProvider.GetElements<T>() : null;
+            return bricks != null && bricks.Count > 0 ? bricks[0] : brick;
         }
 
         private IParametersManagerPort FindParametersManager(string elementId)

@@ -1,6 +1,5 @@
 // Stand-in for the missing framework's parameter model: AbstractEnumAttribute, an attribute of an enumerated type.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using ParametersManager.Descriptors.DataTypes;
 using ParametersManager.Descriptors.DataTypes.Enums;
@@ -11,18 +10,11 @@ namespace ParametersManager.Valorizations.Attributes.Enum
     /// Attribute of an enumerated type. The native value is the number; AsString gives the code,
     /// AsDisplayedValue the label. ChangeFrom accepts a code, a label or a number.
     /// </summary>
-    public abstract class AbstractEnumAttribute : Attribute, IEnumAttribute
+    public abstract class AbstractEnumAttribute : AbstractCodedAttribute, IEnumAttribute
     {
-        private readonly long minimum;
-        private readonly long maximum;
-        private readonly int size;
-        private readonly Type nativeType;
-
         protected AbstractEnumAttribute(string id, IElement parent, Type nativeType)
-            : base(id, parent, IntegerTypeInfo.FromLong(nativeType, 0))
+            : base(id, parent, nativeType)
         {
-            this.nativeType = nativeType;
-            IntegerTypeInfo.Describe(nativeType, out this.minimum, out this.maximum, out this.size);
         }
 
         public AbstractEnumType EnumType
@@ -30,98 +22,19 @@ namespace ParametersManager.Valorizations.Attributes.Enum
             get { return this.DataType as AbstractEnumType; }
         }
 
+        protected override AbstractEnumType Codes
+        {
+            get { return this.EnumType; }
+        }
+
         protected long NumericValue
         {
             get { return Convert.ToInt64(this.RawValue, CultureInfo.InvariantCulture); }
         }
 
-        protected override bool TryConvert(object input, out object converted)
-        {
-            converted = null;
-            if (input == null)
-            {
-                return false;
-            }
-            AbstractEnumType type = this.EnumType;
-            string text = input as string;
-            if (text != null && type != null)
-            {
-                EnumItem item = type.FindByCode(text) ?? type.FindByLabel(text);
-                if (item != null)
-                {
-                    converted = IntegerTypeInfo.FromLong(this.nativeType, item.NumericValue);
-                    return true;
-                }
-            }
-            long number;
-            if (!AbstractEnumType.TryNumber(input, out number))
-            {
-                return false;
-            }
-            if (number < this.minimum || number > this.maximum)
-            {
-                long span = this.maximum - this.minimum + 1;
-                if (this.minimum == 0 && number < 0 && number >= -(span / 2))
-                {
-                    number += span;
-                }
-                else if (this.minimum < 0 && number > this.maximum && number < span)
-                {
-                    number -= span;
-                }
-                else
-                {
-                    return false;
-                }
-            }
-            converted = IntegerTypeInfo.FromLong(this.nativeType, number);
-            return true;
-        }
-
-        protected override string Format(object nativeValue)
-        {
-            long number = Convert.ToInt64(nativeValue ?? 0, CultureInfo.InvariantCulture);
-            AbstractEnumType type = this.EnumType;
-            EnumItem item = type != null ? type.FindByValue(number) : null;
-            return item != null ? item.Code : number.ToString(CultureInfo.InvariantCulture);
-        }
-
-        protected override string FormatDisplayed(object nativeValue)
-        {
-            long number = Convert.ToInt64(nativeValue ?? 0, CultureInfo.InvariantCulture);
-            AbstractEnumType type = this.EnumType;
-            EnumItem item = type != null ? type.FindByValue(number) : null;
-            return item != null ? item.Label : number.ToString(CultureInfo.InvariantCulture);
-        }
-
-        protected override byte[] ToBytes(object nativeValue)
-        {
-            return HostOrder(Convert.ToInt64(nativeValue ?? 0, CultureInfo.InvariantCulture), this.size);
-        }
-
         protected override IDataType CreateDefaultDataType()
         {
             return new EnumType<long>(this.Id + ".Type");
-        }
-
-        public IList<string> GetPossibleValues()
-        {
-            AbstractEnumType type = this.EnumType;
-            return type != null ? type.GetCodes() : new List<string>();
-        }
-
-        public IList<string> GetPossibleDisplayedValues()
-        {
-            AbstractEnumType type = this.EnumType;
-            return type != null ? type.GetPossibleDisplayedValues() : new List<string>();
-        }
-
-        /// <summary>Label of a code, null when the code is unknown.</summary>
-        public string GetDisplayedValueFromCode(string code)
-        {
-            AbstractEnumType type = this.EnumType;
-            EnumItem item = type != null ? type.FindByCode(code) : null;
-            return item != null ? item.Label : null;
         }
 
         /// <summary>Code of a numeric value given as text, null when no item has that value.</summary>
@@ -130,14 +43,6 @@ namespace ParametersManager.Valorizations.Attributes.Enum
             long number;
             AbstractEnumType type = this.EnumType;
             EnumItem item = type != null && AbstractEnumType.TryNumber(value, out number) ? type.FindByValue(number) : null;
-            return item != null ? item.Code : null;
-        }
-
-        /// <summary>Code of a label, null when the label is unknown.</summary>
-        public string GetCodeValueFromDisplayedValue(string displayedValue)
-        {
-            AbstractEnumType type = this.EnumType;
-            EnumItem item = type != null ? type.FindByLabel(displayedValue) : null;
             return item != null ? item.Code : null;
         }
     }

@@ -1,6 +1,5 @@
 // Stand-in for the missing framework's parameter model: AbstractMixedAttribute, a number that may also take named values.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using ParametersManager.Descriptors.DataTypes;
 using ParametersManager.Descriptors.DataTypes.Enums;
@@ -13,18 +12,11 @@ namespace ParametersManager.Valorizations.Attributes.Mixed
     /// Attribute of a mixed type: native value is the number; AsString gives the code when the
     /// number is a named value, else the number.
     /// </summary>
-    public abstract class AbstractMixedAttribute : Attribute, IEnumerableAttribute
+    public abstract class AbstractMixedAttribute : AbstractCodedAttribute, IEnumerableAttribute
     {
-        private readonly long minimum;
-        private readonly long maximum;
-        private readonly int size;
-        private readonly Type nativeType;
-
         protected AbstractMixedAttribute(string id, IElement parent, Type nativeType)
-            : base(id, parent, IntegerTypeInfo.FromLong(nativeType, 0))
+            : base(id, parent, nativeType)
         {
-            this.nativeType = nativeType;
-            IntegerTypeInfo.Describe(nativeType, out this.minimum, out this.maximum, out this.size);
         }
 
         public AbstractMixedType MixedType
@@ -32,7 +24,7 @@ namespace ParametersManager.Valorizations.Attributes.Mixed
             get { return this.DataType as AbstractMixedType; }
         }
 
-        private AbstractEnumType Codes
+        protected override AbstractEnumType Codes
         {
             get
             {
@@ -41,99 +33,16 @@ namespace ParametersManager.Valorizations.Attributes.Mixed
             }
         }
 
-        protected override bool TryConvert(object input, out object converted)
+        protected override bool TryOtherNumber(string text, out long number)
         {
-            converted = null;
-            if (input == null)
+            double real;
+            number = 0;
+            if (text == null || !double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out real))
             {
                 return false;
             }
-            string text = input as string;
-            AbstractEnumType codes = this.Codes;
-            if (text != null && codes != null)
-            {
-                EnumItem item = codes.FindByCode(text) ?? codes.FindByLabel(text);
-                if (item != null)
-                {
-                    converted = IntegerTypeInfo.FromLong(this.nativeType, item.NumericValue);
-                    return true;
-                }
-            }
-            long number;
-            if (!AbstractEnumType.TryNumber(input, out number))
-            {
-                double real;
-                if (text == null || !double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out real))
-                {
-                    return false;
-                }
-                number = (long)Math.Round(real);
-            }
-            if (number < this.minimum || number > this.maximum)
-            {
-                long span = this.maximum - this.minimum + 1;
-                if (this.minimum == 0 && number < 0 && number >= -(span / 2))
-                {
-                    number += span;
-                }
-                else if (this.minimum < 0 && number > this.maximum && number < span)
-                {
-                    number -= span;
-                }
-                else
-                {
-                    return false;
-                }
-            }
-            converted = IntegerTypeInfo.FromLong(this.nativeType, number);
+            number = (long)Math.Round(real);
             return true;
-        }
-
-        protected override string Format(object nativeValue)
-        {
-            long number = Convert.ToInt64(nativeValue ?? 0, CultureInfo.InvariantCulture);
-            AbstractEnumType codes = this.Codes;
-            EnumItem item = codes != null ? codes.FindByValue(number) : null;
-            return item != null ? item.Code : number.ToString(CultureInfo.InvariantCulture);
-        }
-
-        protected override string FormatDisplayed(object nativeValue)
-        {
-            long number = Convert.ToInt64(nativeValue ?? 0, CultureInfo.InvariantCulture);
-            AbstractEnumType codes = this.Codes;
-            EnumItem item = codes != null ? codes.FindByValue(number) : null;
-            return item != null ? item.Label : number.ToString(CultureInfo.InvariantCulture);
-        }
-
-        protected override byte[] ToBytes(object nativeValue)
-        {
-            return HostOrder(Convert.ToInt64(nativeValue ?? 0, CultureInfo.InvariantCulture), this.size);
-        }
-
-        public IList<string> GetPossibleValues()
-        {
-            AbstractEnumType codes = this.Codes;
-            return codes != null ? codes.GetCodes() : new List<string>();
-        }
-
-        public IList<string> GetPossibleDisplayedValues()
-        {
-            AbstractEnumType codes = this.Codes;
-            return codes != null ? codes.GetPossibleDisplayedValues() : new List<string>();
-        }
-
-        public string GetDisplayedValueFromCode(string code)
-        {
-            AbstractEnumType codes = this.Codes;
-            EnumItem item = codes != null ? codes.FindByCode(code) : null;
-            return item != null ? item.Label : null;
-        }
-
-        public string GetCodeValueFromDisplayedValue(string displayedValue)
-        {
-            AbstractEnumType codes = this.Codes;
-            EnumItem item = codes != null ? codes.FindByLabel(displayedValue) : null;
-            return item != null ? item.Code : null;
         }
     }
 }

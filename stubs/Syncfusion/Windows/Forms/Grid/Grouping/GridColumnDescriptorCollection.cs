@@ -1,24 +1,11 @@
 // Stand-in for the missing third-party grid control: GridColumnDescriptorCollection (the columns a grouping grid table knows).
-using System;
-using System.Collections.ObjectModel;
+using Syncfusion.Grouping;
 
 namespace Syncfusion.Windows.Forms.Grid.Grouping
 {
-    public class GridColumnDescriptorCollection : Collection<GridColumnDescriptor>
+    /// <summary>Changed is raised also when a column changes.</summary>
+    public class GridColumnDescriptorCollection : NamedDescriptorCollection<GridColumnDescriptor>
     {
-        /// <summary>Raised after a column was added, removed or changed.</summary>
-        public event EventHandler Changed;
-
-        /// <summary>The column with that name; null when there is none.</summary>
-        public GridColumnDescriptor this[string name]
-        {
-            get
-            {
-                int index = IndexOf(name);
-                return index >= 0 ? this[index] : null;
-            }
-        }
-
         public GridColumnDescriptor Add(string name)
         {
             GridColumnDescriptor column = new GridColumnDescriptor(name);
@@ -26,75 +13,20 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
             return column;
         }
 
-        public bool Contains(string name)
+        protected override string NameOf(GridColumnDescriptor item)
         {
-            return IndexOf(name) >= 0;
+            return item.Name;
         }
 
-        public int IndexOf(string name)
+        protected override void Watch(GridColumnDescriptor item, bool on)
         {
-            for (int i = 0; i < Count; i++)
+            if (on)
             {
-                if (this[i].Name == name)
-                {
-                    return i;
-                }
+                item.Changed += Item_Changed;
             }
-            return -1;
-        }
-
-        public void Remove(string name)
-        {
-            int index = IndexOf(name);
-            if (index >= 0)
+            else
             {
-                RemoveAt(index);
-            }
-        }
-
-        protected override void InsertItem(int index, GridColumnDescriptor item)
-        {
-            base.InsertItem(index, item);
-            item.Changed += Item_Changed;
-            OnChanged();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            this[index].Changed -= Item_Changed;
-            base.RemoveItem(index);
-            OnChanged();
-        }
-
-        protected override void SetItem(int index, GridColumnDescriptor item)
-        {
-            this[index].Changed -= Item_Changed;
-            base.SetItem(index, item);
-            item.Changed += Item_Changed;
-            OnChanged();
-        }
-
-        protected override void ClearItems()
-        {
-            foreach (GridColumnDescriptor column in Items)
-            {
-                column.Changed -= Item_Changed;
-            }
-            base.ClearItems();
-            OnChanged();
-        }
-
-        private void Item_Changed(object sender, EventArgs e)
-        {
-            OnChanged();
-        }
-
-        private void OnChanged()
-        {
-            EventHandler handler = Changed;
-            if (handler != null)
-            {
-                handler(this, EventArgs.Empty);
+                item.Changed -= Item_Changed;
             }
         }
     }
