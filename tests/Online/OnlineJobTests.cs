@@ -273,6 +273,18 @@ namespace Tests.Online
         }
 
         [Fact]
+        public void GoOnline_ToALockedDriveInAdvancedMode_AsksTheConnectPasswordAndStaysOfflineWhenCancelled()
+        {
+            drive.SetObject(129, new byte[] { 0, 0, 0, 0, 0, 0, 0, 2, 0, 1, 0, 0 });
+            start.Kernel.DtmMode = KernelInterfaces.Architecture.DtmMode.Advanced;
+            Answer = (int)CommonDtmShared.CommonEnums.DialogBoxResult.eCancel;
+
+            Assert.False(start.GoOnline());
+
+            Assert.Equal(new[] { "EnterPasswordVariantDialogBox" }, dialogs);
+        }
+
+        [Fact]
         public void GoOnline_WithOtherOptionBoardsThanTheProject_OffersTheDriveTopologyAndStaysOfflineWhenRefused()
         {
             drive.SetObject(144, OptionBoardCompatibility(20));

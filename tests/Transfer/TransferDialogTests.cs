@@ -87,6 +87,19 @@ namespace Tests.Transfer
         }
 
         [Fact]
+        public void UploadDevice_OfALockedDrive_AsksThePasswordAndLoadsNothingWhenCancelled()
+        {
+            Assert.True(start.GoOnline());
+            drive.SetObject(129, new byte[] { 0, 0, 0, 0, 0, 0, 0, 2, 0, 1, 0, 0 });
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { lock (shown) { shown[id] = data; } return new object[] { CommonDtmShared.CommonEnums.DialogBoxResult.eCancel }; };
+            start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#CurrentUC").ChangeFromString(this, "LoadValuesFromDevice");
+
+            Assert.Equal(false, start.Drive.ExecuteSynchronousDeviceService("UploadDevice")[0]);
+
+            Assert.Contains("EnterPasswordDialogBox", shown.Keys);
+        }
+
+        [Fact]
         public void UploadDevice_OfADriveInTimeout_ShowsTheInterruptionDangerScreen()
         {
             Assert.True(start.GoOnline());

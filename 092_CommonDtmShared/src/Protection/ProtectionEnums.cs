@@ -1,10 +1,13 @@
 namespace CommonDtmShared.Protection
 {
-    /// <summary>What a protection unlock is asked for (argument of the device service "ProtectionUnlock").</summary>
+    /// <summary>
+    /// What a protection unlock is asked for (argument of the device service "ProtectionUnlock", one of 041 UnlockDevice's
+    /// dialog flows): the connect unlock that may relock, and the connect check of a drive with a session already open.
+    /// </summary>
     public enum ProtectionMode
     {
-        Write = 0,
-        Protected = 1,
+        Write = ProtectionOptions.CurrentAction.Connect,
+        Protected = ProtectionOptions.CurrentAction.ConnectSecondSession,
     }
 
     /// <summary>

@@ -789,10 +789,10 @@ namespace CommonDtmShared.Protection
             UnKnown = 4,
             UploadSecondSession = 5,
             ConnectSecondSession = 6,
-            RESET_PARAMS = 7,
-            LOCK = 8,
-            VALIDATE_CONFIG = 9,
-            USER_VALIDATE_CONFIG = 10
+            RESET_PARAMS = Upload,
+            LOCK = Connect,
+            VALIDATE_CONFIG = UploadSecondSession,
+            USER_VALIDATE_CONFIG = ConnectSecondSession
         }
 
         /// <summary>
