@@ -26,8 +26,8 @@ namespace ScopeCommon
         Byte16,
         Byte32,
         TEXT = None,
-        Float,
+        Short,
         Integer,
-        Short
+        Float
     }
 }

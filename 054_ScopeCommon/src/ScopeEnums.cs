@@ -113,8 +113,8 @@ namespace ScopeCommon
     {
         Standard,
         Expert,
-        SingleStopTrigger = Standard,
-        StopTrigger = Expert,
+        SingleStopTrigger = Expert,
+        StopTrigger = Standard,
         TRANSIENT = 2,
         OR = 3
     }
@@ -158,7 +158,7 @@ namespace ScopeCommon
         NumericTextBox = NumericUpDown,
         TextBox,
         TextBoxType = TextBox,
-        Legacy,
-        FormulaGrammar
+        Legacy = Combobox,
+        FormulaGrammar = NumericUpDown
     }
 }

@@ -180,12 +180,13 @@ namespace Tests.Online
         {
             start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Temp|CFG#Drive_Temp|PRM#Drive_Identification|ATB#Drive_Reference").ChangeFromString(this, "DRIVE-A");
             string set = "<CetControlParameters><ParameterGroup id='EthernetParameters'><Parameter id='IPAddress' value='127.0.0.2'/><Parameter id='GatewayAddress' value='127.0.0.1'/>"
-                + "<Parameter id='Subnet' value='255.0.0.0'/><Parameter id='DHCPEnabled' value='false'/><Parameter id='DeviceName' value='PUMP1'/></ParameterGroup></CetControlParameters>";
+                + "<Parameter id='Subnet' value='255.0.0.0'/><Parameter id='DHCPEnabled' value='true'/><Parameter id='DeviceName' value='PUMP1'/></ParameterGroup></CetControlParameters>";
 
             Assert.Equal(true, Run(start.Drive, "SetCurrentControlParameters", set)[0]);
 
             string xml = (string)Run(start.SystemDevice, "GetControlParameters")[0];
             Assert.Contains("id=\"IPAddress\" lockedForChanges=\"true\" value=\"127.0.0.2\"", xml);
+            Assert.Contains("id=\"DHCPEnabled\" lockedForChanges=\"true\" value=\"true\"", xml);
             Assert.Contains("id=\"Drive_Reference\" lockedForChanges=\"true\" value=\"DRIVE-A\"", xml);
         }
         [Fact]

@@ -28,5 +28,22 @@ namespace Tests.Scope
             Assert.DoesNotContain(conditions, c => c.ParameterPath == path);
             start.GuiManager.ClosePanel("ScopeTabPage");
         }
+
+        [Fact]
+        public void TriggerWidget_StandardViewEditsAnEdgeTriggerAtTheParameterWidth()
+        {
+            ScopeGUIBrick scope = start.Kernel.ElementsProvider.GetElements<ScopeGUIBrick>()[0];
+            string path = ((ParametersManager.Valorizations.Parameters.IParameter)start.Drive.ParametersManager.GetElement("MDL#DeviceParameters|CFG#RAM|PRM#SPD")).Path;
+            Assert.True(scope.Controller.TriggerController.AddParameter(new TriggerParamControlInfo { Path = path, DeviceName = "DEV#Drive", Enabled = true, Code = "SPD" }));
+            ScopePanel.ScopePanelContainer panel = (ScopePanel.ScopePanelContainer)Open("ScopeTabPage");
+            ScopePanel.Widgets.Trigger.TriggerControl control = panel.TriggerWidget.Controls.Find("TriggerControl", true).OfType<ScopePanel.Widgets.Trigger.TriggerControl>().Single();
+
+            Assert.DoesNotContain(control.SupportedTriggerTypes, t => t.Id == "WindowsIn");
+            Assert.Equal(TextBoxType.Byte16, control.DataType);
+            control.HighLevel = "12";
+            Assert.Equal("12", control.HighLevel);
+            panel.TriggerWidget.DeleteItem();
+            start.GuiManager.ClosePanel("ScopeTabPage");
+        }
     }
 }
