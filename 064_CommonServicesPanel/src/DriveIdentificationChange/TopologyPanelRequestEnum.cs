@@ -14,8 +14,5 @@ namespace CommonServicesPanel.DriveIdentificationChange
 
         /// <summary>GetInfo: the device name.</summary>
         public const string GET_DEVICE_NAME = "GET_DEVICE_NAME";
-
-        /// <summary>SetInfo: write the chosen reference data to the model.</summary>
-        public const string UPDATE_VALUE_TO_MODEL = "UPDATE_VALUE_TO_MODEL";
     }
 }

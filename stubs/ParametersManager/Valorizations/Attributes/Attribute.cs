@@ -15,7 +15,7 @@ namespace ParametersManager.Valorizations.Attributes
     public abstract class Attribute : Element, IExtendedAttribute
     {
         /// <summary>Boolean properties every attribute answers for (created on first use).</summary>
-        private static readonly string[] ImplicitBooleanProperties = { "ReadOnly", "ModifiedFS", "ModifiedCV", "ModifiedEX", "Visible", "Enabled" };
+        private static readonly string[] ImplicitBooleanProperties = { "ReadOnly", "ModifiedFS", "ModifiedCV", "ModifiedEx", "Visible", "Enabled" };
 
         private readonly object valueLock = new object();
         private readonly Dictionary<string, IAttribute> properties = new Dictionary<string, IAttribute>(StringComparer.Ordinal);
