@@ -220,6 +220,17 @@ namespace Tests.Diagnostics
         }
     
         [Fact]
+        public void Monitoring_UploadsTheFaultContextOnceOnline()
+        {
+            var shown = new List<bool>();
+            SystemExtra("MDL#ExtraDataPM|CFG#AlarmAndFaultStatus|ATB#ShowFaultDataUploadProgress").ValueChanged += (s, a) => shown.Add(a.AsBoolean());
+            Assert.True(start.GoOnline());
+
+            Pump(() => shown.Count >= 2);
+            Assert.Equal(new[] { true, false }, shown);
+        }
+
+        [Fact]
         public void UnitCustomization_ShowsTheUnitsAndWritesTheChoice()
         {
             Control dialog = Open("UnitCustomization");

@@ -174,6 +174,10 @@ namespace Tests.Online
 
             Assert.Contains("127.0.0.1", xml);
             Assert.Equal(xml, start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#ControlParameters").AsString());
+            // With an Ethernet option board the board's own mode (IM10) is read.
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#O1CT|ATB#Value").ChangeFromString(this, "ADV");
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#IM10|ATB#Value").ChangeFrom(this, (short)1);
+            Assert.Contains("id='DHCPEnabled' lockedForChanges='true' value='true'", (string)Run(start.Drive, "GetCurrentControlParameters")[0]);
         }
         [Fact]
         public void ControlParameters_SetByTheFrame_AreGivenBackWithTheProjectTopology()
@@ -188,6 +192,7 @@ namespace Tests.Online
             Assert.Contains("id=\"IPAddress\" lockedForChanges=\"true\" value=\"127.0.0.2\"", xml);
             Assert.Contains("id=\"DHCPEnabled\" lockedForChanges=\"true\" value=\"true\"", xml);
             Assert.Contains("id=\"Drive_Reference\" lockedForChanges=\"true\" value=\"DRIVE-A\"", xml);
+            Assert.Contains("id='DeviceName' lockedForChanges='true' value='PUMP1'", (string)Run(start.Drive, "GetCurrentControlParameters")[0]);
         }
         [Fact]
         public void DeviceConfigurationState_ComparesTheDriveCountersAndSignatureWithTheProject()

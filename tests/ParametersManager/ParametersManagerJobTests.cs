@@ -78,6 +78,17 @@ namespace Tests.Pm
         }
 
         [Fact]
+        public void MultiConfState_IsOneOnlyWhileNoInputSwitchesTheConfigurations()
+        {
+            var state = (CommonParameterTemplates.DeviceConfigStateParameters)Brick.GetElement("MDL#DeviceParameters|CFG#DeviceConfigStateManagement|PRM#DeviceConfigStatePrm");
+            var cnf1 = Brick.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#CNF1|ATB#Value");
+            Assert.True(cnf1.ChangeFrom(this, (ushort)129));
+            Assert.Equal(2, state.MultiConfState);
+            Assert.True(cnf1.ChangeFrom(this, (ushort)0));
+            Assert.Equal(1, state.MultiConfState);
+        }
+
+        [Fact]
         public void SafetyBrick_CopiesTheSafetyModuleVersionOfTheTopology()
         {
             Assert.NotNull(start.Kernel.ElementsProvider.GetElement<FortisSafetyParametersManagerBrick.SafetyParametersManagerBrick>("FORTIS#DEV#Drive$DEV#OB3#DeviceModule.CD.ParameterModel"));
