@@ -25,16 +25,17 @@ namespace Tests.Framework
         }
 
         [Fact]
-        public void FaultContext_WritesTheStatusWordAtTheFaultIntoEP0()
+        public void FaultContext_WritesTheStatusWordIntoEP0AndTheBusVoltageIntoULP0()
         {
             byte[] record = new byte[84];
             record[0] = 9;
-            record[16] = 0x12; record[17] = 0x34;
+            record[16] = 0x12; record[17] = 0x34; record[31] = 0x01; record[32] = 0x90;
             drive.SetObject(4608, record);
             Assert.True(start.GoOnline());
 
             Assert.Equal(true, start.Drive.ExecuteSynchronousDeviceService("FaultContextData", new object[] { "PS30", "FLT" })[0]);
             Assert.Equal("4660", start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#EP0|ATB#Value").AsString());
+            Assert.Equal("400", start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#ULP0|ATB#Value")?.AsString());
         }
 
         [Fact]

@@ -134,9 +134,12 @@ namespace Tests.Functions
             Assert.Equal(executed + 1, Executed(0x0403));
 
             drive.SetRegister(9609, 2);
+            drive.SetRegister(9667, 1000);
             Press("ATVAutotuneZone", Commands + "Command_Autotune|ATB#command.state");
             Until(() => { lock (messages) { return messages.Count == 1; } });
             Assert.Equal(1, drive.GetRegister(9608));
+            // The loop mirrors the drive's tuning state and time (TUS, TRA) into the model.
+            Assert.Equal(new[] { "DONE", "1000" }, new[] { "TUS", "TRA" }.Select(p => start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#" + p + "|ATB#Value")?.AsString()));
             tuned = 0;
             drive.SetRegister(9609, 2);
             Press("ATVAutotuneZone", Commands + "Command_Autotune_CLR|ATB#command.state");
