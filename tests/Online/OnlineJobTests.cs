@@ -320,6 +320,19 @@ namespace Tests.Online
         }
 
         [Fact]
+        public void GoOnline_WithACanOpenBoardInSlotA_ShowsItsFieldbus()
+        {
+            drive.SetObject(144, OptionBoardCompatibility(17));
+            drive.SetObject(138, new byte[] { 0, 17 }); // 087: 17 = CANopen SUB-D9
+            FunctionsManagerBrick.ComplexDialogAnswer = (panel, data) => new object[] { 1, null };
+
+            Assert.True(start.GoOnline());
+
+            Assert.Equal("CanOpen", new FortisDtmKernelPresenters.Helpers.ReadTopology(start.Kernel).GetStructure()[4].FieldBus);
+            Assert.Equal("CanOpen", start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Option Board 1 Fieldbus")?.AsString());
+        }
+
+        [Fact]
         public void CheckPhysicalReference_RefusesAnotherDriveTypeAndAnUnsupportedFirmwareTheUserDoesNotAccept()
         {
             List<string> errors = new List<string>();
