@@ -265,8 +265,9 @@ namespace DriveSimulator
                     byte[] answer = { (byte)eSessionResult.REQUEST_ACCEPTED, id, body.Length > 0 ? body[0] : (byte)0, body.Length > 1 ? body[1] : (byte)0 };
                     return Frame(service, eResponseCode.ResponseCodeSuccess, id, rdata, answer);
                 }
-                // Objects are read without a session too (the identification before connecting: 087 CheckPhysicalReference).
-                if (!this.sessions.Contains(session) && !(session == 0 && service == eServiceId.ServiceReadObjectsCode))
+                // Objects and parameters are read without a session too (the identification before connecting: 087
+                // CheckPhysicalReference, FortisUpdateTopologyFromPhysical).
+                if (!this.sessions.Contains(session) && !(session == 0 && (service == eServiceId.ServiceReadObjectsCode || service == eServiceId.ServiceReadParamNonCons)))
                 {
                     return Frame(service, eResponseCode.ServiceNotAvailable, session, rdata, null);
                 }

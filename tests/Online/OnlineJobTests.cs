@@ -320,16 +320,18 @@ namespace Tests.Online
         }
 
         [Fact]
-        public void GoOnline_WithACanOpenBoardInSlotA_ShowsItsFieldbus()
+        public void GoOnline_WithACanOpenBoardInSlotA_ShowsItsFieldbusAndAddress()
         {
             drive.SetObject(144, OptionBoardCompatibility(17));
             drive.SetObject(138, new byte[] { 0, 17 }); // 087: 17 = CANopen SUB-D9
+            drive.SetRegister(6051, 5);                 // its address (ADCO), read before a session is open
             FunctionsManagerBrick.ComplexDialogAnswer = (panel, data) => new object[] { 1, null };
 
             Assert.True(start.GoOnline());
 
             Assert.Equal("CanOpen", new FortisDtmKernelPresenters.Helpers.ReadTopology(start.Kernel).GetStructure()[4].FieldBus);
             Assert.Equal("CanOpen", start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Option Board 1 Fieldbus")?.AsString());
+            Assert.Equal("5", start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Option Board 1 Fieldbus Address")?.AsString());
         }
 
         [Fact]
