@@ -190,6 +190,8 @@ namespace Tests.Online
 
             string xml = (string)Run(start.SystemDevice, "GetControlParameters")[0];
             Assert.Contains("id=\"IPAddress\" lockedForChanges=\"true\" value=\"127.0.0.2\"", xml);
+            Assert.Contains("id=\"Subnet\" lockedForChanges=\"true\" value=\"255.0.0.0\"", xml);
+            Assert.Contains("id=\"GatewayAddress\" lockedForChanges=\"true\" value=\"127.0.0.1\"", xml);
             Assert.Contains("id=\"DHCPEnabled\" lockedForChanges=\"true\" value=\"true\"", xml);
             Assert.Contains("id=\"Drive_Reference\" lockedForChanges=\"true\" value=\"DRIVE-A\"", xml);
             Assert.Contains("id='DeviceName' lockedForChanges='true' value='PUMP1'", (string)Run(start.Drive, "GetCurrentControlParameters")[0]);
