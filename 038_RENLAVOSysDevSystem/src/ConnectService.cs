@@ -189,13 +189,13 @@ namespace RENLAVO.SysDev.System
             // DtmSynchronized (project against drive configuration) is set by the device services while online.
             foreach (string path in synchronized ? new string[] { SYNCHRO_SHORT_ATT_PATH, SYNCHRO_ATT_PATH } : new string[] { SYNCHRO_SHORT_ATT_PATH, DTM_SYNCHRO_ATT_PATH, SYNCHRO_ATT_PATH })
             {
-                value = path == DTM_SYNCHRO_ATT_PATH ? "NOCON" : value;
+                string pathValue = path == DTM_SYNCHRO_ATT_PATH ? "NOCON" : value;
                 IAttribute attribute = systemDevice.ExtraDataParametersManager != null
                     ? systemDevice.ExtraDataParametersManager.GetAttribute(path)
                     : null;
-                if (attribute != null && attribute.AsString() != value)
+                if (attribute != null && attribute.AsString() != pathValue)
                 {
-                    attribute.ChangeFromString(this, value, true);
+                    attribute.ChangeFromString(this, pathValue, true);
                 }
             }
         }
