@@ -168,8 +168,20 @@ namespace Tests.ApplicationScreens
         [Fact]
         public void DiagnosticParameters_WriteTheWarrantyDateToTheDrive()
         {
+            drive.SetRegister(3235, 7);
+            drive.SetRegister(13767, 65535);
+            drive.SetRegister(3243, 560);
+            drive.SetRegister(3263, 1200);
+            drive.SetRegister(13721, 21 + (1 << 5) + (22 << 9));
             Assert.True(start.GoOnline());
-            Assert.True(Open("DiagnosticParameters").Controls.Find("btnWriteWarrantyDate", true).Single().Enabled);
+            Control panel = Open("DiagnosticParameters");
+            Func<string, string[]> shown = g => ((ListBox)panel.Controls.Find("grp" + g, true).Single().Controls[0]).Items.Cast<string>().ToArray();
+            Assert.Equal(new[] { "7", "0", "0", "0" }, shown("IGBT"));
+            Assert.Equal("-1", shown("ThermalSensor")[7]);
+            Assert.Equal("560", shown("DriveState").Last());
+            Assert.Equal(new[] { "1200", "0" }, shown("FanManagement"));
+            Assert.Equal(new[] { "01/21/22" }, shown("WarrantyManagement"));
+            Assert.True(panel.Controls.Find("btnWriteWarrantyDate", true).Single().Enabled);
             PerformActionRqst write = new PerformActionRqst("DiagnosticParameters") { ActionId = "WriteWarrantyDate", Arguments = new DateTime(2024, 3, 15) };
 
             Assert.Equal(true, ((PerformActionRspExt)start.GuiManager.TreatRequests("DiagnosticParameters", new UiRequestMessage[] { write })[0]).Result);

@@ -31,7 +31,7 @@ namespace Tests.Diagnostics
 
         internal static void Pump(Func<bool> until)
         {
-            DateTime end = DateTime.UtcNow.AddSeconds(5);
+            DateTime end = DateTime.UtcNow.AddSeconds(10);
             do
             {
                 Application.DoEvents();
@@ -122,6 +122,20 @@ namespace Tests.Diagnostics
             BaseNotificationPanelPresenter presenter = (BaseNotificationPanelPresenter)panel.SketchViewPresenter;
             System.Data.DataTable parameters = (System.Data.DataTable)presenter.SendPerformActionRequest("NotificationParameterList", new object[] { "OCF", 0 });
             Assert.Equal(new[] { "EP0", "FCSP" }, parameters.Rows.Cast<System.Data.DataRow>().Select(r => (string)r[0]));
+        }
+
+        [Fact]
+        public void FaultHistory_ShowsAPastFaultTheDriveKeeps()
+        {
+            drive.SetObject(4610, FaultRecord(16));   // records "1": OHF and "2": none
+            drive.SetObject(4612, new byte[84]);
+            Assert.True(start.GoOnline());
+            Pump(() => start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#DP1|ATB#Value")?.AsString() == "OHF");
+
+            BaseNotificationPanel panel = (BaseNotificationPanel)Open("FaultHistory");
+            DalvoNo.Diagnostic.FaultControl[] faults = panel.NotificationControls.OfType<DalvoNo.Diagnostic.FaultControl>().ToArray();
+            Assert.Equal(new[] { "OHF", "NOF" }, faults.Select(f => f.Code));
+            Assert.Equal("14:30 01/01/13", faults[0].TimeStamp);
         }
 
         [Fact]

@@ -60,7 +60,9 @@ namespace Tests.OperateTab
             form.Controls.Add(start.GuiManager.OpenPanel("DeviceView"));
             Assert.NotNull(DeviceView.TabsPanel.DeviceTabs.Of(start.Kernel).Find("DEV#Drive", "OperateTab"));
             Assert.NotNull(Find<SettingParameterControl>("MotorSetting_NCR"));
-            Assert.Equal("Forward", Find<IOParameterControl>("InputOutputTerminal_LI1").AssignedParameterLabel);
+            drive.SetObject(545, new byte[] { 1, 0x1e, 1, 0, 2, 1 });
+            Func<IOParameterControl> l1h = () => Find<IOParameterControl>("InputOutputTerminal_L1H");
+            Assert.True(WaitFor(() => l1h().AssignedParameterLabel == "Forward(LIFRD)" && l1h().ActivatedStatus), "L1H shows " + l1h()?.AssignedParameterLabel);
             MonitoringParameterControl rfr = Find<MonitoringParameterControl>("Monitoring_RFR");
             Assert.NotNull(rfr);
             drive.SetRegister(3202, 42);
