@@ -194,6 +194,8 @@ namespace Tests.ApplicationScreens
         {
             Assert.True(start.GoOnline());
             start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Reference").ChangeFromString(this, "DRV-R1");
+            foreach (string[] v in new[] { new[] { "RAM|PRM#RTH", "3725" }, new[] { "RAM|PRM#FPBT", "77" }, new[] { "RAM|PRM#O1CT", "ADV" }, new[] { "MaintenanceReportCfg|PRM#EndUser", "EU-7" } })
+                start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#" + v[0] + "|ATB#Value").ChangeFromString(this, v[1]);
             DalvoNo.Services.DriveReportsControls.MntReportMain main = (DalvoNo.Services.DriveReportsControls.MntReportMain)Open("MntReport");
             Assert.Equal("DRV-R1", Convert.ToString(((SketchviewUserControl)main.Controls.Find("ucInverterType", true).Single()).Value));
             string pdf = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pdf");
@@ -207,6 +209,7 @@ namespace Tests.ApplicationScreens
             string csv = System.Text.Encoding.ASCII.GetString(drive.Files.GetFile("User:/Drive/Diag/MaintenanceReport.csv"));
             Assert.Contains("Customer Information\r\n", csv);
             Assert.Contains(",DRV-R1\r\n", csv);
+            Assert.All(new[] { ",1:02:05\r\n", ",77\r\n", ",ADV\r\n", ",EU-7\r\n" }, s => Assert.Contains(s, csv));
 
             Assert.True(Act("MntReport", "RETRIEVE_FROM_DRIVE", new object[] { pdf }));
             Assert.StartsWith("%PDF", File.ReadAllText(pdf));

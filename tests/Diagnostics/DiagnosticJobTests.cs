@@ -172,11 +172,18 @@ namespace Tests.Diagnostics
         {
             drive.SetObject(4608, FaultRecord(9));
             Assert.True(start.GoOnline());
+            foreach (var (id, value) in new[] { ("NSM", "12"), ("LALR", "PTCL"), ("LAMD", "14895"), ("LADM", "3077") })   // LAMD 0x3A2F: 01/15/29, LADM: 12 min 5 s
+            {
+                start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#" + id + "|ATB#Value")?.ChangeFromString(this, value);
+            }
 
             Control panel = Open("DiagnosticsSummary");
+            Func<string, string> shown = id => ((SummaryLabelValueControl)panel.Controls.Find(id, true).Single()).LabelValue;
 
-            Assert.EndsWith("01/01/13   14:30", ((SummaryLabelValueControl)panel.Controls.Find("ucLastFault", true).Single()).LabelValue);
-            Assert.Equal("RDY", ((SummaryLabelValueControl)panel.Controls.Find("ucDriveState", true).Single()).LabelValue);
+            Assert.EndsWith("01/01/13   14:30", shown("ucLastFault"));
+            Assert.Equal("RDY", shown("ucDriveState"));
+            Assert.Equal(new[] { "12", "0" }, new[] { shown("ucNumberOfMotorStarts"), shown("ucActiveEleOpPowerEstimation") });   // NSM, EPRW of RAM
+            Assert.Equal("PTC alarm [PTCL]   01/15/29   12:05", shown("ucLastAlarm"));
         }
 
         [Fact]
