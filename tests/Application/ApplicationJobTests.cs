@@ -39,6 +39,7 @@ namespace Tests.ApplicationScreens
             SketchviewUserControl clo = (SketchviewUserControl)page.Controls.Find("cloSketchViewUserControl", true).Single();
             DiagnosticJobTests.Pump(() => Convert.ToString(clo.Value) == "100");
             Assert.Equal("100", Convert.ToString(clo.Value));
+            Assert.DoesNotContain(AllControls(page).OfType<SketchviewUserControl>(), c => Convert.ToString(c.Value) == "");
 
             TextBox box = AllControls(clo).OfType<TextBox>().First();
             box.Text = "120";
@@ -48,11 +49,17 @@ namespace Tests.ApplicationScreens
         }
 
         [Fact]
-        public void EncoderPage_OpensOnItsOwnWithTheEncoderTypeOfTheModel()
+        public void EncoderAndHoistingPages_OpenOnTheirOwnWithTheModelValues()
         {
             SketchviewUserControl o2ct = (SketchviewUserControl)Open("Encoder").Controls.Find("o2ctSketchViewUserControl", true).Single();
             DiagnosticJobTests.Pump(() => o2ct.Value != null);
             Assert.Equal("NO", Convert.ToString(o2ct.Value));
+            foreach (var (id, code) in new[] { ("MotorThermalCurrent", "ITH"), ("Optimisation", "STO"), ("MotorCharacteristics", "NPR"), ("CatchOnFly", "EN51") })
+            {
+                SketchviewUserControl shown = AllControls(Open(id)).OfType<SketchviewUserControl>().Single(c => c.LinkedParameterName == code);
+                DiagnosticJobTests.Pump(() => "0".Equals(shown.Value));
+                Assert.Equal("0", shown.Value);
+            }
         }
 
         private static IEnumerable<Control> AllControls(Control parent)
@@ -225,11 +232,13 @@ namespace Tests.ApplicationScreens
         public void MotorControl_ShowsItsTwoPagesWithTheModelValues()
         {
             start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#NCR|ATB#Value").ChangeFromString(this, "12");
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#CTT|ATB#Value").ChangeFromString(this, "SYN");
             Control panel = Open("MotorControl");
             Assert.IsType<DalvoNo.MotorControl.MotorControlHMIPresenter>(start.GuiManager.GetPanelData("MotorControl").HmiPresenter);
             SketchviewUserControl ncr = (SketchviewUserControl)panel.Controls.Find("ncrSketchViewUserControl", true).Single();
             DiagnosticJobTests.Pump(() => Convert.ToString(ncr.Value) == "12");
             Assert.Equal("12", Convert.ToString(ncr.Value));
+            Assert.False(panel.Controls.Find("groupBoxAsyncMotor", true).Single().Visible);   // a synchronous motor law hides the asynchronous motor's group
 
             ((RadioButton)panel.Controls.Find("rdo2", true).Single()).Checked = true;
             Assert.IsType<DalvoNo.MotorControl.MCPanelPage2>(panel.Controls.Find("pnlMotorParams", true).Single().Controls[0]);
@@ -243,6 +252,7 @@ namespace Tests.ApplicationScreens
             start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#ACC|ATB#Value").ChangeFromString(this, "33");
             Control panel = Open("MasterSlaveArchitecturePanel");
             Assert.Equal("33", Convert.ToString(((SketchviewUserControl)panel.Controls.Find("txtApplicationStatus", true).Single()).Value));
+            Assert.Equal("0", Convert.ToString(((SketchviewUserControl)panel.Controls.Find("txtNoOfDrivesPresent", true).Single()).Value));
 
             DiagnosticJobTests.Pump(() => start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#FRY|ATB#Value").AsString() == "42");
             Assert.True(start.Drive.IsServiceRunning("MasterSlaveArchitectureService"));
@@ -374,14 +384,18 @@ namespace Tests.ApplicationScreens
             DalvoNo.Services.DriveIdentificationChange page = (DalvoNo.Services.DriveIdentificationChange)Open("DriveIdentificationChange");
             Control shown = page.Controls.Find("lblCurrentReference", true).Single();
             Assert.Equal("DRV-R1", shown.Text);
+            // The list comes from data/TopologyFiles/ReferenceFilterConfigurationIden.
+            ComboBox list = (ComboBox)page.Controls.Find("cmbNewReference", true).Single();
+            Assert.Equal(new[] { "DRIVE-A", "DRIVE-B", "DRIVE-C" }, list.Items.Cast<string>());
+            list.SelectedIndex = 1;
 
-            object[] result = ((DalvoNo.Services.DriveIdentificationChangePresenter)page.SketchViewPresenter).ExecuteAction("DRV320");
+            object[] result = ((DalvoNo.Services.DriveIdentificationChangePresenter)page.SketchViewPresenter).ExecuteAction((string)list.SelectedItem);
             Assert.Equal(true, result[0]);
-            Assert.Equal(new[] { 0x3332, 0x3000, 0 }, new ushort[] { 3331, 3332, 3333 }.Select(drive.GetRegister));
+            Assert.Equal(new[] { 0x5645, 0x2D42, 0 }, new ushort[] { 3331, 3332, 3333 }.Select(drive.GetRegister));
             Assert.Equal(0x4F4B, drive.GetRegister(1500));
-            Assert.Equal("DRV320", start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Reference").AsString());
-            DiagnosticJobTests.Pump(() => shown.Text == "DRV320");
-            Assert.Equal("DRV320", shown.Text);
+            Assert.Equal("DRIVE-B", start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Reference").AsString());
+            DiagnosticJobTests.Pump(() => shown.Text == "DRIVE-B");
+            Assert.Equal("DRIVE-B", shown.Text);
         }
 
         [Fact]
