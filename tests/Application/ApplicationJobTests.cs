@@ -117,9 +117,12 @@ namespace Tests.ApplicationScreens
         [Fact]
         public void IgbtAutoTests_DriveTheTransistorsAndRunTheMotorTest()
         {
-            Assert.True(start.GoOnline());
             IGBTWithoutMotorUC panel = (IGBTWithoutMotorUC)Open("IGBTWithoutMotor");
-            Assert.True(panel.Controls.Find("btnStart", true).Single().Enabled);
+            Control launch = panel.Controls.Find("btnStart", true).Single();
+            Assert.False(launch.Enabled);                      // refused offline; going online enables it
+            Assert.True(start.GoOnline());
+            DiagnosticJobTests.Pump(() => launch.Enabled);
+            Assert.True(launch.Enabled);
             ((CheckBox)panel.Controls.Find("T2Btn", true).Single()).Checked = true;
 
             object[] result = ((IgbtWoMotorUCPresenter)panel.SketchViewPresenter).ExecuteAction(new IgbtWoMotorTestsInfo { IgbtToTest = panel.SelectedTransistors(), IsStop = false });
@@ -146,6 +149,11 @@ namespace Tests.ApplicationScreens
             DiagnosticJobTests.Pump(() => chart.Series["Limit"] != null);
 
             Assert.Equal(2, chart.Series["Limit"].Points.Count);
+
+            // Then the drive's dynamic file replaces the series' points (the page polls it every 5 s).
+            drive.Files.SetFile("Proc:/Drive/Log/TQvsSPDCurveDyn.json", System.Text.Encoding.ASCII.GetBytes("[{\"id\":\"c\",\"series\":[{\"id\":\"Limit\",\"data\":[[0,9],[750,9],[1500,7]]}]}]"));
+            DiagnosticJobTests.Pump(() => chart.Series["Limit"].Points.Count == 3);
+            Assert.Equal(3, chart.Series["Limit"].Points.Count);
         }
 
         [Fact]
@@ -169,6 +177,11 @@ namespace Tests.ApplicationScreens
                 Assert.NotNull(start.GuiManager.GetPanelData(id).Presenter);
                 form.Controls.Remove(panel);
                 start.GuiManager.ClosePanel(id);
+            }
+            // The pump pages' presenters answer InitData from their parameter groups.
+            foreach (string id in new[] { "SleepWakeUpPanel", "PipeFillPanel", "JockeyPumpPanel" })
+            {
+                Assert.StartsWith("InitData: True", Open(id).Controls.Find("lblStatus", true).Single().Text);
             }
         }
     
@@ -220,6 +233,10 @@ namespace Tests.ApplicationScreens
 
             Assert.True(Act("MntReport", "RETRIEVE_FROM_DRIVE", new object[] { pdf }));
             Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+
+            string xls = Path.ChangeExtension(pdf, ".xls");
+            Assert.True(Act("MntReport", "STORE_TO_PC", new object[] { main.GetReportContent(), xls }));
+            Assert.Contains("EU-7", System.Text.Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(xls)));
         }
 
         private bool Act(string panelId, string actionId, object arguments)

@@ -162,7 +162,20 @@ namespace Tests.View
             Assert.True(start.GoOnline());
             Pump();
             Assert.True(status.Visible);
-            Assert.Equal("No Error", All(View).Single(c => c.Name == "faultLabel").Text);
+            Control fault = All(View).Single(c => c.Name == "faultLabel");
+            Assert.Equal("No Error", fault.Text);
+            // A drive in fault (HMIS FLT, fault code 3 in its status object) shows its fault code.
+            drive.SetRegister(3240, 23);
+            drive.SetObject(257, new byte[] { 0, 0, 0, 0x20, 0, 0, 3, 0 });
+            for (int i = 0; i < 100 && fault.Text != "CFF"; i++)
+            {
+                Pump();
+            }
+            Assert.Equal("CFF", fault.Text);
+            // An active alarm group (the drive's AGS word) shows the warning.
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#AGS|ATB#Value").ChangeFromString(this, "1");
+            Pump();
+            Assert.Equal("WarningYes", All(View).Single(c => c.Name == "alarmLabel").Text);
             Assert.True(start.Disconnect());
             Pump();
             Assert.False(status.Visible);

@@ -99,6 +99,8 @@ namespace Tests.Diagnostics
             Assert.Equal("OCF", fault.Id);
             Assert.Equal("Overcurrent", fault.LongLabel);
             Assert.Equal("Short circuit or motor parameters wrong", presenter.SendPerformActionRequest("ProbableCause", "OCF"));
+            System.Data.DataTable parameters = (System.Data.DataTable)presenter.SendPerformActionRequest("NotificationParameterList", new object[] { "OCF", 0 });
+            Assert.Equal(new[] { "EP0", "FCSP" }, parameters.Rows.Cast<System.Data.DataRow>().Select(r => (string)r[0]));
             // A code the drive's fault list does not describe.
             Assert.Equal("No probable cause available", presenter.SendPerformActionRequest("ProbableCause", "OLF"));
             start.Drive.ParametersManager.GetAttribute(CurrentFaultPath).ChangeFromString(this, "OLF");
@@ -211,6 +213,11 @@ namespace Tests.Diagnostics
 
             ((Button)page.Controls.Find("btnResetCounters", true).Single()).PerformClick();
             Assert.Null(drive.Files.GetFile(DiagFile));
+
+            // The EtherNet/IP page's presenter (008) reports no values of its own.
+            screen.SelectNodeByPath("Network.EtherNetIP");
+            Assert.NotSame(page, screen.CurrentSelectedPanel);
+            Assert.Null(((EthernetIp)screen.CurrentSelectedPanel).GetControlValue("macaddress"));
         }
 
         /// <summary>A fault record of the drive: fault code, date 01/01/13, time 14:30.</summary>

@@ -46,6 +46,25 @@ namespace Tests.Topology
         }
 
         [Fact]
+        public void EditTopology_OkAndTheOptionBoardsFollowTheCommunicationProtocol()
+        {
+            Open("EditTopologyDialog");
+            FortisTopologyHMIPresenter presenter = (FortisTopologyHMIPresenter)start.GuiManager.GetPanelData("EditTopologyDialog").HmiPresenter;
+            var environment = start.SystemDevice.ExtraDataParametersManager;
+            IAttribute protocol = environment.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#CurrentCommProtocol");
+            IAttribute ok = environment.GetAttribute("MDL#Environment|CFG#ApplicativeStates|PRM#Topology_OK_Button_State|ATB#value");
+            Assert.False(ok.AsBoolean());
+
+            // EtherNet/IP (016's protocol id, compared without case) offers the option boards and enables OK; no protocol does neither.
+            protocol.ChangeFromString(this, "6CD80F51-019D-4E60-AEAC-B10144943B4B", true);
+            Assert.True(ok.AsBoolean());
+            Assert.Equal(true, presenter.SendGetInfoRequest("OPTION_BOARD_SELECTION"));
+            protocol.ChangeFromString(this, "", true);
+            Assert.False(ok.AsBoolean());
+            Assert.Equal(false, presenter.SendGetInfoRequest("OPTION_BOARD_SELECTION"));
+        }
+
+        [Fact]
         public void ModifyTopology_ListsTheReferencesOfTheCreatedTopologyAndNoInvalidOne()
         {
             Control panel = Open("EditTopologyDialog");
