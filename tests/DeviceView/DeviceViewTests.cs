@@ -167,10 +167,7 @@ namespace Tests.View
             // A drive in fault (HMIS FLT, fault code 3 in its status object) shows its fault code.
             drive.SetRegister(3240, 23);
             drive.SetObject(257, new byte[] { 0, 0, 0, 0x20, 0, 0, 3, 0 });
-            for (int i = 0; i < 100 && fault.Text != "CFF"; i++)
-            {
-                Pump();
-            }
+            Tests.Diagnostics.DiagnosticJobTests.Pump(() => fault.Text == "CFF");
             Assert.Equal("CFF", fault.Text);
             // An active alarm group (the drive's AGS word) shows the warning.
             start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#AGS|ATB#Value").ChangeFromString(this, "1");
