@@ -21,7 +21,7 @@ namespace CommonSafetyPresenter
     /// Base presenter for safety wizard panels; loads the wizard model described in the panel's XML
     /// configuration and lists its pages.
     /// </summary>
-    public class BaseSafetyPanelBusinessPresenter : SketchViewBaseBusinessPresenter
+    public partial class BaseSafetyPanelBusinessPresenter : SketchViewBaseBusinessPresenter
     {
         public IModel wizardModel;
 
@@ -82,13 +82,14 @@ namespace CommonSafetyPresenter
 
         public override bool ReleasePresenter()
         {
+            this.StopFollowingConnectionState();
             return true;
         }
 
         public override UiResponseMessage TreatCurrentRequest(UiRequestMessage request)
         {
-            UiResponseMessage message = null;
-            if (!(request is SetInfoRqst))
+            UiResponseMessage message = this.TreatWizardRequest(request);
+            if (message == null && !(request is SetInfoRqst))
             {
                 GetInfoRqst asvReq = request as GetInfoRqst;
                 if (asvReq != null)
