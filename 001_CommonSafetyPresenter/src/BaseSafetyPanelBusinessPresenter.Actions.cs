@@ -28,6 +28,7 @@ namespace CommonSafetyPresenter
         private const string BoardDevicePath = "#DEV#Drive$DEV#OB3#DeviceModule.DD.Device";
         private const string BoardModelPath = "#DEV#Drive$DEV#OB3#DeviceModule.CD.ParameterModel";
         private const string DriveModelPath = "#DEV#Drive#DeviceModule.CD.ParameterModel";
+        private const string TransferPanelId = "SafetyTransferPanel";
         private const string SafetyFileName = "CfgSafetyConfigurationVar";
         private const string SynchronizedPath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#Synchronized|ATB#value";
         private const string DriveReferencePath = "MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Reference";
@@ -193,8 +194,8 @@ namespace CommonSafetyPresenter
             bool online = IsOnline;
             var transfer = new TransferSafetyConfigPanelBusinessPresenter();
             transfer.SetKernel(kernel);
-            bool transferred = transfer.InitializePresenter(panelId)
-                && true.Equals((transfer.TreatCurrentRequest(new PerformActionRqst(panelId, "Download_SafetyConfiguration")) as PerformActionRspExt)?.Result);
+            bool transferred = transfer.InitializePresenter(TransferPanelId)
+                && true.Equals((transfer.TreatCurrentRequest(new PerformActionRqst(TransferPanelId, "Download_SafetyConfiguration")) as PerformActionRspExt)?.Result);
             transfer.ReleasePresenter();
 
             UserActionStatusInfo states = GetUserActionStates();

@@ -41,22 +41,102 @@ namespace Tests.Safety
         }
 
         [Fact]
-        public void SafetyTabListsTheWizardPagesOfItsConfiguration()
+        public void SafetyTabOpensWithItsPagesAndTheButtonsItsStatesAllowOfflineAndOnline()
         {
-            // The GUI manager's pair for the Safety tab of the safety board DEV#Drive$DEV#OB3.
-            GUIManager.Common.PanelData data = start.GuiManager.GetPanelData("SafetyTab");
-            Assert.Equal(typeof(BaseSafetyPanel).FullName, data.PanelTypeName);
-            BusinessPresenter presenter = (BusinessPresenter)Activator.CreateInstance(typeof(FortisDtmStart).Assembly.GetType(data.PresenterTypeName));
-            presenter.SetKernel(start.Kernel);
-            Assert.True(presenter.InitializePresenter("SafetyTab"));
+            // A shown SS1 parameter carrying a warning marks its page.
+            var sc31 = start.Kernel.ElementsProvider.GetElement<ParametersManagerBrick>("FORTIS#DEV#Drive$DEV#OB3#DeviceModule.CD.ParameterModel")
+                .GetModel("DeviceParameters").GetConfiguration("SafetyParameters").GetParameter("SC31");
+            sc31.SetAttributeValue("WarningMessage", "5");
+            var tab = (BaseSafetyPanel)start.GuiManager.OpenPanel("SafetyTab");
 
-            GetInfoRsp pages = (GetInfoRsp)presenter.TreatCurrentRequest(new GetInfoRqst("SafetyTab") { InfoId = "GetPanels" });
+            var pages = Find(tab, "pnlSelectionLayout").Controls.Cast<System.Windows.Forms.Button>().ToList();
+            Assert.Equal("Safety settings", Find(tab, "labelHeader").Text);
+            Assert.Equal(new[] { "SafetyHome", "Ss1SafetyPanel", "SlsSafetyPanel", "SMSConfiguration", "Input_OutputPanel", "Motor_EncoderPanel" }, pages.Select(b => (string)b.Tag).ToArray());
+            Assert.Equal(new[] { "Safety", "SS1" }, pages.Take(2).Select(b => b.Text).ToArray());
+            Assert.NotNull(pages[1].Image);
+            Assert.Null(pages[2].Image);
+            // Offline and without a safety password nothing may be transferred, exported or reported.
+            Assert.Equal(new[] { false, false, false }, Buttons(tab));
 
-            SafetyPanelInfo info = (SafetyPanelInfo)pages.Value;
-            Assert.Equal("Safety settings", info.Context);
-            Assert.Equal(new[] { "SafetyHome", "Ss1SafetyPanel", "SlsSafetyPanel", "SMSConfiguration", "Input_OutputPanel", "Motor_EncoderPanel" },
-                info.SafetyPanelsDictionary.Keys.ToArray());
-            Assert.Equal("SS1", info.SafetyPanelsDictionary["Ss1SafetyPanel"].PanelTitle);
+            start.SystemDevice.ParametersManager.GetAttribute(BoardPassword + "DTM_PWD").ChangeFromString(this, "ab12", true);
+            sc31.SetAttributeValue("WarningMessage", "0");
+            Assert.True(start.GoOnline());
+            Tests.Diagnostics.DiagnosticJobTests.Pump(() => Buttons(tab)[0]);
+            Assert.Equal(new[] { true, false, true }, Buttons(tab));
+            start.GuiManager.ClosePanel("SafetyTab");
+        }
+
+        [Fact]
+        public void TransferFromTheSafetyTabWritesTheSafetyFileAndTheStatusFollows()
+        {
+            var dialogs = new System.Collections.Generic.List<object[]>();
+            DD.FM.Architecture.FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { dialogs.Add(new object[] { id }.Concat(data).ToArray()); return new object[] { 1 }; };
+            start.SystemDevice.ParametersManager.GetAttribute(BoardPassword + "DTM_PWD").ChangeFromString(this, "ab12", true);
+            Assert.True(start.GoOnline());
+            // The board reports the configuration configured with a CRC1 and no CRC2 yet: the CRC1 is to be keyed in.
+            drive.SetObject(9221, new byte[] { 3, 1, 0, 0, 0x34, 0x12, 0, 0, 0, 0 });
+            using (var form = new System.Windows.Forms.Form())
+            {
+                var tab = (BaseSafetyPanel)start.GuiManager.OpenPanel("SafetyTab");
+                form.Controls.Add(tab);
+                form.Show();
+                ((System.Windows.Forms.Button)Find(tab, "buttonTransfer")).PerformClick();
+
+                byte[] sent = drive.Files.GetFile("Proc:/Mod/Conf/C/SFTY/SftyConfig.cfg");
+                Assert.Equal(Convert.ToBase64String(sent), start.Kernel.ElementsProvider.GetElement<ParametersManagerBrick>("FORTIS#DEV#Drive#DeviceModule.CD.ParameterModel")
+                    .GetModel("DeviceParameters").GetConfiguration("Files").GetParameter("CfgSafetyConfigurationVar").GetAttribute("Data").AsString());
+                Assert.Equal(new object[] { "SafetyTransferFailureDialog", "Transfer Completed" }, dialogs.Single().Take(2).ToArray());
+                var states = ((BaseSafetyPanelHmiPresenter)tab.GetHMIPresenter("SafetyTab")).UserActionStates;
+                Assert.Equal((int)SafetyModuleUtilityClass.ConfStatus.KeyInRequired, states.ConfStatus);
+                Assert.Equal("4660", start.GuiManager.TreatRequests("SafetyTab", new UiRequestMessage[] { new GetInfoRqst("SafetyTab") { InfoId = "GetCRC1Value" } }).Cast<GetInfoRsp>().Single().Value);
+                start.GuiManager.ClosePanel("SafetyTab");
+            }
+        }
+
+        [Fact]
+        public void ExportFromTheSafetyTabWritesTheSafetyFileWithItsCrcs()
+        {
+            Assert.True(start.GoOnline());
+            IModel driveModel = start.Kernel.ElementsProvider.GetElement<ParametersManagerBrick>("FORTIS#DEV#Drive#DeviceModule.CD.ParameterModel").GetModel("DeviceParameters");
+            foreach (string password in new[] { "DTM_PWD", "DTM_DRV_PWD" })
+            {
+                start.SystemDevice.ParametersManager.GetAttribute(BoardPassword + password).ChangeFromString(this, "ab12", true);
+            }
+            // The encoded configuration's CRC1, with a CRC2 the drive validated: the drive holds both.
+            driveModel.GetFileContent("CfgSafetyConfigurationVar", "V1");
+            ushort crc1 = ushort.Parse(CrcParameter("CRC1").AsString());
+            CrcParameter("CRC2").ChangeFromString(this, "22136", true);
+            driveModel.GetFileContent("CfgSafetyConfigurationVar", "V1", "UpdateValidityAndCRCs", crc1, (ushort)22136);
+            drive.SetObject(9221, new byte[] { 3, 1, 0x78, 0x56, (byte)crc1, (byte)(crc1 >> 8), 0, 0, 0, 0 });
+            var tab = (BaseSafetyPanel)start.GuiManager.OpenPanel("SafetyTab");
+            Assert.True(Find(tab, "buttonExport").Enabled);
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".umc");
+
+            var export = (PerformActionRspExt)start.GuiManager.TreatRequests("SafetyTab", new UiRequestMessage[] { new PerformActionRqst("SafetyTab", "ExportSafetyFunction") { Arguments = file } })[0];
+
+            Assert.Equal(true, export.Result);
+            byte[] written = File.ReadAllBytes(file);
+            File.Delete(file);
+            Assert.Equal(new[] { crc1, 22136 }, new[] { 8, 6 }.Select(back => written[written.Length - back] << 8 | written[written.Length - back + 1]).ToArray());
+            start.GuiManager.ClosePanel("SafetyTab");
+        }
+
+        [Fact]
+        public void ReportFromTheSafetyTabWritesThePdfOfTheConfiguredPages()
+        {
+            start.GuiManager.OpenPanel("SafetyTab");
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pdf");
+            var request = new System.Collections.Generic.List<object> { file, new System.Drawing.Bitmap(40, 40), new System.Collections.Generic.List<string> { "Safety", "SS1" } };
+
+            var report = (PerformActionRspExt)start.GuiManager.TreatRequests("SafetyTab", new UiRequestMessage[] { new PerformActionRqst("SafetyTab", "GenerateSafetyReport") { Arguments = request } })[0];
+
+            Assert.Equal(true, report.Result);
+            using (var pdf = PdfSharp.Pdf.IO.PdfReader.Open(file, PdfSharp.Pdf.IO.PdfDocumentOpenMode.ReadOnly))
+            {
+                Assert.Equal(new[] { "Safety", "SS1" }, pdf.Outlines.Select(outline => outline.Title).ToArray());
+            }
+            File.Delete(file);
+            start.GuiManager.ClosePanel("SafetyTab");
         }
 
         [Fact]
@@ -238,6 +318,18 @@ namespace Tests.Safety
             drive.SetObject(9221, new byte[] { 3, 1, 0x78, 0x56, 0x34, 0x12, 0, 0, 0, 0 });
             Assert.Equal(new byte[] { 1 }, export());
             Assert.Equal(2, warnings.Count);
+        }
+
+        private const string BoardPassword = "MDL#Topology|CFG#System_Current|CFG#Drive_Current|CFG#OB3_Current|PRM#OB3_Identification|ATB#OB3_SM_";
+
+        private static bool[] Buttons(BaseSafetyPanel tab)
+        {
+            return new[] { "buttonTransfer", "buttonExport", "btnSafetyReport" }.Select(name => Find(tab, name).Enabled).ToArray();
+        }
+
+        private static System.Windows.Forms.Control Find(System.Windows.Forms.Control parent, string name)
+        {
+            return parent.Controls.Find(name, true).Single();
         }
 
         private IAttribute CrcParameter(string id)
