@@ -37,7 +37,7 @@ namespace CommonSafetyPresenter
         private IAttribute synchronizedAttribute;
         private string logicMode;
 
-        /// <summary>The wizard's own requests; null for the ones the first dispatch answers (GetPanels, IsOnline, IsPS3FDT, ShowDialog by id).</summary>
+        /// <summary>The wizard's own requests; null for the ones the first dispatch answers (GetPanels, IsOnline, IsPS3FDT).</summary>
         private UiResponseMessage TreatWizardRequest(UiRequestMessage request)
         {
             if (request is SetInfoRqst set && set.InfoId == "SetLogicMode")
@@ -79,8 +79,9 @@ namespace CommonSafetyPresenter
                     string title = (action.Arguments as object[])?.FirstOrDefault() as string;
                     result = Pages().Where(page => PageTitle(page) == title).Any(PageNeedsAttention);
                     break;
-                case "ShowDialog" when action.Arguments is object[] dialog:
-                    // { dialog id, the dialog's data } (the transfer result and password dialogs): the dialog's answer.
+                case "ShowDialog":
+                    // A dialog id, or { dialog id, the dialog's data }: every panel of the tab reads the dialog's own answer (object[]).
+                    object[] dialog = action.Arguments as object[] ?? new[] { action.Arguments };
                     result = safetyUtility.DisplayComplexDialogBox(kernel, dialog.FirstOrDefault() as string, dialog.Skip(1).ToArray());
                     break;
                 case "Download_SafetyConfiguration":

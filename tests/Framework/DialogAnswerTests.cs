@@ -31,14 +31,15 @@ namespace Tests.Framework
         {
             object[] answer = Answer("SafetyResetParameterChangesDialog", button);
             FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => answer;
-            // The Safety tab's presenter as registered (its panel needs the whole wizard host).
-            BusinessPresenter tab = (BusinessPresenter)Activator.CreateInstance(typeof(FortisDtmStart).Assembly.GetType(start.GuiManager.GetPanelData("SafetyTab").PresenterTypeName));
-            tab.SetKernel(start.Kernel);
-            tab.InitializePresenter("SafetyTab");
+            // The Safety tab's Reset button asks the dialog through the tab's presenter and goes back only when it is confirmed.
+            Control tab = Open("SafetyTab");
+            bool reset = false;
+            ((CommonSafetyPanel.BaseSafetyPanel)tab).CancelEvent += (sender, e) => reset = true;
 
-            PerformActionRspExt shown = (PerformActionRspExt)tab.TreatCurrentRequest(new PerformActionRqst("SafetyTab", "ShowDialog") { Arguments = "SafetyResetParameterChangesDialog" });
+            ((Button)tab.Controls.Find("buttonCancel", true)[0]).PerformClick();
 
-            Assert.Equal(confirmed, shown.Result);
+            Assert.Equal(confirmed, reset);
+            start.GuiManager.ClosePanel("SafetyTab");
         }
     }
 }
