@@ -707,7 +707,7 @@ namespace CommonSafetyPanel.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to .umc.
+        ///   Looks up a localized string similar to *.umc|*.umc.
         /// </summary>
         internal static string ImportExportFile_Extension {
             get {
@@ -1346,7 +1346,7 @@ namespace CommonSafetyPanel.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to .pdf.
+        ///   Looks up a localized string similar to *.pdf|*.pdf.
         /// </summary>
         internal static string SafetyReport_Extension {
             get {
