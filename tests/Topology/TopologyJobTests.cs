@@ -30,14 +30,18 @@ namespace Tests.Topology
         [Fact]
         public void EditTopology_WritesTheSelectionAndOkAppliesIt()
         {
-            Assert.IsType<FortisTopology>(Open("EditTopologyDialog"));
+            FortisTopology panel = Assert.IsType<FortisTopology>(Open("EditTopologyDialog"));
             FortisTopologyHMIPresenter presenter = (FortisTopologyHMIPresenter)start.GuiManager.GetPanelData("EditTopologyDialog").HmiPresenter;
             Assert.Equal(false, presenter.SendGetInfoRequest("CreationModeActivated"));
+            // Offline too the slots offer the option boards, on the last selection.
+            ComboBox slotA = (ComboBox)panel.Controls.Find("comboBoxOptionBoard1", true).Single();
+            Assert.Contains("Powerlink", slotA.Items.Cast<string>());
+            Assert.Equal("None", slotA.SelectedItem);
 
             SelectedReferenceData selection = new SelectedReferenceData { Family = "Standard", Reference = "DRIVE-B22", Version = "V3.1", Voltage = "380-480V" };
             Assert.Equal(true, presenter.SendSetInfoRequest("updateValueToModel", selection));
             Assert.Equal("DRIVE-B22", Topology("Temp", "Reference"));
-            Assert.Equal("", Topology("Current", "Reference"));
+            Assert.Equal("DRIVE-A", Topology("Current", "Reference"));
 
             presenter.SetInfo("DialogResult", new object[] { DialogBoxResult.OK });
             Assert.Equal("DRIVE-B22", Topology("Current", "Reference"));
@@ -65,17 +69,69 @@ namespace Tests.Topology
         }
 
         [Fact]
+        public void EditTopology_OpenedOnlineOffersTheOptionBoardsAndOkAppliesTheChosenOnes()
+        {
+            Assert.True(start.GoOnline());
+            form.Show();
+            string[] offered = null, offeredAfterSlotB = null;
+            Exception failure = null;
+            // The dialog is modal: a timer on the UI thread acts on it while it is open, as the user does.
+            Timer user = new Timer { Interval = 100 };
+            user.Tick += (sender, e) =>
+            {
+                FortisTopology dialog = Application.OpenForms.Cast<Form>().SelectMany(All).OfType<FortisTopology>().FirstOrDefault();
+                if (dialog == null)
+                {
+                    return;
+                }
+                user.Stop();
+                try
+                {
+                    ComboBox slotA = (ComboBox)dialog.Controls.Find("comboBoxOptionBoard1", true).Single();
+                    offered = slotA.Items.Cast<string>().ToArray();
+                    slotA.SelectedItem = "Output relay module";
+                    ((ComboBox)dialog.Controls.Find("comboBoxOptionBoard2", true).Single()).SelectedItem = "HTL encoder module";
+                    offeredAfterSlotB = slotA.Items.Cast<string>().ToArray();
+                    ((Button)dialog.Controls.Find("psButtonOK", true).Single()).PerformClick();
+                }
+                catch (Exception exception)
+                {
+                    failure = exception;
+                    ((Button)dialog.Controls.Find("psButtonCancel", true).Single()).PerformClick();
+                }
+            };
+            user.Start();
+            // The Device menu runs the function on a worker thread (host/HostForm.cs); the dialog opens on the form's thread.
+            System.Threading.Thread menu = new System.Threading.Thread(() => start.RunFunction("EditTopologyDialog", System.Threading.Timeout.Infinite));
+            menu.Start();
+            Tests.Diagnostics.DiagnosticJobTests.Pump(() => !menu.IsAlive);
+            user.Dispose();
+
+            Assert.Null(failure);
+            Assert.Equal(new[] { "EtherNet/IP - ModbusTCP", "Digital and analogic I/O Module", "Output relay module", "Analog encoder module", "Resolver module", "HTL encoder module", "Powerlink", "None" }, offered);
+            // Slot A no longer offers the board chosen in slot B.
+            Assert.Equal(offered.Where(board => board != "HTL encoder module"), offeredAfterSlotB);
+            Assert.Equal("Output relay module", OptionBoard(1));
+            Assert.Equal("HTL encoder module", OptionBoard(2));
+            Assert.Equal("None", OptionBoard(3));
+        }
+
+        private string OptionBoard(int slot)
+        {
+            return start.SystemDevice.ParametersManager.GetAttribute(string.Format("MDL#Topology|CFG#OB{0}_Current|PRM#OB{0}_Identification|ATB#OB{0}_Name", slot)).AsString();
+        }
+
+        [Fact]
         public void ModifyTopology_ListsTheReferencesOfTheCreatedTopologyAndNoInvalidOne()
         {
             Control panel = Open("EditTopologyDialog");
             TextBox search = (TextBox)panel.Controls.Find("txtBoxSearch", true).Single();
             ListBox references = (ListBox)panel.Controls.Find("lstBox", true).Single();
             Assert.Equal(new object[] { "DRIVE-A" }, references.Items.Cast<object>().ToArray());
-            // (Typing a valid one runs the selection path, which crashes Mono: not tested.)
             search.Text = "DRIVE-Z";
             Assert.Empty(references.Items);
             Assert.Equal(System.Drawing.Color.Red, search.ForeColor);
-            Assert.Equal("", Topology("Temp", "Reference"));
+            Assert.Equal("DRIVE-A", Topology("Temp", "Reference"));
         }
 
         [Fact]

@@ -152,7 +152,8 @@ namespace GUILibraryInterfaces.DialogBox
                 return;
             }
 
-            HMIPresenter presenter = CurrentHMIPresenter;
+            // A dialog that overrides GetHMIPresenter (044 FortisTopology) keeps its presenter there, not in CurrentHMIPresenter.
+            HMIPresenter presenter = CurrentHMIPresenter ?? GetHMIPresenter(PanelId);
             if (presenter != null)
             {
                 try

@@ -33,6 +33,8 @@ namespace MiviRia.TopologyPanel
         /// <param name="e">Event Args</param>
         private void OnComboBoxSelectedIndexChanged(object sender, System.EventArgs e)
         {
+            if (refillingOptionBoardList)
+                return;
             UpdateOptionBoardSlotList(comboBoxOptionBoard2);
             UpdateOptionBoardSlotList(comboBoxOptionBoard1);
             UpdateOptionBoardSlotList(comboBoxOptionBoard3);

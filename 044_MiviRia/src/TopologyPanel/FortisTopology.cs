@@ -46,6 +46,7 @@ namespace MiviRia.TopologyPanel
         private bool firmwareModified;
         private bool isReferenceMinimized;
         private bool isOptionBoardMinimized;
+        private bool refillingOptionBoardList;
         #endregion CONSTANTS
         #region VARIABLES
 

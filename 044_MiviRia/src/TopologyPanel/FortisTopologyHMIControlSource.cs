@@ -906,8 +906,11 @@ namespace MiviRia.TopologyPanel
             // refreshed before the combo shows the new items. The position is then put back on the
             // text captured before the list was cleared. If that board has been filtered out,
             // IndexOf gives -1 and the combo is left with no selection.
+            refillingOptionBoardList = true; // the runtime (Mono) raises SelectedIndexChanged while it refills a bound list
             currencyManager.Refresh();
             currencyManager.Position = itemList.IndexOf(selected);
+            comboBox.SelectedIndex = currencyManager.Position; // Mono's combo, cleared by the refresh, does not follow an unchanged position
+            refillingOptionBoardList = false;
             ManageOkButtonBasedOnOptionBoard();
         }
 
