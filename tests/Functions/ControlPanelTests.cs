@@ -58,9 +58,14 @@ namespace Tests.Functions
             return value;
         }
 
+        private Button Button(string zoneId, string infoId)
+        {
+            return (Button)Zone(zoneId).Controls.Find(infoId, true).Single();
+        }
+
         private void Press(string zoneId, string infoId)
         {
-            ((Button)Zone(zoneId).Controls.Find(infoId, true).Single()).PerformClick();
+            Button(zoneId, infoId).PerformClick();
         }
 
         private int Executed(int service)
@@ -87,7 +92,8 @@ namespace Tests.Functions
             Assert.Equal(0, Executed(0x0101));
             danger = DD.FM.MsgBt.OK;
             Activate();
-            Assert.Equal(true, Info("ATVActiveZone", "UPDATE_ZONE_BUTTONS"));
+            // The active zone offers only Deactivate once connected.
+            Until(() => !Button("ATVActiveZone", "COMMAND_CONNECT").Enabled && Button("ATVActiveZone", "COMMAND_DISCONNECT").Enabled);
             Press("ATVForwardZone", "COMMAND_REVERSE");
             ((NumericUpDown)Zone("ATVSpeedFrequencyZone").Controls.Find("COMMAND_VALUE", true).Single()).Value = 300;
             Press("ATVRunZone", "COMMAND_RUN");
@@ -95,7 +101,7 @@ namespace Tests.Functions
             // The background loop writes run, reverse and speed; the states synchronization reads the drive back.
             Until(() => drive.GetRegister(12004) == 300 && drive.GetRegister(3240) == 4);
             Until(() => Info("ATVCurrentValueZone", "ForwardStateChnage") as bool? == false);
-            Until(() => (Info("ATVRunZone", "STOP_ENABLE") as object[] ?? new object[1])[0] as bool? == true);
+            Until(() => Button("ATVRunZone", "COMMAND_STOP").Enabled && !Button("ATVRunZone", "COMMAND_RUN").Enabled);
             Assert.Equal(true, Info("ATVRunZone", "ZONE_BUTTON_PRESSED_STATE"));
 
             Press("ATVForwardZone", "COMMAND_FORWARD");
@@ -103,6 +109,8 @@ namespace Tests.Functions
             Press("ATVRunZone", "COMMAND_STOP");
             Until(() => drive.GetRegister(3240) == 2 && drive.GetRegister(12004) == 0);
 
+            // Deactivate is offered again once the motor no longer runs.
+            Until(() => Button("ATVActiveZone", "COMMAND_DISCONNECT").Enabled);
             Press("ATVActiveZone", "COMMAND_DISCONNECT");
             Until(() => !start.SystemDevice.IsServiceRunning("CommandBackGroundManager"));
             Assert.Equal(false, start.SystemDevice.ExtraDataParametersManager.GetAttribute(Commands + "State_IsConnected|ATB#command.state").AsBoolean());
