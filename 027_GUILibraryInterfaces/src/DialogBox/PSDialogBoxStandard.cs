@@ -19,6 +19,8 @@ namespace GUILibraryInterfaces.DialogBox
             commandBar.DialogBoxStyle = DialogBoxStyle.MOk_Cancel;
             commandBar.ButtonClickedEvent += OnCommandBarButtonClicked;
             Controls.Add(commandBar);
+            // A box shown as it is (no designer of its own sets a size) shows its buttons whole.
+            Size = new System.Drawing.Size(360, 120);
         }
 
         [Browsable(false)]

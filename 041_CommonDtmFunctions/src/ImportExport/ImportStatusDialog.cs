@@ -18,7 +18,9 @@ namespace CommonDtmFunctions.ImportExport
         {
             labelStatus.Name = "labelStatus";
             labelStatus.Dock = DockStyle.Fill;
+            labelStatus.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             Controls.Add(labelStatus);
+            Size = new System.Drawing.Size(400, 120);
         }
 
         public override void SetUserData(params object[] userData)

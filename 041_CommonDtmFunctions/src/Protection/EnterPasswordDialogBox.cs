@@ -21,6 +21,7 @@ namespace CommonDtmFunctions.Protection
             Title = Properties.Resource.PROTECTION;
             labelError.Name = "labelError";
             labelError.Dock = DockStyle.Top;
+            labelError.Height = 40;
             textBoxPassword.Name = "textBoxPassword";
             textBoxPassword.Dock = DockStyle.Top;
             textBoxPassword.UseSystemPasswordChar = true;
@@ -35,7 +36,10 @@ namespace CommonDtmFunctions.Protection
             };
             Controls.Add(buttonContinue);
             Controls.Add(textBoxPassword);
+            Controls.Add(new Label { Text = "Password", Dock = DockStyle.Top, Height = 20, TextAlign = System.Drawing.ContentAlignment.BottomLeft });
             Controls.Add(labelError);
+            Padding = new Padding(8, 8, 8, 0);
+            Size = new System.Drawing.Size(380, 200);
         }
 
         public override void SetUserData(params object[] userData)

@@ -13,24 +13,28 @@ namespace CommonDtmFunctions.Protection
     {
         private readonly ComboBox comboBoxDlr = new ComboBox();
         private readonly ComboBox comboBoxUlr = new ComboBox();
+        private readonly TableLayoutPanel table = new TableLayoutPanel { Dock = DockStyle.Top, AutoSize = true, ColumnCount = 2, Padding = new Padding(8) };
 
         public TransferRightsDialogBox()
         {
             Title = Properties.Resource.TITLE_TRANSFER_RIGHT;
-            Fill(comboBoxDlr, "comboBoxDlr", Enum.GetValues(typeof(ProtectionOptions.DlrValue)));
-            Fill(comboBoxUlr, "comboBoxUlr", Enum.GetValues(typeof(ProtectionOptions.UlrValue)));
+            Fill(comboBoxDlr, "comboBoxDlr", "Download rights", Enum.GetValues(typeof(ProtectionOptions.DlrValue)));
+            Fill(comboBoxUlr, "comboBoxUlr", "Upload rights", Enum.GetValues(typeof(ProtectionOptions.UlrValue)));
+            Controls.Add(table);
+            Size = new System.Drawing.Size(360, 140);
         }
 
-        private void Fill(ComboBox box, string name, Array values)
+        private void Fill(ComboBox box, string name, string caption, Array values)
         {
             box.Name = name;
-            box.Dock = DockStyle.Top;
+            box.Width = 180;
             box.DropDownStyle = ComboBoxStyle.DropDownList;
             foreach (object value in values)
             {
                 box.Items.Add(value);
             }
-            Controls.Add(box);
+            table.Controls.Add(new Label { Text = caption, AutoSize = true, Anchor = AnchorStyles.Left });
+            table.Controls.Add(box);
         }
 
         public override void SetUserData(params object[] userData)

@@ -41,6 +41,7 @@ namespace CommonDtmPanels.Dialogs
             Controls.Add(messageBox);
             Controls.Add(codeLabel);
             Controls.Add(closeButton);
+            Size = new Size(420, 240);
         }
 
         /// <summary>Error code shown (user data [0]).</summary>

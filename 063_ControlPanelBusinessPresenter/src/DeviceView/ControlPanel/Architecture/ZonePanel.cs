@@ -23,6 +23,9 @@ namespace DeviceView.ControlPanel.Architecture
         /// <summary>Infos that enable the whole zone (connected, allowed by the drive); false disables it.</summary>
         private static readonly string[] ZoneFlags = { "ENABLED_ZONE", "ALLOWED_ZONE", "UPDATE_ZONE_STATE", "IsConnectedValueChange", "ResetAllowedValueChange", "AUTO_TUNE_ALLOWED_VALUE_CHANGE" };
 
+        /// <summary>Infos that disable the whole zone while true (the autotune zone while the motor runs).</summary>
+        private static readonly string[] ZoneBlocks = { "MOTOR_RUNNING_STATUS_CHANGE" };
+
         /// <summary>
         /// Zones whose UPDATE_ZONE_BUTTONS tells that the command of their first button is in force (the active zone:
         /// connected; the forward zone: forward), so that only the other button is offered; in the other zones (autotune)
@@ -125,7 +128,7 @@ namespace DeviceView.ControlPanel.Architecture
         /// <summary>Applies the zone's infos (info id = last value its presenter sent) to its controls.</summary>
         public void ShowInfos(IDictionary<string, object> infos)
         {
-            layout.Enabled = ZoneFlags.All(flag => IsOn(infos, flag));
+            layout.Enabled = ZoneFlags.All(flag => IsOn(infos, flag)) && !ZoneBlocks.Any(block => infos.ContainsKey(block) && true.Equals(infos[block]));
             object pressed;
             infos.TryGetValue("UPDATE_ZONE_BUTTONS", out pressed);
             for (int i = 0; i < buttons.Count; i++)
