@@ -25,7 +25,11 @@ namespace DalvoNo.PumpFunctions
                 foreach (string action in (context ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     string actionId = action.Trim();
-                    Button button = new Button { Name = "btn" + actionId, Text = actionId, AutoSize = true };
+                    // The caption is the page the action loads: "LoadPumpFunctionsPanel" reads "Pump functions".
+                    string caption = System.Text.RegularExpressions.Regex.Replace(actionId, "^Load|Panel$", string.Empty);
+                    caption = System.Text.RegularExpressions.Regex.Replace(caption, "(?<=[a-z])(?=[A-Z])", " ");
+                    caption = caption.Length > 1 ? caption.Substring(0, 1) + caption.Substring(1).ToLowerInvariant() : actionId;
+                    Button button = new Button { Name = "btn" + actionId, Text = caption, AutoSize = true };
                     button.Click += delegate { hmiPresenter.PerformActionSync(actionId, null); };
                     layout.Controls.Add(button);
                 }
