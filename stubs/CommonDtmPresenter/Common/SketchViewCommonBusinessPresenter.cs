@@ -153,9 +153,16 @@ namespace CommonDtmPresenter.Common
             base.Unload();
         }
 
-        /// <summary>"IsMortorRunning": the drive's motor-running state (system environment model); other ids as the sketch view base.</summary>
+        /// <summary>
+        /// "IsMortorRunning": the drive's motor-running state (system environment model); "GetGlobalPathFromResource": the
+        /// program's bitmaps folder the pages load their diagrams from; other ids as the sketch view base.
+        /// </summary>
         protected override UiResponseMessage GetInfoIdValue(string infoId)
         {
+            if (infoId == "GetGlobalPathFromResource")
+            {
+                return new GetInfoRsp(panelId) { InfoId = infoId, Value = kernel.GetFullAbsoluteBitmapsPath(string.Empty) };
+            }
             if (infoId != INFO_IS_MOTOR_RUNNING)
             {
                 return base.GetInfoIdValue(infoId);
