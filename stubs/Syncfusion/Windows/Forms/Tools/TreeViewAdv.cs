@@ -106,6 +106,14 @@ namespace Syncfusion.Windows.Forms.Tools
             EndUpdate();
         }
 
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            // Mono measures a node's width once and re-measures on a font change only when the handle
+            // exists: a font taken on before (style, parent's font) left the texts wrapped in old widths.
+            OnFontChanged(e);
+        }
+
         protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
         {
             base.OnBeforeSelect(e);
