@@ -259,6 +259,16 @@ namespace Tests.View
         }
 
         [Fact]
+        public void TheCommissioningWizardButtonsReadTheirRolesWhenTheTabOpens()
+        {
+            start.Kernel.ServicesManager.ExecuteInternalService("DeviceView.TabsPanel.ActivateTab", "DEV#Drive", "CommissioningTab");
+            Pump();
+            var wizard = Assert.IsType<HMIDeviceLibrary.Commissioning.CRContainerPanel>(View.Tabs.SelectedTab.Controls[0]);
+            var buttons = new[] { "curvedBtnReset", "curvedExtraBtn", "curvedBtnBack", "curvedBtnNext" };
+            Assert.Equal(new[] { "Reset", "", "Back", "Next" }, buttons.Select(name => All(wizard).Single(c => c.Name == name).Text));
+        }
+
+        [Fact]
         public void TheStatusBarListsTheModifiedParametersInItsDialog()
         {
             var acc = start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#ACC|ATB#Value");
