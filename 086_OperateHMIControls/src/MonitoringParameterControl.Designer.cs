@@ -106,7 +106,7 @@ namespace Operate.HMIControls
 			this.dudUnit.ReadOnly = true;
 			this.dudUnit.Size = new System.Drawing.Size(46, 20);
 			this.dudUnit.TabIndex = 0;
-			this.dudUnit.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+			this.dudUnit.TextAlign = System.Windows.Forms.HorizontalAlignment.Left; // Mono lays the up-down text box under its spinner, which hid the end of a centred unit
 			this.dudUnit.SelectedItemChanged += new System.EventHandler(this.OnUnitChanged);
 			// 
 			// picRemove
@@ -127,7 +127,7 @@ namespace Operate.HMIControls
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-			this.AutoSize = true;
+			this.AutoSize = false; // Mono shrinks an AutoSize control around its anchored table to nothing; Windows keeps the design size
 			this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.BackColor = System.Drawing.Color.White;
 			this.Controls.Add(this.tableLayoutPanel);

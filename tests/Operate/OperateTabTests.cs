@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -67,6 +68,19 @@ namespace Tests.OperateTab
             Assert.NotNull(rfr);
             drive.SetRegister(3202, 42);
             Assert.True(WaitFor(() => rfr.Value != null && rfr.Value.StartsWith("42")), "RFR shows " + rfr.Value);
+        }
+
+        [Fact]
+        public void MonitoredRow_ShowsItsValueWholeInsideItsColumn()
+        {
+            MonitoringParameterControl rfr = Find<MonitoringParameterControl>("Monitoring_RFR");
+            Label value = rfr.Controls.Find("lblValue", true).OfType<Label>().Single();
+            Rectangle shown = value.RectangleToScreen(value.ClientRectangle);
+            for (Control c = value.Parent; c != rfr.Parent.Parent; c = c.Parent)
+            {
+                Assert.True(c.RectangleToScreen(c.ClientRectangle).Contains(shown), c.Name + " clips the value " + shown);
+            }
+            Assert.True(value.Visible && shown.Height > 0);
         }
     
         private object Request(UiRequestMessage request)
