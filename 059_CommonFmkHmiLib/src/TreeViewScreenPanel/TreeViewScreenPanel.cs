@@ -45,6 +45,7 @@ namespace CommonFmkHmiLib.TreeViewScreenPanel
         public const string SELECT_NODE = "SELECT_NODE";
         public const string DATA_SOURCE_DATASET = "DATA_SOURCE_DATASET";
         public const string DATA_SOURCE_FILTERSET = "DATA_SOURCE_FILTERSET";
+        public const string POPULATE_GRID = "POPULATE_GRID";
 
         #endregion
 
@@ -654,8 +655,10 @@ namespace CommonFmkHmiLib.TreeViewScreenPanel
             }
             if (HandlesUpdatePropertyValue(panelToDisplay))
             {
-                // Grid panels take the whole link (data source and client owner).
+                // Grid panels take the whole link (data source and client owner), then show its data set (059 GridPanel
+                // builds its view only on POPULATE_GRID; 020's screen also sends it, 004's Functions screen does not).
                 UpdatePanelProperty(panelToDisplay, DATA_SOURCE_DATASET, link);
+                UpdatePanelProperty(panelToDisplay, POPULATE_GRID, link);
             }
             else
             {
