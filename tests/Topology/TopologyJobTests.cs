@@ -249,6 +249,19 @@ namespace Tests.Topology
         }
 
         [Fact]
+        public void FunctionsTab_MenusShowsTheMenusOfItsGroupAsTheModelHoldsThem()
+        {
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#Hmi_Menus|PRM#MenuMon|ATB#Hidden").ChangeFrom(this, true, true);
+            TreeViewScreenPanel screen = (TreeViewScreenPanel)Open("DeviceView.TabsPanel.DeviceFunctionsPanel");
+            ExtPSGridGrouping grid = All(Assert.IsType<GridPanel>(screen.CurrentSelectedPanel)).OfType<ExtPSGridGrouping>().Single();
+            Func<string[]> rows = () => ((System.Data.DataTable)grid.DataSource).Rows.Cast<System.Data.DataRow>().Select(r => r["ExtPSGridGrouping_Name"] + " " + r["Name"] + " " + r["Hidden"]).ToArray();
+            string[] menus = { "MenuSet Settings False", "MenuMon Monitoring True" };
+            Assert.Equal(menus, rows());
+            Assert.True(start.GoOnline());
+            Assert.Equal(menus, rows());
+        }
+
+        [Fact]
         public void PanelBuilderTab_OfAnApmDriveShowsItsIdentificationChange()
         {
             start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_New|CFG#Drive_New|PRM#Drive_Identification|ATB#Drive_Family").ChangeFrom(this, "APMStandard", true);
