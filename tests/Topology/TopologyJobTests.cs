@@ -281,6 +281,36 @@ namespace Tests.Topology
             Assert.Equal("60", hsp.AsString());
         }
 
+        [Fact]
+        public void ParametersList_ShowsTheLabelsAndValuesInItsCellsAndWritesAValueTypedInOne()
+        {
+            TreeViewScreenPanel screen = (TreeViewScreenPanel)Open("ParametersListTabPage");
+            DataGridView cells = All(screen).OfType<DataGridView>().Single();
+            Func<string[]> shown = () => cells.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].FormattedValue + "|" + r.Cells[1].FormattedValue).ToArray();
+            Tests.Diagnostics.DiagnosticJobTests.Pump(() => cells.RowCount == 2);
+            Assert.Equal(new[] { "Standard motor frequency|0", "High speed|50" }, shown());
+
+            // The grid takes edits in the editing mode, which a refresh of the configuration (online) ends in; the frame runs both off the UI thread.
+            Assert.False(cells.Enabled);
+            var refreshed = System.Threading.Tasks.Task.Run(() => start.GoOnline() && start.RunFunction("RefreshConfiguration", 30000) != null);
+            Tests.Diagnostics.DiagnosticJobTests.Pump(() => refreshed.IsCompleted && cells.Enabled);
+            Assert.True(refreshed.Result);
+            Assert.Equal(new[] { "Standard motor frequency|0", "High speed|50" }, shown());
+
+            IAttribute hsp = start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#HSP|ATB#Value");
+            hsp.Range.CheckRangeEnabled = true; // as in the test above
+            foreach (string typed in new[] { "60", "600" })
+            {
+                cells.CurrentCell = cells.Rows[1].Cells[1];
+                Assert.True(cells.BeginEdit(true));
+                cells.EditingControl.Text = typed;
+                cells.NotifyCurrentCellDirty(true);
+                cells.CurrentCell = cells.Rows[0].Cells[1];
+                Assert.Equal("60", hsp.AsString());
+                Assert.Equal("High speed|60", shown()[1]);
+            }
+        }
+
         private object Edit(string action, string value)
         {
             return ((UIMessagesLibrary.UISpecificMessages.PerformActionRspExt)start.GuiManager.TreatRequests("ParametersGrid", new KernelInterfaces.Techno.UiRequestMessage[]

@@ -301,10 +301,14 @@ namespace CommonFmkHmiLib.Controls.ExtPSGridGrouping.UIModel
             }
         }
 
-        /// <summary>The displayed value.</summary>
+        /// <summary>The text the cell shows: its displayed value, or its edit value when it has no displayed value.</summary>
         public override string ToString()
         {
-            return Info != null ? Info.DisplayedValue ?? Info.EditModeValue ?? string.Empty : string.Empty;
+            if (Info == null)
+            {
+                return string.Empty;
+            }
+            return !string.IsNullOrEmpty(Info.DisplayedValue) ? Info.DisplayedValue : Info.EditModeValue ?? string.Empty;
         }
 
         #endregion
