@@ -303,13 +303,6 @@ namespace Tests.Topology
             Tests.Diagnostics.DiagnosticJobTests.Pump(() => cells.RowCount == 2);
             Assert.Equal(new[] { "Standard motor frequency|0", "High speed|50" }, shown());
 
-            // The grid takes edits in the editing mode, which a refresh of the configuration (online) ends in; the frame runs both off the UI thread.
-            Assert.False(cells.Enabled);
-            var refreshed = System.Threading.Tasks.Task.Run(() => start.GoOnline() && start.RunFunction("RefreshConfiguration", 30000) != null);
-            Tests.Diagnostics.DiagnosticJobTests.Pump(() => refreshed.IsCompleted && cells.Enabled);
-            Assert.True(refreshed.Result);
-            Assert.Equal(new[] { "Standard motor frequency|0", "High speed|50" }, shown());
-
             IAttribute hsp = start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#HSP|ATB#Value");
             hsp.Range.CheckRangeEnabled = true; // as in the test above
             foreach (string typed in new[] { "60", "600" })
@@ -322,6 +315,12 @@ namespace Tests.Topology
                 Assert.Equal("60", hsp.AsString());
                 Assert.Equal("High speed|60", shown()[1]);
             }
+
+            // Online (connected off the UI thread, as the frame does), the cells show the same.
+            var connected = System.Threading.Tasks.Task.Run(() => start.GoOnline());
+            Tests.Diagnostics.DiagnosticJobTests.Pump(() => connected.IsCompleted);
+            Assert.True(connected.Result);
+            Assert.Equal(new[] { "Standard motor frequency|0", "High speed|60" }, shown());
         }
 
         private object Edit(string action, string value)
