@@ -320,8 +320,9 @@ namespace Tests.ApplicationScreens
             ((Button)page.Controls.Find("btnCancel", true).Single()).PerformClick();
             Assert.Equal("0", dryRunning.AsString());
 
-            dryRunning.ChangeFromString(this, "3");
-            isEditing.ChangeFrom(this, true);
+            // An edit-mode write (as 043 makes one) is recorded and raises the editing state the page's Apply asks for.
+            start.SystemDevice.ExecuteSynchronousDeviceService("ParametersManagerServices", ParametersManager.Services.PMServicesType.SetDisplayedValueToModified, dryRunning, "3");
+            Assert.True(isEditing.AsBoolean());
             apply.PerformClick();
             Assert.Equal("Apply: True", status.Text);
             Assert.Equal(3, drive.GetRegister(19100));

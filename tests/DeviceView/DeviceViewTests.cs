@@ -286,27 +286,75 @@ namespace Tests.View
             Assert.Equal("ACC", Assert.Single((List<ParametersManager.Architecture.ModifiedParametersInfo>)shown[0]).Code);
         }
 
-        [Fact]
-        public void TheGlobalActionsReachTheirBusinessPresenter()
+        /// <summary>The Complete settings grid of the parameters list tab (rows: BFR, HSP, ACC) and the action area's Apply/Cancel.</summary>
+        private (DataGridView cells, Button apply, Button cancel) OpenParametersGrid()
         {
+            start.Kernel.ServicesManager.ExecuteInternalService("DeviceView.TabsPanel.ActivateTab", "DEV#Drive", "ParametersListTabPage");
+            Tests.Diagnostics.DiagnosticJobTests.Pump(() => All(View.Tabs.SelectedTab).OfType<DataGridView>().Any(g => g.RowCount == 3));
             var control = All(View).OfType<GlobalActionControl>().Single();
-            Assert.True(All(control).Single(c => c.Name == "btnCancel").Enabled);
-            Control apply = All(control).Single(c => c.Name == "btnApply");
+            return (All(View.Tabs.SelectedTab).OfType<DataGridView>().Single(), (Button)All(control).Single(c => c.Name == "btnApply"), (Button)All(control).Single(c => c.Name == "btnCancel"));
+        }
+
+        private static void Type(DataGridView cells, int row, string text)
+        {
+            cells.CurrentCell = cells.Rows[row].Cells[1];
+            Assert.True(cells.BeginEdit(true));
+            cells.EditingControl.Text = text;
+            cells.NotifyCurrentCellDirty(true);
+            cells.CurrentCell = cells.Rows[0].Cells[1];
+            Pump();
+        }
+
+        [Fact]
+        public void AGridEditOffline_EnablesApply_CancelGivesTheValueBack_ApplyKeepsIt()
+        {
+            var (cells, apply, cancel) = OpenParametersGrid();
+            var hsp = start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#HSP|ATB#Value");
             Assert.False(apply.Enabled);
-            Set("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#IsEditing", "true");
+
+            Type(cells, 1, "70");
             Assert.True(apply.Enabled);
-            ((Button)apply).PerformClick();
-            // Apply applied the edits and ended the editing state.
-            Assert.False(start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#IsEditing").AsBoolean());
-            var presenter = (global::DeviceView.ActionArea.UI.ActionControls.GlobalActionsPresenter)control.CurrentHMIPresenter;
+            cancel.PerformClick();
+            Pump();
+            Assert.Equal("50", cells.Rows[1].Cells[1].FormattedValue);
+            Assert.False(apply.Enabled);
+
+            Type(cells, 1, "70");
+            apply.PerformClick();
+            Pump();
+            Assert.Equal("70", cells.Rows[1].Cells[1].FormattedValue);
+            Assert.Equal("70", hsp.PersistedValueAsString());
+            Assert.False(apply.Enabled);
+            // With nothing edited, Apply reports a failure (088: the editing state is already down).
+            var presenter = (global::DeviceView.ActionArea.UI.ActionControls.GlobalActionsPresenter)All(View).OfType<GlobalActionControl>().Single().CurrentHMIPresenter;
             Assert.False(((UIMessagesLibrary.UISpecificMessages.PerformActionRspExt)presenter.ExecuteAction(CalveRen.MessageIds.Actions.GlobalActions.Apply)[1]).Success);
-            // Cancel gives an edited value back its value before the edit.
+        }
+
+        [Fact]
+        public void AGridEditOnline_ApplyWritesItToTheDrive_AndNamesAParameterTheDriveRefuses()
+        {
+            var (cells, apply, cancel) = OpenParametersGrid();
+            var connected = System.Threading.Tasks.Task.Run(() => start.GoOnline());
+            Tests.Diagnostics.DiagnosticJobTests.Pump(() => connected.IsCompleted);
+            Assert.True(connected.Result);
+
+            Type(cells, 1, "70");
+            apply.PerformClick();
+            Pump();
+            Assert.Equal(70, drive.GetRegister(3104));
+            Assert.False(apply.Enabled);
+
+            // ACC's address (9001) is not one the drive holds: it answers "unknown address"; ACC stays edited, Apply enabled.
             var acc = start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#ACC|ATB#Value");
-            string before = acc.AsString();
-            start.SystemDevice.ExecuteSynchronousDeviceService("ParametersManagerServices", ParametersManager.Services.PMServicesType.SetDisplayedValueToModified, acc, "55");
-            Assert.Equal("55", acc.AsString());
-            Assert.True(((UIMessagesLibrary.UISpecificMessages.PerformActionRspExt)presenter.ExecuteAction(CalveRen.MessageIds.Actions.GlobalActions.Cancel)[1]).Success);
-            Assert.Equal(before, acc.AsString());
+            Type(cells, 2, "12");
+            apply.PerformClick();
+            Pump();
+            Assert.Equal("Writing to the device failed: ACC", ((ArchitectureLayer.Services.ServicesManager)start.Kernel.ServicesManager).NotifiedErrors.Last().Message);
+            Assert.Equal("0", acc.PersistedValueAsString());
+            Assert.True(apply.Enabled);
+            cancel.PerformClick();
+            Pump();
+            Assert.Equal("0", cells.Rows[2].Cells[1].FormattedValue);
         }
 
         [Fact]

@@ -280,7 +280,7 @@ namespace Tests.Topology
         {
             TreeViewScreenPanel screen = (TreeViewScreenPanel)Open("ParametersListTabPage");
             GridPanel grid = Assert.IsType<GridPanel>(screen.CurrentSelectedPanel);
-            Assert.Equal(new[] { "BFR", "HSP" }, All(grid).OfType<ExtPSGridGrouping>().Single().GetRows().Select(r => r.Id.Substring(r.Id.LastIndexOf('#') + 1)).ToArray());
+            Assert.Equal(new[] { "BFR", "HSP", "ACC" }, All(grid).OfType<ExtPSGridGrouping>().Single().GetRows().Select(r => r.Id.Substring(r.Id.LastIndexOf('#') + 1)).ToArray());
 
             IAttribute hsp = start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#HSP|ATB#Value");
             Assert.Equal(true, Edit("IsValueInRangeOfEditionAttribute", "60"));
@@ -300,8 +300,8 @@ namespace Tests.Topology
             TreeViewScreenPanel screen = (TreeViewScreenPanel)Open("ParametersListTabPage");
             DataGridView cells = All(screen).OfType<DataGridView>().Single();
             Func<string[]> shown = () => cells.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].FormattedValue + "|" + r.Cells[1].FormattedValue).ToArray();
-            Tests.Diagnostics.DiagnosticJobTests.Pump(() => cells.RowCount == 2);
-            Assert.Equal(new[] { "Standard motor frequency|0", "High speed|50" }, shown());
+            Tests.Diagnostics.DiagnosticJobTests.Pump(() => cells.RowCount == 3);
+            Assert.Equal(new[] { "Standard motor frequency|0", "High speed|50", "Acceleration|0" }, shown());
 
             IAttribute hsp = start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#HSP|ATB#Value");
             hsp.Range.CheckRangeEnabled = true; // as in the test above
@@ -320,7 +320,7 @@ namespace Tests.Topology
             var connected = System.Threading.Tasks.Task.Run(() => start.GoOnline());
             Tests.Diagnostics.DiagnosticJobTests.Pump(() => connected.IsCompleted);
             Assert.True(connected.Result);
-            Assert.Equal(new[] { "Standard motor frequency|0", "High speed|60" }, shown());
+            Assert.Equal(new[] { "Standard motor frequency|0", "High speed|60", "Acceleration|0" }, shown());
         }
 
         private object Edit(string action, string value)

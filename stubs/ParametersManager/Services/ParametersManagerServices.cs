@@ -6,6 +6,7 @@ using ArchitectureLayer.Services;
 using KernelInterfaces.Techno;
 using ParametersManager.Architecture;
 using ParametersManager.Descriptors.DataTypes;
+using ParametersManager.Valorizations;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Attributes.Enum;
 using ParametersManager.Valorizations.Configurations;
@@ -15,13 +16,16 @@ namespace ParametersManager.Services
 {
     /// <summary>
     /// Service "ParametersManagerServices": the first argument is a PMServicesType, the next ones
-    /// its operands. Keeps the attributes changed through the edit mode so that an apply
-    /// (CHANGE_PARAMETERS) persists them and a cancel (SendUserCancelModificationRequest) puts
-    /// their previous values back.
+    /// its operands. Keeps the attributes changed through the edit mode (and raises the Environment's
+    /// IsEditing) so that an apply (CHANGE_PARAMETERS) persists them, and writes them to the device
+    /// ("WriteSynchronizedParameters") while the project is synchronized, and a cancel
+    /// (SendUserCancelModificationRequest) puts their previous values back and lowers IsEditing.
     /// </summary>
     public class ParametersManagerServices : SynchronousService
     {
         public const string ServiceId = "ParametersManagerServices";
+        private const string IsEditingPath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#IsEditing";
+        private const string WriteSynchronizedParametersServiceId = "WriteSynchronizedParameters";
 
         private readonly List<IAttribute> modifiedAttributes = new List<IAttribute>();
         private readonly Dictionary<IAttribute, string> valuesBeforeEdit = new Dictionary<IAttribute, string>();
@@ -341,21 +345,53 @@ namespace ParametersManager.Services
             return true;
         }
 
-        /// <summary>Makes the edited values the persisted ones.</summary>
+        /// <summary>
+        /// Makes the edited values the persisted ones. While the project is synchronized they are first written to the device;
+        /// those it refuses are reported and stay edited (not persisted), and the apply answers false.
+        /// </summary>
         protected virtual bool OnApplyActionRequest()
         {
-            foreach (IAttribute attribute in this.GetListOfModifiedParameters())
+            List<IAttribute> modified = this.GetListOfModifiedParameters();
+            List<IAttribute> failed = new List<IAttribute>();
+            bool written = true;
+            IAttribute synchronized = this.synchroModeAttr;
+            if (modified.Count > 0 && synchronized != null && synchronized.AsString() == "YES")
             {
+                // Each device writes the attributes of its own parameter model.
+                foreach (RENLAVO.SysDev.Architecture.DeviceBrick device in this.kernel.ElementsProvider.GetElements<RENLAVO.SysDev.Architecture.DeviceBrick>())
+                {
+                    IParametersManagerPort port = device.ParametersManager;
+                    List<IAttribute> own = modified.FindAll(a =>
+                    {
+                        ParametersManager.Valorizations.Model.ParameterModel model = ((Element)a).OwnerModel;
+                        return port != null && model != null && ReferenceEquals(port.GetModel(model.Id), model);
+                    });
+                    if (own.Count == 0)
+                    {
+                        continue;
+                    }
+                    object[] result = this.kernel.ServicesManager.ExecuteInternalService(WriteSynchronizedParametersServiceId, device, new object[] { own });
+                    written &= result != null && result.Length > 0 && true.Equals(result[0]);
+                    failed.AddRange((result != null && result.Length > 1 ? result[1] as List<IAttribute> : null) ?? new List<IAttribute>());
+                }
+                this.ShowErrorMessageWhenParametersWritingToTheDeviceFailed(failed);
+            }
+            foreach (IAttribute attribute in modified)
+            {
+                if (failed.Contains(attribute))
+                {
+                    continue;
+                }
                 attribute.ApplyChanges();
                 this.OnAttributeValueChanged(this, attribute, true);
-            }
-            lock (this.modifiedAttributes)
-            {
-                this.modifiedAttributes.Clear();
-                this.valuesBeforeEdit.Clear();
+                lock (this.modifiedAttributes)
+                {
+                    this.modifiedAttributes.Remove(attribute);
+                    this.valuesBeforeEdit.Remove(attribute);
+                }
             }
             this.lastTypeOfDatasetChange = TypeOfDatasetChange.UserDataModification;
-            return true;
+            return written && failed.Count == 0;
         }
 
         protected virtual bool OnAfterApplyActionRequest()
@@ -379,6 +415,7 @@ namespace ParametersManager.Services
                 result &= entry.Key.ChangeFromString(this, entry.Value, true);
                 entry.Key.Modified = false;
             }
+            this.SetEditing(false);
             return result;
         }
 
@@ -405,6 +442,17 @@ namespace ParametersManager.Services
                 {
                     this.modifiedAttributes.Add(relatedAttribute);
                 }
+            }
+            this.SetEditing(true);
+        }
+
+        /// <summary>Raises or lowers the Environment's IsEditing, which the action area's Apply follows.</summary>
+        private void SetEditing(bool editing)
+        {
+            IAttribute isEditing = this.EnvironmentAttribute(IsEditingPath);
+            if (isEditing != null)
+            {
+                isEditing.ChangeFrom(this, editing);
             }
         }
 
@@ -473,8 +521,8 @@ namespace ParametersManager.Services
             {
                 return;
             }
-            List<string> paths = failedAttributes.ConvertAll(a => a.Path);
-            this.kernel.ServicesManager.NotifyError(ErrorLevel.ERROR, "Writing to the device failed: " + string.Join(", ", paths.ToArray()));
+            List<string> codes = failedAttributes.ConvertAll(a => a.Parent != null ? a.Parent.Id : a.Id);
+            this.kernel.ServicesManager.NotifyError(ErrorLevel.ERROR, "Writing to the device failed: " + string.Join(", ", codes.ToArray()));
         }
 
         #endregion

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Specialized;
 using System.Globalization;
 using ArchitectureLayer.Architecture;
+using ParametersManager.Services;
 using ParametersManager.Valorizations.Attributes;
 using ParametersManager.Valorizations.Model;
 using ParametersManager.Valorizations.Parameters;
@@ -118,11 +119,17 @@ namespace CommonFmkBusinessLib.ExtPSGridGrouping.UserControl
             return range.IsInRange(value);
         }
 
-        /// <summary>Writes a value (edit form) into the attribute; false when refused.</summary>
+        /// <summary>Writes a value (edit form) into the attribute through the "ParametersManagerServices" service, which records it as
+        /// a modification until Apply or Cancel; false when refused.</summary>
         public bool WriteEditModeValueOfEditionAttribute(IParameter parameter, string attributeName, string value)
         {
             IExtendedAttribute attribute = GetAttribute(parameter, attributeName);
-            return attribute != null && attribute.ChangeFromString(this, value);
+            if (attribute == null)
+            {
+                return false;
+            }
+            object[] written = kernel.ServicesManager.ExecuteInternalService(ParametersManagerServices.ServiceId, PMServicesType.SetDisplayedValueToModified, attribute, value);
+            return written != null && written.Length > 0 && true.Equals(written[0]);
         }
 
         /// <summary>Marks the attribute as being edited or not (its "editing" property, when it has one).</summary>
