@@ -320,8 +320,9 @@ namespace Tests.ApplicationScreens
             ((Button)page.Controls.Find("btnCancel", true).Single()).PerformClick();
             Assert.Equal("0", dryRunning.AsString());
 
-            // An edit-mode write (as 043 makes one) is recorded and raises the editing state the page's Apply asks for.
-            start.SystemDevice.ExecuteSynchronousDeviceService("ParametersManagerServices", ParametersManager.Services.PMServicesType.SetDisplayedValueToModified, dryRunning, "3");
+            // A control's edit-mode write is recorded and raises the editing state the page's Apply asks for.
+            var presenter = (CommonDtmPresenter.Common.SketchViewCommonBusinessPresenter)start.GuiManager.GetPanelData("DryRunningPanel").Presenter;
+            presenter.WriteEditModeValue(new CommonDtmShared.Common.SketchviewControlInfo { ParameterCode = "DRYM", Value = "3" }, false, true);
             Assert.True(isEditing.AsBoolean());
             apply.PerformClick();
             Assert.Equal("Apply: True", status.Text);

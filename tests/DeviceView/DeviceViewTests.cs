@@ -358,6 +358,28 @@ namespace Tests.View
         }
 
         [Fact]
+        public void AnEncoderPageEditOffline_EnablesApply_AndCancelGivesTheValueBack()
+        {
+            start.Kernel.ServicesManager.ExecuteInternalService("DeviceView.TabsPanel.ActivateTab", "DEV#Drive", "FunctionsTabPage");
+            Pump();
+            var screen = Assert.IsAssignableFrom<CommonFmkHmiLib.TreeViewScreenPanel.TreeViewScreenPanel>(View.Tabs.SelectedTab.Controls[0]);
+            Assert.True(screen.SelectNodeByPath("DigitalEncoder"));
+            Pump();
+            Control resolution = All(screen).Single(c => c.Name == "fresSketchviewUserControl").Controls["textBox"];
+            var control = All(View).OfType<GlobalActionControl>().Single();
+            Button apply = (Button)All(control).Single(c => c.Name == "btnApply");
+
+            resolution.Text = "2048";
+            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(resolution, new object[] { new KeyEventArgs(Keys.Enter) });
+            Pump();
+            Assert.True(apply.Enabled);
+            ((Button)All(control).Single(c => c.Name == "btnCancel")).PerformClick();
+            Pump();
+            Assert.Equal("1024", resolution.Text);
+            Assert.False(apply.Enabled);
+        }
+
+        [Fact]
         public void TheMonitoringTabShowsTheValuesOfItsNode()
         {
             start.Kernel.ServicesManager.ExecuteInternalService("DeviceView.TabsPanel.ActivateTab", "DEV#Drive", "MonitoringTabPage");

@@ -24,7 +24,7 @@ namespace CommonDtmPresenter.Common
     /// model). The page sends PerformActionRqst "Initialize" with its controls; each control gets
     /// label, value, range and enumeration items from the model, and every later change of a
     /// linked Value attribute is pushed as EventInfo "SetControlValue". Values the user edits come
-    /// back with "WriteEditModeValue" and are written to the model.
+    /// back with "WriteEditModeValue" and are written through the parameters-manager service.
     /// </summary>
     public class SketchViewCommonBusinessPresenter : SketchViewBaseBusinessPresenter
     {
@@ -446,15 +446,15 @@ namespace CommonDtmPresenter.Common
                     bool written;
                     if (valueAttribute is IEnumerableAttribute)
                     {
-                        written = valueAttribute.ChangeFromDisplayedString(this, newText, true);
+                        written = WriteThroughParametersManager(valueAttribute, newText);
                     }
                     else
                     {
                         string raw = GetRawValueFromEditModeValue(newText, controlInfo.ParameterCode);
-                        written = valueAttribute.ChangeFromString(this, raw, true);
+                        written = WriteThroughParametersManager(valueAttribute, raw);
                         if (!written)
                         {
-                            written = valueAttribute.ChangeFromDisplayedString(this, newText, true);
+                            written = WriteThroughParametersManager(valueAttribute, newText);
                         }
                     }
                     if (!written)
@@ -806,9 +806,20 @@ namespace CommonDtmPresenter.Common
             IAttribute valueAttribute = FindAttribute(parameterId, ValueAttributeId);
             if (valueAttribute != null)
             {
-                valueAttribute.ChangeFromString(this, GetRawValueFromEditModeValue(nextText, parameterId), true);
+                WriteThroughParametersManager(valueAttribute, GetRawValueFromEditModeValue(nextText, parameterId));
             }
             return nextText;
+        }
+
+        /// <summary>
+        /// Writes an edit-mode value through the "ParametersManagerServices" service, which records the edit
+        /// for the action area's Apply and Cancel and raises the Environment's IsEditing.
+        /// </summary>
+        private bool WriteThroughParametersManager(IAttribute valueAttribute, string editModeValue)
+        {
+            object[] written = kernel.ServicesManager.ExecuteInternalService(ParametersManager.Services.ParametersManagerServices.ServiceId,
+                ParametersManager.Services.PMServicesType.SetDisplayedValueToModified, valueAttribute, editModeValue);
+            return written != null && written.Length > 0 && true.Equals(written[0]);
         }
 
         private static int CountDecimals(string text)

@@ -371,8 +371,11 @@ namespace ParametersManager.Services
                         continue;
                     }
                     object[] result = this.kernel.ServicesManager.ExecuteInternalService(WriteSynchronizedParametersServiceId, device, new object[] { own });
-                    written &= result != null && result.Length > 0 && true.Equals(result[0]);
-                    failed.AddRange((result != null && result.Length > 1 ? result[1] as List<IAttribute> : null) ?? new List<IAttribute>());
+                    bool deviceWritten = result != null && result.Length > 0 && true.Equals(result[0]);
+                    List<IAttribute> refused = result != null && result.Length > 1 ? result[1] as List<IAttribute> : null;
+                    written &= deviceWritten;
+                    // A failed write that names no parameter (e.g. none has a drive address) wrote none of them.
+                    failed.AddRange(deviceWritten || (refused != null && refused.Count > 0) ? refused ?? new List<IAttribute>() : own);
                 }
                 this.ShowErrorMessageWhenParametersWritingToTheDeviceFailed(failed);
             }
