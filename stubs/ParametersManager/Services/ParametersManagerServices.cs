@@ -375,7 +375,7 @@ namespace ParametersManager.Services
                     List<IAttribute> refused = result != null && result.Length > 1 ? result[1] as List<IAttribute> : null;
                     written &= deviceWritten;
                     // A failed write that names no parameter (e.g. none has a drive address) wrote none of them.
-                    failed.AddRange(deviceWritten || (refused != null && refused.Count > 0) ? refused ?? new List<IAttribute>() : own);
+                    failed.AddRange(refused != null && refused.Count > 0 ? refused : deviceWritten ? new List<IAttribute>() : own);
                 }
                 this.ShowErrorMessageWhenParametersWritingToTheDeviceFailed(failed);
             }
