@@ -80,8 +80,8 @@ namespace CommonSafetyPresenter.Common
                 // increment.
                 if (addResult <= maxValue)
                 {
-                    newValue = addResult.ToString(CultureInfo.InvariantCulture);
-                    valueAttribute.ChangeFrom(this, newValue); 
+                    valueAttribute.ChangeFrom(this, addResult.ToString(CultureInfo.InvariantCulture)); 
+                    newValue = GetScaledEditValue(parameterId, addResult);
                 }
 
             }
@@ -116,12 +116,22 @@ namespace CommonSafetyPresenter.Common
                 
                 if (addResult >= minValue)
                 {
-                    newValue = addResult.ToString(CultureInfo.InvariantCulture);
-                    valueAttribute.ChangeFrom(this, newValue);
+                    valueAttribute.ChangeFrom(this, addResult.ToString(CultureInfo.InvariantCulture));
+                    newValue = GetScaledEditValue(parameterId, addResult);
                 }
 
             }
             return newValue;
+        }
+
+        private string GetScaledEditValue(string parameterId, Int64 rawValue)
+        {
+            IAttribute decimalPlacesAttribute = GetAttributeOfParameterFromRam(parameterId, "ParameterDecimalPlaces");
+            if (decimalPlacesAttribute != null && "0,1".Equals(decimalPlacesAttribute.PersistedValueAsString()))
+            {
+                return (rawValue * 0.1m).ToString(CultureInfo.InvariantCulture);
+            }
+            return rawValue.ToString(CultureInfo.InvariantCulture);
         }
 
         #region WriteEditModeValue
@@ -162,17 +172,17 @@ namespace CommonSafetyPresenter.Common
                     Int64 tempvalue;
                     Int64.TryParse(valWithoutUnit, out tempvalue);
 
-                    string strMinValue = minValAttribute.AsObject().ToString();
+                    string strMinValue = minValAttribute != null ? minValAttribute.AsObject().ToString() : Int64.MinValue.ToString();
                     Int64 minValue;
                     Int64.TryParse(strMinValue, out minValue);
 
-                    string strMaxValue = maxValueAttribute.AsObject().ToString();
+                    string strMaxValue = maxValueAttribute != null ? maxValueAttribute.AsObject().ToString() : Int64.MaxValue.ToString();
                     Int64 maxValue;
                     Int64.TryParse(strMaxValue, out maxValue);
 
                     // The range check compares the raw value, not the displayed one, because Min
                     // and Max are stored in raw units.
-                    string persistedrawvalue = GetRawValueFromEditModeValue(value, paramId);
+                    string persistedrawvalue = GetRawValueFromEditModeValue(valWithoutUnit, paramId);
 
                     decimal valueToChange;
                     decimal.TryParse(persistedrawvalue, out valueToChange);
