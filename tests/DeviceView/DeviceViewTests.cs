@@ -256,6 +256,12 @@ namespace Tests.View
             Assert.Equal("", entry.Text);
             Assert.False(model.ContainsKey("MotorPage"));
             Assert.EndsWith("Pages.dll", (string)((HMIDeviceLibrary.Commissioning.CRContainerPanelHMIPresenter)wizard.CurrentHMIPresenter).SendPerformActionRequest("GetAssemblyPath", "Pages.dll"));
+
+            // To the last page and back: Next leads forward again.
+            ((Button)All(wizard).Single(c => c.Name == "curvedBtnNext")).PerformClick();
+            ((Button)All(wizard).Single(c => c.Name == "curvedBtnBack")).PerformClick();
+            Assert.Same(motor, wizard.GetActiveWizardPanel());
+            Assert.True(All(wizard).Single(c => c.Name == "curvedBtnNext").Enabled);
         }
 
         [Fact]

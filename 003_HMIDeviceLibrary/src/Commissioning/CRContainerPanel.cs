@@ -470,6 +470,10 @@ namespace HMIDeviceLibrary.Commissioning
                 {
                     wizard.Visible = false;
                 }
+                if (prevActive1 != null)
+                {
+                    prevActive1.Visible = true;
+                }
                 this._activeWizard = prevActive;
             }
 
@@ -481,6 +485,25 @@ namespace HMIDeviceLibrary.Commissioning
                 panel.Visible = false;
             }
             this.ResumeLayout();
+        }
+
+        private void ClearAndDisposeControls(Control.ControlCollection controls)
+        {
+            var oldControls = controls.Cast<Control>().ToList();
+            controls.Clear();
+            MethodInvoker release = () =>
+            {
+                foreach (var control in oldControls)
+                {
+                    var image = (control as CustomPicLabel)?.ImageToSet;
+                    control.Dispose();
+                    image?.Dispose();
+                }
+            };
+            if (IsHandleCreated)
+                BeginInvoke(release);
+            else
+                release();
         }
 
         private void FireUpdateCADataModelRequiredEvent()
@@ -500,9 +523,9 @@ namespace HMIDeviceLibrary.Commissioning
         /// </summary>
         private void UpdatePanelWizardLabelAppearance(IList<IWizardHeaders> activeWizardPanelList)
         {
-            headerFlowLayout.Controls.Clear();
-            subHeaderFlowLayout.Controls.Clear();
-            menuLayoutPanel.Controls.Clear();
+            ClearAndDisposeControls(headerFlowLayout.Controls);
+            ClearAndDisposeControls(subHeaderFlowLayout.Controls);
+            ClearAndDisposeControls(menuLayoutPanel.Controls);
             foreach (var pair in TotalHeadersInDictionary)
             {
                 if (activeWizardPanelList.Count <= 0)
@@ -666,24 +689,33 @@ namespace HMIDeviceLibrary.Commissioning
                 if (headerFlowLayout.Controls.ContainsKey(wizardHeader.MainHeaderId))
                 {
 
+                    headerFlowLayout.Controls[wizardHeader.MainHeaderId].Click -= OnWizardMainHeaderClicked;
                     headerFlowLayout.Controls[wizardHeader.MainHeaderId].Click += OnWizardMainHeaderClicked;
+                    headerFlowLayout.Controls[wizardHeader.MainHeaderId].MouseHover -= OnLabelMouseHover;
                     headerFlowLayout.Controls[wizardHeader.MainHeaderId].MouseHover += OnLabelMouseHover;
+                    headerFlowLayout.Controls[wizardHeader.MainHeaderId].MouseLeave -= OnLabelMouseLeave;
                     headerFlowLayout.Controls[wizardHeader.MainHeaderId].MouseLeave += OnLabelMouseLeave;
 
 
                 }
                 if (subHeaderFlowLayout.Controls.ContainsKey(wizardHeader.SubHeaderId))
                 {
+                    subHeaderFlowLayout.Controls[wizardHeader.SubHeaderId].Click -= OnWizardSubHeaderClicked;
                     subHeaderFlowLayout.Controls[wizardHeader.SubHeaderId].Click += OnWizardSubHeaderClicked;
+                    subHeaderFlowLayout.Controls[wizardHeader.SubHeaderId].MouseHover -= OnLabelMouseHover;
                     subHeaderFlowLayout.Controls[wizardHeader.SubHeaderId].MouseHover += OnLabelMouseHover;
+                    subHeaderFlowLayout.Controls[wizardHeader.SubHeaderId].MouseLeave -= OnLabelMouseLeave;
                     subHeaderFlowLayout.Controls[wizardHeader.SubHeaderId].MouseLeave += OnLabelMouseLeave;
 
 
                 }
                 if (menuLayoutPanel.Controls.ContainsKey(wizardHeader.PanelId))
                 {
+                    menuLayoutPanel.Controls[wizardHeader.PanelId].Click -= OnPanelLabelClicked;
                     menuLayoutPanel.Controls[wizardHeader.PanelId].Click += OnPanelLabelClicked;
+                    menuLayoutPanel.Controls[wizardHeader.PanelId].MouseHover -= OnLabelMouseHover;
                     menuLayoutPanel.Controls[wizardHeader.PanelId].MouseHover += OnLabelMouseHover;
+                    menuLayoutPanel.Controls[wizardHeader.PanelId].MouseLeave -= OnLabelMouseLeave;
                     menuLayoutPanel.Controls[wizardHeader.PanelId].MouseLeave += OnLabelMouseLeave;
 
                 }
@@ -878,11 +910,13 @@ namespace HMIDeviceLibrary.Commissioning
             {
                 NextButtonName = "Next";
                 BackButtonEnable = false;
+                NextButtonEnable = true;
             }
             else if (ActiveWizardPanellist.Count > 1 && ActiveWizardPanellist.Count <= TotalWizardInList.Count)
             {
                 NextButtonName = "Next";
                 BackButtonEnable = true;
+                NextButtonEnable = true;
             }
         }
 
