@@ -133,7 +133,8 @@ namespace HMIDeviceLibrary.Controls
             lblPicExpandCollapse.Padding = new Padding(2, 7, 0, 3);
             lblPicExpandCollapse.Image = ImageToShow;
             lblPicExpandCollapse.Size = new Size(31, 23);
-            lblPicExpandCollapse.Tag = "UpArrow";
+            if (lblPicExpandCollapse.Tag == null)
+                lblPicExpandCollapse.Tag = "UpArrow";
 
             spContainer.Dock = DockStyle.Fill;
             // Read after SplitterDistance is set to 25, so it holds the header height that the
