@@ -21,14 +21,24 @@ namespace HMIDeviceLibrary.Controls
         /// </summary>
         [Description("Gets or sets the title bar color of the panel.")]
         [Browsable(true)]
-        public Color HeaderColor { get; set; } = Color.FromArgb(50, 173, 60);
+        public Color HeaderColor
+        {
+            get { return this.headerColor; }
+            set { this.headerColor = value; this.headerPanle.BackColor = value; }
+        }
+        private Color headerColor = Color.FromArgb(50, 173, 60);
 
         /// <summary>
         /// The height of the title bar of the panel
         /// </summary>
         [Description("Gets or sets the height of the title bar of the panel.")]
         [Browsable(true)]
-        public int HeaderHeight { get; set; } = 34;
+        public int HeaderHeight
+        {
+            get { return this.headerHeight; }
+            set { this.headerHeight = value; this.headerPanle.Height = value; }
+        }
+        private int headerHeight = 34;
 
         /// <summary>
         /// The title of the panel
@@ -131,8 +141,7 @@ namespace HMIDeviceLibrary.Controls
         {
             InitializeComponent();
             this.headerSize = this.headerPanle.Height;
-            // HeaderColor and HeaderHeight are read only here, so changing them after construction
-            // does not change the header.
+            // Apply the initial HeaderColor and HeaderHeight; later changes are applied by the setters.
             this.headerPanle.BackColor = this.HeaderColor;
             this.headerPanle.Height = this.HeaderHeight;
         }
