@@ -778,13 +778,13 @@ namespace ScopeGUI.Architecture.ScopeModel
         #endregion
 
         /// <summary>
-        /// The reset loop steps by two, so only channels 0, 2, 4 and so on are reset here. The
+        /// The reset loop visits every channel in the link list. The
         /// relink loop below visits every channel of the active scope.
         /// </summary>
         public void RelinkChannels()
         {
 
-            for (int c = 0; c < this.ChannelLinkList.Count; c = c + 2)
+            for (int c = 0; c < this.ChannelLinkList.Count; c++)
             {
                 this.ChannelLinkList[c].ActiveTrace = 0;
                 foreach (TraceData td in this.ChannelLinkList[c].Traces)
@@ -1109,6 +1109,13 @@ namespace ScopeGUI.Architecture.ScopeModel
             IList<IParameter> listChannelLinks = scopeModel.GetConfiguration("ScopeTraceChannelLinks").GetParameters();
 
             #region Read the Channel definitions
+            foreach (TraceData oldData in this.TraceDataList)
+            {
+                oldData.TraceDataUpdated -= new EventHandler<TraceDataUpdateEventArgs>(this.traceData_TraceDataUpdated);
+                oldData.TraceDataPointsCleared -= new EventHandler(this.traceData_TraceDataPointsCleared);
+            }
+            this.TraceDataList.Clear();
+            this.ChannelLinkList.Clear();
             for (int c = 0; c < listChannelLinks.Count; c++)
             {
                 ChannelData channelData = new ChannelData(listChannelLinks[c]);
