@@ -711,6 +711,12 @@ namespace ScopeGUI.Controller
                         }
                         iScopeConfiguration.ChannelLinkList[index].ActiveTrace = 1;
                         iScopeConfiguration.ChannelLinkList[index].AddTraceData(1, parameterInfo, iScopeConfiguration.GetFreeTrace(), iScopeConfiguration);
+                        if (iScopeConfiguration.Acquisition.KeepTrace)
+                        {
+                            iScopeConfiguration.ChannelLinkList[index].AddTraceData(2, iScopeConfiguration.GetFreeTrace(), iScopeConfiguration);
+                            iScopeConfiguration.ChannelLinkList[index].AddTraceData(3, iScopeConfiguration.GetFreeTrace(), iScopeConfiguration);
+                            iScopeConfiguration.ChannelLinkList[index].AddTraceData(4, iScopeConfiguration.GetFreeTrace(), iScopeConfiguration);
+                        }
 
                         TraceControlInfo traceinfo = new TraceControlInfo();
                         ChannelData channelData = iScopeConfiguration.ChannelLinkList[index];
@@ -774,7 +780,7 @@ namespace ScopeGUI.Controller
                         SendInfoToHMI("RemoveChannel", new TraceControlInfo { ChannelId = iScopeConfiguration.ChannelLinkList[index].Id }); 
                         iScopeConfiguration.ChannelLinkList[index].ActiveTrace = 0;
 
-                        // Every trace in the whole list that shares the path of trace 0 is cleared
+                        // Every trace of this channel that shares the path of trace 0 is cleared
                         // and freed. That includes the keep-trace copies.
                         if (iScopeConfiguration.ChannelLinkList[index].Traces[0] != null)
                         {
@@ -782,7 +788,7 @@ namespace ScopeGUI.Controller
                            
                             foreach (var tr in iScopeConfiguration.TraceDataList)
                             {
-                               if (tr.ParameterPath.Equals(traceParamPath))
+                               if (tr.ParameterPath.Equals(traceParamPath) && ChannelHasTrace(iScopeConfiguration.ChannelLinkList[index], tr))
                                 {
                                     tr.ClearDataPoints();
                                     iScopeConfiguration.SetFreeTraceByName(tr.TraceId);
@@ -1451,6 +1457,16 @@ namespace ScopeGUI.Controller
         private ChannelParamControlInfo ConvertToChannelParamControlInfo(ChannelInfo channel)
         {
             return new ChannelParamControlInfo() { DeviceName = channel.ChannelParamInfo.DeviceName, Code = channel.ChannelParamInfo.Id, Path = channel.ChannelParamInfo.Path, LongLabel=channel.ChannelParamInfo.LongLabel};
+        }
+
+        private static bool ChannelHasTrace(ChannelData channel, TraceData trace)
+        {
+            foreach (TraceData td in channel.Traces)
+            {
+                if (td != null && ReferenceEquals(td, trace))
+                    return true;
+            }
+            return false;
         }
 
 
