@@ -256,7 +256,7 @@ namespace ScopeGUI.Controller
                     SetMenuCheckedState("ScopeFastService", false);
                     // CaptureSupported is read after the switch, when SetActiveScope has already
                     // run for the new scope.
-                    SetMenuCheckedState("ScopeCaptureDataService", CaptureSupported);
+                    scopeGUIBrick.functionManager.ChangeFunctionState(this.funcModelId, "ScopeCaptureDataService", "Status.enabled", CaptureSupported.ToString(CultureInfo.InvariantCulture));
                 }
                 else
                 {
