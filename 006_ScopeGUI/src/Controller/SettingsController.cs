@@ -298,6 +298,7 @@ namespace ScopeGUI.Controller
             if ((oldParameter == null) |(newParameter == null))
                 throw new ArgumentNullException("oldParameter");
             bool ret = iScopeConfiguration.ActiveScope.SettingsData.ModifyParameter(oldParameter, newParameter);
+            iScopeConfiguration.UpdateTraceDataParameterSettings();
             ModifyParameterInGroup(oldParameter.Code, newParameter.Code);
             ConfigureScopeService();
             return ret;
