@@ -982,7 +982,7 @@ namespace ScopeGUI.Controller
             {
                 List<TriggerParameterInfo> startStopList = this.GetStartStopTriggerParameter();
                 ScopeGUI.Architecture.ScopeModel.TriggerCondition startCondit = this.iScopeConfiguration.ActiveScope.Triggers.ActiveTrigger.TriggerList[(int)StartStop.Start].Conditions[0];
-                ScopeGUI.Architecture.ScopeModel.TriggerCondition stopCondit = this.iScopeConfiguration.ActiveScope.Triggers.ActiveTrigger.TriggerList[(int)StartStop.Start].Conditions[1];
+                ScopeGUI.Architecture.ScopeModel.TriggerCondition stopCondit = this.iScopeConfiguration.ActiveScope.Triggers.ActiveTrigger.TriggerList[(int)StartStop.Stop].Conditions[0];
                 // A stored start condition replaces the first default entry, while the default
                 // list length stays the same.
                 if (!string.IsNullOrEmpty(startCondit.ParameterDeviceName) && !string.IsNullOrEmpty(startCondit.ParameterPath) && startStopList.Count > 0)
