@@ -121,6 +121,7 @@ namespace ScopeGUI
                     else
                     {
                         result = DialogService.ShowDialog("SelectScopeParameter", this.kernel, new object[] { this.parameterList, this.existingParameters, this.widgetType, this.maxParameterAllowed });
+                        return this.ValidateData(result);
                     }
 
                     break;
@@ -133,6 +134,7 @@ namespace ScopeGUI
                     else
                     {
                         result = DialogService.ShowDialog("SelectScopeParameter", this.kernel, new object[] { this.parameterList, this.existingParameters, this.widgetType, this.maxParameterAllowed });
+                        return this.ValidateData(result);
                     }
 
                     break;
