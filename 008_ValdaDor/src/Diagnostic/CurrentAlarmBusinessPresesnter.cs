@@ -193,14 +193,15 @@ namespace ValdaDor.Diagnostic
 
         private void ReadCurretAlarms()
         {
-            // Declared outside the loop: a parameter without the attribute reuses the previous
-            // parameter's flag.
+            // Declared outside the loop and reset for each parameter, so a parameter without the
+            // attribute counts as not occurred.
             bool alarmOccured = false;
             currentStatusAlarms = new Dictionary<string, AlarmInfo>();
             if (null == alrmConfiguration)
                 return;
             foreach (IParameter parameter in alrmConfiguration.GetParameters())
             {
+                alarmOccured = false;
                 IAttribute attrib = parameter.GetAttribute(AttributeNames.AtbAlarmOccured);
                 if (null != attrib)
                 {
