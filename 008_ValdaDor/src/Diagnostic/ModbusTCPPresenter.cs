@@ -273,9 +273,9 @@ namespace ValdaDor.Diagnostic
         {
             if (frameTransmitted > 0)
             {
-                // If more were received than sent the value is negative, and the cast to uint does
-                // not yield a percentage between 0 and 100.
-                FailureRate = (uint)((1 - (frameRecieved / (double)frameTransmitted)) * 100);
+                // If more were received than sent the value would be negative, so it is held at 0
+                // before the cast to uint.
+                FailureRate = (uint)Math.Max(0.0, (1 - (frameRecieved / (double)frameTransmitted)) * 100);
             }
         }
     }
