@@ -303,6 +303,11 @@ namespace Tests.Diagnostics
             Assert.Equal(true, cell("Group 2"));
             Assert.False(group1.Checked);
 
+            // The alarm leaves group 2: its cell follows.
+            start.Drive.ParametersManager.GetAttribute(AlarmPath + "InGroup2").ChangeFrom(this, false, true);
+            Pump(() => false.Equals(cell("Group 2")));
+            Assert.Equal(false, cell("Group 2"));
+
             // The drive's alarm group word: only group 1 active, so the alarm shows in no group.
             start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#AGS|ATB#Value").ChangeFromString(this, "1");
             Pump(() => group1.Checked && false.Equals(cell("Group 2")));

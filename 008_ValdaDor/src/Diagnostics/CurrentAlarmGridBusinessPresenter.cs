@@ -314,7 +314,7 @@ namespace ValdaDor.Diagnostics
                 ramConfiguration = deviceParamModel.GetConfiguration(RAM);
                 if (ramConfiguration != null)
                 {
-                    agsAttr = ramConfiguration.GetParameter(AGS).GetAttribute(VALUE);
+                    agsAttr = this.ReadValueAttributeFromParameterId(AGS);
                     if (agsAttr != null)
                     {
                         agsAttr.ValueChanged += this.AgsAttrOnValueChanged;
@@ -616,6 +616,12 @@ namespace ValdaDor.Diagnostics
                 }
 
                 this.UpdateAlarmsCollection(alarm, key, false);
+
+                if (group != "")
+                {
+                    this.UpdateDataGrid(alarm, agsBits);
+                    this.NotifyHMIEventOccured(new HMIEventMessage[] { new HMIEventMessage(this.panelId, "Reload", _alarmGridSettings.GridData) }, false);
+                }
             }
             else
             {
@@ -629,10 +635,11 @@ namespace ValdaDor.Diagnostics
                 } 
                 else
                 {
-                    // A group flag turning on while the alarm is raised only updates the cached
-                    // alarm. The grid cell is refreshed on the next AGS change or when the row is
-                    // rebuilt.
+                    // A group flag turning on while the alarm is raised updates the cached
+                    // alarm, then its grid cell, and the grid is reloaded.
                     this.UpdateAlarmsCollection(alarm, key, true);
+                    this.UpdateDataGrid(alarm, agsBits);
+                    this.NotifyHMIEventOccured(new HMIEventMessage[] { new HMIEventMessage(this.panelId, "Reload", _alarmGridSettings.GridData) }, false);
                 }
             }
         }
