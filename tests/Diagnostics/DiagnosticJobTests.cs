@@ -186,6 +186,12 @@ namespace Tests.Diagnostics
             Assert.Equal("RDY", shown("ucDriveState"));
             Assert.Equal(new[] { "12", "0" }, new[] { shown("ucNumberOfMotorStarts"), shown("ucActiveEleOpPowerEstimation") });   // NSM, EPRW of RAM
             Assert.Equal("PTC alarm [PTCL]   01/15/29   12:05", shown("ucLastAlarm"));
+
+            // A new last alarm, then its date: the stamp is shown once, with the new date.
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#LALR|ATB#Value").ChangeFromString(this, "NOA");
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#LAMD|ATB#Value").ChangeFromString(this, "14896");
+            Pump(() => shown("ucLastAlarm").Contains("01/16/29"));
+            Assert.EndsWith("[NOA]   01/16/29   12:05", shown("ucLastAlarm"));
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using UIMessagesLibrary.UISpecificMessages;
 using KernelInterfaces.Techno;
 using RENLAVO.SysDev.Architecture;
@@ -449,7 +450,7 @@ namespace ValdaDor.Diagnostics
         private Boolean IsValidDate(string date)
         {
             DateTime dateTime = new DateTime();
-            if(DateTime.TryParse(date, out dateTime))
+            if(DateTime.TryParse(date, CultureInfo.InvariantCulture, DateTimeStyles.None, out dateTime))
             {
                 return true;
             }
@@ -527,11 +528,12 @@ namespace ValdaDor.Diagnostics
                     break;
                 case LAST_DETECTED_ALARM:
                     lastDetectedAlarm = (attribute.AsDisplayedValue() + " [" + attribute.AsString() + "]");
+                    string lastAlarmText = lastDetectedAlarm;
                     if (!String.IsNullOrEmpty(lastDetectedAlarmDate) && !String.IsNullOrEmpty(lastDetectedAlarmTime))
                     {
-                        lastDetectedAlarm += "   " + lastDetectedAlarmDate + "   " + lastDetectedAlarmTime;
+                        lastAlarmText += "   " + lastDetectedAlarmDate + "   " + lastDetectedAlarmTime;
                     }
-                    _diagnosticsSummaryInfo["LastAlarm"] = lastDetectedAlarm;                   
+                    _diagnosticsSummaryInfo["LastAlarm"] = lastAlarmText;                   
                     break;
                 case LAST_DETECTED_ALARM_DATE:
                     lastDetectedAlarmDate = GetDate(attribute);
