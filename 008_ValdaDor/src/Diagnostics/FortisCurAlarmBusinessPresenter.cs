@@ -145,10 +145,10 @@ namespace ValdaDor.Diagnostics
         /// <returns>UI Message result</returns>
         public override UiResponseMessage TreatCurrentRequest(UiRequestMessage request)
         {
-            // The request is cast before the type test below, so a request of any other type fails
-            // on InfoId access here.
+            // The request is cast before the type test below; a request of any other type gets a
+            // response without InfoId.
             GetInfoRqst getInfoRequest = request as GetInfoRqst;
-            GetInfoRsp response = new GetInfoRsp(this.panelId) { InfoId = getInfoRequest.InfoId };
+            GetInfoRsp response = new GetInfoRsp(this.panelId) { InfoId = getInfoRequest != null ? getInfoRequest.InfoId : null };
             if (request is GetInfoRqst)
             {
                 if (request is GetInfoRqst)
@@ -205,9 +205,13 @@ namespace ValdaDor.Diagnostics
                 IParameter para = this.ramConfiguration.GetParameter(paramId);
                 if (para != null)
                 {
-                    // Each call overwrites the stored attribute and adds one more ValueChanged
-                    // handler; ReleasePresenter removes one subscription from the last attribute
-                    // kept here.
+                    // Each call moves the single ValueChanged handler to the newly read attribute;
+                    // ReleasePresenter removes it from the last attribute kept here.
+                    if (this.agsAttribute != null)
+                    {
+                        this.agsAttribute.ValueChanged -= this.AttributeOnValueChanged;
+                    }
+
                     this.agsAttribute = para.GetAttribute(VALUE);
                     if (this.agsAttribute != null)
                     {
@@ -270,8 +274,7 @@ namespace ValdaDor.Diagnostics
         /// <returns>State of each alarm group</returns>
         private Dictionary<string, bool> GetAgsBits()
         {
-            // Reading the word also subscribes to its changes, so a repeated request leads to
-            // repeated change events.
+            // Reading the word also subscribes to its changes, once per presenter.
             IAttribute agsValue = this.ReadParameterValueAttribute(AGS);
             Dictionary<string, bool> bitsInfo = null;
             // Null is returned when the word cannot be found; callers then receive a null Value in
