@@ -155,7 +155,7 @@ namespace ValdaDor.HierarchicalGrid
                     }
 
 
-                    string deviceElementId = "FORTIS#DEV#Drive#DeviceModule.DD.Device";
+                    string deviceElementId = "{0}#DEV#Drive#DeviceModule.DD.Device";
 
                     RENLAVO.SysDev.Architecture.DeviceBrick device = this.kernel.ElementsProvider.GetElement<RENLAVO.SysDev.Architecture.DeviceBrick>(string.Format(deviceElementId, this.kernel.DomainId));
                     DeviceConfigStateParameters DeviceConfigStateMgt = device.ParametersManager.GetModel("DeviceParameters").GetConfiguration("DeviceConfigStateManagement").GetParameter("DeviceConfigStatePrm") as DeviceConfigStateParameters;
