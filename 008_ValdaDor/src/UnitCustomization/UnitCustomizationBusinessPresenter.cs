@@ -147,7 +147,7 @@ namespace ValdaDor.UnitCustomization
                     // values change and with true after; the pair is only called when at least one
                     // parameter was found.
                     object[] servicesToSyncArgs = new object[] { PMServicesType.RamAndFlash, false };
-                    this._systemDevice.ExecuteSynchronousDeviceService("ParametersManagerServices", servicesToSyncArgs);
+                    this._systemDevice?.ExecuteSynchronousDeviceService("ParametersManagerServices", servicesToSyncArgs);
                 }
                 foreach (UnitCustomizationData unitCustomizationObj in updatedVal)
                 {
@@ -166,7 +166,7 @@ namespace ValdaDor.UnitCustomization
                 if (changedParametersList.Count > 0)
                 {
                     object[] servicesSyncArgs = new object[] { PMServicesType.RamAndFlash, true };
-                    this._systemDevice.ExecuteSynchronousDeviceService("ParametersManagerServices", servicesSyncArgs);
+                    this._systemDevice?.ExecuteSynchronousDeviceService("ParametersManagerServices", servicesSyncArgs);
                 }
                 if (changedParametersList.Count > 0)
                 {
@@ -282,7 +282,7 @@ namespace ValdaDor.UnitCustomization
             _ramConfiguration = _devicePm?.GetModel("DeviceParameters").GetConfiguration("RAM");
             _deviceBrick = this.kernel.ElementsProvider.GetElement<DeviceBrick>(kernelId + "#" + DeviceBrickPath);
             // The system device carries the Synchronized state and runs the RAM/flash
-            // synchronisation; updates assume it was found.
+            // synchronisation; updates skip the synchronisation when it is missing.
             this._systemDevice = this.kernel.ElementsProvider.GetElement<DeviceBrick>(kernelId + SystemDeviceBrickPath);
             if (this._systemDevice != null)
             {
