@@ -38,7 +38,8 @@ namespace FortisSafetyParametersManagerBrick
             if (topologyProvider?.GetElement(O3SV_PATH) is ParametersManager.Valorizations.Attributes.IAttribute attribute)
             {
                 ushort oldVersion = 1; // Default value if parsing fails
-                ushort.TryParse(attribute.AsString(), out oldVersion);
+                if (!ushort.TryParse(attribute.AsString(), out oldVersion))
+                    oldVersion = 1;
                 
                 // Writes the version into the device parameter RAM model and the topology model,
                 // in that order.
@@ -68,15 +69,20 @@ namespace FortisSafetyParametersManagerBrick
 
             // Runs between the disable and enable steps, so anything it changes is not checked by
             // the "Safety" rules.
-            base.LoadingData(dataElement);
-
-            if (systemDeviceBrick != null)
+            try
             {
-                if (systemDeviceBrick.dependenciesEngine != null
-                && systemDeviceBrick.dependenciesEngine.GroupExists("Safety"))
+                base.LoadingData(dataElement);
+            }
+            finally
+            {
+                if (systemDeviceBrick != null)
                 {
-                    if (systemDeviceBrick != null)
-                        systemDeviceBrick.dependenciesEngine?.EnableDependencies("Safety");
+                    if (systemDeviceBrick.dependenciesEngine != null
+                    && systemDeviceBrick.dependenciesEngine.GroupExists("Safety"))
+                    {
+                        if (systemDeviceBrick != null)
+                            systemDeviceBrick.dependenciesEngine?.EnableDependencies("Safety");
+                    }
                 }
             }
         }
