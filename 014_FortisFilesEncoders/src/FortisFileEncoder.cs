@@ -96,8 +96,8 @@ namespace FortisFilesEncoders
         protected virtual byte[] GetEncodedData(IList<FileContentElement> fileContentElements, ushort fileSize, int startingIndex, string confName)
         {
             // The buffer is sized by the declared fileSize, not by the attribute count. If the
-            // attributes need more bytes, the write throws and the catch below returns the partly
-            // filled buffer. Any unused tail stays zero.
+            // attributes need more bytes, the write throws and the catch below returns null.
+            // Any unused tail stays zero.
             byte[] encodedDataBuffer = new byte[fileSize];
             int dataBufferIndex = 0;
 
@@ -171,6 +171,7 @@ namespace FortisFilesEncoders
             }
             catch (Exception)
             {
+                return null;
             }
             return encodedDataBuffer;
         }
@@ -195,7 +196,7 @@ namespace FortisFilesEncoders
         /// <summary>
         /// confName is expected as "x/Section/Conf" with at least three parts. An empty confName
         /// returns the attribute's own bytes. Any other form with fewer than three parts throws
-        /// IndexOutOfRange, and GetEncodedData swallows that.
+        /// IndexOutOfRange, and GetEncodedData then returns null.
         /// </summary>
         public byte[] GetAttributeValue(IAttribute attribute, string confName, bool is32BitParam)
         {
@@ -325,7 +326,7 @@ namespace FortisFilesEncoders
 				else
 				{
 					// On a size mismatch, only degraded communication limits acceptance. Without
-					// degraded mode the file is accepted with no CRC check.
+					// degraded mode the file is rejected.
 					ParametersManagerBrick envPm = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(EXTRADATAPM);
 					if (this.DowngradedCom(envPm))
 					{
@@ -355,7 +356,7 @@ namespace FortisFilesEncoders
 					}
 					else
 					{
-						canWriteData = true;
+						canWriteData = false;
 					}
 				}
 			}

@@ -93,6 +93,8 @@ namespace Tests.Files
             // A file of the right size whose CRC does not match is refused.
             file[13] = 8;
             Assert.False(model.SetFileContent("CfgNetPrm", "V1", file, "Custom/Conf0", ""));
+            // A file cut short is refused while the communication is not downgraded.
+            Assert.False(model.SetFileContent("CfgNetPrm", "V1", file.Take(file.Length - 2).ToArray(), "Custom/Conf0", ""));
         }
 
         [Fact]
