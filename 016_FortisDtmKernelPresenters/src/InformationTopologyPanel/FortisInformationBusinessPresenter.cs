@@ -279,7 +279,7 @@ namespace FortisDtmKernelPresenters.InformationTopologyPanel
                 {
                     string logoImage = "Bitmaps\\ATV9xx\\FORTIS_1.png";
                     ParametersManager.Valorizations.Attributes.IAttribute bitmapPath = parametersManager.GetAttribute(BitmapPath);
-                    if (bitmapPath != null)
+                    if (bitmapPath != null && deviceFamily != null)
                     {
                         if (deviceFamily.AsString().Equals("MCECompact"))
                         {
