@@ -117,13 +117,12 @@ namespace CommonDtmServices.ImportExport
 
                                 importdata.LongLabel = ramConfiguration?.GetParameter(importdata.ImportParamId)?.GetAttribute("LongLabel")?.AsString();
 
-                                // The cast throws when the parameter is unknown or the
-                                // configuration is missing; DoExecute then catches it and the
-                                // whole import returns false.
-                                importdata.IsInRagne = (bool)ramConfiguration?
+                                // An unknown parameter or a missing configuration is treated as
+                                // not in range here.
+                                importdata.IsInRagne = ramConfiguration?
                                     .GetParameter(importdata.ImportParamId)?
                                     .GetAttribute(ValueAttribute)?
-                                    .Range.IsInRange(importdata.ImportValue);
+                                    .Range.IsInRange(importdata.ImportValue) ?? false;
 
                                 if (!importdata.IsInRagne)
                                 {
@@ -211,10 +210,10 @@ namespace CommonDtmServices.ImportExport
                 if (!importData.IsInRagne || importData.IsDuplicate)
                 {
                     var parameterValue = string.Empty;
-                    // An unknown parameter id makes GetParameter return null here and throws,
-                    // which aborts the import as a failure.
-                    var attribute = ramConfiguration.GetParameter(importData.ImportParamId).GetAttribute(ValueAttribute);
-                    parameterValue = attribute.AsObject().ToString();
+                    // An unknown parameter id makes GetParameter return null here, so no device
+                    // value is shown for it.
+                    var attribute = ramConfiguration.GetParameter(importData.ImportParamId)?.GetAttribute(ValueAttribute);
+                    parameterValue = attribute?.AsObject().ToString() ?? string.Empty;
 
 
                     importData.ParameterValue = parameterValue;

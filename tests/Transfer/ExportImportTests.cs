@@ -129,6 +129,21 @@ namespace Tests.Transfer
         }
 
         [Fact]
+        public void ExcelData_ImportsTheKnownValues_AndListsAnUnknownParameter()
+        {
+            object[] summary = null;
+            FunctionsManagerBrick.ComplexDialogAnswer = (panel, data) => { summary = data; return null; };
+            string info = "DRIVE-A|V2.4", entries = "XYZ|1$FRY|7$";
+            byte[] file = Encoding.ASCII.GetBytes("2" + (char)2 + info.Length + (char)2 + entries.Length + info + entries);
+
+            start.SystemDevice.ExecuteSynchronousDeviceService("ExcelData", "<Data>" + Convert.ToBase64String(file) + "</Data>");
+
+            Assert.Equal("7", Ram("FRY").AsString());
+            ImportData refused = Assert.Single(Assert.IsAssignableFrom<System.Collections.Generic.IEnumerable<ImportData>>(summary[0]));
+            Assert.Equal("XYZ", refused.ImportParamId);
+        }
+
+        [Fact]
         public void GetTopologyTableToPrint_GivesTheHardwareSheetOfTheTopology()
         {
             start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Product serial number").ChangeFromString(this, "SN42");
