@@ -120,15 +120,20 @@ namespace FortisInterpreter
                     wrapperDllHandle = LibraryManager.LibraryLoader( wrapperDllPath );
                 }
 
-                // Exits here when no wrapper handle is held. Nothing has been created yet, so
-                // there is nothing to release.
-                if( wrapperDllHandle == IntPtr.Zero )
+                // Exits here when a checksum fails or no wrapper handle is held. Nothing has been
+                // created yet, so there is nothing to release.
+                if( !bReturn || wrapperDllHandle == IntPtr.Zero )
                 {
                     return bReturn;
                 }
 
                 // if the pamgpDll is already initialized
                 Wrapper.pam_destroy_instance( m_pParamterManagement );
+                if( m_gpDLL.ContainsKey( m_pParamterManagement ) )
+                {
+                    kernel.FilesManager.DeleteIsolatedStorageFile( m_gpDLL[m_pParamterManagement] );
+                    m_gpDLL.Remove( m_pParamterManagement );
+                }
 
                 m_pParamterManagement = Wrapper.pam_create_instance( gpDllFullPath );
                 if( m_pParamterManagement != IntPtr.Zero )
@@ -1117,7 +1122,7 @@ namespace FortisInterpreter
                                 }
 
                                 //ok la valueie a ete ecrite, on mets a jour les parametres currentProperties
-                                currentParameter.CurrentValue = valueToWrite;
+                                currentParameter.CurrentValue = unformat( valueToWrite, currentParameter );
                             }
                             else
                             {
@@ -1564,10 +1569,10 @@ namespace FortisInterpreter
                 // Must run first because it sets Type and IsSigned, which the unformat calls and
                 // the possible-values step below rely on.
                 UpdateMinAndMaxValueParameter( currentParameter );
+                UpdateUnitNameParameter( currentParameter );
                 UpdateNbDecimalParameter( currentParameter );
                 UpdateCurrentValue( currentParameter );
                 UpdateDefaultValueParameter( currentParameter );
-                UpdateUnitNameParameter( currentParameter );
 
                 if( ( currentParameter.Type == FortisParameter.enumType.LIST_TYPE ) ||
                     ( currentParameter.Type == FortisParameter.enumType.MIXED_TYPE ) ||
