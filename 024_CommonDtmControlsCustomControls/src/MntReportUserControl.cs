@@ -471,7 +471,7 @@ namespace CommonDtmControls.CustomControls
                 {
                     this.LabelWidth = this.LabelWidthStored.Value;
                 }
-                else
+                else if (!value)
                 {
                     this.LabelWidthStored = this.LabelWidth;
                     this.LabelWidth = 0;
@@ -890,6 +890,12 @@ namespace CommonDtmControls.CustomControls
                         break;
 
                     case ValueControlType.CurrentTime:
+                        if (newValue is DateTime)
+                        {
+                            this.dtpCurrentTime.Value = (DateTime)newValue;
+                            break;
+                        }
+
                         // Check NULL or empty 
                         if (string.IsNullOrEmpty(newValue as string))
                         {
@@ -938,6 +944,12 @@ namespace CommonDtmControls.CustomControls
                 switch (this.optValueControlType)
                 {
                     case ValueControlType.CurrentTime:
+                        if (newValue is DateTime)
+                        {
+                            this.optDateTimePicker.Value = (DateTime)newValue;
+                            break;
+                        }
+
                         // Check NULL or empty 
                         if (string.IsNullOrEmpty(newValue as string))
                         {
@@ -947,9 +959,9 @@ namespace CommonDtmControls.CustomControls
                         }
 
                         System.DateTime currentTime;
-                        // Same parsing rules as the main picker: non-strings mean now, invariant
-                        // parse first, then the exact fallback format, which throws if that also
-                        // fails.
+                        // Same parsing rules as the main picker: other non-strings mean now,
+                        // invariant parse first, then the exact fallback format, which throws if
+                        // that also fails.
                         if (System.DateTime.TryParse((string)newValue, CultureInfo.InvariantCulture, DateTimeStyles.None, out currentTime))
                         {
                             this.optDateTimePicker.Value = currentTime;
