@@ -181,6 +181,7 @@ namespace CommonDtmControls.CustomControls
             this.radioButtonNo.Name = "radioButtonNo";
             this.radioButtonNo.TabStop = true;
             this.radioButtonNo.UseVisualStyleBackColor = true;
+            this.radioButtonNo.CheckedChanged += new System.EventHandler(this.radioButton_CheckedChanged);
             // 
             // radioButtonYes
             // 
@@ -188,6 +189,7 @@ namespace CommonDtmControls.CustomControls
             this.radioButtonYes.Name = "radioButtonYes";
             this.radioButtonYes.TabStop = true;
             this.radioButtonYes.UseVisualStyleBackColor = true;
+            this.radioButtonYes.CheckedChanged += new System.EventHandler(this.radioButton_CheckedChanged);
             // 
             // RadioControl
             // 
