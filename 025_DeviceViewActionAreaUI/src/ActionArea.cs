@@ -120,10 +120,10 @@ namespace DeviceView.ActionArea.UI
             switch (propertyName)
             {
                 case _REGISTER_CLIENT:
-                    LoadActionsOfDevice(propertyValue);
+                    LoadActionsOfDevice(new Object[] { propertyValue });
                     break;
                 case _UNREGISTER_CLIENT:
-                    UnLoadActionsOfDevice(propertyValue);
+                    UnLoadActionsOfDevice(new Object[] { propertyValue });
                     break;
                 default:
                     break;
