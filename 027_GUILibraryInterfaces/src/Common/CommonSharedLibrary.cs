@@ -25,9 +25,10 @@ namespace GUILibraryInterfaces.Common
         }
 
         /// <summary>
-        /// Unlike the other header types this is not marked Serializable, so serializing a
-        /// WizardMainHeader that holds groups will fail on them.
+        /// Like the other header types this is marked Serializable, so a WizardMainHeader that
+        /// holds groups can be serialized with them.
         /// </summary>
+        [Serializable]
         public class WizardPageGroup
         {
             public string SubHeaderId { get; set; }
