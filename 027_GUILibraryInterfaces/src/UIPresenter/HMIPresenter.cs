@@ -48,8 +48,8 @@ namespace GUILibraryInterfaces.UIPresenter
 		#region Attribute
 
 		/// <summary>
-		/// Shared by every send, so two sends that overlap overwrite each other's result before
-		/// WaitResponseSync reads it.
+		/// Not used by the sends: each send waits on the result it got itself, so overlapping sends
+		/// do not take each other's responses.
 		/// </summary>
 		public IAsyncResult asyncResult = null;
 		public string panelId = null;
@@ -422,11 +422,11 @@ namespace GUILibraryInterfaces.UIPresenter
 				try
 				{
 					//Async request
-					
-					if (SendRequest(requests, null))
+					IAsyncResult result = SendRequest(requests, null);
+					if (result != null)
 					{
 						//Wait for the response
-						responses = WaitResponseSync();
+						responses = WaitResponseSync(result);
 					}
 				}
 				catch (Exception ex)
@@ -491,9 +491,10 @@ namespace GUILibraryInterfaces.UIPresenter
 			{
 				// Any failure is swallowed, and the event is always set in finally, so a waiting
 				// thread is released with a null Response.
-				if (SendRequest(bwo.Request, null))
+				IAsyncResult result = SendRequest(bwo.Request, null);
+				if (result != null)
 				{
-					bwo.Response = WaitResponseSync();
+					bwo.Response = WaitResponseSync(result);
 				}
 			}
 			catch (Exception)
@@ -513,9 +514,10 @@ namespace GUILibraryInterfaces.UIPresenter
             BackgroundWorkerObject bwo = e.Argument as BackgroundWorkerObject;
             try
             {
-                if (SendRequest(bwo.Request, null))
+                IAsyncResult result = SendRequest(bwo.Request, null);
+                if (result != null)
                 {
-                    bwo.Response = WaitResponseSync();
+                    bwo.Response = WaitResponseSync(result);
                 }
             }
             catch (Exception ex)
@@ -605,39 +607,30 @@ namespace GUILibraryInterfaces.UIPresenter
         /// </summary>
         /// <param name="requests"></param>
         /// <returns></returns>
-		private bool SendRequest(UiRequestMessage[] requests, CallBackSendRequestFinishedDelegate del)
+		private IAsyncResult SendRequest(UiRequestMessage[] requests, CallBackSendRequestFinishedDelegate del)
 		{
-			bool eventSent = false;
+			IAsyncResult result = null;
 
 			//transfert to front with a ISendUIRequestHandler event
 			if (SendUIRequestHandler != null)
-				asyncResult = (IAsyncResult)SendUIRequestHandler(this, requests, del);
+				result = (IAsyncResult)SendUIRequestHandler(this, requests, del);
 
-			// Reads the shared field, so a result left by an earlier send can make this return
-			// true even when no handler is attached.
-			if (asyncResult != null)
-				eventSent = true;
-
-
-			return eventSent;
+			return result;
 		}
 
         /// <summary>
         /// Waits the response.
         /// </summary>
         /// <returns></returns>
-		private UiResponseMessage[] WaitResponseSync()
+		private UiResponseMessage[] WaitResponseSync(IAsyncResult result)
 		{
 			UiResponseMessage[] arrayOfEum = null;
 
-			if (asyncResult != null)
+			if (result != null)
 			{
                 //transfert to front a IWaitUIResponseHandler event
                 if (WaitUIResponseHandler != null)
-                    arrayOfEum = WaitUIResponseHandler(this, asyncResult);
-
-                //For Ended, set the asyncResult to null
-                asyncResult = null;
+                    arrayOfEum = WaitUIResponseHandler(this, result);
 			}
 
 			return arrayOfEum;
