@@ -472,13 +472,12 @@ namespace BelroRa.Common
         {
             AutoResetEvent resultEvent = new AutoResetEvent(false);
             StatusChecker statusChecker = new StatusChecker(waitingValue, attributePath, rootDevice);
-            // The first poll comes after 1000 ms, then every 250 ms. WaitOne has no timeout, so
-            // this blocks until the expected value is seen; the method therefore always returns
-            // true.
+            // The first poll comes after 1000 ms, then every 250 ms. This blocks until the expected
+            // value is seen or the protocol reports a timeout; it returns true only in the first case.
             Timer stateTimer = new Timer(statusChecker.CheckStatus, resultEvent, 1000, 250);
             resultEvent.WaitOne();
             stateTimer.Dispose();
-            return true;
+            return statusChecker.Reached;
         }
 
 
@@ -539,6 +538,7 @@ namespace BelroRa.Common
         private class StatusChecker
         {
             bool valuerWaiting;
+            public volatile bool Reached;
             string strValueWaiting;
             string path;
             DeviceBrick device;
@@ -560,6 +560,11 @@ namespace BelroRa.Common
                     // Signals as soon as the polled boolean equals the awaited value. An empty
                     // path never signals, which leaves the waiting thread blocked.
                     if (device.extraDataParametersManager.GetAttribute(path).AsBoolean() == valuerWaiting)
+                    {
+                        Reached = true;
+                        disconnectEvent.Set();
+                    }
+                    else if (device.ProtocolsManager.IsInTimeout())
                     {
                         disconnectEvent.Set();
                     }
