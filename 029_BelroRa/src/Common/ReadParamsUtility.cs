@@ -410,6 +410,11 @@ namespace BelroRa.Common
 
             // Device name object
             var addressesToRead = new object[] { (ushort)6 };
+            if (deviceBrick.ProtocolsManager == null || deviceBrick.ProtocolsManager.IsInTimeout())
+            {
+                return name;
+            }
+
             var result = deviceBrick.ProtocolsManager.ExecuteCommunicationService("ReadObjects", addressesToRead);
 
             if (result != null && result.Length == 2
