@@ -49,13 +49,14 @@ namespace BelroRa.Connect
         /// <returns></returns>
         protected override object[] DoExecute(params object[] arguments)
         {
+            IAttribute connexionStatus = null;
             try
             {
                 // The id is built from the kernel domain so that it targets the running domain's
                 // extra data parameter model.
                 string extraDataParameterManagerId = string.Concat(this.kernel.DomainId, "#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel");
                 ParametersManager.Architecture.ParametersManagerBrick extraDataParameterManager = this.kernel.ElementsProvider.GetElement<ParametersManager.Architecture.ParametersManagerBrick>(extraDataParameterManagerId);
-                IAttribute connexionStatus = (IAttribute)extraDataParameterManager.GetElement("MDL#Environment|CFG#ApplicativeStates|PRM#ConnexionStatus|ATB#value");
+                connexionStatus = (IAttribute)extraDataParameterManager.GetElement("MDL#Environment|CFG#ApplicativeStates|PRM#ConnexionStatus|ATB#value");
                 IAttribute motorRunning = (IAttribute)extraDataParameterManager.GetElement("MDL#Environment|CFG#DeviceStates|PRM#MotorRunning|ATB#value");
                 IAttribute currentInjection = (IAttribute)extraDataParameterManager.GetElement("MDL#Environment|CFG#DeviceStates|PRM#CurrentInjection|ATB#value");
                 IAttribute localForcingActive = (IAttribute)extraDataParameterManager.GetElement("MDL#Environment|CFG#ATVCommandState|PRM#State_LocalForcingActive|ATB#command.state");  
@@ -161,7 +162,22 @@ namespace BelroRa.Connect
                 }
                 connexionStatus.ChangeFrom(this, 0u);
             }
-            catch (Exception) { }
+            catch (Exception)
+            {
+                try
+                {
+                    _protocolsManager.Disconnect();
+                }
+                catch (Exception) { }
+                try
+                {
+                    if (connexionStatus != null)
+                    {
+                        connexionStatus.ChangeFrom(this, 0u);
+                    }
+                }
+                catch (Exception) { }
+            }
             return new object[0];
         }
 
