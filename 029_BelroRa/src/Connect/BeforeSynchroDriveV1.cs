@@ -154,7 +154,7 @@ namespace BelroRa.Connect
                         }
                     }
                 }
-                else if (kernel.DtmMode == DtmMode.Advanced && psstDriveRestriction == ProtectionOptions.DriveState._2)
+                else if (psstDriveRestriction == ProtectionOptions.DriveState._2)
                 {
                     //Check that there is no session already opened.
                     bool isProtected = false;
