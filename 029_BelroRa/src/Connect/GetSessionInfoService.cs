@@ -76,12 +76,17 @@ namespace BelroRa.Connect
                     // without a null check, unlike _allowModification.
                     if (((bool)reply[1]) && _refreshInProgress.AsBoolean())
                     {
-                        // Loader users are never granted modification, but they are still revoked
-                        // in the else branch.
+                        // Loader users are never granted modification, and are revoked here if
+                        // they already hold it.
                         if (kernel.UserLevel != UserLevel.Loader &&
                                _allowModification != null && !_allowModification.AsBoolean())
                         {
                             _allowModification.ChangeFrom(this, true);
+                        }
+                        else if (kernel.UserLevel == UserLevel.Loader &&
+                               _allowModification != null && _allowModification.AsBoolean())
+                        {
+                            _allowModification.ChangeFrom(this, false);
                         }
                     }
                     else if (_allowModification != null)
