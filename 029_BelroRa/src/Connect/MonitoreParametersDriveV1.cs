@@ -225,8 +225,8 @@ namespace BelroRa.Connect
 				monitoringGroup.OnParameterRemoved -= MonitoringGroup_OnGroupChanged;
 			}
 			// The enumerator is set to null here, and the group handlers are removed just before,
-			// so a later DoExecute that reaches the read step without a new BeforeExecute would
-			// fail on the null enumerator.
+			// so a later DoExecute that reaches the read step without a new BeforeExecute reads
+			// nothing while the enumerator is null.
 			paramsToAdd = null;
 			enumerator = null;
 
@@ -296,7 +296,7 @@ namespace BelroRa.Connect
 					// calls Reset and the pass after that starts the list again, so one idle cycle
 					// separates two sweeps. Reset on a Dictionary value enumerator restarts it
 					// from the first value.
-					if (enumerator.MoveNext())
+					if (enumerator != null && enumerator.MoveNext())
 					{
 						// if true, leave lock
 						if (!protocolsManager.IsPrepareToReleaseCommunicationInProgress())
@@ -329,7 +329,7 @@ namespace BelroRa.Connect
 					}
 					else
 					{
-						enumerator.Reset();
+						enumerator?.Reset();
 					}
 				} // lock
 			}
