@@ -119,6 +119,7 @@ namespace BelroRa.Connect
         private FunctionsManagerBrick functionManager;
         private IAttribute fdtIdentification;
         private IAttribute cnfsValueBeforeExecute;
+        private string cnfsStringBeforeExecute;
 
         #endregion
         private bool isSafetyModulePresent;
@@ -217,6 +218,7 @@ namespace BelroRa.Connect
                     }
                    
                 }
+                this.cnfsStringBeforeExecute = this.cnfsValueBeforeExecute?.AsString();
                 //beginning changes for the model consistency verification upon refresh
                 this._fortisParametersManagerPort.DisableConsistency();
             }
@@ -267,6 +269,7 @@ namespace BelroRa.Connect
             // drive changed during it.
             driveSignatureBefore = DeviceConfigStateCounterUtility.GetSignatureFromDrive(deviceBrick);
             this.IsRefreshExecuted = true;
+            this.continueWithSafetyTransfer = true;
 
             if (arguments != null && arguments.Length > 0 && arguments[0] is string)
             {
@@ -425,6 +428,7 @@ namespace BelroRa.Connect
 
             // read and extract DTM file.
             
+            this.dictionaryOfFileNameAndData = null;
             byte[] receivedConfPackageData = UploadConfPackageFile("User:/Drive/Conf/ConfPackage.cfg");
 
             DateTime timeStamp = DateTime.Now;
@@ -953,7 +957,7 @@ namespace BelroRa.Connect
                                 var cnfsAttrAfterExecute = cnfsParam.GetAttribute("Value");
                                 if (cnfsAttrAfterExecute != null && cnfsAttrAfterExecute != null)
                                 {
-                                    var cnfsValBeforeExecute = this.cnfsValueBeforeExecute.AsString();
+                                    var cnfsValBeforeExecute = this.cnfsStringBeforeExecute;
                                     var cnfsValAfterExecute = cnfsAttrAfterExecute.AsString();
                                     // When CNFS stays the same, a custom configuration slot other
                                     // than CNF0 is copied back onto RAM so its values are applied
