@@ -378,19 +378,20 @@ namespace BelroRa.Download
                 {
                     this.ramConfiguration = this.deviceParameterModel.GetConfiguration("RAM");
                     this.dictionaryOfFileNamesAndTheirVersion = this.deviceParameterModel.GetSupportedFileDetails();
-                    if (this.ramConfiguration != null)
-                    {
-                        // CNFS is remembered and then forced to 1 for the duration of the
-                        // download. EndExecute restores it from the remembered value.
-                        IAttribute cnfsAttribute = this.ramConfiguration.GetParameter("CNFS")?.GetAttribute("Value");
-                        this.cnfsValueBeforeExecuteValue = cnfsAttribute?.AsString();
+                }
+            }
+
+            if (this.ramConfiguration != null)
+            {
+                // CNFS is remembered and then forced to 1 for the duration of the
+                // download. EndExecute restores it from the remembered value.
+                IAttribute cnfsAttribute = this.ramConfiguration.GetParameter("CNFS")?.GetAttribute("Value");
+                this.cnfsValueBeforeExecuteValue = cnfsAttribute?.AsString();
 
 
-                        if(cnfsAttribute != null)
-                        {
-                            cnfsAttribute.ChangeFrom(this, 1, true);
-                        }
-                    }
+                if(cnfsAttribute != null)
+                {
+                    cnfsAttribute.ChangeFrom(this, 1, true);
                 }
             }
             
@@ -629,6 +630,10 @@ namespace BelroRa.Download
                             result = false;
                         }
                     }
+                }
+                else
+                {
+                    result = false;
                 }
             }
 
@@ -1109,9 +1114,14 @@ namespace BelroRa.Download
         {
             this.canDownload = this.PreDownloadCheckForService();
 
-            // Without the safety module the two safety files are removed from the shared file
-            // list. Because that list is loaded only once per instance, the removal persists for
-            // later runs of this service object.
+            // Without the safety module the two safety files are removed from the file list. The
+            // list is refreshed from the model on each run, so the removal applies to this run only.
+            var supportedFiles = this.deviceParameterModel?.GetSupportedFileDetails();
+            if (supportedFiles != null)
+            {
+                this.dictionaryOfFileNamesAndTheirVersion = new Dictionary<string, string>(supportedFiles);
+            }
+
             if(!CheckIfSafetyModuleIsPresent())
             {
                 dictionaryOfFileNamesAndTheirVersion.Remove("CfgSafetyCustomVar");
@@ -1138,6 +1148,10 @@ namespace BelroRa.Download
                 if (mode == FactorySettingsOptions.FactorySettingsMode.OEMMode)
                 {
                     this.IsOemMode = true;
+                }
+                else
+                {
+                    this.IsOemMode = false;
                 }
                 // The progress total is the number of supported files, not the number of package
                 // entries.
@@ -1167,7 +1181,7 @@ namespace BelroRa.Download
                             // model's validation of the safety configuration returns 1 in its
                             // first byte.
                             var result = this.deviceParameterModel.GetFileContent("CfgSafetyConfigurationVar", "V1","ValidateContent");
-                            if(!result[0].Equals((byte)1))
+                            if(result == null || result.Length == 0 || !result[0].Equals((byte)1))
                             {
                                 isSucceeded = false;
                             }
@@ -1996,9 +2010,11 @@ namespace BelroRa.Download
                     File.Delete(filePath);
                 }
 
+                bool processStarted = false;
                 try
                 {
                     process.Start();
+                    processStarted = true;
                     process.BeginErrorReadLine();
                     process.BeginOutputReadLine();
                 }
@@ -2010,13 +2026,13 @@ namespace BelroRa.Download
                 // The loop polls in 5 ms steps until minizip exits. Output and error are
                 // redirected and drained asynchronously so that a full pipe cannot block the child
                 // process.
-                while (process.HasExited == false)
+                while (processStarted && process.HasExited == false)
                 {
                     process.WaitForExit(5);
                 }
 
-                Trace.WriteLine("FMP : minizip.exe process has exited ? = {0}", process.HasExited.ToString());
-                if (process.HasExited)
+                Trace.WriteLine("FMP : minizip.exe process has exited ? = {0}", (processStarted && process.HasExited).ToString());
+                if (processStarted && process.HasExited)
                 {
                     // Only exit code 0 clears isException, which starts as true. Any other exit
                     // code, or a failed start, leaves data null, and the caller then treats the
