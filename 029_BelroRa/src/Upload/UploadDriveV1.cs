@@ -105,6 +105,7 @@ namespace BelroRa.Upload
 
         string o1ctValue = string.Empty;
         private ParametersManager.Valorizations.Attributes.IAttribute cnfsValueBeforeExecute;
+        private string cnfsStringBeforeExecute;
         const string currentContainer = "MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#FdtToolIdentification|ATB#Name";
 
 
@@ -187,8 +188,8 @@ namespace BelroRa.Upload
                 onProgressElement.Attributes.Append(attribute2);
             }
 
-            // The model and CNFS are captured only on the first run, because after that the table
-            // is no longer null. cnfsValueBeforeExecute therefore keeps its first value.
+            // The model and the CNFS attribute are captured only on the first run, because after
+            // that the table is no longer null. The CNFS value itself is read on every run below.
             if (fortisParametersManagerPort != null && dictionaryOfFileNamesAndTheirVersion == null)
             {
                 deviceParameterModel = fortisParametersManagerPort.GetModel("DeviceParameters");
@@ -208,6 +209,12 @@ namespace BelroRa.Upload
                     }
                 }
 
+            }
+
+            cnfsStringBeforeExecute = cnfsValueBeforeExecute != null ? cnfsValueBeforeExecute.AsString() : null;
+
+            if (fortisParametersManagerPort != null)
+            {
                 // Consistency is disabled so partial writes during upload do not trigger rule
                 // evaluation. It is re-enabled in EndExecute.
                 fortisParametersManagerPort.DisableConsistency();
@@ -341,7 +348,7 @@ namespace BelroRa.Upload
                         IAttribute currentCNFSValue = cnfsParameter.GetAttribute("Value");
                         if (currentCNFSValue != null && currentCNFSValue != null)
                         {
-                            string cnfsBeforeTransfer = cnfsValueBeforeExecute.AsString();
+                            string cnfsBeforeTransfer = cnfsStringBeforeExecute;
                             string cnfsAfterTransfer = currentCNFSValue.AsString();
                             // Check if the CNFS value in the project and the device has not changed and the CNFS value is not CNF0
                             if (!string.IsNullOrEmpty(cnfsBeforeTransfer) && !string.IsNullOrEmpty(cnfsAfterTransfer)
@@ -594,6 +601,7 @@ namespace BelroRa.Upload
         {
             uploadSuccessed = false;
             progressValue = 1;
+            continueWithSafetyTransfer = true;
             UploadSafetyDisplayParameters();
 
             bool userCancelled;
@@ -645,6 +653,7 @@ namespace BelroRa.Upload
                     operateTimeStampAttribute.ChangeFrom(this, operateTimeStamp.ToString("d MMMM yyyy hh:mm:ss tt"));
                 }
 
+                dictionaryOfFileNameAndData = null;
                 var stopWatch2 = new Stopwatch();
                 stopWatch2.Start();
                 var confPackageFileData = UploadConfPackageFile("User:/Drive/Conf/ConfPackage.cfg");
@@ -670,8 +679,8 @@ namespace BelroRa.Upload
                     uploadSuccessed = true;
                 }
 
-                // This runs even if the package could not be read, in which case
-                // dictionaryOfFileNameAndData may hold a previous run's data or be null.
+                // If the package could not be read, dictionaryOfFileNameAndData is null and this
+                // is skipped.
                 if (dictionaryOfFileNamesAndTheirVersion != null && dictionaryOfFileNameAndData != null)
                 {
 
