@@ -64,7 +64,7 @@ namespace BelroRa.Write
             try
             {
                 // A missing or differently typed attribute throws here, and the catch below then
-                // returns the output array unchanged.
+                // returns the output array with the first slot set to false.
                 var temp = (EnumAttribute<uint>) systemDevice.ExtraDataParametersManager
                     .GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#Synchronized|ATB#value");
 
@@ -160,6 +160,7 @@ namespace BelroRa.Write
             catch (Exception)
             {
                 saveSucceeded = false;
+                outputArguments[0] = saveSucceeded;
             }
 
             return outputArguments;
@@ -263,11 +264,12 @@ namespace BelroRa.Write
                                         {
                                             mb2Param.Add(mbAddress, p);
                                         }
-                                        // Appended even when the address was already seen.
+                                        // Appended once per address, like the entries of t.
                                         // Position i here is matched to position i of the drive's
                                         // result array, while t and mb2Param keep only the first
                                         // parameter for an address.
-                                        all_mbaddresses.Add(mbAddress);
+                                        if (!all_mbaddresses.Contains(mbAddress))
+                                            all_mbaddresses.Add(mbAddress);
                                     }
                                 }
                             }
