@@ -307,9 +307,10 @@ namespace BelroRa.Write
             bool isSuccess = false;
             var parameters = new Dictionary<ushort, IParameter>();
             var addresses = new List<ushort>();
-            // The caller's list is replaced here. Failures collected below never reach the
-            // caller's instance, and result[1] stays an empty list.
-            parametersFailedToWrite = new List<IParameter>();
+            // Failures collected below are added to the caller's list, after any entries it
+            // already holds.
+            parametersFailedToWrite = parametersFailedToWrite ?? new List<IParameter>();
+            var failedCountBefore = parametersFailedToWrite.Count;
             if (device.ProtocolsManager.IsInTimeout())
             {
                 return isSuccess;
@@ -372,9 +373,10 @@ namespace BelroRa.Write
                                 parameters.Add(address, parameter);
                             }
 
-                            // Added for each parameter, duplicates included. The index of this
+                            // Added once per address, as in paramsToWrite. The index of this
                             // list is matched to the index of the returned status array.
-                            addresses.Add(address);
+                            if (!addresses.Contains(address))
+                                addresses.Add(address);
                         }
                     }
                 }
@@ -397,8 +399,8 @@ namespace BelroRa.Write
                 {
                     isSuccess = (bool)returnValue[0];
                     var returnParams = (eReadWriteParam[])returnValue[1];
-                    // Statuses are paired with addresses by position. A duplicate address shifts
-                    // the pairing, and the trailing command status is ignored.
+                    // Statuses are paired with addresses by position, and the trailing command
+                    // status is ignored.
                     for (int i = 0; i < returnParams.Length && i < addresses.Count; i++)
                     {
                         var sendSuccessful = returnParams[i] == eReadWriteParam.OK;
@@ -420,11 +422,11 @@ namespace BelroRa.Write
                             }
                         }
                     }
-                    if (parametersFailedToWrite.Count > 0)
+                    if (parametersFailedToWrite.Count > failedCountBefore)
                     {
                         // Failed parameters are requeued for retry, so they are not reported as
                         // warnings here.
-                        asyncWriter.WriteParametersToDrive(parametersFailedToWrite);
+                        asyncWriter.WriteParametersToDrive(parametersFailedToWrite.GetRange(failedCountBefore, parametersFailedToWrite.Count - failedCountBefore));
                         return isSuccess;
                     }
                     if (isSuccess) CommonDtmShared.DeviceConfigurationCountersImpl.DeviceConfigStateCounterUtility.UpdateDeviceConfigCounters(device, CommonDtmShared.DeviceConfigurationCountersImpl.DeviceConfigStateCounterUtility.StateOperation.Change);
@@ -497,23 +499,20 @@ namespace BelroRa.Write
             else if ((attribute as Int16MixedAttribute) != null)
             {
                 int attributeValue;
-                // A string that fails to parse gives 0, and that 0 is still written, because this
-                // branch always returns true.
-                int.TryParse(persistedValue.ToString(), out attributeValue);
+                // A string that fails to parse makes this branch return false, so nothing is
+                // written for it.
+                result = int.TryParse(persistedValue.ToString(), out attributeValue);
                 writeValue = (UInt16)attributeValue;
-                result = true;
             }
             else if ((attribute as Int32MixedAttribute) != null)
             {
                 int attributeValue;
-                int.TryParse(persistedValue.ToString(), out attributeValue);
+                result = int.TryParse(persistedValue.ToString(), out attributeValue);
                 writeValue = (UInt32)attributeValue;
-                result = true;
             }
             else
             {
-                uint.TryParse(persistedValue.ToString(), out writeValue);
-                result = true;
+                result = uint.TryParse(persistedValue.ToString(), out writeValue);
             }
             return result;
         }
