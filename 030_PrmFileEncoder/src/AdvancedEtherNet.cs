@@ -182,12 +182,12 @@ namespace PrmFileEncoder
                     {
                         // A malformed base64 string throws FormatException here and is not caught.
                         byte[] arrayBytes = Convert.FromBase64String(attributeStrBase64);
-                        // Only a stored payload of exactly SizeOfConfig bytes is used as the base;
-                        // any other length leaves the zero-filled buffer, which is returned
-                        // without section encoding or checksum.
-                        if (arrayBytes.Length == SizeOfConfig)
+                        // Any non-empty stored payload is used as the base; a shorter one is
+                        // zero-padded up to SizeOfConfig so every section has room to encode.
+                        if (arrayBytes.Length > 0)
                         {
-                            encodedData = arrayBytes;
+                            encodedData = new byte[Math.Max(arrayBytes.Length, SizeOfConfig)];
+                            Array.Copy(arrayBytes, encodedData, arrayBytes.Length);
 							
                             EtherNet.FileHeader fileHeaderTransmit = null;
                             foreach (EtherNetSection section in listOfEtherNetSection)

@@ -220,6 +220,19 @@ namespace Tests.Files
         }
 
         [Fact]
+        public void OptionBoardFile_OfAnotherSizeTakenInDowngradedMode_KeepsItsImage()
+        {
+            const string mode = "MDL#Environment|CFG#States|CFG#AdditionnalStates|CFG#CommunicationMode|PRM#";
+            start.SystemDevice.ExtraDataParametersManager.GetAttribute(mode + "DowngradedCom|ATB#value").ChangeFrom(null, true, true);
+            start.SystemDevice.ExtraDataParametersManager.GetAttribute(mode + "DowngradedMode|ATB#value").ChangeFrom(null, "DRIVE_SUP", true);
+            byte[] image = new byte[3000];
+            image[100] = 0x5A;
+            Assert.True(model.SetFileContent("ComOption", "V1", image, "ComOption", ""));
+            byte[] file = model.GetFileContent("ComOption", "V1", "");
+            Assert.Equal(0x5A, file[100]);
+        }
+
+        [Fact]
         public void OptionBoardFileV2_DecodesItsSectionsBackIntoTheModel()
         {
             string[][] values = { new[] { "GenericInformationOption", "Master1IPAddress4", "12" }, new[] { "GenericInformationOption", "TimeOut", "250" },
