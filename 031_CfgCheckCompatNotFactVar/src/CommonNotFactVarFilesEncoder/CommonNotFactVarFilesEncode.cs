@@ -131,24 +131,21 @@ namespace CfgCheckCompatNotFactVarFilesEncoder
                         if (paramValue != null)
                         {
                             // The buffer has the attribute's length. Bytes past size stay zero,
-                            // and if the attribute is shorter than size, the copy throws.
+                            // and if the attribute is shorter than size, only its low-order bytes
+                            // (the last ones of the field) are copied.
                             g_data = new byte[paramValue.Length];
                             // The copy stops at the end of fileData, so a truncated file leaves
                             // the trailing bytes zero.
-                            for (int j = offSet, k = 0; j < fileData.Length && k < size; j++, k++)
+                            for (int j = offSet + Math.Max(0, size - g_data.Length), k = 0; j < fileData.Length && k < size && k < g_data.Length; j++, k++)
                             {
                                 g_data[k] = fileData[j];
                             }
 
                             // The file stores values most significant byte first. Reversal on a
-                            // little-endian host happens only when the attribute length equals the
-                            // field size.
-                            if (paramValue.Length == size)
+                            // little-endian host covers the copied bytes.
+                            if (BitConverter.IsLittleEndian)
                             {
-                                if (BitConverter.IsLittleEndian)
-                                {
-                                    Array.Reverse(g_data);
-                                }
+                                Array.Reverse(g_data, 0, Math.Min(size, g_data.Length));
                             }
 
                             UpdateBytesOfAttribute(valueAttribute, g_data, confName, currentUsecase);
