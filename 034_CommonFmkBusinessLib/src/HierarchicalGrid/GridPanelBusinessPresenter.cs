@@ -665,7 +665,7 @@ namespace CommonFmkBusinessLib.HierarchicalGrid
                                     string parameterPath = argumentsArray[0].ToString();
 
                                     IParameter parameter = this.GetParameter(parameterPath);
-                                    performActionRspExt.Result = this.GetSafetyDialogResult(parameter.Id);
+                                    performActionRspExt.Result = parameter != null && this.GetSafetyDialogResult(parameter.Id);
                                 }
                             }
                             break;
