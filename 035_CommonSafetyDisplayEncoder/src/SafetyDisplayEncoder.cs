@@ -74,7 +74,7 @@ namespace CommonSafetyDisplayEncoder
                 {
                     var newDeviceParametersModelPath = kernel.DomainId + SafetyDeviceParametersModelPath;
                     var newDeviceParametersModule = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(newDeviceParametersModelPath);
-                    SafetydeviceParametersModel = newDeviceParametersModule.GetModel(ModelByType.DeviceParameters.ToString());
+                    SafetydeviceParametersModel = newDeviceParametersModule?.GetModel(ModelByType.DeviceParameters.ToString());
                 }
                 if (SafetydeviceParametersModel != null)
                 {
