@@ -497,7 +497,10 @@ namespace TechnologicalKernel.Communication
 				reader.ReadToFollowing("FDT");
 				do
 				{
-					reader.Read();
+					if (!reader.Read())
+					{
+						break;
+					}
 				} while (reader.NodeType != XmlNodeType.Element);
 
 				// The prefixed and unprefixed error elements are mapped identically to one
