@@ -1441,6 +1441,11 @@ namespace Oscilloscope.Graph.Components
                             if (this.defaultGraph.GraphControl.PrimaryXAxis.ScrollBar != null && this.defaultGraph.GraphControl.PrimaryXAxis.ZoomFactor != MinimumZoomfactor)
                             {
                                 int val = this.defaultGraph.GraphControl.PrimaryXAxis.ScrollBar.Value - ConverToInt32(scrollValue);
+                                if (val < 0)
+                                {
+                                    val = 0;
+                                }
+
                                 if (this.defaultGraph.GraphControl.PrimaryXAxis.ScrollBar.LargeChange + val > this.defaultGraph.GraphControl.PrimaryXAxis.ScrollBar.Maximum)
                                 {
                                     val = this.defaultGraph.GraphControl.PrimaryXAxis.ScrollBar.Maximum - this.defaultGraph.GraphControl.PrimaryXAxis.ScrollBar.LargeChange;
@@ -1460,6 +1465,11 @@ namespace Oscilloscope.Graph.Components
                                 if (this.defaultGraph.GraphControl.PrimaryYAxis.ScrollBar != null && this.defaultGraph.GraphControl.PrimaryYAxis.ZoomFactor != MinimumZoomfactor)
                                 {
                                     int val = this.defaultGraph.GraphControl.PrimaryYAxis.ScrollBar.Value - ConverToInt32(scrollValue);
+                                    if (val < 0)
+                                    {
+                                        val = 0;
+                                    }
+
                                     if (this.defaultGraph.GraphControl.PrimaryYAxis.ScrollBar.LargeChange + val > this.defaultGraph.GraphControl.PrimaryYAxis.ScrollBar.Maximum)
                                     {
                                         val = this.defaultGraph.GraphControl.PrimaryYAxis.ScrollBar.Maximum - this.defaultGraph.GraphControl.PrimaryYAxis.ScrollBar.LargeChange;
@@ -1485,7 +1495,7 @@ namespace Oscilloscope.Graph.Components
                         }
                     }
 
-                    defaultGraph.SuspendLayout();
+                    defaultGraph.ResumeLayout();
                 }
             }
             else
@@ -1727,6 +1737,7 @@ namespace Oscilloscope.Graph.Components
             defaultGraph.GraphControl.PrimaryXAxis.StripLines.Add(stripLine);
             // The legend is filled at once so the time entry appears before any drag.
             this.OnCursorPoistionChange();
+            defaultGraph.GraphControl.EndUpdate();
         }
 
         /// <summary>
@@ -1902,6 +1913,7 @@ namespace Oscilloscope.Graph.Components
             this._hLine.LegendItem.Visible = false;
 
             this.OnVerticalCursorPoistionChange();
+            defaultGraph.GraphControl.EndUpdate();
         }
 
         /// <summary>
@@ -1998,6 +2010,7 @@ namespace Oscilloscope.Graph.Components
             Graphics graphics = defaultGraph.GraphControl.GetGraphics();
             Rectangle chartRect = defaultGraph.GraphControl.GetChartAreaBounds();
             this.OnHorizontalCursorPoistionChange();
+            defaultGraph.GraphControl.EndUpdate();
         }
 
         /// <summary>
@@ -4225,7 +4238,10 @@ namespace Oscilloscope.Graph.Components
                     }
 
                     bitmap.Save(fileName, imgFormat);
-                    Clipboard.SetImage(Bitmap.FromFile(fileName));
+                    using (Image savedImage = Bitmap.FromFile(fileName))
+                    {
+                        Clipboard.SetImage(savedImage);
+                    }
                 }
             }
             else
