@@ -153,9 +153,9 @@ namespace RENLAVO.SysDev.System
 
                     if (physicalTopologyMatch)
                     {
-                        // When the lock or the DownloadSystem launch fails, no completion
-                        // notification is sent from here, so the UI stays frozen.
-                        LaunchDownload();
+                        // When the lock or the DownloadSystem launch fails, the completion
+                        // notification below is sent with success=false.
+                        physicalTopologyMatch = LaunchDownload();
                     }
                 }
             }
