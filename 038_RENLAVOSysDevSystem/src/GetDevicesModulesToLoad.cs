@@ -139,7 +139,7 @@ namespace RENLAVO.SysDev.System
                         break;
                     }
                 }
-                if (addCommModule)
+                if (addCommModule && modToInMan != null)
                 {
                    // Entries are prefixed with "data\", e.g. module "X" is added as "data\X".
                    modToInMan.Add("data\\"+topoMod.moduleName, true);
