@@ -205,7 +205,7 @@ namespace RENLAVO.SysDev.System
                     //Do NOT lock the dataset when calling GoOnline on the topology tree.
                     systemDevice.functionManager.ExecuteFunctionId("DeepIdentify", this);
                     // Released from the DeepIdentify callback when no topology results or Connect
-                    // is unavailable; otherwise released later by the Connect completion.
+                    // is not in progress; otherwise released later by the Connect completion.
                     connectFinishedEvent.WaitOne();
                 }
             }
@@ -240,7 +240,7 @@ namespace RENLAVO.SysDev.System
                     systemDevice.functionManager.ExecuteFunctionId("Connect", this, out res);
 
                     // rasine de la topo non crée
-                    if (res == ServiceResult.UNAVAILABLE)
+                    if (res != ServiceResult.INPROGRESS)
                     {
                         //on lance pas l'event waitOne(), il n'y pas d'enfant, on réactive les boutons gauche
                         connectFinishedEvent.Set();
