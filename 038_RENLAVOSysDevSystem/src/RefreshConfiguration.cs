@@ -94,18 +94,17 @@ namespace RENLAVO.SysDev.System
                 result = false;
             }
 
-            // Edit mode is left unless ContinueInLockMode is present and true. These calls use
-            // editingMode even when it was not found, so a missing attribute makes them throw
-            // after result was set to false.
+            // Edit mode is left unless ContinueInLockMode is present and true. These calls are
+            // skipped when editingMode was not found.
             continueInLockMode = systemDevice.extraDataParametersManager.GetAttribute(CONTINUE_IN_LOCKMODE);
             if (continueInLockMode != null)
             {
-                if (!continueInLockMode.AsBoolean())
+                if (!continueInLockMode.AsBoolean() && editingMode != null)
                 {
                     editingMode.ChangeFrom(this, false);
                 }
             }
-            else
+            else if (editingMode != null)
             {
                 editingMode.ChangeFrom(this, false);
             }
@@ -122,7 +121,7 @@ namespace RENLAVO.SysDev.System
 
             // The parameter-provider lock is switched with false here and with true when the
             // refresh completes, so the two calls must stay paired.
-            if (systemDevice != null && systemDevice.SynchronousServiceExists("ParametersManagerServices"))
+            if (result && systemDevice != null && systemDevice.SynchronousServiceExists("ParametersManagerServices"))
             {
                 object[] parameters = { PMServicesType.DISABLE_PARAMETER_PROVIDER_LOCK_ON_CONFIG_LIST, false };
                 systemDevice.ExecuteSynchronousDeviceService("ParametersManagerServices", parameters);
