@@ -227,9 +227,9 @@ namespace RENLAVO.SysDev.System
 
             if (uploadOk)
             {
-                this.LaunchUpload();
+                uploadOk = this.LaunchUpload();
             }
-            else
+            if (!uploadOk)
             {
                 // An empty service id means the UploadSystem-only steps (connect, timing report)
                 // are skipped, but the protocol lock is still released and the failure event is
