@@ -145,8 +145,10 @@ namespace ValriZo.Common
             bool present = false;
             if (ramConfiguration != null)
             {
-                IAttribute o1ctAtt = ramConfiguration.GetParameter("O1CT").GetAttribute(VALUE);
-                IAttribute o2ctAtt = ramConfiguration.GetParameter("O2CT").GetAttribute(VALUE);
+                IParameter o1ctParam = ramConfiguration.GetParameter("O1CT");
+                IParameter o2ctParam = ramConfiguration.GetParameter("O2CT");
+                IAttribute o1ctAtt = (o1ctParam != null) ? o1ctParam.GetAttribute(VALUE) : null;
+                IAttribute o2ctAtt = (o2ctParam != null) ? o2ctParam.GetAttribute(VALUE) : null;
 
                 if (((o1ctAtt != null)&&(o1ctAtt.AsString().Equals("ADV"))) || ((o2ctAtt != null) && (o2ctAtt.AsString().Equals("ADV"))))
                 {
