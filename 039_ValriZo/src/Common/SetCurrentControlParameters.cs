@@ -158,8 +158,8 @@ namespace ValriZo.Common
                 ramConfiguration = devicePM.GetModel(DEVICE_PARAMETERS_MODEL).GetConfiguration("RAM");
                 if (ramConfiguration != null)
                 {
-                    o1ctAttribute = ramConfiguration.GetParameter("O1CT").GetAttribute(VALUE_ATTRIBUTE);
-                    o2ctAttribute = ramConfiguration.GetParameter("O2CT").GetAttribute(VALUE_ATTRIBUTE);
+                    o1ctAttribute = ramConfiguration.GetParameter("O1CT")?.GetAttribute(VALUE_ATTRIBUTE);
+                    o2ctAttribute = ramConfiguration.GetParameter("O2CT")?.GetAttribute(VALUE_ATTRIBUTE);
                 }
                 initOk = true;
             }
@@ -483,7 +483,7 @@ namespace ValriZo.Common
             String[] ipAddressArray = ipAddress.Split('.');
             int counter = 0;
 
-            if (ramConfiguration != null)
+            if ((ramConfiguration != null) && (ipAddressArray.Length >= codes.Count))
             {
                 foreach (string code in codes)
                 {
