@@ -232,9 +232,9 @@ namespace ValriZo.Common
 
             // This local variables are used to determine if the array will still be filled.
             int nbParamInList = 0;
-            // This counts bytes, using 2 or 4 per parameter from GetSize. With maxSize 90 and only
-            // 4-byte values, 22 parameters make 88, which is still below the limit. The 23rd is
-            // then taken, giving 92, and the loop stops.
+            // This counts bytes, using 2 or 4 per parameter from GetSize. Another parameter is
+            // taken only while a 4-byte value would still fit, so with maxSize 90 and only
+            // 4-byte values the loop stops after 22 parameters, at 88 bytes.
             uint totalSizeOfParams = 0;
 
             lock (this)
@@ -283,7 +283,7 @@ namespace ValriZo.Common
                     // nulls.
                     nbParamInList++;
 
-                } while (paramsToAdd != null && (totalSizeOfParams < maxSize && paramsToAdd.MoveNext()));
+                } while (paramsToAdd != null && (totalSizeOfParams + 4 <= maxSize && paramsToAdd.MoveNext()));
 
                 // we are done with the update group, we can rebuild the array
                 RebuildArrays();
