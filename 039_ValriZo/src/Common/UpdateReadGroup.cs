@@ -169,6 +169,7 @@ namespace ValriZo.Common
             }
             catch (Exception)
             {
+                lastRefreshResult = RefreshResult.TimeOut;
             }
 
             return lastRefreshResult;
