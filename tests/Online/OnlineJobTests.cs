@@ -205,6 +205,9 @@ namespace Tests.Online
             Assert.True(WaitFor(() => dtmSynchronized.AsString() == "NOSYNC"), dtmSynchronized.AsString());
             ((DeviceConfigStateParameters)start.Drive.ParametersManager.GetElement("MDL#DeviceParameters|CFG#DeviceConfigStateManagement|PRM#DeviceConfigStatePrm")).ConfigSignature = "0A-0B";
             Assert.True(WaitFor(() => dtmSynchronized.AsString() == "SYNC"), dtmSynchronized.AsString());
+            // A differing Ethernet signature forces NOSYNC even though the configuration signatures agree.
+            start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#IsEthSignatureDifferent").ChangeFrom(this, true, true);
+            Assert.True(WaitFor(() => dtmSynchronized.AsString() == "NOSYNC"), dtmSynchronized.AsString());
         }
         [Fact]
         public void CheckOperationAllowed_ReadsTheDriveStatus_RunningMotorOrFaultRefuses()

@@ -166,7 +166,7 @@ namespace ValriZo.DeviceConfigurationStateService
                                return; // checking CounterResetDefault
                            }
                             // online inSYNC condition
-                            if (!String.IsNullOrEmpty(tobedelcy.ConfigSignature) && tobedelcy.ConfigSignature.Equals(ConfigSignature)) 
+                            if (!String.IsNullOrEmpty(tobedelcy.ConfigSignature) && tobedelcy.ConfigSignature.Equals(ConfigSignature) && !isEthSignatureDifferentAttribute.AsBoolean()) 
                             {   
                                 dtmSyncAttr.ChangeFrom(this, false, true); 
                                 dtmSynchonized.ChangeFromString(this,"SYNC", true);
