@@ -64,6 +64,9 @@ namespace Tests.OperateTab
             drive.SetObject(545, new byte[] { 1, 0x1e, 1, 0, 2, 1 });
             Func<IOParameterControl> l1h = () => Find<IOParameterControl>("InputOutputTerminal_L1H");
             Assert.True(WaitFor(() => l1h().AssignedParameterLabel == "Forward(LIFRD)" && l1h().ActivatedStatus), "L1H shows " + l1h()?.AssignedParameterLabel);
+            // An entry of an unmapped IO before L1H is stepped over, so L1H reads its own flag.
+            drive.SetObject(545, new byte[] { 2, 0x7f, 1, 0, 2, 1, 0x1e, 1, 0, 2, 0 });
+            Assert.True(WaitFor(() => !l1h().ActivatedStatus), "L1H stays activated");
             MonitoringParameterControl rfr = Find<MonitoringParameterControl>("Monitoring_RFR");
             Assert.NotNull(rfr);
             drive.SetRegister(3202, 42);

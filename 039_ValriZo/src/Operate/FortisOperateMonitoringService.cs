@@ -323,14 +323,17 @@ namespace ValriZo.Operate
 
         /// <summary>
         /// Runs under the same lock as the upload steps, so disconnecting cannot interleave with an
-        /// in-progress update. It assumes at least one step has created updateGroup.
+        /// in-progress update. It leaves the update group alone when no step has created it.
         /// </summary>
         public override Object[] AfterRun(Boolean interupted, params object[] arguments)
         {
             lock (mutex)
             {
-                updateGroup.ClearAllParams();
-                updateGroup.Disconnect();
+                if (updateGroup != null)
+                {
+                    updateGroup.ClearAllParams();
+                    updateGroup.Disconnect();
+                }
             }
             operateIOMapping.Clear();
             operateIOHighMapping.Clear();
@@ -438,7 +441,12 @@ namespace ValriZo.Operate
                     updateGroup.ClearAllParams();
                 }
 
-                IEnumerator<IParameter> parameter = GetUploadParameters().GetEnumerator();
+                IList<IParameter> uploadParameters = GetUploadParameters();
+                if (uploadParameters == null)
+                {
+                    return;
+                }
+                IEnumerator<IParameter> parameter = uploadParameters.GetEnumerator();
                 while (parameter.MoveNext())
                 {
                     updateGroup.ClearAllParams();
@@ -550,8 +558,12 @@ namespace ValriZo.Operate
             OperateIO operateIO = null;
             loopCount = loopCount + intialcount;
             int noOfMapping = dIOBytes[0];
+            int nextEntry = loopCount;
             for (int i = 0; i < noOfMapping; i++)
             { 
+                // Each entry spans 3 + 2n bytes, whether or not it is mapped.
+                loopCount = nextEntry;
+                nextEntry = loopCount + 3 + 2 * dIOBytes[loopCount + 1];
                 // The IO-id byte is looked up in the high, low or default map according to
                 // typeOfLi.
                 operateIO = GetAssociatedParameterBasedOnLiType(dIOBytes[loopCount], typeOfLi);
@@ -649,14 +661,23 @@ namespace ValriZo.Operate
             OperateIO operateIO = null;
             loopCount = loopCount + intialcount;
             int noOfMapping = analogBytes[0];
+            int nextEntry = loopCount;
 
             for (int i = 0; i < noOfMapping; i++)
             {
+                // Each entry spans its id, count, codes and value block, whether or not it is mapped.
+                loopCount = nextEntry;
+                int valueBlock = loopCount + 2 + 2 * analogBytes[loopCount + 1];
+                nextEntry = valueBlock + 5 + analogBytes[valueBlock + 4];
                 // Analog ids are always looked up in the default map.
                 operateIOMapping.TryGetValue(analogBytes[loopCount], out operateIO);
                 if (operateIO != null && !String.IsNullOrEmpty(operateIO.ID))
 	            {
                     IParameter param = deviceModel.GetConfiguration(RAM_CONFIGURATION_NAME).GetParameter(operateIO.ID);
+                    if (param == null)
+                    {
+                        continue;
+                    }
                     IEnumerableAttribute modelAttribute = param.GetAttribute("Value") as IEnumerableAttribute;
                     IAttribute assignedValueAttribute = param.GetAttribute("AssignedValues");
                     IAttribute analogValueAttribute = param.GetAttribute("AnalogValue");
@@ -696,7 +717,7 @@ namespace ValriZo.Operate
                     Clear(strEnumValues);
                     // Moves to the start of the value block that follows the codes.
                     loopCount += 2 * noOfBits;
-                    // The value block is consumed only when the parameter has an "AnalogValue"
+                    // The value block is decoded only when the parameter has an "AnalogValue"
                     // attribute.
                     if (analogValueAttribute != null)
                     {
@@ -759,8 +780,12 @@ namespace ValriZo.Operate
             OperateIO operateIO = null;
             loopCount = loopCount + intialcount;
             int noOfMapping = dIOBytes[0];
+            int nextEntry = loopCount;
             for (int i = 0; i < noOfMapping; i++)
             {
+                // Each entry spans 3 + 2n bytes, whether or not it is mapped.
+                loopCount = nextEntry;
+                nextEntry = loopCount + 3 + 2 * dIOBytes[loopCount + 1];
                 operateIO = GetAssociatedParameterBasedOnLiType(dIOBytes[loopCount], typeOfLi);
                 if (operateIO != null && !String.IsNullOrEmpty(operateIO.ID))
 	            {
