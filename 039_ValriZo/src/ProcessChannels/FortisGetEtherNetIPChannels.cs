@@ -104,7 +104,7 @@ namespace ValriZo.ProcessChannels
 
                     // ioScanParametersGroup is not required here; without it the address lookup is
                     // simply empty and the RAM search is used instead.
-                    if (deviceBrick != null && ramConfiguration != null && ioScanningGroup != null && ioScanningConfiguration != null)
+                    if (deviceBrick != null && ramConfiguration != null && ioScanningGroup != null)
                     {
                         //Mandatoty objects for ETHERNET/IP protocol.  Rest are optional 
                         initialized = true;
