@@ -816,8 +816,11 @@ namespace ValriZo.Scope
 		/// </summary>
 		void delayTimer_Elapsed(object sender, ElapsedEventArgs e)
 		{
-			this.ReadScopeDataForSlowScope(DeviceGetScopeDataV1.ParametersType.Channels);
-			this.ProcessDelayForSlowScope();
+			lock (lockSlowScope)
+			{
+				this.ReadScopeDataForSlowScope(DeviceGetScopeDataV1.ParametersType.Channels);
+				this.ProcessDelayForSlowScope();
+			}
 		}
 
 		/// <summary>
@@ -1864,9 +1867,11 @@ namespace ValriZo.Scope
 		{
 			Boolean selectedOccured = true;
 			String currentLink = null;
-			// Keys are read as 0..Count-1. The dictionary only holds conditions for this device
-			// under their original slot numbers, so gaps in the slots make this lookup throw.
-			for (Int32 index = 0; index < triggersConditionsAttrsDic.Count; index++)
+			// The dictionary only holds conditions for this device under their original slot
+			// numbers, so its keys are read in ascending slot order.
+			List<Int32> conditionKeys = new List<Int32>(triggersConditionsAttrsDic.Keys);
+			conditionKeys.Sort();
+			foreach (Int32 index in conditionKeys)
 			{
 				TriggerConditionAttributes startScopeTriggerAttrs = triggersConditionsAttrsDic[index];
 				if (startScopeTriggerAttrs.SelectedAttr.Value)
@@ -1910,10 +1915,10 @@ namespace ValriZo.Scope
 		{
 			if (this.selectedDelay > 0)
 			{
-				// The queue works as a sliding window. When it is full, the oldest sample of every
-				// channel is dropped before one new value per channel is added, so the count stays
-				// a multiple of the channel count.
-				if (this.queueOfSampledValues.Count == this.numberOfSamplesPossibleInDelayTime)
+				// The queue works as a sliding window. When one more value per channel would not
+				// fit, the oldest sample of every channel is dropped before one new value per
+				// channel is added, so the count stays a multiple of the channel count.
+				if (this.queueOfSampledValues.Count + this.channelsParameters.Count > this.numberOfSamplesPossibleInDelayTime)
 				{
 					for (int i = 0; i < this.channelsParameters.Count; i++)
 					{
@@ -2173,11 +2178,13 @@ namespace ValriZo.Scope
 			retVal = Convert.ToDouble(rawValueT, CultureInfo.InvariantCulture);
 
 			// The untruncated raw value is sent to the parameters manager. A string that parses
-			// replaces the fallback, and a string that does not parse sets the result to 0.
+			// replaces the fallback, and a string that does not parse keeps the fallback.
 			Object[] result = kernel.ServicesManager.ExecuteInternalService(PARAMETERS_MANAGER_SERVICES_ID, PMServicesType.ConvertToDisplayedValue, rawAttr, rawValue.ToString());
 			if (result != null && result.Length == 1 && result[0] is String)
 			{
-				Double.TryParse(result[0].ToString(), NumberStyles.Any, CultureInfo.InvariantCulture, out retVal);
+				Double parsedValue;
+				if (Double.TryParse(result[0].ToString(), NumberStyles.Any, CultureInfo.InvariantCulture, out parsedValue))
+					retVal = parsedValue;
 			}
 			return retVal;
 		}
@@ -2358,7 +2365,10 @@ namespace ValriZo.Scope
 									channelsParameters.Add(traceChannelLinkIndex, param);
 									traceChannelLinkIndex++;
 
-									channelsParametersDecimals.Add(param, numberOfDecimals2);
+									if (!channelsParametersDecimals.ContainsKey(param))
+									{
+										channelsParametersDecimals.Add(param, numberOfDecimals2);
+									}
 
 									UInt16 paramModbusAd = ((UInt16Attribute)param.GetAttribute("mbAddress")).Value;
 									this.channelParametersToRead.AddOneParam(param, (Int16)paramModbusAd);
@@ -2650,15 +2660,27 @@ namespace ValriZo.Scope
 			if (buffer != null)
 			{
 				//decode buffer into channels data - called once when all data is registered in drive            
-				Thread thread = new Thread(new ParameterizedThreadStart(UpdateScopeData));
-				// The decode runs on a separate thread so the upload and decode do not hold the
-				// polling lock. It reads the fast dictionaries without taking that lock.
+				Thread thread = new Thread(new ParameterizedThreadStart(UpdateScopeDataLocked));
+				// The decode runs on a separate thread so the polling pass is not blocked by it.
+				// It takes the polling lock before reading the fast dictionaries.
 				thread.Start(buffer);
 			}
 			else
 				success = false;
 
 			return success;
+		}
+
+		/// <summary>
+		/// Decodes the scope file while holding the fast scope lock
+		/// </summary>
+		/// <param name="byteArr">The uploaded scope file buffer.</param>
+		private void UpdateScopeDataLocked(object byteArr)
+		{
+			lock (lockFastScope)
+			{
+				this.UpdateScopeData(byteArr);
+			}
 		}
 
 		/// <summary>
