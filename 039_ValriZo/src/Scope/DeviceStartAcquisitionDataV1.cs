@@ -457,8 +457,9 @@ namespace ValriZo.Scope
                     //Value is enum type, no need to shift the value by 16bits 
                     if (valueDataType is EnumType<UInt16> || valueDataType is EnumType<Int16>)
                     {
-                        valueLow1 = 0;
-                        valueLow2 = 0;
+                        int enumValue1 = 0, enumValue2 = 0;
+                        valueLow1 = (triggerCondition.Value1Attr != null && int.TryParse(triggerCondition.Value1Attr.Value, out enumValue1)) ? (ushort)(enumValue1 & 0xFFFF) : (ushort)0;
+                        valueLow2 = (triggerCondition.Value2Attr != null && int.TryParse(triggerCondition.Value2Attr.Value, out enumValue2)) ? (ushort)(enumValue2 & 0xFFFF) : (ushort)0;
                         //Already done by above initialization
                         valueHigh1 = 0;
                         valueHigh2 = 0;
@@ -655,12 +656,10 @@ namespace ValriZo.Scope
             //------------------------------------------------------//
             //Write trigger delay
             //------------------------------------------------------//        
-            if (mySelectedScopeTriggersConfigAttr == null)
-                return string.Empty;
-            double triggerDelay = mySelectedScopeTriggersConfigAttr.ScopeTriggersArray[0].SelectedDelayAttr.Value;
+            double triggerDelay = mySelectedScopeTriggersConfigAttr != null ? mySelectedScopeTriggersConfigAttr.ScopeTriggersArray[0].SelectedDelayAttr.Value : 0;
             int triggerDelayValue = 0;
             // A delay that is not in the FastTriggerDelay table is written as raw 0.
-            if (samplingDelayValues.ContainsKey(triggerDelay))
+            if (mySelectedScopeTriggersConfigAttr != null && samplingDelayValues.ContainsKey(triggerDelay))
             {
                 triggerDelayValue = samplingDelayValues[triggerDelay];
             }
