@@ -78,7 +78,7 @@ namespace CommonDtmFunctions.Autotune
 				var TUSAttribute = pmBrick.parameterManagerPort.GetElement(_TUSParameterPath) as IAttribute;
 
 				// A synchronous motor with AUT = ONE and tuning still pending shows an error
-				// instead of starting. Autotune stays disabled in this case.
+				// instead of starting. Autotune is enabled again after the error.
 				if ((CTTAttribute != null) && (AUTAttribute != null) && (TUSAttribute != null) && (CTTAttribute.AsString() == _SynchronousMotor) && (AUTAttribute.AsString() == _ONE) && (TUSAttribute.AsString() == "PEND"))
 				{
 					CultureInfo locale = this.kernel.ServicesManager.GetUICulture();
@@ -88,6 +88,7 @@ namespace CommonDtmFunctions.Autotune
 					}
 					MsgConf msgConf = new MsgConf(MsgIco.ERROR, MsgStyle.TCAT, MsgBt.OK, CommonDtmFunctions.Properties.Resource.Message_Title_AutoTune);
 					systemDevice.functionManager.DisplayMessageDialogBox(msgConf, new List<string> { CommonDtmFunctions.Properties.Resource.Message_AutoTune_RunMotor });
+					systemDevice.functionManager.EnableFunctions("Autotune");
 				}
 				else if (device.ExecuteAsynchronousDeviceService("AutotuneLoop", this, new object[] { EraseAutotune }) == true)
 				{
