@@ -34,8 +34,8 @@ namespace CommonDtmFunctions.DeviceReadyToConnect
             {
                 do
                 {
-                    // If the system device is null or a release is in progress, neither counter
-                    // moves and the loop never ends.
+                    // If the system device is null or a release is in progress, the loop ends
+                    // and the result is that of the last read, if any.
                     if (systemDeviceBrick != null && !systemDeviceBrick.ProtocolsManager.IsPrepareToReleaseCommunicationInProgress())
                     {
                         // Reads the HMIS parameter 3240
@@ -51,6 +51,10 @@ namespace CommonDtmFunctions.DeviceReadyToConnect
                             ++retries;
                             result = false;
                         }
+                    }
+                    else
+                    {
+                        break;
                     }
                 }
                 while (errNbrRetries != 2 && retries != 3);                
