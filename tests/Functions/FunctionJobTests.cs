@@ -207,6 +207,26 @@ namespace Tests.Functions
         }
 
         [Fact]
+        public void ServicesTabByTheRKey_IsRefusedOnAnApmDriveThatIsNotConnected()
+        {
+            List<IList<string>> messages = new List<IList<string>>();
+            FunctionsManagerBrick.MessageDialogAnswer = (conf, lines) => { messages.Add(lines); return conf.defaultResultButton; };
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => new object[] { 1, new object[] { true, false } };
+            var environment = start.SystemDevice.ExtraDataParametersManager;
+            Assert.True(start.GoOnline());
+            // PWT (2031) is no APM family; PRT (3009) is FortisAPMStandard.
+            drive.SetRegister(2031, 5);
+            drive.SetRegister(3009, (int)CommonDtmShared.PanelBuilder.APMFamily.FortisAPMStandard);
+            environment.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#ServicePasswordLevel|ATB#ServiceExpertLevel").ChangeFromString(this, "LvStandard", true);
+            environment.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#DeviceStatusPanelBuilder").ChangeFromString(this, "NOTCON", true);
+
+            Drive.ExecuteSynchronousDeviceService("DisplayCustomTabService", new KeyEventArgs(Keys.R));
+
+            Assert.Null(DeviceView.TabsPanel.DeviceTabs.Of(start.Kernel).Find("DEV#Drive", "ServicesTabPage"));
+            Assert.Equal(Text("ServiceTabInaccessible"), messages.Single()[0]);
+        }
+
+        [Fact]
         public void CustomFactorySettingsOpenTheScreenOfTheDrivesMode()
         {
             FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { dialogs.Add(id + ":" + Convert.ToInt32(data[0])); return new object[] { 0 }; };

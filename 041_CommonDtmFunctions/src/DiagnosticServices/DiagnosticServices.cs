@@ -35,7 +35,7 @@ namespace CommonDtmFunctions.DiagnosticServices
 
         /// <summary>
         /// Both addresses are passed to the drive read in the order PWT then PRT, so the first
-        /// result is taken as the PRT and the second as the PWT.
+        /// result is taken as the PWT and the second as the PRT.
         /// </summary>
         private const ushort prtMbAddress = 3009;
         private const ushort pwtMbAddress = 2031;
@@ -262,8 +262,8 @@ namespace CommonDtmFunctions.DiagnosticServices
                     {
                         // TryParse sets the output to 0 on failure, so an unreadable PRT becomes
                         // 0, not -1.
-                        int.TryParse(result[0].value.ToString(), out prt);
-                        int.TryParse(result[1].value.ToString(), out pwt);
+                        int.TryParse(result[1].value.ToString(), out prt);
+                        int.TryParse(result[0].value.ToString(), out pwt);
 
                     }
                     // Only drives whose PRT is a defined APMFamily value are checked further; any
@@ -327,7 +327,7 @@ namespace CommonDtmFunctions.DiagnosticServices
             if ((protocolsManager != null) && (!protocolsManager.IsInTimeout()))
             {
                 // The order of addresses sets the order of results, so CheckServiceSupportForApm
-                // reads index 0 as PRT and index 1 as PWT.
+                // reads index 0 as PWT and index 1 as PRT.
                 object[] arguments = deviceBrick.ProtocolsManager.ExecuteCommunicationService("ReadParamsNonCons",  pwtMbAddress,
                      prtMbAddress );
                 // Communication success
