@@ -82,6 +82,12 @@ namespace Tests.Functions
             Assert.Equal("ExecuteFactorySettingsId:1", dialogs[0]);
             Assert.Equal(Text("FACTORY_SETTING_SUCCESS"), messages[0][0]);
             Assert.Equal(Text("ErrorFactorySettings"), messages[1][0]);
+
+            // No area left to reset (FRY = NONE) is a failure too, not an empty success.
+            reset = true;
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#FRY|ATB#Value").ChangeFrom(this, (ushort)0, true);
+            Assert.Equal(false, start.RunFunction("ExecuteFactorySettingService", 5000)[0]);
+            Assert.Equal(Text("ErrorFactorySettings"), messages[2][0]);
         }
 
         [Fact]

@@ -109,6 +109,13 @@ namespace CommonDtmFunctions.FactorySettings
                             message = Resource.PARTIAL_FACTORY_SETTING_SUCCESS;
                         }
                     }
+                    else
+                    {
+                        //Display the Error message
+                        MsgConf errorDialogBoxData = new MsgConf(MsgIco.icoW, MsgStyle.bts1, MsgBt.btYES, Resource.TITLE_FACTORY_SETTING_RESULT);
+                        _functionManager.DisplayMessageDialogBox(errorDialogBoxData, new List<string> { Resource.ErrorFactorySettings });
+                        return result;
+                    }
 
                     //Display the success message
                     MsgConf infoDialogBoxData = new MsgConf(MsgIco.icoI, MsgStyle.bts1, MsgBt.btYES, Resource.TITLE_FACTORY_SETTING_RESULT);
