@@ -641,10 +641,10 @@ namespace CommonDtmFunctions.ImportExport
                 catch (Exception) // The process has not been started because settings are not correct.
                 {
                     encodeStatus = false;
+                    return packageFileConetent;
                 }
-                // The loop polls every 5 ms until minizip exits. If Start threw above, the process
-                // never started and HasExited throws an InvalidOperationException, which is not
-                // caught here.
+                // The loop polls every 5 ms until minizip exits. If Start threw above, the method
+                // has already returned null.
                 while (!cmdProcess.HasExited)
                 {
                     cmdProcess.WaitForExit(5);
