@@ -345,9 +345,13 @@ namespace CommonDtmFunctions.ImportExport
                                         }
                                     }
                                     // itemType may now be "EthernetEmbV2". The ContainsKey test
-                                    // above checked the type before this change, so this lookup
-                                    // can throw if that version is not listed.
-                                    deviceParameterModel.SetFileContent(itemType, dictionaryOfFileNamesAndTheirVersion[itemType], item.Value, itemPath, "");
+                                    // above checked the type before this change, so the new type
+                                    // is looked up again and skipped if that version is not listed.
+                                    string itemVersion;
+                                    if (dictionaryOfFileNamesAndTheirVersion.TryGetValue(itemType, out itemVersion))
+                                    {
+                                        deviceParameterModel.SetFileContent(itemType, itemVersion, item.Value, itemPath, "");
+                                    }
                                 }   
                             }
                         }
