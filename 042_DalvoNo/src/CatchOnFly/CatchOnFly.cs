@@ -22,6 +22,7 @@ namespace DalvoNo.CatchOnFly
         private bool _layoutBuilt;
         private readonly double sampligDuration;
         private bool motorRunning;
+        private bool traceRunning;
         /// <summary>
         /// xAxis start point
         /// </summary>
@@ -57,7 +58,7 @@ namespace DalvoNo.CatchOnFly
                 // SetControlValue.
                 motorRunning = (bool)hmiPresenter.SendGetInfoRequest("IsMortorRunning");
                 base.BuildLayout(context);
-                btnStartTrace.Enabled = motorRunning;
+                btnStartTrace.Enabled = motorRunning && !traceRunning;
                 en51sketchviewUserControl.ValueControlEnabled = !motorRunning;
                 _layoutBuilt = true;
             }
@@ -79,7 +80,7 @@ namespace DalvoNo.CatchOnFly
             if (controlInfo != null && string.Equals(controlInfo.Id, "StartTrace") && controlInfo.Value is bool)
             {
                 motorRunning = (bool)controlInfo.Value;
-                btnStartTrace.Enabled = motorRunning;
+                btnStartTrace.Enabled = motorRunning && !traceRunning;
                 en51sketchviewUserControl.ValueControlEnabled = !motorRunning;
                 return;
             }
@@ -162,7 +163,9 @@ namespace DalvoNo.CatchOnFly
             // Start stays disabled while a worker runs, so only one loop at a time writes the
             // shared fields.
             btnStartTrace.Enabled = false;
+            traceRunning = true;
             scopeControl1.SetTraceSamplingWindow(WindowSize, sampligDuration);
+            scopeControl1.ClearDataPoints("mn");
             // The sampling loop runs on a pool thread; every UI update is marshalled back with
             // BeginInvoke.
             ThreadPool.QueueUserWorkItem(TraceMotorFrequency);
@@ -177,6 +180,7 @@ namespace DalvoNo.CatchOnFly
         private void TraceMotorFrequency(object state)
         {
             stopRequired = false;
+            thresholdReached = 0;
             _seriesData = new Dictionary<string, Dictionary<double, double>>();
             // The first sample clears the previously plotted points of the trace before it is
             // drawn.
@@ -243,8 +247,8 @@ namespace DalvoNo.CatchOnFly
 
             // The stop check runs before this call's reading is counted, so recording ends on the
             // sample after the 300th zero reading, about 30 s at 100 ms per sample. The counter is
-            // only reset here, so zero readings count toward it whether or not they are
-            // consecutive.
+            // reset here and at each start, so zero readings within a run count toward it whether
+            // or not they are consecutive.
             if (thresholdReached == 300)
             {
                 thresholdReached = 0;
@@ -279,6 +283,7 @@ namespace DalvoNo.CatchOnFly
 
             scopeControl1.AutoScale();
 
+            traceRunning = false;
             btnStartTrace.Enabled = motorRunning;
             en51sketchviewUserControl.ValueControlEnabled = !motorRunning;
         }
