@@ -205,8 +205,9 @@ namespace DalvoNo.Diagnostic
             }
             else
             {
-                // The busy indicator is not cleared on this path.
+                // The busy indicator is cleared on this path too.
                 AddNoFaultNotification();
+                ShowProgress(false);
             }            
         }
 
