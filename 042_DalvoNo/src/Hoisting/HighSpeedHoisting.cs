@@ -87,7 +87,6 @@ namespace DalvoNo.Hoisting
         /// <param name="controlInfo">Control to be updated.</param>
         public override void SetControlValue(CommonDtmShared.Common.SketchviewControlInfo controlInfo)
         {
-            base.SetControlValue(controlInfo);
             if (InvokeRequired)
             {
                 // Calls from other threads are posted to the UI thread and this method is run
