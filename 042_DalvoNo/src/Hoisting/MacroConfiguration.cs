@@ -82,7 +82,7 @@ namespace DalvoNo.Hoisting
             // Same colour the designer sets as the initial border.
             activeBorderColor = System.Drawing.Color.FromArgb(177, 0, 67);
             // AutoReset keeps the timer firing until SetActiveMacroConfiguration stops it.
-            flashTimer = new System.Timers.Timer(lashingIntervalInMilliseconds) { AutoReset = true };
+            flashTimer = new System.Timers.Timer(lashingIntervalInMilliseconds) { AutoReset = true, SynchronizingObject = this };
             flashTimer.Elapsed += OnFlashTimerElapsed;
             toggleActiveMacroConfigDelegate = SetActiveMacroConfiguration;
             setNextButtonEnabledDelegate = SetNextButtonEnabled;
