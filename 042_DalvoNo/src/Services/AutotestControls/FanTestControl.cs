@@ -28,7 +28,13 @@ namespace DalvoNo.Services.AutotestControls
 
         private void BackgroundWorkerRunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            if (FantestResult != null && FantestResult.DiagnosticResult != null)
+            if (e.Error != null)
+            {
+                lblFanRunningTestResult.Text = e.Error.Message;
+                lblFanStoppedTestResult.Text = e.Error.Message;
+                lblFanTestResultVal.Text = e.Error.Message;
+            }
+            else if (FantestResult != null && FantestResult.DiagnosticResult != null)
             {
                 // DiagnosticResult is read as an object array: index 0 is fan speed and index 1 is
                 // operation time. Each is shown with its unit in brackets, e.g. "<speed>
@@ -84,8 +90,8 @@ namespace DalvoNo.Services.AutotestControls
         {
             object boolGetInfo = fantestUcPresenter.SendGetInfoRequest("GetTestStatus");
             // The GetTestStatus value is unboxed as bool. SendGetInfoRequest returns null when no
-            // GetInfoRsp is received, and unboxing null throws.
-            btnTest.Enabled = (bool) boolGetInfo;
+            // GetInfoRsp is received, and the button is then disabled.
+            btnTest.Enabled = boolGetInfo is bool && (bool) boolGetInfo;
             base.BuildLayout(context);
             // This is set after base.BuildLayout, so AllowModification decides the final enabled
             // state of the whole panel.
