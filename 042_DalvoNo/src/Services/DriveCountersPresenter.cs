@@ -29,8 +29,8 @@ namespace DalvoNo.Services
 
       public bool IsConnected()
         {
-            // Throws if the reply is missing, because a null result cannot be unboxed to bool.
-            return (bool)SendGetInfoRequest("IsConnected");
+            // A missing reply or a reply that is not a bool counts as not connected.
+            return (SendGetInfoRequest("IsConnected") as bool?) ?? false;
         }
 
       /// <summary>
