@@ -543,7 +543,7 @@ namespace DalvoNo.Services
                     {
                         fwRefList.AddRange(famFWref.ReferenceInfoCollection);
                     }
-                    else if (famFWref.FirmWareVersion.Contains("|") && famFWref.FirmWareVersion.Contains(selectedFwVersion))
+                    else if (famFWref.FirmWareVersion.Contains("|") && Array.IndexOf(famFWref.FirmWareVersion.Split('|'), selectedFwVersion) >= 0)
                     {
                         fwRefList.AddRange(famFWref.ReferenceInfoCollection);
                     }
@@ -598,6 +598,10 @@ namespace DalvoNo.Services
             {
                 foreach (ReferenceInfo refInfo in voltageRefList)
                 {
+                    if(selectedPowerOption == string.Empty)
+                    {
+                        finalRefList.Add(refInfo);
+                    }
                     if(selectedPowerOption == "HP")
                     {
                         if (refInfo.HP == selectedPower || selectedPower == string.Empty)
