@@ -61,7 +61,7 @@ namespace DalvoNo.Services
             {
                 refObj = obj as ReferenceInfo;
             }
-            return (refObj != null) && (!string.IsNullOrEmpty(refObj.Reference)) && (Reference.Equals(refObj.Reference));
+            return (refObj != null) && (!string.IsNullOrEmpty(refObj.Reference)) && (string.Equals(Reference, refObj.Reference));
         }
         /// <summary>
         /// Implementing ICloneable
