@@ -416,6 +416,8 @@ namespace FortisParametersManager
                 case FortisParameter.enumType.Long:
                 case FortisParameter.enumType.Bool:
                     attributeAsObject = attribute.AsObject();
+                    if (attributeAsObject is bool)
+                        attributeAsObject = (bool)attributeAsObject ? 1 : 0;
                     break;
 
                 case FortisParameter.enumType.Enum:
@@ -431,7 +433,7 @@ namespace FortisParametersManager
                     break;
             }
             long lValue;
-            // A non-integer text such as "True" also fails to parse and returns 0.
+            // A boolean is taken as 1 or 0; any other non-integer text fails to parse and returns 0.
             Int64.TryParse(attributeAsObject.ToString(), out lValue);
             return lValue;
         }
