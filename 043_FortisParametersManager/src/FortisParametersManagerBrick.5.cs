@@ -494,10 +494,10 @@ namespace FortisParametersManager
                     if (parameter.Parent is IConfiguration conf)
                     {
                         var confId = conf.Id;
-                        // The indexer throws KeyNotFoundException if the configuration id has no
-                        // entry, so every configuration whose parameters are monitored must be
-                        // registered in dicoGpByConfId.
-                        var gp = dicoGpByConfId[confId];
+                        // The indexer throws KeyNotFoundException if the mapped group key has no
+                        // entry, so the group key of every configuration whose parameters are
+                        // monitored must be registered in dicoGpByConfId.
+                        var gp = dicoGpByConfId[GetGpNameForConfig(confId)];
                         if (gp.dicoParamMnemoByAttValue.ContainsKey(attribute))
                         {
                             DeviceParameter displayParameter = parameter as DeviceParameter;
