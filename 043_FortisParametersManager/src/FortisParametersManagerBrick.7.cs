@@ -644,7 +644,9 @@ namespace FortisParametersManager
             }
             catch (Exception)
             {
-
+                EnableConsistency();
+                RestoreConfigurationInProgress = false;
+                throw;
             }
 
         }
@@ -938,7 +940,7 @@ namespace FortisParametersManager
         }
         private bool IsCMD4Active(string cmdName)
         {
-            return IsCommandRegisterBitActive("C5", cmdName, cmd4Attribute.AsString());
+            return IsCommandRegisterBitActive("C4", cmdName, cmd4Attribute.AsString());
         }
 
         /// <summary>
