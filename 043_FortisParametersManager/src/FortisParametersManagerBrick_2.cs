@@ -218,7 +218,7 @@ namespace FortisParametersManager
 
             if (obSlotAChanged)
             {
-                List<string> parametersToResetManually = new List<string> { "OCA1", "OCA2", "OCA3", "OCA4", "OCA5", "OCA6", "TOMA1", "OMA2", "OMA3", "OMA4", "OMA5", "OMA6" };
+                List<string> parametersToResetManually = new List<string> { "OCA1", "OCA2", "OCA3", "OCA4", "OCA5", "OCA6", "OMA1", "OMA2", "OMA3", "OMA4", "OMA5", "OMA6" };
                 ResetParametersManually(parametersToResetManually);
                 obSlotAChanged = false;
             }
