@@ -118,9 +118,9 @@ namespace MiviRia.InformationTopologyPanel
             //Sets Software Release Value
             Version DTM_Version = this.GetType().Assembly.GetName().Version;
             // Version.ToString gives all four parts, e.g. 1.2.3.4. The same text goes to the
-            // presenter.
+            // presenter when one exists.
             this.lblSoftwareRelease.Text = DTM_Version.ToString();
-            this.topologyInformationHMIPresenter.PerformAction("SetDTMVersion", this.lblSoftwareRelease.Text);
+            this.topologyInformationHMIPresenter?.PerformAction("SetDTMVersion", this.lblSoftwareRelease.Text);
 
             this.SetSEPInformationPanalVisibility();
         }
