@@ -718,9 +718,13 @@
 
 	                            }
 
-	                            // _lastSelectedData.Family is read here even when the null check
-	                            // above failed. Reaching this point therefore requires the
-	                            // presenter to return previous selection data.
+	                            if (_lastSelectedData == null)
+	                            {
+	                                return;
+	                            }
+
+	                            // _lastSelectedData.Family is read here only once the
+	                            // presenter has returned previous selection data.
 	                            PopulateReferenceDependancies(_lastSelectedData.Family);
 
 	                            // Set the firmware version of a selected reference in tag attribute of combobox.
@@ -928,11 +932,11 @@
 										&& item.ToString() != "None")
 									{
 										// The firmware and family are supported for Safety module option
-										if (safetySupportedVersions.Contains(CheckForSelectionOfFirmware()) && !list.Contains("Safety module"))
+										if ((safetySupportedVersions.Contains(CheckForSelectionOfFirmware()) || item.ToString() != "Safety module") && !list.Contains(item.ToString()))
 										{
 											list.Add(item.ToString());
 										}
-										else if (list.Contains("Safety module"))
+										else if (!safetySupportedVersions.Contains(CheckForSelectionOfFirmware()) && list.Contains("Safety module"))
 										{
 											list.Remove("Safety module");
 										}
