@@ -149,8 +149,11 @@ namespace MiviRia.TopologyPanel
                     }
                 }
             }
-            refData.Current = chosenReference.Current;
-            refData.IP = chosenReference.IP;
+            if (chosenReference != null)
+            {
+                refData.Current = chosenReference.Current;
+                refData.IP = chosenReference.IP;
+            }
             refData.DeviceName = txtBoxDeviceName.Text;
 
             switch (CheckForSelectionOfFamily())
