@@ -64,7 +64,7 @@ namespace MiviRia.TopologyPanel
                 case "APMStandard":
                     lblIP.Visible = cmbBoxIP.Visible = false;
                     rbAPMStandard.Checked = true;
-                    otherFamilyRadioButtonList = new List<RadioButton>() { radioButtonStd, radioButtonFSP, radioBtnMCECompact, rbMultiDrive, rbAPMRegen };
+                    otherFamilyRadioButtonList = new List<RadioButton>() { radioButtonStd, radioButtonFSP, radioBtnMCECompact, radioBtnMCELH, rbMultiDrive, rbAPMRegen };
                     SelectUnselectFamilies(otherFamilyRadioButtonList, false);
                     // APM families use a fixed set of six single-voltage labels that are set up
                     // separately. The method returns so the general voltage switch below never
@@ -75,7 +75,7 @@ namespace MiviRia.TopologyPanel
                 case "APMLowHarmonic":
                     lblIP.Visible = cmbBoxIP.Visible = false;
                     rbAPMRegen.Checked = true;
-                    otherFamilyRadioButtonList = new List<RadioButton>() { radioButtonStd, radioButtonFSP, radioBtnMCECompact, rbMultiDrive, rbAPMStandard };
+                    otherFamilyRadioButtonList = new List<RadioButton>() { radioButtonStd, radioButtonFSP, radioBtnMCECompact, radioBtnMCELH, rbMultiDrive, rbAPMStandard };
                     SelectUnselectFamilies(otherFamilyRadioButtonList, false);
                     SetVoltageForAPM(selectedReference.ThreePhase);
                     return;
