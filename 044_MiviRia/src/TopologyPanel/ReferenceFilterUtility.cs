@@ -717,7 +717,7 @@ namespace MiviRia.TopologyPanel
                     {
                         filteredRefList.AddRange(familyFirhmWareRefInfo.ReferenceInfoCollection);
                     }
-                    else if (familyFirhmWareRefInfo.FirmWareVersion.Contains("|") && familyFirhmWareRefInfo.FirmWareVersion.Contains(selectedFwVersion))
+                    else if (familyFirhmWareRefInfo.FirmWareVersion.Contains("|") && Array.IndexOf(familyFirhmWareRefInfo.FirmWareVersion.Split('|'), selectedFwVersion) >= 0)
                     {
                         filteredRefList.AddRange(familyFirhmWareRefInfo.ReferenceInfoCollection);
                     }
@@ -786,6 +786,10 @@ namespace MiviRia.TopologyPanel
             {
                 foreach (ReferenceInfo refInfo in voltageFilteredList)
                 {
+                    if (selectedPowerOption == string.Empty)
+                    {
+                        powerFilteredList.Add(refInfo);
+                    }
                     if (selectedPowerOption == "HP")
                     {
                         if (refInfo.HP == selectedPower || selectedPower == string.Empty)
@@ -852,7 +856,7 @@ namespace MiviRia.TopologyPanel
 
             if (selectedPowerOption == string.Empty)
             {                
-                return filteredRefInfoList;
+                ipFilteredList = filteredRefInfoList;
             }
             else if (selectedPowerOption == "Power")
             {
@@ -951,7 +955,7 @@ namespace MiviRia.TopologyPanel
 
             if (selectedVoltageOption == string.Empty)
             {
-                return voltageFilteredList;
+                filteredRefList = voltageFilteredList;
             }
             if (selectedVoltageOption == "SinglePhase")
             {
