@@ -69,8 +69,10 @@ namespace ElneNo
                     LastStandardMode = true;
                 }
 
-                // Runs after the database check, so on the first run it overrides the stored
-                // value.
+                Boolean storedStandardMode = LastStandardMode;
+
+                // Runs after the database check, so on the first run it overrides the value
+                // offered in the dialog.
                 if (ChangeModeType.isFirstTime == true)
                 {
                     LastStandardMode = true;
@@ -89,7 +91,7 @@ namespace ElneNo
                     IAttribute isStandardModeAttributeEditor = systemDevice.ParametersManager.GetModel("Topology").GetConfiguration("System_Temp").GetSubConfiguration("Drive_Temp").GetParameter("Drive_Identification").GetAttribute("Drive_IsStandardMode");
 
                     // We compare the two values in order to see if the selected value is different from the value stored in the Database
-                    if (LastStandardMode != isStandardMode) // if different, we change the value in the Editor of the attribut Drive_isStandardMode
+                    if (storedStandardMode != isStandardMode) // if different, we change the value in the Editor of the attribut Drive_isStandardMode
                     {
                         try
                         {

@@ -132,14 +132,13 @@ namespace Tests.Functions
         [Fact]
         public void ModeChangeWritesTheChosenModeAndAppliesTheTopology()
         {
-            bool standard = false;
             FunctionsManagerBrick.ComplexDialogAnswer = (id, data) =>
             {
                 dialogs.Add(id);
                 if (id == "ChangeModeType")
                 {
-                    standard = (bool)data[0];
-                    return new object[] { !standard };
+                    // The stored mode is expert (empty), so standard is a change whatever the dialog offers.
+                    return new object[] { true };
                 }
                 return Wait(data);
             };
@@ -147,7 +146,7 @@ namespace Tests.Functions
             Assert.Equal(true, start.RunFunction("ChangeModeTypeService", 10000)[0]);
 
             Assert.Equal(new[] { "ChangeModeType", "PleaseWaitDialogBoxId" }, dialogs);
-            Assert.Equal(standard ? "NO" : "YES", start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Temp|CFG#Drive_Temp|PRM#Drive_Identification|ATB#Drive_IsStandardMode").AsString());
+            Assert.Equal("YES", start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Temp|CFG#Drive_Temp|PRM#Drive_Identification|ATB#Drive_IsStandardMode").AsString());
             Assert.True(start.SystemDevice.IsTopologyInitialized);
         }
 
