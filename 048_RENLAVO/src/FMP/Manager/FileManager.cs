@@ -305,6 +305,8 @@ namespace FMP.Manager
                                             System.Threading.Thread.Sleep(250);
                                             continue;
                                         }
+                                        status = false;
+                                        errorMessage = "FileManager is busy preparing the file";
                                         break;
                                     }
                                     else if (fileManagerState == 0)
@@ -463,9 +465,13 @@ namespace FMP.Manager
                             switch (fileManagerState)
                             {
                                 case 0:
+                                case presetConfigOk:
                                 case applyPackageSucceedsFactorySettings:
                                 case unknownState:   // UnknownState treat as OK
                                     {
+                                        bool isPresetFile = fileTransferArgs.FilePath.Contains("ConfPreset.ini");
+                                        if ((fileManagerState == presetConfigOk && !isPresetFile) || (fileManagerState == presetConfigModeError && isPresetFile))
+                                            goto default;
                                         
                                         status = true;
                                         errorMessage = "";
