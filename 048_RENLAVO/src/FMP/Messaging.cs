@@ -13,9 +13,9 @@ namespace FMP
 		private const int MODBUS_REQUEST_INDEX_REQ_COD		= 1;
 		private const int MODBUS_REQUEST_INDEX_SUB_FUNC	= 2;
 		private const int MODBUS_REQUEST_INDEX_SEQ			= 3;
-		private const int MODBUS_REQUEST_INDEX_SYS_FRAME_SIZE = 3;//Size of the modbus message without encapsulation
-		private const int MODBUS_REQUEST_INDEX_SYS_FRAME_DATA = 3;
-		private const int MODBUS_REQUEST_HEADER_SIZE = 3;//Size of the header
+		private const int MODBUS_REQUEST_INDEX_SYS_FRAME_SIZE = 4;//Size of the modbus message without encapsulation
+		private const int MODBUS_REQUEST_INDEX_SYS_FRAME_DATA = 6;
+		private const int MODBUS_REQUEST_HEADER_SIZE = 6;//Size of the header
 
 	    
 		/// <summary>
