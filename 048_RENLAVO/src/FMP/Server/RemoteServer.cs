@@ -296,9 +296,8 @@ namespace FMP.Server
             HandleFID handle = fileHandle as HandleFID;
             if (handle != null)
             {
-                // The product is truncated to 16 bits, so a total above 65535 bytes wraps, e.g.
-                // 300 × 300 = 90000 becomes 24464.
-                ushort sizeToRead = (ushort)(u16Size * u16Count);
+                // 32-bit product, so totals above 65535 bytes are kept.
+                uint sizeToRead = (uint)u16Size * (uint)u16Count;
                 byte[] data = null;
                 handle.error = (ushort) Common.FmpErrorAccess_File_generic;
                 do
@@ -314,7 +313,7 @@ namespace FMP.Server
                             buffer.AddRange(data);
                             // A reply shorter than the requested chunk is taken as end of data and
                             // stops the loop.
-                            sizeToRead = (ushort)(((data.Length == size) == true) ? (sizeToRead - data.Length) : 0);
+                            sizeToRead = (uint)(((data.Length == size) == true) ? (sizeToRead - data.Length) : 0);
                         }
                         else
                             sizeToRead = 0;
@@ -402,9 +401,8 @@ namespace FMP.Server
             List<byte> buf = new List<byte>();
             object receivedBuffer = null;
 
-            // Ten bytes are added to the requested total, so the loop may ask for up to 10 more
-            // bytes than size × count.
-            uint sizeToRead = (uint)size * (uint)count + 10;
+            // The loop asks for at most size × count bytes.
+            uint sizeToRead = (uint)size * (uint)count;
 
             if (handle != null)
             {
@@ -649,7 +647,7 @@ namespace FMP.Server
                 // The terminator is counted in the length, and the header size adds one more byte
                 // for the access-mode byte.
                 filePath = filePath + '\0';
-                UInt16 pathLenght = (UInt16)filePath.Length;
+                UInt16 pathLenght = (UInt16)System.Text.Encoding.UTF8.GetByteCount(filePath);
                 UInt16 serviceRequestSize = pathLenght;
 
                 byte[] serviceHeader = FMP.Services.MessageHeader.EncodeHeaderInNativeFormat(false, false, Code, subCode, 0x0000, (ushort)(serviceRequestSize + 1));
@@ -717,7 +715,7 @@ namespace FMP.Server
             if (filePath != null && accessMode != null)
             {
                 filePath = filePath + '\0';
-                UInt16 pathLenght = (UInt16)filePath.Length;
+                UInt16 pathLenght = (UInt16)System.Text.Encoding.UTF8.GetByteCount(filePath);
                 UInt16 serviceRequestSize = pathLenght;
 
                 byte[] serviceHeader = FMP.Services.MessageHeader.EncodeHeaderInNativeFormat(false, false, Code, subCode, 0x0000, (ushort)(serviceRequestSize + 1));
@@ -854,7 +852,7 @@ namespace FMP.Server
             ushort messageDataSize = 0;
             if (filePath != null)
             {
-                ushort serviceRequestSize = (UInt16)filePath.Length;
+                ushort serviceRequestSize = (UInt16)System.Text.Encoding.UTF8.GetByteCount(filePath);
 
                 byte[] serviceHeader = FMP.Services.MessageHeader.EncodeHeaderInNativeFormat(false, false, Code, subCode, 0, serviceRequestSize);
                 byte[] serviceRequest = FMP.Services.OperationService.EncodeRequestInNativeFormat(filePath);
