@@ -14,11 +14,11 @@ namespace FMP.Services
 
         public static byte[] EncodeRequestInNativeFormat(string path, string accessMode)
         {
-            // Sized by character count, so a path with multi-byte UTF-8 characters is cut off at
-            // path.Length bytes.
-            byte[] ret = new byte[path.Length + 1];
+            // Sized by the UTF-8 byte count of the path, so multi-byte characters are kept whole.
+            byte[] pathBytes = new UTF8Encoding().GetBytes(path);
+            byte[] ret = new byte[pathBytes.Length + 1];
             ret[0] = (byte)Array.IndexOf(accessModeList, accessMode);
-            Array.Copy(new UTF8Encoding().GetBytes(path), 0, ret, 1, path.Length);
+            Array.Copy(pathBytes, 0, ret, 1, pathBytes.Length);
             return ret;
         }
 
