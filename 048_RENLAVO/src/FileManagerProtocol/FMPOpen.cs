@@ -26,15 +26,16 @@ namespace FileManagerProtocol
 		{
 			//Variables
 			filePath += "\0";
-			byte[] encodedFilePath = new byte[filePath.Length + 1];
+			byte[] encodedPathBytes = new UTF8Encoding().GetBytes(filePath);
+			byte[] encodedFilePath = new byte[encodedPathBytes.Length + 1];
 
 			encodedFilePath[0] = (byte)Array.IndexOf<string>(accessModeList, accessMode);
 
-			Array.Copy(new UTF8Encoding().GetBytes(filePath), 
+			Array.Copy(encodedPathBytes, 
 						0, 
 						encodedFilePath, 
 						1, 			//To keep place for Access Mode
-						filePath.Length);
+						encodedPathBytes.Length);
 
 			return encodedFilePath;
 		}
@@ -47,7 +48,7 @@ namespace FileManagerProtocol
 		/// <param name="accessMode">AcessMode received and decoded.</param>
 		internal static bool DecodeOpenRqDataFromNativeFormat(byte[] data, ref string path, ref string accessMode)
 		{
-			if(data.Length > 0)
+			if(data.Length > 0 && data[0] < accessModeList.Length)
 			{
 				accessMode = accessModeList[data[0]];
 
