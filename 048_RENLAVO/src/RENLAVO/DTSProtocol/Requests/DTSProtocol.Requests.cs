@@ -471,9 +471,9 @@ namespace RENLAVO.DTSProtocol.Requests
                 }
 
                 bool resultDecodeSuccess = true;
-                // One response slot per frame, not per parameter; each slot holds only the first
-                // eReadWriteParam of its frame.
-                eReadWriteParam[] responses = new eReadWriteParam[(int)sequenceNumber];
+                // One response slot per parameter; the results of each frame are appended in
+                // frame order.
+                eReadWriteParam[] responses = new eReadWriteParam[parameters.Count];
 
                 index = 0;
                 foreach (object[] singleResult in result)
@@ -485,7 +485,8 @@ namespace RENLAVO.DTSProtocol.Requests
                             resultDecodeSuccess = false;
                         }
                         eReadWriteParam[] output = (eReadWriteParam[])singleResult[1];
-                        responses[index] = output[0];
+                        Array.Copy(output, 0, responses, index, output.Length);
+                        index += output.Length;
                     }
                     else
                     {
@@ -495,7 +496,6 @@ namespace RENLAVO.DTSProtocol.Requests
                         responses = null;
                         break;
                     }
-                    ++index;
                 }
                 return new object[] { resultDecodeSuccess, responses };
             }
