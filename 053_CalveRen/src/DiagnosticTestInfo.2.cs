@@ -58,7 +58,7 @@ namespace CalveRen
             /// <summary>
             /// Test are OK
             /// </summary> 
-            [System.ComponentModel.DescriptionAttribute("State_NotLaunched")]
+            [System.ComponentModel.DescriptionAttribute("State_Passed")]
             OK,
 
             /// <summary>
@@ -67,8 +67,7 @@ namespace CalveRen
             [System.ComponentModel.DescriptionAttribute("State_NOK")]
             NOK,
             /// <summary>
-            /// OPEN has no summary; OK reuses the NotLaunched description key, so both show the
-            /// same text.
+            /// OPEN has no summary; OK uses the Passed description key.
             /// </summary>
             [System.ComponentModel.DescriptionAttribute("State_OPEN")]
             OPEN,
