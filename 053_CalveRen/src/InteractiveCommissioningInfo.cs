@@ -703,25 +703,75 @@ namespace CalveRen
         /// <param name="status">status</param>
         public override void UpdateLEDState(Byte color, Byte status)
         {
-            // Color is still updated by the base class even though no Image uses it here.
+            // Color is set first so the Image choice below sees it.
             base.UpdateLEDState(color, status);
 
-            // Only Status changes here; Image is never assigned, so it keeps its default value.
+            // Codes 0 to 3 are handled and Description is never set.
             switch (status)
             {
                 default:
                     break;
                 case 0:
                     Status = LEDStatus.No;
+                    Image = LEDImage.No;
                     break;
                 case 1:
+                    // Color No leaves the earlier Image in place.
                     Status = LEDStatus.FixedOn;
+
+                    if (Color == LEDColor.Green)
+                    {
+                        Image = LEDImage.GreenFixedOn;
+                    }
+
+                    if (Color == LEDColor.Red)
+                    {
+                        Image = LEDImage.RedFixedOn;
+                    }
+
+                    if (Color == LEDColor.Yellow)
+                    {
+                        Image = LEDImage.YellowFixedOn;
+                    }
+
                     break;
                 case 2:
                     Status = LEDStatus.SlowBlink;
+
+                    if (Color == LEDColor.Green)
+                    {
+                        Image = LEDImage.GreenSlowBlink;
+                    }
+
+                    if (Color == LEDColor.Red)
+                    {
+                        Image = LEDImage.RedSlowBlink;
+                    }
+
+                    if (Color == LEDColor.Yellow)
+                    {
+                        Image = LEDImage.YellowSlowBlink;
+                    }
+
                     break;
                 case 3:
                     Status = LEDStatus.QuickBlink;
+
+                    if (Color == LEDColor.Green)
+                    {
+                        Image = LEDImage.GreenQuickBlink;
+                    }
+
+                    if (Color == LEDColor.Red)
+                    {
+                        Image = LEDImage.RedQuickBlink;
+                    }
+
+                    if (Color == LEDColor.Yellow)
+                    {
+                        Image = LEDImage.YellowQuickBlink;
+                    }
+
                     break;
             }
         }
