@@ -43,10 +43,10 @@ namespace CalveRen
         public const string UpdateMCUNSValue = "UpdateMCUNSValue";
         public const string MCNCRValueChange = "MCNCRValueChange";
         /// <summary>
-        /// This update key has the same text as MCNCRValueChange, so the two messages cannot be
-        /// told apart by their string.
+        /// This update key has its own text, separate from MCNCRValueChange, so the two messages
+        /// can be told apart by their string.
         /// </summary>
-        public const string UpdateMCNCRValue = "MCNCRValueChange";
+        public const string UpdateMCNCRValue = "UpdateMCNCRValue";
         public const string MCFRSValueChange = "MCFRSValueChange";
         public const string UpdateMCFRSValue = "UpdateMCFRSValue";
         public const string MCTUNValueChange = "MCTUNValueChange";
