@@ -97,6 +97,7 @@ namespace Tests.Diagnostics
 
             CurrentFaultControl fault = panel.NotificationControls.OfType<CurrentFaultControl>().Single();
             Assert.Equal("OCF", fault.Id);
+            Assert.False(panel.Minimize);   // the no-fault notice had collapsed the panel; a new fault opens it again
             Assert.Equal("Overcurrent", fault.LongLabel);
             Assert.Equal("Short circuit or motor parameters wrong", presenter.SendPerformActionRequest("ProbableCause", "OCF"));
             System.Data.DataTable parameters = (System.Data.DataTable)presenter.SendPerformActionRequest("NotificationParameterList", new object[] { "OCF", 0 });

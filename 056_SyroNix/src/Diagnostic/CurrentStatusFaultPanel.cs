@@ -122,7 +122,7 @@ namespace SyroNix.Diagnostic
             }
 
             // Unlike ConstructPanelData, a null fault leaves the panel empty here rather than
-            // showing the no-fault notice, and Minimize is left unchanged when a fault is shown.
+            // showing the no-fault notice.
             ClearControls();
 
             if (faultInfo != null)
@@ -132,6 +132,7 @@ namespace SyroNix.Diagnostic
                     var currentFaultControl = new CurrentFaultControl();
                     currentFaultControl.UpdateControl(faultInfo.Code, faultInfo.LongLabel, faultInfo.TimeStamp);
                     AddControl(currentFaultControl);
+                    Minimize = false;
                 }
                 else
                 {
