@@ -2855,7 +2855,7 @@ namespace CommonFmkHmiLib.Controls.ExtPSGridGrouping
 
                 /// Build a new table: build flat table and node trees
                 rootRow = m_rootTable.AddRow(this.SelectedDisplayedDataSet.NodePath, null, this.SelectedDisplayedDataSet.NodeId);
-                rootRow["ExtPSGridGrouping_NodeElement"] = new NodeElement(rootRow, this.SelectedDisplayedDataSet.NodeId, this.gridSettingInfo.GroupBarSettings);
+                rootRow["ExtPSGridGrouping_NodeElement"] = new NodeElement(rootRow, this.SelectedDisplayedDataSet.NodePath, this.gridSettingInfo.GroupBarSettings);
                 
                 // Update Flat Table based on the selected node
                 this.UpdateFlatTable(null);
