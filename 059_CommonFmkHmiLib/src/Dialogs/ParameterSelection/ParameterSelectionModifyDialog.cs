@@ -379,7 +379,7 @@ namespace CommonFmkHmiLib.Dialogs.ParameterSelection
                                 object[] dataRow = { rowData.Selected, rowData.Code, rowData.LongLabel, rowData.BitLength, rowData.Address };
                                 this.supportedTable.Rows.Add(dataRow);
                                 // Dictionary.Add throws on a duplicate code. Any exception in this
-                                // method is swallowed, which would leave the grid partly filled.
+                                // method is shown in the info label, and the grid may be left partly filled.
                                 this.dictSupportedParaToRowindex.Add(rowData.Code, rowIndex);
                                 rowIndex++;
                             }
@@ -393,8 +393,9 @@ namespace CommonFmkHmiLib.Dialogs.ParameterSelection
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                this.ShowInfoMessage(ex.Message);
             }
         }
 
@@ -480,7 +481,10 @@ namespace CommonFmkHmiLib.Dialogs.ParameterSelection
                 foreach (ColumnData column in listofColumns)
                 {
                     short colWidth = 70;
-                    short.TryParse(column.ColumnWidth, out colWidth);                   
+                    if (!short.TryParse(column.ColumnWidth, out colWidth))
+                    {
+                        colWidth = 70;
+                    }
                     if (column.Label.Equals(Properties.Resources.COLUMN_SELECTED))
                     {
                         this.lvAllParamters.Columns.Add(column.Label, colWidth);
