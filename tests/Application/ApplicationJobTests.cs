@@ -301,6 +301,11 @@ namespace Tests.ApplicationScreens
                 Assert.Equal(new object[] { "1", "-", "Not used" }, new[] { 0, 1, 2 }.Select(i => grid.Rows[0].Cells[i].Value));
                 Assert.Equal("ETA", grid.Rows[1].Cells[1].Value);
                 Assert.Equal("", grid.Rows[2].Cells[1].Value);
+
+                // Clearing a row from its menu updates the shown grid.
+                ((EvlaFen.ParameterList.IOScanFlatGridBusinessPresenterBase)start.GuiManager.GetPanelData(id).Presenter).MenuItemSelectedHandler(new CommonDtmShared.Ethernet.ContextMenuInfo { RowData = new[] { "2", "ETA", "Status word", "3201", "2" }, MenuItem = "Clear" });
+                DiagnosticJobTests.Pump(() => "".Equals(grid.Rows[1].Cells[1].Value));
+                Assert.Equal("", grid.Rows[1].Cells[1].Value);
             }
         }
 

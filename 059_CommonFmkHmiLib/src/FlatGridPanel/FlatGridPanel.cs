@@ -329,7 +329,7 @@ namespace CommonFmkHmiLib.FlatGridPanel
                 // A null filter or null table leaves the grid unchanged and skips the refresh.
                 if (filterData != null && _gridSettings.GridData != null)
                 {
-                    DataView filterView = new DataView(_gridSettings.GridData);
+                    DataView filterView = new DataView(dataGridView1.DataSource as DataTable);
                     filterView.RowFilter = BuildRowFilter(filterData.FilterColumn, filterData.Key);
                     // Only the first row that matches the key is updated. Target columns that are
                     // missing from filterData.Value keep their current content.
@@ -356,7 +356,7 @@ namespace CommonFmkHmiLib.FlatGridPanel
                 return;
             }
             // The given table replaces the stored settings data. The grid is again bound to a copy
-            // of it, so later filtered updates apply to this new table.
+            // of it, and later filtered updates apply to that bound copy.
             _gridSettings.GridData = gridData;
             dataGridView1.DataSource = _gridSettings.GridData.Copy();
             dataGridView1.Refresh();
@@ -608,8 +608,11 @@ namespace CommonFmkHmiLib.FlatGridPanel
                 // Drag coordinates are in screen space, so they are converted to grid coordinates
                 // before the hit test.
                 var clientPoint = dataGridView1.PointToClient(new Point(e.X, e.Y));
-                DataGridViewRow dataGridViewRow = dataGridView1.Rows[dataGridView1.HitTest(clientPoint.X, clientPoint.Y).RowIndex];
-                DragDrop(sender, e, dataGridViewRow);
+                int rowIndex = dataGridView1.HitTest(clientPoint.X, clientPoint.Y).RowIndex;
+                if (rowIndex >= 0)
+                {
+                    DragDrop(sender, e, dataGridView1.Rows[rowIndex]);
+                }
             }                                                  
         }
 
