@@ -205,8 +205,8 @@ namespace CommonFmkHmiLib.HierarchicalGridPanel
         }
 
         /// <summary>
-        /// The edit-mode and both display-mode getters send the same
-        /// "GetEditModeValueOfEditionAttribute" action through GetAttributeValue.
+        /// The edit-mode and both display-mode getters send their own action through
+        /// GetAttributeValue.
         /// </summary>
         internal string GetEditModeValueOfEditionAttribute(string attributePath, string attributeName)
         {
@@ -218,10 +218,15 @@ namespace CommonFmkHmiLib.HierarchicalGridPanel
         /// </summary>
         private string GetAttributeValue(string attributePath, string attributeName)
         {
+            return GetAttributeValue("GetEditModeValueOfEditionAttribute", attributePath, attributeName);
+        }
+
+        private string GetAttributeValue(string actionId, string attributePath, string attributeName)
+        {
             string value = "";
             PerformActionRqst requestMessage = new PerformActionRqst(panelId)
             {
-                ActionId = "GetEditModeValueOfEditionAttribute",
+                ActionId = actionId,
                 Arguments = new object[] { attributePath, attributeName }
             };
             UiRequestMessage[] requestMessages = { requestMessage };
@@ -236,12 +241,12 @@ namespace CommonFmkHmiLib.HierarchicalGridPanel
 
         internal string GetDisplayModeValueOfEditionAttribute(string attributePath, string attributeName)
         {
-            return GetAttributeValue(attributePath, attributeName);
+            return GetAttributeValue("GetDisplayModeValueOfEditionAttribute", attributePath, attributeName);
         }
 
         internal string GetDisplayModeValueOfDisplayAttribute(string attributePath, string attributeName)
         {
-            return GetAttributeValue(attributePath, attributeName);
+            return GetAttributeValue("GetDisplayModeValueOfDisplayAttribute", attributePath, attributeName);
         }
 
         /// <summary>
