@@ -42,6 +42,7 @@ namespace CommonSafetyPanel.Dialogs
                     lblHeader.Text = Properties.Resources.ImportMotorEncoderConfigHeader;
                     lblTitleText.Text = Properties.Resources.ImportMotorEncoderConfigTitle;
                     this.ErrorMessageIcon.Image = null;
+                    this.lblErrorMessage.Text = string.Empty;
 
                     for (int i = 0; i < paramValues.Count; i++)
                     {
