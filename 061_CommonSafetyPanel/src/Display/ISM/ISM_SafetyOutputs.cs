@@ -53,7 +53,7 @@ namespace CommonSafetyPanel.Display.ISM
                         control.StatusBorderStyle = BorderStyle.None;
                         break;
                     case CommonDtmShared.SafetyModule.DisplayConfiguredStatus.Error:
-                        control.StatusBackColor = Color.FromArgb(50, 173, 60);
+                        control.StatusBackColor = Color.Red;
                         control.StatusForeColor = Color.White;
                         control.StatusBorderStyle = BorderStyle.None;
                         break;
@@ -91,7 +91,7 @@ namespace CommonSafetyPanel.Display.ISM
                         control.AssignmentBorderStyle = BorderStyle.None;
                         break;
                     case CommonDtmShared.SafetyModule.DisplayConfiguredStatus.Error:
-                        control.AssignmentBackColor = Color.FromArgb(50, 173, 60);
+                        control.AssignmentBackColor = Color.Red;
                         control.AssignmentForeColor = Color.White;
                         break;
                 }
