@@ -158,9 +158,9 @@ namespace CommonSafetyPanel.Display
                 pnl.BuildLayout(safetyDisplayMode.ToString());
                 if (panel != null) panel.Dock = DockStyle.Fill;
 
-                // Invoke is synchronous, so the new panel is in Controls before this method
+                // The add is synchronous, so the new panel is in Controls before this method
                 // returns.
-                Invoke(new MethodInvoker(() => { Controls.Add((Control)pnl); }));
+                Controls.Add((Control)pnl);
             } 
         }
 
