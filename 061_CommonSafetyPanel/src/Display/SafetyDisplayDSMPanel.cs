@@ -350,6 +350,12 @@ namespace CommonSafetyPanel.Display
         /// </summary>
         private void UpdateSiwbStatusUI(BitArray siwbDataArray)
         {
+            if (this.InvokeRequired && this.IsHandleCreated)
+            {
+                this.BeginInvoke(new MethodInvoker(() => { UpdateSiwbStatusUI(siwbDataArray); }));
+                return;
+            }
+
             CommonSafetyPanel.Display.DSM.DSM_SafetyInputs safetyInput = GetDSMIOControl("dsM_SafetyInputs1") as CommonSafetyPanel.Display.DSM.DSM_SafetyInputs;
             SafetyDisplayDSM_PinLayout pinLayout = GetDSMPinLayoutControl("safetyDisplayDSM_PinLayout1") as SafetyDisplayDSM_PinLayout;
             if (siwbDataArray.Count > 16)
@@ -382,6 +388,12 @@ namespace CommonSafetyPanel.Display
         /// </summary>
         private void UpdateSqwAStatusUI(BitArray sqwaDataArray)
         {
+            if (this.InvokeRequired && this.IsHandleCreated)
+            {
+                this.BeginInvoke(new MethodInvoker(() => { UpdateSqwAStatusUI(sqwaDataArray); }));
+                return;
+            }
+
             CommonSafetyPanel.Display.DSM.DSM_SafetyOutputs safetyOutput = GetDSMIOControl("dsM_SafetyOutputs1") as CommonSafetyPanel.Display.DSM.DSM_SafetyOutputs;
             SafetyDisplayDSM_PinLayout pinLayout = GetDSMPinLayoutControl("safetyDisplayDSM_PinLayout1") as SafetyDisplayDSM_PinLayout;
             if (sqwaDataArray.Count > 16)
@@ -413,6 +425,12 @@ namespace CommonSafetyPanel.Display
         /// </summary>
         private void UpdateSqwBStatusUI(BitArray sqwaDataArray)
         {
+            if (this.InvokeRequired && this.IsHandleCreated)
+            {
+                this.BeginInvoke(new MethodInvoker(() => { UpdateSqwBStatusUI(sqwaDataArray); }));
+                return;
+            }
+
             CommonSafetyPanel.Display.DSM.DSM_SafetyOutputs safetyOutput = GetDSMIOControl("dsM_SafetyOutputs1") as CommonSafetyPanel.Display.DSM.DSM_SafetyOutputs;
             SafetyDisplayDSM_PinLayout pinLayout = GetDSMPinLayoutControl("safetyDisplayDSM_PinLayout1") as SafetyDisplayDSM_PinLayout;
             if (sqwaDataArray.Count > 16)
