@@ -289,7 +289,8 @@ namespace CommonSafetyPanel.Settings
 
             // With no safety password there is nothing to overwrite, so opening continues without
             // checking the overwrite setting.
-            bool IsPresentSafetyPassword = !String.IsNullOrEmpty(this._safetyHomePanelHmiPresenter.GetInfo("SafetyPassword").ToString());
+            object safetyPassword = this._safetyHomePanelHmiPresenter.GetInfo("SafetyPassword");
+            bool IsPresentSafetyPassword = safetyPassword != null && !String.IsNullOrEmpty(safetyPassword.ToString());
             if (IsPresentSafetyPassword)
             {
                 object CanOverwrite = this._safetyHomePanelHmiPresenter.GetInfo("OverwriteExistingConfiguration");
