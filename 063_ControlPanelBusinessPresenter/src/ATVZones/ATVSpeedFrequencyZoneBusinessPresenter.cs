@@ -174,17 +174,17 @@ namespace ControlPanelBusinessPresenter.ATVZones
             #region supression Event (Zone Enabled/Zone Alowed etc..._m)
             // suppress every Event Handler that can have been connected
 
-            isConnected.stateChanged -= NotifyConnectedStateChanged;
-            // None of these fields is null-checked. Any path that failed to resolve during
-            // registration will throw here.
-            minValue.stateChanged -= MinValueChanged;
-            maxValue.stateChanged -= MaxValueChanged;
-            maxValueLabel.stateChanged -= MaxValueLabelChanged;
-            minValueLabel.stateChanged -= MinValueLabelChanged;
-            valueLabel.stateChanged -= ValueLabelChanged;
-            valueAllowed.stateChanged -= NotifyValueAllowedStateChanged;
-            valueCommand.commandChanged -= NotifyWriteValueCommandSuccess;
-            value.stateChanged -= CommandValueChanged;
+            if (isConnected != null) isConnected.stateChanged -= NotifyConnectedStateChanged;
+            // Each field is null-checked. Any path that failed to resolve during
+            // registration is skipped here.
+            if (minValue != null) minValue.stateChanged -= MinValueChanged;
+            if (maxValue != null) maxValue.stateChanged -= MaxValueChanged;
+            if (maxValueLabel != null) maxValueLabel.stateChanged -= MaxValueLabelChanged;
+            if (minValueLabel != null) minValueLabel.stateChanged -= MinValueLabelChanged;
+            if (valueLabel != null) valueLabel.stateChanged -= ValueLabelChanged;
+            if (valueAllowed != null) valueAllowed.stateChanged -= NotifyValueAllowedStateChanged;
+            if (valueCommand != null) valueCommand.commandChanged -= NotifyWriteValueCommandSuccess;
+            if (value != null) value.stateChanged -= CommandValueChanged;
             #endregion
 
             return true;
