@@ -77,7 +77,7 @@ namespace ControlPanelBusinessPresenter.ATVZones
         /// </summary>
         public override bool ReleasePresenter()
         {
-            if (statusLabel.stateChanged != null)
+            if (statusLabel != null && statusLabel.stateChanged != null)
             {
                 statusLabel.stateChanged -= NotifyCurrentStatusStateChanged;
             }
@@ -87,7 +87,10 @@ namespace ControlPanelBusinessPresenter.ATVZones
         public void NotifyCurrentStatusStateChanged(object sender)
         {
             // The label is sent wrapped in a one-element object array.
-            SendInfoToHMI(UPDATE_STATUS, new object[] { statusLabel.value });
+            if (statusLabel != null)
+            {
+                SendInfoToHMI(UPDATE_STATUS, new object[] { statusLabel.value });
+            }
         }
     }
 }
