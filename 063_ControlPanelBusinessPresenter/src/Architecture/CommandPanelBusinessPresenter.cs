@@ -199,7 +199,7 @@ namespace ControlPanelBusinessPresenter.Architecture
 
         private bool IsCommandManagerExist()
         {
-            if (_commandManager != null)
+            if (_commandManager == null)
             {
                 return false;
             }
@@ -279,7 +279,7 @@ namespace ControlPanelBusinessPresenter.Architecture
         {
             // State values are compared as strings, so only the exact text of Boolean.TrueString
             // ("True") triggers the local-forcing screen.
-            if (_isInLocalForcing.value == Boolean.TrueString)
+            if (_isInLocalForcing != null && _isInLocalForcing.value == Boolean.TrueString)
             {
                 var safetyDialogBox = new DisplaySafetyDialogBox();
                 safetyDialogBox.DisplayLocalForcingScreen(kernel);
@@ -296,7 +296,7 @@ namespace ControlPanelBusinessPresenter.Architecture
             // Enabling needs three things: the synchronized state reads "YES", the user is above
             // Operator, and the attribute allows modification. The attribute is read live at this
             // point, not from the AllowModification property cached at init.
-            if (_isSynchronized.value == "YES" && kernel.UserLevel != UserLevel.Operator && _allowModification.AsBoolean())
+            if (_isSynchronized.value == "YES" && kernel.UserLevel != UserLevel.Operator && _allowModification != null && _allowModification.AsBoolean())
             {
                 SendInfoToHMI("EnableControlPanel", null);
             }
