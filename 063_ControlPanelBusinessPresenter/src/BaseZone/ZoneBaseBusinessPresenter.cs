@@ -128,7 +128,7 @@ namespace ControlPanelBusinessPresenter.BaseZone
         {
 
 
-            if (string.IsNullOrEmpty(panelId)) { throw new ArgumentNullException("id", "Panel Id can't be null"); }
+            if (string.IsNullOrEmpty(id)) { throw new ArgumentNullException("id", "Panel Id can't be null"); }
             if (kernel == null) { throw new InvalidOperationException("kernel can't be null"); }
             panelId = id;
 
