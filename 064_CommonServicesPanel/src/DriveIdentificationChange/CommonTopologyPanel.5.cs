@@ -80,7 +80,7 @@ namespace CommonServicesPanel.DriveIdentificationChange
                 {
                     if (chosenReference.Family.Equals("Standard") || chosenReference.Family.Equals("APMStandard") || chosenReference.Family.Equals("APMLowHarmonic"))
                     {
-                        if (cmbSeries.SelectedItem.Equals("ATV6xxSeries") || cmbSeries.SelectedItem.Equals("ATV9xxSeries"))
+                        if (cmbSeries.SelectedItem != null && (cmbSeries.SelectedItem.Equals("ATV6xxSeries") || cmbSeries.SelectedItem.Equals("ATV9xxSeries")))
                         {
                             rdBtnKW.Visible = true;
                             rdBtnKW.Enabled = true;
