@@ -171,7 +171,10 @@ namespace CommonServicesPanel.DriveIdentificationChange
                 selectedData.NCV = chosenReference.NCV;
                 selectedData.VCAL = chosenReference.VCAL;
                 selectedData.WCAL = chosenReference.WCAL;
-                selectedData.CountryStnadard = cmbCStandard.SelectedItem.ToString();
+                if (cmbCStandard.SelectedItem != null)
+                {
+                    selectedData.CountryStnadard = cmbCStandard.SelectedItem.ToString();
+                }
                 selectedData.PWRC = chosenReference.PWRC;
                 selectedData.PWRCV = chosenReference.PWRCV;
                 selectedData.BAFC = chosenReference.BAFC;
