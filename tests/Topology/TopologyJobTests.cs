@@ -218,6 +218,25 @@ namespace Tests.Topology
         }
 
         [Fact]
+        public void IdentificationChange_FilteringByVoltageOrCurrentKeepsOnlyTheReferencesOfTheChosenIp()
+        {
+            var family = new CommonServicesPanel.DriveIdentificationChange.FamilyFirmWareReferenceInfo { Family = "Standard", FirmWareVersion = "V3.1" };
+            foreach (string ip in new[] { "IP21", "IP55" })
+            {
+                family.ReferenceInfoCollection.Add(new CommonServicesPanel.DriveIdentificationChange.ReferenceInfo { Reference = "DRIVE-" + ip, IP = ip, Family = "Standard", Current = "4.1", Power = "1.5", HP = "2", ThreePhase = "400V" });
+            }
+            var filter = new CommonServicesPanel.DriveIdentificationChange.ReferenceFilterUtility { FamilyFirmWareReferenceInfoMapping = new CommonServicesPanel.DriveIdentificationChange.FamilyFirmwareReferenceInfoCollection() };
+            filter.FamilyFirmWareReferenceInfoMapping.FamilyFirmWareReferenceInfoCollObj.Add(family);
+            var references = new System.Collections.Generic.List<CommonServicesPanel.DriveIdentificationChange.ReferenceInfo>();
+            System.Collections.Generic.List<string> power = null, single = null, three = null, hp = null, firmware = null, current = null, ips = null, standards = null, bricks = null;
+            filter.PopulateReferenceDependancies("Standard", ref references, ref power, ref single, ref three, ref hp, ref firmware, ref current, ref ips, ref standards, ref bricks);
+
+            // No power unit (and no voltage for the current) chosen: the IP choice still filters.
+            Assert.Equal(new[] { "DRIVE-IP21" }, filter.SetReferencesBasedOnVoltage("Standard", "400V", "ThreePhase", "", "", "", "IP21").Select(r => r.Reference));
+            Assert.Equal(new[] { "DRIVE-IP21" }, filter.SetReferencesBasedOnCurrent("Standard", "", "", "", "", "4.1", "IP21").Select(r => r.Reference));
+        }
+
+        [Fact]
         public void ParameterSelection_ListsTheSupportedAndTheCurrentParameters()
         {
             PSDialogBoxGeneric dialog = (PSDialogBoxGeneric)Open("ParameterSelectionDialogBox");

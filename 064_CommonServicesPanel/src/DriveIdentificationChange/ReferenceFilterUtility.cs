@@ -1356,7 +1356,7 @@ namespace CommonServicesPanel.DriveIdentificationChange
 
             if (selectedPowerOption == string.Empty)
             {
-                return refVoltageFilterInfoList;
+                refPowerFilterInfoList = refVoltageFilterInfoList;
             }
             else if (selectedPowerOption == "Power")
             {
@@ -1445,7 +1445,7 @@ namespace CommonServicesPanel.DriveIdentificationChange
 
             if (selectedVoltageOption == string.Empty)
             {
-                return refPowerFilterInfoList;
+                refVoltageFilterInfoList = refPowerFilterInfoList;
             }
             else if (selectedVoltageOption == "SinglePhase")
             {
