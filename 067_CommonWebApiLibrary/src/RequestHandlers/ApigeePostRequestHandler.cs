@@ -78,7 +78,7 @@ namespace CommonWebApiLibrary.RequestHandlers
             // match namespaced elements. Replace works on raw text, so any "fault", "code" or
             // "description" substring, including one inside data or other tag names, gets the v11:
             // prefix.
-            if (!strResponse.Contains("http://www.zallanex-electric.com/ifw/common/message/Fault/v1"))
+            if (!strResponse.Contains("http://www.zallanex-electric.com/ifw/common/message/Fault/v1") && strResponse.Contains("<fault>"))
             {
                 updatedXml = strResponse.Replace("<fault>", "<fault xmlns:v11=\"http://www.zallanex-electric.com/ifw/common/message/Fault/v1\">")
                     .Replace("fault", "v11:fault")
