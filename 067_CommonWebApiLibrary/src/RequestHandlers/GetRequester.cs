@@ -1,3 +1,5 @@
+using System;
+using System.Net;
 using CommonWebApiLibrary.RequestMappers;
 
 namespace CommonWebApiLibrary.RequestHandlers
@@ -29,7 +31,19 @@ namespace CommonWebApiLibrary.RequestHandlers
                     // Headers.Add throws for restricted headers such as Content-Type or Accept,
                     // which must be set through HttpWebRequest properties, and it throws on null
                     // values.
-                    Request.Headers.Add(requestHeader.Key, requestHeader.Value);
+                    var httpRequest = Request as HttpWebRequest;
+                    if (httpRequest != null && string.Equals(requestHeader.Key, "Accept", StringComparison.OrdinalIgnoreCase))
+                    {
+                        httpRequest.Accept = requestHeader.Value;
+                    }
+                    else if (string.Equals(requestHeader.Key, "Content-Type", StringComparison.OrdinalIgnoreCase))
+                    {
+                        Request.ContentType = requestHeader.Value;
+                    }
+                    else
+                    {
+                        Request.Headers.Add(requestHeader.Key, requestHeader.Value);
+                    }
                 }
             }
 
