@@ -64,9 +64,8 @@ namespace CommonWebApiLibrary.RequestHandlers
                 // fixed once it exists.
                 if (!String.IsNullOrEmpty(request.RequestBody))
                 {
-                    // Non-ASCII characters become '?'; the length written is one byte per
-                    // character.
-                    byte[] RequestBodyBytes = new ASCIIEncoding().GetBytes(request.RequestBody);
+                    // The body is encoded as UTF-8; the length written is its byte count.
+                    byte[] RequestBodyBytes = Encoding.UTF8.GetBytes(request.RequestBody);
                     Request.ContentLength = RequestBodyBytes.Length;
 
                     Stream RequestStream = Request.GetRequestStream();
@@ -87,9 +86,10 @@ namespace CommonWebApiLibrary.RequestHandlers
             base.ProcessXMLResponse<T>(strResponse);
             T responseObject = default(T);
             string updatedXml = String.Empty;
-            // Replies that lack the Fault/v1 namespace get it added by plain text replacement,
+            // Fault replies that lack the Fault/v1 namespace get it added by plain text replacement,
             // which also prefixes matching substrings in element content.
-            if (!strResponse.Contains("http://www.zallanex-electric.com/ifw/common/message/Fault/v1"))
+            if (!strResponse.Contains("http://www.zallanex-electric.com/ifw/common/message/Fault/v1")
+                && strResponse.Contains("<fault>"))
             {
                 updatedXml = strResponse.Replace("<fault>", "<fault xmlns:v11=\"http://www.zallanex-electric.com/ifw/common/message/Fault/v1\">")
                     .Replace("fault", "v11:fault")
