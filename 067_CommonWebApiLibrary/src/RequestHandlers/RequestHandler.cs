@@ -42,12 +42,16 @@ namespace CommonWebApiLibrary.RequestHandlers
             string response = String.Empty;
             // Despite its name this call blocks. GetResponse throws WebException on 4xx/5xx
             // statuses, so ResponseStatus is recorded only for successful replies.
-            HttpWebResponse webResponse = Request.GetResponse() as HttpWebResponse;
-            if (webResponse != null)
+            using (HttpWebResponse webResponse = Request.GetResponse() as HttpWebResponse)
             {
-                ResponseStatus = webResponse.StatusCode;
-                StreamReader reader = new StreamReader(webResponse.GetResponseStream());
-                response = reader.ReadToEnd();
+                if (webResponse != null)
+                {
+                    ResponseStatus = webResponse.StatusCode;
+                    using (StreamReader reader = new StreamReader(webResponse.GetResponseStream()))
+                    {
+                        response = reader.ReadToEnd();
+                    }
+                }
             }
 
             return response;
