@@ -372,17 +372,18 @@ namespace ScopePanel.CommonControls
                 setblocklength = 8;
             }
 
-            // All eight blocks share the width equally by the visible count. For example, a Byte16
-            // width of 135 gives 135 / 4 = 33 pixels per block. The hidden blocks are sized too
-            // but are not shown.
-            txtBlock1.Size = new Size(this.Size.Width / setblocklength, txtBlock1.Size.Height);
-            txtBlock2.Size = new Size(this.Size.Width / setblocklength, txtBlock2.Size.Height);
-            txtBlock3.Size = new Size(this.Size.Width / setblocklength, txtBlock3.Size.Height);
-            txtBlock4.Size = new Size(this.Size.Width / setblocklength, txtBlock4.Size.Height);
-            txtBlock5.Size = new Size(this.Size.Width / setblocklength, txtBlock5.Size.Height);
-            txtBlock6.Size = new Size(this.Size.Width / setblocklength, txtBlock6.Size.Height);
-            txtBlock7.Size = new Size(this.Size.Width / setblocklength, txtBlock7.Size.Height);
-            txtBlock8.Size = new Size(this.Size.Width / setblocklength, txtBlock8.Size.Height);
+            // All eight blocks share the width equally by the visible count. The shared width is
+            // the client width less the padding, so the blocks fit inside the border. The hidden
+            // blocks are sized too but are not shown.
+            int blockWidth = (this.ClientSize.Width - this.Padding.Horizontal) / setblocklength;
+            txtBlock1.Size = new Size(blockWidth, txtBlock1.Size.Height);
+            txtBlock2.Size = new Size(blockWidth, txtBlock2.Size.Height);
+            txtBlock3.Size = new Size(blockWidth, txtBlock3.Size.Height);
+            txtBlock4.Size = new Size(blockWidth, txtBlock4.Size.Height);
+            txtBlock5.Size = new Size(blockWidth, txtBlock5.Size.Height);
+            txtBlock6.Size = new Size(blockWidth, txtBlock6.Size.Height);
+            txtBlock7.Size = new Size(blockWidth, txtBlock7.Size.Height);
+            txtBlock8.Size = new Size(blockWidth, txtBlock8.Size.Height);
 
         }
 
