@@ -111,9 +111,9 @@ namespace ScopePanel.CommonControls
 
         private void OnControlMouseWheel(object sender, MouseEventArgs e)
         {
-            // Delta comes in steps of 120 per notch. A positive delta below 120 divides to 0, and
-            // it counts as a decrement, as does zero.
-            if (e.Delta / 120 > 0)
+            // Delta comes in steps of 120 per notch. Any positive delta counts as an increment;
+            // zero or a negative delta counts as a decrement.
+            if (e.Delta > 0)
             {
                 IncrementDecrement(true);
             }
