@@ -54,7 +54,7 @@ namespace ScopePanel
         public bool TriggerChecked { get { return this.trigger.Checked; } set { this.trigger.Checked = value; } }
         public bool SlowScopeSelected
         {
-            get { return this.scopeTypeToolStrip.ComboBox != null && this.scopeTypeToolStrip.ComboBox.SelectedItem.Equals(Resources.Label_SLOWSCOPE); }
+            get { return this.scopeTypeToolStrip.ComboBox != null && object.Equals(this.scopeTypeToolStrip.ComboBox.SelectedItem, Resources.Label_SLOWSCOPE); }
             set
             {
                 if (value && this.scopeTypeToolStrip.ComboBox != null)
@@ -63,7 +63,7 @@ namespace ScopePanel
         }
         public bool FastScopeSelected
         {
-            get { return this.scopeTypeToolStrip.ComboBox != null && this.scopeTypeToolStrip.ComboBox.SelectedItem.Equals(Resources.Label_FASTSCOPE); }
+            get { return this.scopeTypeToolStrip.ComboBox != null && object.Equals(this.scopeTypeToolStrip.ComboBox.SelectedItem, Resources.Label_FASTSCOPE); }
             set
             {
                 if (value && this.scopeTypeToolStrip.ComboBox != null)
