@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -169,7 +170,7 @@ namespace ScopePanel.Widgets.CaptureData
 
         private void CleanUpExisitingSettings(IList<ParamControlInfo> parameters)
         {
-            foreach (Control control in flpWorkspace.Controls)
+            foreach (Control control in new ArrayList(flpWorkspace.Controls))
             {
                 bool isFoundInRemoteControl = false;
                 var captureControl = control as CaptureRowControl;
@@ -288,7 +289,10 @@ namespace ScopePanel.Widgets.CaptureData
                 {
                     break;
                 }
-                DeleteSelectedDataCapture(control);
+                if (DeleteSelectedDataCapture(control))
+                {
+                    break;
+                }
             }
             UpdateButtonStatus();
         }
