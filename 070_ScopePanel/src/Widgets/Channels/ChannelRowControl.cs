@@ -47,6 +47,7 @@ namespace ScopePanel.Widgets.Channels
             // The Disposer is added to components, so Dispose(true) runs OnDispose together with
             // the other components.
             components.Add(new Disposer(OnDispose));
+            txtMax.LostFocus += txtMax_LostFocus;
             loading = false;
         }
 
@@ -135,7 +136,6 @@ namespace ScopePanel.Widgets.Channels
                 g.DrawLine(pen, (1), (1), (Width - 1), (1));
                 g.DrawLine(pen, (1), (Height - 1), (Width - 1), (Height - 1));
             }
-            g.Dispose();
         }
         private void lblChannelText_Click(object sender, EventArgs e)
         {
@@ -631,9 +631,9 @@ namespace ScopePanel.Widgets.Channels
             double minValue = 0.0;
             double.TryParse(txtMax.Text, out maxValue);
             double.TryParse(txtMin.Text, out minValue);
-            // This mirrors txtMin_TextChanged. For example, with min "3" and max typed as "1", max
-            // becomes "3".
-            if (maxValue < minValue)
+            // This mirrors txtMin_TextChanged, but while the box has focus the check waits until
+            // it loses focus. For example, with min "3" and max typed as "1", max becomes "3".
+            if (maxValue < minValue && !txtMax.Focused)
             {
                 txtMax.Text = txtMin.Text;
             }
@@ -642,6 +642,18 @@ namespace ScopePanel.Widgets.Channels
                 OnChannelSelect();
             }
 
+        }
+
+        private void txtMax_LostFocus(object sender, EventArgs e)
+        {
+            double maxValue = 0.0;
+            double minValue = 0.0;
+            double.TryParse(txtMax.Text, out maxValue);
+            double.TryParse(txtMin.Text, out minValue);
+            if (maxValue < minValue)
+            {
+                txtMax.Text = txtMin.Text;
+            }
         }
         /// <summary>
         /// Clicks on empty space in the scaling panel also select the row, if selection is
