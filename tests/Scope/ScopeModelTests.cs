@@ -296,6 +296,45 @@ namespace Tests.Scope
         }
 
         [Fact]
+        public void ImportedTrace_KeepsItsPointsOnTheScopeTab_WhenTheDisplaySwitchesToFft()
+        {
+            Presenter();
+            ScopeGUI.Architecture.ScopeModel.TraceData trace = Configuration.GetFreeTrace();
+            ScopeData.GetAttribute("MDL#ScopeDataPM|CFG#ScopeTraces|PRM#" + trace.Id + "|ATB#Trace").ChangeFromString(null, "{(0;1)§(1;2)§(2;3)}", true);
+            string file = Path.Combine(folder, "traces.xml");
+            FunctionsManagerBrick.FileDialogAnswer = settings => { settings.SelectedFile = file; return new object[] { 1, settings }; };
+            Assert.NotNull(start.RunFunction("ScopeExportService", 5000));
+            ScopePanel.ScopePanelContainer panel = (ScopePanel.ScopePanelContainer)Open("ScopeTabPage");
+            start.RunFunction("ScopeImportService", 0);
+            Oscilloscope.Graph.Components.ScopeControl chart = (Oscilloscope.Graph.Components.ScopeControl)panel.Controls.Find("scopeControl", true).Single();
+            Oscilloscope.Graph.Data.TraceGraphInfo drawn = null;
+            Oscilloscope.Graph.Data.ChannelGraphInfo channel;
+            for (int i = 0; i < 100 && (drawn == null || drawn.TraceData.Count == 0); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+                ScopeGUI.Architecture.ScopeModel.TraceData imported = Configuration.TraceDataList.FirstOrDefault(t => t.Type == TraceType.Imported);
+                if (imported != null)
+                {
+                    chart.GetChannelAndTraceByTraceId(out drawn, out channel, imported.Id);
+                }
+            }
+
+            Assert.Equal(3, drawn.TraceData.Count);
+
+            panel.SwitchFFT(true);   // the trace view's FFT switch: the imported trace is not refetched, it keeps its points
+            for (int i = 0; i < 20; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+
+            Assert.Equal(TraceDisplayType.FFT, Configuration.ActiveDisplayType);
+            Assert.Equal(3, drawn.TraceData.Count);
+            start.GuiManager.ClosePanel("ScopeTabPage");
+        }
+
+        [Fact]
         public void EmptyAcquisition_IsRefused_AndTheScopeStaysStopped()
         {
             ScopeBusinessPresenter presenter = Presenter();

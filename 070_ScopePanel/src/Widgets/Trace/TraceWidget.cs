@@ -1369,7 +1369,6 @@ namespace ScopePanel.Widgets.Trace
             // new mode.
             this.DisplayType = selectedDisplayMode;
             this.BeginUpdate();
-            this.ClearDataPoints();
 
             IList<TraceControlInfo> listTraceControlInfo = this.SendPerformActionRequest("FetchTraceDataList") as IList<TraceControlInfo>;
 
@@ -1381,6 +1380,7 @@ namespace ScopePanel.Widgets.Trace
                     // their existing points.
                     if(traceControlInfo.Type != ScopeCommon.TraceType.OFFLINE )
                     {
+                        this.ClearDataPoints(traceControlInfo.TraceId);
                         this.UpdateTraceData(traceControlInfo.TraceId, traceControlInfo.Data);
                     }
                 }
