@@ -321,10 +321,10 @@ namespace ScopePanel.Widgets.Trigger
             set
             {
 
-                // The lookup runs over the items currently bound to cmbDelay. A value that only
-                // exists in the other (before/after) list is not found, and nothing changes apart
-                // from the Refresh.
-                foreach (object o in cmbDelay.Items)
+                // The lookup runs over all supported delays (or the bound items if none were
+                // set), so a value from either the before or after list is found.
+                System.Collections.IEnumerable delays = (supportedTriggerDelay != null) ? (System.Collections.IEnumerable)supportedTriggerDelay : cmbDelay.Items;
+                foreach (object o in delays)
                 {
                     RateDuration rd = o as RateDuration;
 
@@ -341,7 +341,7 @@ namespace ScopePanel.Widgets.Trigger
                             // The call that follows rebinds again and restores the matched item,
                             // so it has to come after the Checked assignment.
                             rbAftertrigger.Checked = true;
-                            // Item o came from the previous binding. It can be selected again
+                            // Item o is one of the supported delays. It can be selected again
                             // because each rebind copies the same RateDuration references into a
                             // new list.
                             UpdateDelayCbControl(true, o);
@@ -682,13 +682,13 @@ namespace ScopePanel.Widgets.Trigger
             this.cmbDelay.DisplayMember = "Label";
             this.cmbDelay.ValueMember = "Value";
 
-            // If no item is given, the first entry is selected. With an empty list, setting
-            // SelectedIndex = 0 throws.
+            // If no item is given, the first entry is selected. With an empty list, nothing is
+            // selected.
             if (item != null)
             {
                 this.cmbDelay.SelectedItem = item;
             }
-            else
+            else if (this.cmbDelay.Items.Count > 0)
             {
                 this.cmbDelay.SelectedIndex = 0;
             }
