@@ -171,12 +171,12 @@ namespace ScopePanel.Widgets.Trigger
 			IList<TriggerParamControlInfo> selectedNodes =	HmiPresenter.SendPerformActionRequest("AddTriggerParameter") as IList<TriggerParamControlInfo>;
 			if(selectedNodes != null)
 			{
-				// The counter is reset here because AddParameter counts each returned node again,
-				// including ones already shown.
-				triggerCount = 0;
 				// Controls whose code is no longer in the presenter's list are removed first, and
 				// deleted from the presenter too.
 				CleanUpSelectedParamsControl(selectedNodes);
+				// The counter is reset here because AddParameter counts each returned node again,
+				// including ones already shown.
+				triggerCount = 0;
 				foreach (TriggerParamControlInfo parm in selectedNodes)
 				{
 					if (parm != null)
@@ -763,13 +763,14 @@ namespace ScopePanel.Widgets.Trigger
 		    if (loading)			
 		       return;			
 		                
-			// Re-selecting the current view, including the reset to index 1 above, returns here
-			// with no other action.
+			// Re-selecting the current view, including the reset to the previous index below,
+			// returns here with no other action.
 			if(modeDelayControl.SelectedTriggerTypeIndex == triggerViewSelectedIndex)
 			{
 				return;
 			}
 			
+			int previousIndex = triggerViewSelectedIndex;
 			//Store the last index selected of the trigger type combo box
 			triggerViewSelectedIndex = modeDelayControl.SelectedTriggerTypeIndex;
 			
@@ -794,9 +795,9 @@ namespace ScopePanel.Widgets.Trigger
 				{
 					if(!SwitchTriggerView(temp))
 					{
-						//Select the Start Trigger view, as the user chose not to switch
-						modeDelayControl.SelectedTriggerTypeIndex = 1;
-						triggerViewSelectedIndex = 1;
+						//Select the previous view again, as the user chose not to switch
+						triggerViewSelectedIndex = previousIndex;
+						modeDelayControl.SelectedTriggerTypeIndex = previousIndex;
 						
 						return;
 					}
