@@ -82,7 +82,7 @@ namespace CalneTec.Commands
             base(ServiceId, serviceOwner)
         {
             // Both attributes stay null when the extra-data manager is missing, and DoExecute then
-            // throws on first use.
+            // sends a speed of 0 and skips the forced-local indication.
             IParametersManagerPort epm = this.DeviceBrick.ParentDevice.ExtraDataParametersManager as IParametersManagerPort;
             if (epm != null)
             {
@@ -113,7 +113,7 @@ namespace CalneTec.Commands
             short shValue = 0;
             // A speed value that does not parse as a 16-bit integer is sent as 0, for example
             // "40000" or "12.5".
-            short.TryParse(this.commandValue.AsDisplayedValue(), out shValue);
+            short.TryParse(this.commandValue != null ? this.commandValue.AsDisplayedValue() : null, out shValue);
 
             IProtocolsManagerPort protManager = this.ServiceTool.GetProtocolsManager(this.kernel);
             if (protManager != null)
@@ -136,7 +136,7 @@ namespace CalneTec.Commands
                             DriveTransportTypes.ReadObjectResult[] myReadObjectResult = (DriveTransportTypes.ReadObjectResult[])returnParameters[1];
                             // The result must hold at least 4 bytes; a shorter value throws on the
                             // indexing below.
-                            if (myReadObjectResult != null && myReadObjectResult.Length == 1)
+                            if (myReadObjectResult != null && myReadObjectResult.Length == 1 && this.forcedLocalAttrib != null)
                             {
                                 // pass the byte array result returned by CS69
                                 byte[] result = myReadObjectResult[0].value;
