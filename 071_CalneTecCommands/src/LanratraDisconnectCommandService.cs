@@ -24,7 +24,7 @@ namespace CalneTec.Commands
         private readonly IDeviceBrick _currentDevice;
 
         /// <summary>
-        /// Null when the extra-data manager is missing, which throws at the reset after unlock.
+        /// Null when the extra-data manager is missing, in which case the reset after unlock is skipped.
         /// </summary>
         private IAttribute forcedLocalAttrib;
 
@@ -85,7 +85,10 @@ namespace CalneTec.Commands
 
                             // Clears the forced-local display immediately rather than waiting for
                             // the next background cycle.
-                            this.forcedLocalAttrib.ChangeFrom(this, false, true);
+                            if (this.forcedLocalAttrib != null)
+                            {
+                                this.forcedLocalAttrib.ChangeFrom(this, false, true);
+                            }
                         }
 
                         return new object[] { true };
