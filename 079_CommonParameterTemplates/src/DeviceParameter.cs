@@ -102,7 +102,7 @@ namespace CommonParameterTemplates
 			this.persistedUserFactoryvalue = this.displayedUserFactoryValue;
 			if (this.persistedHidden != null)
 			{
-				this.hidden = (bool)this.persistedHidden;
+				this.persistedHidden = this.hidden;
 			}
 		}
 
@@ -141,11 +141,11 @@ namespace CommonParameterTemplates
 
 		public override bool HasModifiedAttributes()
 		{
-			var hasModifiedAttributes = this.displayedValue == this.persistedValue;
-			hasModifiedAttributes &= this.displayedUserFactoryValue == this.persistedUserFactoryvalue;
+			var hasModifiedAttributes = this.displayedValue != this.persistedValue;
+			hasModifiedAttributes |= this.displayedUserFactoryValue != this.persistedUserFactoryvalue;
 			if (this.persistedHidden != null)
 			{
-				hasModifiedAttributes &= this.hidden == this.persistedHidden;
+				hasModifiedAttributes |= this.hidden != this.persistedHidden;
 			}
 
 			return hasModifiedAttributes;
@@ -423,6 +423,9 @@ namespace CommonParameterTemplates
 			bool result = true;
 			switch (attributeId)
 			{
+				case "Mnemo":
+					this.mnemo = attributeValue;
+					break;
 				case "DisplayedValue":
 					if (persistedValueChanged)
 					{
