@@ -250,14 +250,14 @@ namespace CommonParameterTemplates
 			this.modifiedCvAttribute.ChangeFrom(this, this.GetModifiedStatus(this.modifiedCvAttributes), update: true);
 			this.modifiedFsAttribute.ChangeFrom(this, this.GetModifiedStatus(this.modifiedAttributes), update: true);
 
-			this.modifiedExAttribute.ChangeFrom(this, this.modifiedCvAttribute.AsBoolean() || this.modifiedFsAttribute.AsBoolean(), update: true);
+			this.modifiedExAttribute?.ChangeFrom(this, this.modifiedCvAttribute.AsBoolean() || this.modifiedFsAttribute.AsBoolean(), update: true);
 		}
 
 		private void ModifiedCvAttrOnValueChanged(object sender, IAttribute attribute)
 		{
 			this.modifiedCvAttribute.ChangeFrom(this, this.GetModifiedStatus(this.modifiedCvAttributes), update: true);
 			this.modifiedFsAttribute.ChangeFrom(this, this.GetModifiedStatus(this.modifiedAttributes), update: true);
-			this.modifiedExAttribute.ChangeFrom(this, this.modifiedCvAttribute.AsBoolean() || this.modifiedFsAttribute.AsBoolean(), update: true);
+			this.modifiedExAttribute?.ChangeFrom(this, this.modifiedCvAttribute.AsBoolean() || this.modifiedFsAttribute.AsBoolean(), update: true);
 		}
 
 		/// <summary>
