@@ -135,8 +135,8 @@ namespace TordeZo
                                         {
                                             // Strings take the full field width from the enum;
                                             // numbers keep the width of their current value, so a
-                                            // field wider than the value would overflow the copy
-                                            // below.
+                                            // field wider than the value is read from its last
+                                            // bytes.
                                             if (elementAttribute.DataType is StringType)
                                             {
                                                 newElementBytes = new byte[dataSize];
@@ -149,7 +149,7 @@ namespace TordeZo
 
                                             // Stops at the end of the image, so a field cut short
                                             // by a truncated image leaves trailing zeros.
-                                            for (int i = dataAddress, j = 0; i < actualData.Length && j < dataSize; i++, j++)
+                                            for (int i = dataAddress + Math.Max(0, dataSize - newElementBytes.Length), j = 0; i < actualData.Length && i < dataAddress + dataSize && j < newElementBytes.Length; i++, j++)
                                             {
                                                 newElementBytes[j] = actualData[i];
                                             }
@@ -158,9 +158,9 @@ namespace TordeZo
                                             // little-endian host the bytes are reversed so
                                             // BitConverter reads them correctly. Example: stored
                                             // 0x01 0x02 as ushort becomes 0x0201 reversed, giving
-                                            // 258. Widths differing from the field are not
+                                            // 258. Values wider than the field are not
                                             // reversed.
-                                            if (valueBytes.Length == dataSize && !(elementAttribute.DataType is StringType) && BitConverter.IsLittleEndian)
+                                            if (valueBytes.Length <= dataSize && !(elementAttribute.DataType is StringType) && BitConverter.IsLittleEndian)
                                             {
                                                 // Rimetto i byte nello stesso ordine in cui stavano nella valueData
                                                 Array.Reverse(newElementBytes);
@@ -212,10 +212,10 @@ namespace TordeZo
                  */
                 if (BitConverter.IsLittleEndian)
                 {
-                    // When the value is longer than the field, j starts at byteSize-1 and only the
-                    // low byteSize bytes are kept, reversed; when shorter, j starts past the end
-                    // and the loop writes nothing, leaving zeros.
-                    for (int i = 0, j = (byteSize - 1); i < byteSize && j < valueBytes.Length; i++, j--)
+                    // When the value is longer than the field, only the low byteSize bytes are
+                    // kept, reversed; when shorter, the value fills the last bytes of the field,
+                    // reversed, and the leading bytes stay zero.
+                    for (int i = (byteSize - 1), j = 0; i >= 0 && j < valueBytes.Length; i--, j++)
                     {
                         bytes[i] = valueBytes[j];
                     }
@@ -239,8 +239,7 @@ namespace TordeZo
 
                 IDataType dataType = attribute.DataType;
                 // Loops so a register attribute with an unmatched type is unwrapped to its inner
-                // Value and the type test repeated; the dataType is not re-read, so the next pass
-                // only matches the else branches.
+                // Value, its dataType re-read and the type test repeated.
                 while (true)
                 {
                     if (dataType is UInt16Type || dataType is EnumType<ushort> || dataType is MixedType<ushort> || dataType is RegisterDataTypeTemplate<ushort>)
@@ -268,6 +267,7 @@ namespace TordeZo
                     else if (attribute is RegisterBaseAttribute)
                     {
                         attribute = ((RegisterBaseAttribute)attribute).Value;
+                        dataType = attribute.DataType;
                     }
                     else
                     {
