@@ -20,8 +20,8 @@ namespace GUIDeviceLibrary.Commissioning
     public class CRContainerPanelBusinessPresenter : BusinessPresenter
     {
         /// <summary>
-        /// Stays null unless a subclass overrides CreateCrModel; "ResetDataModel" dereferences it
-        /// without a check.
+        /// Stays null unless a subclass overrides CreateCrModel; "ResetDataModel" does nothing
+        /// while it is null.
         /// </summary>
         private ICRDataModelCreator CRModelCreator;
 
@@ -106,7 +106,7 @@ namespace GUIDeviceLibrary.Commissioning
                     responseAction.Result = GetAssemblyPath(arguments as string);
                     break;
                 case "ResetDataModel":
-                    CRModelCreator.ClearModel();
+                    CRModelCreator?.ClearModel();
                     break;
             }
 
