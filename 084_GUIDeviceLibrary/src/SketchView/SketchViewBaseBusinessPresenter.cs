@@ -71,9 +71,10 @@ namespace GUIDeviceLibrary.SketchView
             // delete event handler on synchronization.
             if (this.isSynchroMode != null)
             {
-                // The handler is removed, but _systemDevice stays cached, so after a new
-                // initialization the getter never subscribes again.
+                // The handler is removed and _systemDevice is cleared, so the next access
+                // through the getter subscribes again.
                 this.isSynchroMode.ValueChanged -= new IAttributeValueChangedHandler(OnSynchronizationChanged);
+                this._systemDevice = null;
             }
             return true;
         }
@@ -111,7 +112,7 @@ namespace GUIDeviceLibrary.SketchView
                 if (_systemDevice == null)
                 {
                     // The first access caches the device and subscribes to the Synchronized
-                    // attribute, and this runs only once for this instance.
+                    // attribute, and this runs again after each release.
                     _systemDevice = (SystemDeviceBrick)kernel.ElementsProvider.GetElement<DeviceBrick>(kernel.DomainId + SYSTEM_DEVICE_PATH);
 
                     isSynchroMode = _systemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#Synchronized|ATB#value");
