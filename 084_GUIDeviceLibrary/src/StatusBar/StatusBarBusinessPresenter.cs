@@ -357,7 +357,7 @@ namespace GUIDeviceLibrary.StatusBar
                 if (((ParametersManager.Valorizations.IElement)attribute).Id == ATB_ICON_PATH_PROPERTY)
                 {
                     string value = attribute.AsString();
-                    if (!value.StartsWith(this.kernel.GetFullAbsoluteBinPath(".")))
+                    if (!value.StartsWith(this.kernel.GetFullAbsoluteBinPath(".")) && !value.Contains(ABSOLUTE_PATH_PM_TAG) && !Path.IsPathRooted(value))
                     {
                         // A relative icon path is rewritten as bin folder + "\" + value, for
                         // example "img\a.png" becomes "<bin>\img\a.png". That raises this handler
