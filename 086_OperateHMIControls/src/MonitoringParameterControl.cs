@@ -284,7 +284,7 @@ namespace Operate.HMIControls
                     }
 
                     // With Unit "%" the list has one entry, so there is nothing to switch to.
-                    if (this.Unit.Equals(selection) && "%".Equals(Unit))
+                    if ("%".Equals(Unit))
                     {
                         this.dudUnit.Enabled = false;
                     }
