@@ -125,12 +125,12 @@ namespace BriraTix.Common
                                 {
                                   object[] data = subDevice.ExecuteSynchronousDeviceService(SubServiceId, SaveRequest);
                                          
-                                  // Each sub-device that answers with a bool overwrites the
-                                  // result, so the last one answering decides. A null or non-bool
+                                  // Each sub-device that answers with a bool is combined into the
+                                  // result, so any refusal forbids the save. A null or non-bool
                                   // answer leaves the previous value, and with no sub-devices a
                                   // save is allowed.
                                   if (data?[0] is bool)
-                                        result = (bool)data[0];
+                                        result = result && (bool)data[0];
                                 }
 
                             }
@@ -260,7 +260,7 @@ namespace BriraTix.Common
              {
                 if (transferRights.Psst == ((short)ParameterSstValue.Protected))//test valide
                  {
-                  // The prompt repeats until the user cancels or an unlock succeeds. A password
+                  // The prompt repeats until the user cancels, an unlock succeeds or no dialog is returned. A password
                   // that does not match sets the error text shown on the next prompt. A failed
                   // unlock prompts again with the previous message.
                   while (!dialogBoxresult.HasValue || dialogBoxresult.Value != DialogBoxResult.Cancel)
@@ -299,6 +299,10 @@ namespace BriraTix.Common
                                     {
                                         result = false;
                                     }
+                                }
+                                else
+                                {
+                                    break;
                                 }
                             }
 
