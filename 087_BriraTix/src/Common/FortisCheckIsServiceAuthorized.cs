@@ -88,8 +88,8 @@ namespace BriraTix.Common
         public FortisCheckIsServiceAuthorized(ArchitectureLayer.Architecture.IArchitectureElement serviceOwner)
             : base(serviceOwner)
         {
-            // functionManager is the user-functions brick and may be null. Some disconnect paths
-            // check it for null and others call it directly.
+            // functionManager is the user-functions brick and may be null. Every disconnect path
+            // checks it for null.
             functionManager = systemDevice.Kernel.ElementsProvider.GetElement<FunctionsManagerBrick>("FORTIS#FunctionModule#FunctionModule.DD.UserFunctions");
             // Each service id is mapped to the check that decides whether it may run; ids not
             // listed here use the base class behaviour. Most configuration-changing services share
@@ -274,7 +274,7 @@ namespace BriraTix.Common
                                     // With the control panel active, the user may cancel. A first
                                     // result of "0" means Cancel and keeps command. A null result
                                     // is treated as OK.
-                                    object[] results = functionManager.DisplayComplexDialogBoxNoBorder(COMMAND_DISCONNECT_SAFETY_DIALOGBOX, false, MsgStyle.Buttons_Cancel_OK);
+                                    object[] results = functionManager != null ? functionManager.DisplayComplexDialogBoxNoBorder(COMMAND_DISCONNECT_SAFETY_DIALOGBOX, false, MsgStyle.Buttons_Cancel_OK) : null;
                                     // This assumes that a non-null result has at least one
                                     // element.
                                     if (results != null && results[0].ToString() == DIALOG_CANCEL)
@@ -289,7 +289,10 @@ namespace BriraTix.Common
                                 else
                                 {
                                     SetInactivateSafetyDialogShownParam(true);
-                                    functionManager.DisplayComplexDialogBoxNoBorder(COMMAND_DISCONNECT_SAFETY_DIALOGBOX, false, MsgStyle.Buttons_OK);
+                                    if (functionManager != null)
+                                    {
+                                        functionManager.DisplayComplexDialogBoxNoBorder(COMMAND_DISCONNECT_SAFETY_DIALOGBOX, false, MsgStyle.Buttons_OK);
+                                    }
                                 }
                             }
                             else
@@ -303,7 +306,10 @@ namespace BriraTix.Common
                         }
                         else if (_isCommandInactiveSafetyDoalogShownAtt != null && !_isCommandInactiveSafetyDoalogShownAtt.AsBoolean())
                         {
-                            functionManager.DisplayComplexDialogBoxNoBorder(COMMAND_DISCONNECT_SAFETY_DIALOGBOX, false, MsgStyle.Buttons_OK);
+                            if (functionManager != null)
+                            {
+                                functionManager.DisplayComplexDialogBoxNoBorder(COMMAND_DISCONNECT_SAFETY_DIALOGBOX, false, MsgStyle.Buttons_OK);
+                            }
                             SetInactivateSafetyDialogShownParam(true);
                         }
                         else
@@ -322,7 +328,10 @@ namespace BriraTix.Common
                 else if (IsTCTSetToLevelOrPFO())
                 {
                     SetInactivateSafetyDialogShownParam(true);
-                    functionManager.DisplayComplexDialogBoxNoBorder(COMMAND_DISCONNECT_SAFETY_DIALOGBOX, false, MsgStyle.Buttons_OK);
+                    if (functionManager != null)
+                    {
+                        functionManager.DisplayComplexDialogBoxNoBorder(COMMAND_DISCONNECT_SAFETY_DIALOGBOX, false, MsgStyle.Buttons_OK);
+                    }
                 }
             }
             else
