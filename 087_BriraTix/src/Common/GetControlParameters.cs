@@ -61,7 +61,7 @@ namespace BriraTix.Common
                         }
                         // If the DtmTag attribute is missing, the placeholder stays in the
                         // template as the literal "{0}".
-                        message = string.Format(message, deviceName);
+                        message = string.Format(message, System.Security.SecurityElement.Escape(deviceName));
                     }
                 }
                 else
