@@ -37,6 +37,7 @@ namespace BriraTix.Download
         protected bool TranferSuceeded;
         protected readonly IDeviceBrick systemDevice;
         private IDeviceBrick currentDevice;
+        private readonly List<IDeviceBrick> initialisedDevices = new List<IDeviceBrick>();
         private SystemDeviceBrick systemDeviceBrick = null;
 
         #endregion attributes
@@ -103,19 +104,21 @@ namespace BriraTix.Download
         {
             // Reset here so a previous run's result never leaks into this one.
             TranferSuceeded = false;
+            initialisedDevices.Clear();
 
             if (systemDevice != null && systemDevice.SubDevices != null && systemDevice.SubDevices.Count > 0)
             {
                 foreach (IDeviceBrick systemSubDevice in systemDevice.SubDevices.Values)
                 {
-                    // Remembered for AfterRun, which ends the service only on this last
-                    // sub-device.
+                    // Remembered for AfterRun, which ends the service on this last
+                    // sub-device and on every sub-device where it was initialised.
                     this.currentDevice = systemSubDevice;
 
                     if (systemSubDevice.SynchronousServiceExists(DownloadDriveServiceId))
                     {
                         if (systemSubDevice.InitSynchronousDeviceService(DownloadDriveServiceId, null))
                         {
+                            initialisedDevices.Add(systemSubDevice);
                             object[] result = systemSubDevice.ExecuteSynchronousDeviceService(DownloadDriveServiceId, null);
                             if(result != null && result.Length > 0)
                             {
@@ -141,6 +144,13 @@ namespace BriraTix.Download
             if (this.currentDevice != null )
             {
                 currentDevice.EndSynchronousDeviceService(DownloadDriveServiceId, null);
+            }
+            foreach (IDeviceBrick initialisedDevice in initialisedDevices)
+            {
+                if (initialisedDevice != this.currentDevice)
+                {
+                    initialisedDevice.EndSynchronousDeviceService(DownloadDriveServiceId, null);
+                }
             }
 
             // The success message is shown only when the transfer succeeded and the owner is a
