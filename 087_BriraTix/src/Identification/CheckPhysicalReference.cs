@@ -330,6 +330,10 @@ namespace BriraTix.Identification
             //Samples :
             //product firmware value is 0101 so display V1.1IEXX  
  
+            if (string.IsNullOrEmpty(version) || version.Length < 4)
+            {
+                return string.Empty;
+            }
             StringBuilder sb = new StringBuilder("V");
             if ('0' != version[0])
             {
