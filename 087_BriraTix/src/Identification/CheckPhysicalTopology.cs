@@ -186,7 +186,8 @@ namespace BriraTix.Identification
                     {
                         try
                         {
-                            retVal = GetDriveCompatData(ref driveCompatData);
+                            bool driveDataValid = GetDriveCompatData(ref driveCompatData);
+                            retVal = driveDataValid;
 
                             if (_deviceBrick.SubDevices.Count != 0)
                             {
@@ -202,7 +203,7 @@ namespace BriraTix.Identification
                                     retVal = retVal && GetDeviceCompatData(ref deviceComatData);
 
                                     IAttribute forwardComp = kernel.ElementsProvider.GetElement<ParametersManager.Architecture.ParametersManagerBrick>(EXTRADATAPM).GetElement(ForwardCompatibility) as IAttribute;
-                                    if (forwardComp != null && forwardComp.AsBoolean())
+                                    if (retVal && forwardComp != null && forwardComp.AsBoolean())
                                     {
                                         // This is overwritten on every sub device, so only the
                                         // last sub device's result decides whether mismatch
@@ -241,7 +242,7 @@ namespace BriraTix.Identification
                                 syncAttribute = forwardCompatibleAttributes.GetElement(SynchronizedAttributeParametersManagerPath) as ParametersManager.Valorizations.Attributes.IAttribute;
                                 // The topology can be updated from the drive only when the project
                                 // topology is initialized and no specific mismatch was found.
-                                if (currentOperation != null && _systemDevice.IsTopologyInitialized && !specificMessage)
+                                if (driveDataValid && currentOperation != null && _systemDevice.IsTopologyInitialized && !specificMessage)
                                 {
                                     // With showUserChoice false this returns true without asking,
                                     // and that alone turns retVal back to true.
@@ -602,13 +603,13 @@ namespace BriraTix.Identification
         }
 
         /// <summary>
-        /// Replaces the caller's array. A null result or one shorter than 22 returns false.
+        /// Replaces the caller's array. A null result or one shorter than 27 returns false.
         /// </summary>
         private bool GetDeviceCompatData(ref ushort[] deviceCompatData)
         {
             bool result = false;
             deviceCompatData = identificationTools.GetDeviceCompatibilityDatas();
-            if (deviceCompatData != null && deviceCompatData.Length >= 22)
+            if (deviceCompatData != null && deviceCompatData.Length >= 27)
             {
                 result = true;
             }
@@ -623,7 +624,7 @@ namespace BriraTix.Identification
         {
             bool result = false;
             deviceCompatData = identificationTools.GetDriveCompatibilityDatas();
-            if (deviceCompatData != null && deviceCompatData.Length >= 22)
+            if (deviceCompatData != null && deviceCompatData.Length >= 27)
             {
                 result = true;
             }
