@@ -278,6 +278,7 @@ namespace BriraTix.Identification
             }
             catch (Exception)
             {
+                result = false;
             }
             finally
             {
