@@ -441,7 +441,7 @@ namespace BriraTix.Identification
 
             att =
                 _deviceBrick.ParametersManager.GetAttribute(
-                    "MDL#Topology|CFG#OB2_Temp|PRM#OB2_Identification|ATB#OB3_Name");
+                    "MDL#Topology|CFG#OB3_Temp|PRM#OB3_Identification|ATB#OB3_Name");
             if (att != null)
             {
                 projetInfo.SlotCName = att.AsString();
@@ -569,7 +569,7 @@ namespace BriraTix.Identification
             if (retPn1 != null && retPn1.Length == 2 && retPn1[0] is bool && retPn1[1] is ReadObjectResult[])
             {
                 ReadObjectResult[] results = (retPn1[1] as ReadObjectResult[]);
-                if (results != null && results.Length == 1)
+                if (results != null && results.Length == 1 && results[0].value != null && results[0].value.Length >= 4)
                 {
                     // The firmware string is expected to hold at least four characters;
                     // BuildFirmwareVersion indexes positions 0 to 3 and throws on a shorter one.
@@ -738,7 +738,7 @@ namespace BriraTix.Identification
                         "MDL#Topology|CFG#System_Temp|CFG#Drive_Temp|PRM#Drive_Identification|ATB#Drive_Supply Voltage");
                 if (att != null)
                 {
-                    if (!string.IsNullOrEmpty(driveTopologyInfo.ThreePhase))
+                    if (!string.IsNullOrEmpty(driveTopologyInfo.SinglePhase))
                     {
                         if (string.IsNullOrEmpty(driveTopologyInfo.SinglePhase))
                         {
