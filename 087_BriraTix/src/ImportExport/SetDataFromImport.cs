@@ -317,9 +317,9 @@ namespace BriraTix.ImportExport
                         #endregion // End of Device Name
 
                         #region Configuration Name parameters
-                        if (dictionaryOfFileNameAndData.ContainsKey("Custom/Conf1/CfgCheckCompatNotFactVar.cfg")
+                        if (_deviceBrick != null && (dictionaryOfFileNameAndData.ContainsKey("Custom/Conf1/CfgCheckCompatNotFactVar.cfg")
                             || dictionaryOfFileNameAndData.ContainsKey("Custom/Conf2/CfgCheckCompatNotFactVar.cfg")
-                            || dictionaryOfFileNameAndData.ContainsKey("Custom/Conf3/CfgCheckCompatNotFactVar.cfg"))
+                            || dictionaryOfFileNameAndData.ContainsKey("Custom/Conf3/CfgCheckCompatNotFactVar.cfg")))
                         {
                             if (dictionaryOfFileNameAndData.ContainsKey("Custom/Conf1/CfgCheckCompatNotFactVar.cfg"))
                                 UtilityClass.UpdateDeviceStateParamOffline(_deviceBrick, "CusConf1Value");
@@ -347,7 +347,7 @@ namespace BriraTix.ImportExport
             bool endLoop = false;
 
             StringBuilder sb = new StringBuilder();
-            ramConfiguration = _deviceBrick.ParametersManager.GetModel("DeviceParameters").GetConfiguration("RAM");
+            ramConfiguration = _deviceBrick != null ? _deviceBrick.ParametersManager.GetModel("DeviceParameters").GetConfiguration("RAM") : null;
             try
             {
                 IAttribute attribute = (IAttribute)((DeviceBrick)_systemDevice).ExtraDataParametersManager.GetElement("MDL#Environment|CFG#ProjectInformation|ATB#DeviceName");
