@@ -149,13 +149,13 @@ namespace ValdaDor.Operate
             if (RamConfiguration != null)
             {
                 // first display
-                o1ctAttribute = RamConfiguration.GetParameter("O1CT").GetAttribute("Value");
+                o1ctAttribute = RamConfiguration.GetParameter("O1CT")?.GetAttribute("Value");
                 if (o1ctAttribute != null)
                 {
                     o1ctAttribute.ValueChanged += OptionBoardAttribOnValueChanged;
                 }
 
-                o2ctAttribute = RamConfiguration.GetParameter("O2CT").GetAttribute("Value");
+                o2ctAttribute = RamConfiguration.GetParameter("O2CT")?.GetAttribute("Value");
                 if (o2ctAttribute != null)
                 {
                     o2ctAttribute.ValueChanged += OptionBoardAttribOnValueChanged;

@@ -1209,7 +1209,7 @@ namespace BelroRa.Upload
             Thread notifyUploadProgressStatusThread = new Thread(new ParameterizedThreadStart(NotifyUploadProgressStatus));
             notifyUploadProgressStatusThread.Start(fileTransferArgs);
 
-            ParametersManager.Valorizations.Attributes.IAttribute attribute = deviceParameterModel.GetConfiguration("RAM").GetParameter("O1CT").GetAttribute("Value");
+            ParametersManager.Valorizations.Attributes.IAttribute attribute = deviceParameterModel.GetConfiguration("RAM").GetParameter("O1CT")?.GetAttribute("Value");
             if (attribute != null)
             {
                 o1ctValue = attribute.AsString();

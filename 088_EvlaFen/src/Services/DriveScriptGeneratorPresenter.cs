@@ -16,7 +16,7 @@ namespace EvlaFen.Services
             if (ramConfiguration != null)
             {
                 //Register to Value Change of the option card type parameter
-                o1ctAttribute = ramConfiguration.GetParameter("O1CT").GetAttribute("Value");
+                o1ctAttribute = ramConfiguration.GetParameter("O1CT")?.GetAttribute("Value");
                 // Only a found attribute gets the handler, so a null here leaves the option
                 // control unchanged by card type edits.
                 if (o1ctAttribute != null)
@@ -74,8 +74,8 @@ namespace EvlaFen.Services
             // Without a loaded configuration, no card is reported present.
             if (ramConfiguration != null)
             {
-                IAttribute firstOptionCardParam = ramConfiguration.GetParameter("O1CT").GetAttribute("Value");
-                IAttribute secondOptionCardParam = ramConfiguration.GetParameter("O2CT").GetAttribute("Value");
+                IAttribute firstOptionCardParam = ramConfiguration.GetParameter("O1CT")?.GetAttribute("Value");
+                IAttribute secondOptionCardParam = ramConfiguration.GetParameter("O2CT")?.GetAttribute("Value");
 
                 // Either slot holding an "ADV" card counts, and a null attribute in one slot does
                 // not stop checking the other.

@@ -117,10 +117,8 @@ namespace EvlaFen.Services.DriveReports
                     UpdateMntReportConfigValue(versionAttribute, "CurSwVer");
                 }
 
-                // GetParameter results are dereferenced without a null check, so a RAM
-                // configuration without O1CT or O2CT throws here, before the attribute checks.
-                IAttribute o1ctValueAttribute = inverterCfg_RAM.GetParameter("O1CT").GetAttribute("Value");
-                IAttribute o2ctValueAttribute = inverterCfg_RAM.GetParameter("O2CT").GetAttribute("Value");
+                IAttribute o1ctValueAttribute = inverterCfg_RAM.GetParameter("O1CT")?.GetAttribute("Value");
+                IAttribute o2ctValueAttribute = inverterCfg_RAM.GetParameter("O2CT")?.GetAttribute("Value");
                 if (o1ctValueAttribute != null)
                 {
                     UpdateMntReportConfigValue(o1ctValueAttribute, "OptionHwInstalled1");
@@ -173,7 +171,7 @@ namespace EvlaFen.Services.DriveReports
                     case "O1CT":
                         // Re-reads the attribute from the RAM configuration rather than using the
                         // one passed in, so the copy comes from the model's current attribute.
-                        IAttribute o1ctValueAttribute = inverterCfg_RAM.GetParameter("O1CT").GetAttribute("Value");
+                        IAttribute o1ctValueAttribute = inverterCfg_RAM.GetParameter("O1CT")?.GetAttribute("Value");
                         if (o1ctValueAttribute != null)
                         {
                             UpdateMntReportConfigValue(o1ctValueAttribute, "OptionHwInstalled1");
@@ -181,7 +179,7 @@ namespace EvlaFen.Services.DriveReports
                         break;
 
                     case "O2CT":
-                        IAttribute o2ctValueAttribute = inverterCfg_RAM.GetParameter("O2CT").GetAttribute("Value");
+                        IAttribute o2ctValueAttribute = inverterCfg_RAM.GetParameter("O2CT")?.GetAttribute("Value");
                         if (o2ctValueAttribute != null)
                         {
                             UpdateMntReportConfigValue(o2ctValueAttribute, "OptionHwInstalled2");
@@ -216,8 +214,8 @@ namespace EvlaFen.Services.DriveReports
 
             IConfiguration inverterCfg_RAM = this.deviceParameterModel.GetConfiguration("RAM");
 
-            IAttribute o1ctValueAttribute = inverterCfg_RAM.GetParameter("O1CT").GetAttribute("Value");
-            IAttribute o2ctValueAttribute = inverterCfg_RAM.GetParameter("O2CT").GetAttribute("Value");
+            IAttribute o1ctValueAttribute = inverterCfg_RAM.GetParameter("O1CT")?.GetAttribute("Value");
+            IAttribute o2ctValueAttribute = inverterCfg_RAM.GetParameter("O2CT")?.GetAttribute("Value");
             if (o1ctValueAttribute != null)
             {
                 o1ctValueAttribute.ValueChanged -= OnAttributeValueChanged;
