@@ -61,10 +61,6 @@ namespace DalvoNo.Hoisting
         /// <param name="controlInfo"></param>
         public override void SetControlValue(SketchviewControlInfo controlInfo)
         {
-            base.SetControlValue(controlInfo);
-            // The base handler runs on the calling thread first; only the page-specific part is
-            // re-posted to the UI thread, and the re-posted call runs the base handler a second
-            // time.
             if (this.InvokeRequired)
             {
                 this.BeginInvoke((MethodInvoker)delegate
@@ -73,6 +69,7 @@ namespace DalvoNo.Hoisting
                 });
                 return;
             }
+            base.SetControlValue(controlInfo);
             if (controlInfo != null && controlInfo.Value != null)
             {
                 // Only changes from the O2CT control update the cached encoder type; other

@@ -110,12 +110,10 @@ namespace DalvoNo.Hoisting
         /// <param name="controlInfo">SketchviewControlInfo object containing the value for setting the control</param>
         public override void SetControlValue(SketchviewControlInfo controlInfo)
         {
-            base.SetControlValue(controlInfo);
             if (InvokeRequired)
             {
                 // SetControlValue can be called off the UI thread, so the call is re-posted to the
-                // UI thread and this pass stops there. The base call above has already run on the
-                // calling thread and runs again on the repost.
+                // UI thread and this pass stops there.
                 BeginInvoke((MethodInvoker)delegate { SetControlValue(controlInfo); });
                 return;
             }

@@ -69,7 +69,6 @@ namespace DalvoNo.Hoisting
         /// </summary>
         public override void SetControlValue(SketchviewControlInfo controlInfo)
         {
-            base.SetControlValue(controlInfo);
             if (InvokeRequired)
             {
                 BeginInvoke(new MethodInvoker(delegate
