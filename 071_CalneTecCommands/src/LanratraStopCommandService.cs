@@ -51,7 +51,7 @@ namespace CalneTec.Commands
             {
                 // Only the run order is cleared. The reverse and reset orders keep their values.
                 this.ServiceTool.RunOrder = false;
-                IAttribute motorForwardRequest = (IAttribute)this.SystemDevice.ExtraDataParametersManager.GetElement("MDL#Environment|CFG#ATVCommandState|PRM#State_RunCommandEnabled|ATB#command.state");
+                IAttribute motorForwardRequest = (IAttribute)this.SystemDevice.ExtraDataParametersManager?.GetElement("MDL#Environment|CFG#ATVCommandState|PRM#State_RunCommandEnabled|ATB#command.state");
 
                 // do not write cmd in here, It is done in background
             }
