@@ -1241,7 +1241,7 @@ namespace CommonServicesPanel.DriveIdentificationChange
                     {
                         refInfoList.AddRange(refInfoCollection.ReferenceInfoCollection);
                     }
-                    else if (refInfoCollection.FirmWareVersion.Contains("|") && refInfoCollection.FirmWareVersion.Contains(selectedFwVersion))
+                    else if (refInfoCollection.FirmWareVersion.Contains("|") && Array.IndexOf(refInfoCollection.FirmWareVersion.Split('|'), selectedFwVersion) >= 0)
                     {
                         refInfoList.AddRange(refInfoCollection.ReferenceInfoCollection);
                     }
@@ -1298,6 +1298,10 @@ namespace CommonServicesPanel.DriveIdentificationChange
             {
                 foreach (ReferenceInfo refInfo in refVoltageFilterInfoList)
                 {
+                    if (selectedPowerOption == string.Empty)
+                    {
+                        refPowerFilterInfoList.Add(refInfo);
+                    }
                     if (selectedPowerOption == "HP")
                     {
                         if (refInfo.HP == selectedPower || selectedPower == string.Empty)
