@@ -98,6 +98,7 @@ namespace ScopePanel.CommonControls
                             // Arguments follow the order PSSelectParameterDialog.SetUserData reads
                             // them: tree, existing list, widget type, cap.
                             result = DialogService.ShowDialog("SelectScopeParameter", this.kernel, this.parameterList, this.existingParameters, this.widgetType, this.maxParameterAllowed);
+                            return this.ValidateData(result);
                         }
                         break;
                     case WidgetAction.Modify:
@@ -108,6 +109,7 @@ namespace ScopePanel.CommonControls
                         else
                         {
                             result = DialogService.ShowDialog("SelectScopeParameter", this.kernel, this.parameterList, this.existingParameters, this.widgetType, this.maxParameterAllowed);
+                            return this.ValidateData(result);
                         }   
                         break;
                 }                  
