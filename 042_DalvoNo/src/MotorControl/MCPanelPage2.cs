@@ -62,15 +62,13 @@ namespace DalvoNo.MotorControl
 
         public override void SetControlValue(SketchviewControlInfo controlInfo)
         {
-            // The base runs before the thread check. From a worker thread it runs here and runs
-            // again when the marshalled call comes back on the UI thread.
-            base.SetControlValue(controlInfo);
             if (InvokeRequired)
             {
                 BeginInvoke(new MethodInvoker(() => SetControlValue(controlInfo)));
             }
             else
             {
+                base.SetControlValue(controlInfo);
                 if (controlInfo != null && controlInfo.Value != null)
                 {
                     if (string.Equals(controlInfo.Id, ofiSketchViewUserControl.Name))
