@@ -655,6 +655,7 @@ namespace CommonDtmShared
                 catch (Exception)
                 {
                     isZipSuccessfull = false;
+                    return completeFile;
                 }
 
 

@@ -283,11 +283,13 @@ namespace CommonDtmFunctions.ImportExport
             IsCustomConf2Exists = helper.ReadDeviceStateParamOffline(deviceBrick, "CusConf2Value");
             IsCustomConf3Exists = helper.ReadDeviceStateParamOffline(deviceBrick, "CusConf3Value");
 
-            // IsOemMode is only ever set to true, so once OEM mode has been seen it stays set for
-            // later runs of this instance.
             if (this.mode == FactorySettingsOptions.FactorySettingsMode.OEM)
             {
                 IsOemMode = true;
+            }
+            else
+            {
+                IsOemMode = false;
             }
 
             if (dictionaryOfFileNamesAndTheirVersion != null)

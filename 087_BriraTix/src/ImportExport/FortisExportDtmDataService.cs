@@ -241,10 +241,10 @@ namespace BriraTix.ImportExport
 			IsCustomConf1Exists = gtyUtils.ReadDeviceStateParamOffline(deviceBrick, "CusConf1Value");
 			IsCustomConf2Exists = gtyUtils.ReadDeviceStateParamOffline(deviceBrick, "CusConf2Value");
 			IsCustomConf3Exists = gtyUtils.ReadDeviceStateParamOffline(deviceBrick, "CusConf3Value");
-			// IsOemMode is only ever set to true here, never reset, so it keeps its value from an
-			// earlier run.
 			if (mode == FactorySettings.FactorySettingsOptions.FactorySettingsMode.OemFactorySettings)
 				IsOemMode = true;
+			else
+				IsOemMode = false;
 				
 			if (dictionaryOfFileNamesAndTheirVersion != null)
 			{
