@@ -34,7 +34,7 @@ namespace CommonDtmShared.Services
         {
             [Description("State_NotLaunched")]
             NotLaunched,
-            [Description("State_NotLaunched")]
+            [Description("State_Passed")]
             OK,
             [Description("State_NOK")]
             NOK,
