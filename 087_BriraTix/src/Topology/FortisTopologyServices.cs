@@ -25,7 +25,7 @@ namespace BriraTix.Topology
         /// <summary>
         /// These three hold the Current OB3 values read in BeforeTopologyUpdate until
         /// AfterTopologyUpdate writes them to New. They stay empty when the Current card type is
-        /// not 136, and keep old values between updates because they are never cleared.
+        /// not 136, and are cleared at the start of each update.
         /// </summary>
         private string ob3CurrSmVersionAttrVal = string.Empty;
         private string ob3CurrSmDtmPwdAttrVal = string.Empty;
@@ -44,6 +44,9 @@ namespace BriraTix.Topology
         /// </summary>
         protected override void BeforeTopologyUpdate(Dictionary<string, string> devicesToBeUnloaded, Dictionary<string, string> devicesToBeLoaded)
         {
+            ob3CurrSmVersionAttrVal = string.Empty;
+            ob3CurrSmDtmPwdAttrVal = string.Empty;
+            ob3CurrSmDtmDrvPwdAttrVal = string.Empty;
             if (devicesToBeLoaded!=null)
             {
                 // Puts Powerlink into the supported values of the OB1 name for all three
@@ -78,8 +81,8 @@ namespace BriraTix.Topology
 
 
                 // Saves the Current OB3 safety values before the update replaces them. Card type
-                // "136" is the only case handled, and a missing attribute leaves the previous
-                // saved value in place.
+                // "136" is the only case handled, and a missing attribute leaves that saved
+                // value empty.
                 IConfiguration ob3CurrentConfiguration = systemDevice.ParametersManager.GetElement("MDL#Topology|CFG#System_Current|CFG#Drive_Current|CFG#OB3_Current") as IConfiguration;
                 if (ob3CurrentConfiguration != null)
                 {
@@ -110,9 +113,8 @@ namespace BriraTix.Topology
                 string isDriveServiceModulePath = string.Empty;
                 devicesToBeLoaded.TryGetValue("DEV#Drive$DEV#Services", out isDriveServiceModulePath);
                 // With no Services module requested during first load, the drive services module
-                // is forced in and its loaded flag is set to YES. Add is safe here because the key
-                // was just found missing or empty. If the key is present with an empty value, Add
-                // throws.
+                // is forced in and its loaded flag is set to YES. The entry is set by key, so it
+                // is added when missing and overwritten when present with an empty value.
                 if (string.IsNullOrEmpty(isDriveServiceModulePath) && devicesToBeLoaded.Count != 0 && !systemDevice.IsTopologyInitialized)
                 {
                     //Setting service module flag to MDL#Topology | CFG#System_Temp | CFG#Drive_Temp | CFG#Services_Temp | PRM#Services_Identification | ATB#Services_ServiceModuleLoaded to YES.
@@ -138,7 +140,7 @@ namespace BriraTix.Topology
                         }
                     }
 
-                    devicesToBeLoaded.Add("DEV#Drive$DEV#Services", @"data\DriveServicesModule");
+                    devicesToBeLoaded["DEV#Drive$DEV#Services"] = @"data\DriveServicesModule";
                 }
             }
             // When switching between standard and expert mode, the same modules are unloaded and
