@@ -240,7 +240,7 @@ namespace EvlaFen.DataLogging
                     LoggingData loggingdata = DecodeFileContent(logData);
                     // The file is written only after a successful upload and decode, so a failed
                     // upload never leaves a partial file.
-                    if (storeToPc && saveFilePath != null && !saveFilePath.Equals(string.Empty))
+                    if (loggingdata != null && storeToPc && saveFilePath != null && !saveFilePath.Equals(string.Empty))
                     {
                         bool storeToPcStatus = SaveToFile(loggingdata, saveFilePath);
                         DisplayResultMessage(storeToPcStatus, saveFilePath);
