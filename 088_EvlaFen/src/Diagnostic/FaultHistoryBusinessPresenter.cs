@@ -86,8 +86,7 @@ namespace EvlaFen.Diagnostic
 
         /// <summary>
         /// Fault records keyed by the number taken from the group id, with the context group stored
-        /// as 0. Several lookups index this dictionary from 0 to Count-1, so they assume the keys
-        /// run without gaps.
+        /// as 0. The keys need not run without gaps.
         /// </summary>
         Dictionary<int, FaultInfo> faultList;
         /// <summary>
@@ -300,9 +299,8 @@ namespace EvlaFen.Diagnostic
                 return null;
 
             FaultInfo faultInfo;
-            // Indexing by position assumes faultList keys run from 0 to Count-1. A missing key
-            // throws KeyNotFoundException.
-            for (int faultIndex = 0; faultIndex < faultList.Count; faultIndex++)
+            // Every key in faultList is visited, whether or not the keys run without gaps.
+            foreach (int faultIndex in faultList.Keys)
             {
                 faultInfo = faultList[faultIndex];
                 if (id.Equals(faultInfo.Code) && controlId.Equals(faultIndex))
@@ -546,14 +544,13 @@ namespace EvlaFen.Diagnostic
                             }
 
                             // "NOF" is kept as a notification only for the context fault (key 0).
-                            // Other "NOF" entries are left out.
-                            if (!String.IsNullOrEmpty(faultInfo.Code))
+                            // Other "NOF" entries are left out. A number already in faultList is
+                            // skipped, so the first record read for it is kept, as in faultList.
+                            if (!String.IsNullOrEmpty(faultInfo.Code) && !faultList.ContainsKey(number))
                             {
                                 // BUG FNTEILV-2798 - START. (When drive communication cable is off then drive error fetching fails)
                                 if (faultInfo.Code.Equals(NOF) && number == 0)
                                 {
-                                    // Dictionary.Add throws on a duplicate key. That happens when
-                                    // two groups give the same number.
                                     faultOccuredList.Add(number, faultInfo);
                                 }
                                 else if (!faultInfo.Code.Equals(NOF))
@@ -603,15 +600,13 @@ namespace EvlaFen.Diagnostic
 	{
             // Matches a changed value to the parameter with the same element id. A "FaultTime"
             // element updates a timestamp instead. The suffix after "FaultTime" must equal the
-            // position of the fault, so "FaultTime1" updates key 1.
+            // key of the fault, so "FaultTime1" updates key 1.
             if(faultList != null || faultList.Count > 0)
             {
                  FaultInfo faultInfo;
 
-                    int faultIndex = 0;
-                    // faultIndex counts every position, including missing keys, so it always
-                    // equals i.
-                    for (int i = 0; i < faultList.Count; i++)
+                    // The keys are copied first because faultList is written inside the loop.
+                    foreach (int i in new List<int>(faultList.Keys))
                     {
                         if(faultList.ContainsKey(i))
                         {
@@ -623,7 +618,7 @@ namespace EvlaFen.Diagnostic
                                 if(id != null && id.Length == 2)
                                 {
                                     int k = -1;
-                                    if (id[1] != null && Int32.TryParse(id[1], out k) && k == faultIndex)
+                                    if (id[1] != null && Int32.TryParse(id[1], out k) && k == i)
                                         faultInfo.TimeStamp = attribute.AsString();
                                 }
 
@@ -644,8 +639,6 @@ namespace EvlaFen.Diagnostic
                         
                             faultList[i] = faultInfo;
                         }
-                        
-                        faultIndex++;
                     }
             }
 	}
@@ -664,11 +657,11 @@ namespace EvlaFen.Diagnostic
             {
                 FaultInfo faultInfo;
 
-                for (int i = 0; i < faultList.Count; i++)
+                // The keys are copied first because faultList is written inside the loop.
+                foreach (int i in new List<int>(faultList.Keys))
                 {
-                    // Indexing without ContainsKey throws when the keys are not contiguous.
                     faultInfo = faultList[i];
-                    if (faultInfo.Id.Equals(attribute.Parent.Id))
+                    if (String.Equals(faultInfo.Id, attribute.Parent.Id))
                     {
                         //Step 1- After code mnemonic matched it has to do code fetch
                         faultInfo.Code = attribute.AsString();
