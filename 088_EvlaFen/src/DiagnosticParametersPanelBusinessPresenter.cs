@@ -369,8 +369,9 @@ namespace EvlaFen
 
         public override bool ReleasePresenter()
         {
-            // Throws if ReleasePresenter runs before any read has created the dictionary.
-            parameterArray.Clear();
+            // The dictionary exists only once a read has created it.
+            if (parameterArray != null)
+                parameterArray.Clear();
             return base.ReleasePresenter();
         }
         /// <summary>
