@@ -273,7 +273,22 @@ namespace EvlaFen
         /// <returns>True if the release steps were performed successfully</returns>
         public override bool ReleasePresenter()
         {
-            return true;
+            timer.Enabled = false;
+            timer.Elapsed -= timer_Elapsed;
+            isOnline = false;
+            if (HmisAttribute != null)
+            {
+                HmisAttribute.ValueChanged -= HmisAttribute_ValueChanged;
+            }
+            if (synchronizationAttr != null)
+            {
+                synchronizationAttr.ValueChanged -= SynchronizationAttrValueChanged;
+            }
+            if (activeTabAttribute != null)
+            {
+                activeTabAttribute.ValueChanged -= ActiveTabAttributeValueChanged;
+            }
+            return base.ReleasePresenter();
         }
     }
 }
