@@ -183,8 +183,8 @@ namespace EvlaFen.MonitoringParameterGrid
 
         /// <summary>
         /// Shared state machine. Offline marks the service Stopped. Online on the monitoring tab
-        /// starts it from NotInitialized or resumes it from Paused, and any other tab pauses it
-        /// synchronously. A Stopped service is not restarted here.
+        /// starts it from NotInitialized (the same value as Stopped, so it starts again after going
+        /// offline) or resumes it from Paused, and any other tab pauses it synchronously.
         /// </summary>
         private void ActivateMonitoringService()
         {
