@@ -37,8 +37,8 @@ namespace EvlaFen.ParameterList.Ethernet
             string domainId = kernel.DomainId;
             _deviceBrick = kernel.ElementsProvider.GetElement<RENLAVO.SysDev.Architecture.DeviceBrick>(domainId + DeviceBrickPath);
 
-            // Without a device parameter manager _ramConfiguration stays null, which the error
-            // branch of CheckFdrActionCompletion dereferences.
+            // Without a device parameter manager _ramConfiguration stays null, and the error
+            // branch of CheckFdrActionCompletion then skips writing FDR0.
             if (_devicePm != null)
             {
                 _ramConfiguration = _devicePm.GetModel("DeviceParameters").GetConfiguration("RAM");
@@ -110,7 +110,7 @@ namespace EvlaFen.ParameterList.Ethernet
                                 uint errorCode = (uint)paramResult[1].value;
 
                                 // Set error in FDR0 parameter value
-                                ParametersManager.Valorizations.Parameters.IParameter errorParam = _ramConfiguration.GetParameter("FDR0");
+                                ParametersManager.Valorizations.Parameters.IParameter errorParam = _ramConfiguration != null ? _ramConfiguration.GetParameter("FDR0") : null;
                                 if (errorParam != null)
                                 {
                                     ParametersManager.Valorizations.Attributes.IExtendedAttribute valueAttribute = errorParam.GetAttribute("Value");
