@@ -109,9 +109,9 @@ namespace EvlaFen.ParameterList.EthernetDiag
                 {
                     if (ctrlInfo.ParameterName == "DiagFDRError")
                     {
-                        // Needs _ramConfiguration, which stays null if the device module was not
-                        // found during initialisation.
-                        var parameterFdr0 = _ramConfiguration.GetParameter("FDR0");
+                        // _ramConfiguration stays null if the device module was not found during
+                        // initialisation, and then the value is left as it was.
+                        var parameterFdr0 = _ramConfiguration?.GetParameter("FDR0");
                         if (parameterFdr0 != null)
                         {
                             var attr = parameterFdr0.GetAttribute("Value");
@@ -120,7 +120,7 @@ namespace EvlaFen.ParameterList.EthernetDiag
                     }
                     else if (ctrlInfo.ParameterName == "DiagFDRStatus")
                     {
-                        var parameterFdrState = _ramConfiguration.GetParameter(FdrStatusParam);
+                        var parameterFdrState = _ramConfiguration?.GetParameter(FdrStatusParam);
                         if (parameterFdrState != null)
                         {
                             var attr = parameterFdrState.GetAttribute("Value");
