@@ -404,8 +404,9 @@ namespace EvlaFen.ParameterList
                 _valueAttrib = qosParam.GetAttribute(ValueAttribute);
                 if (_valueAttrib != null)
                 {
-                    // Each call adds another handler, so repeated "GetQOSInfo" requests raise
-                    // duplicate events for the same parameter.
+                    // The handler is removed before it is added, so repeated "GetQOSInfo" requests
+                    // keep a single handler for the same parameter.
+                    _valueAttrib.ValueChanged -= NumericValueChanged;
                     _valueAttrib.ValueChanged += NumericValueChanged;
                     var value = _valueAttrib.AsDisplayedValue();
 
@@ -414,6 +415,7 @@ namespace EvlaFen.ParameterList
                     _modifiedFsAttrib = qosParam.GetAttribute(ValueAttribute).GetProperty(ModifiedFsAttr);
                     if (_modifiedFsAttrib != null)
                     {
+                        _modifiedFsAttrib.ValueChanged -= ModifiedOnValueChanged;
                         _modifiedFsAttrib.ValueChanged += ModifiedOnValueChanged;
 
                         var modifiedFsAttribValue = false;
@@ -471,6 +473,7 @@ namespace EvlaFen.ParameterList
                 _valueAttrib = valueAttr as IAttribute;
                 if (valueAttr != null && _valueAttrib != null)
                 {
+                    _valueAttrib.ValueChanged -= EnumValueChanged;
                     _valueAttrib.ValueChanged += EnumValueChanged;
                     // The cast gives null if the possible values are not a List<string>, and
                     // uiValue is then sent as null.
@@ -480,6 +483,7 @@ namespace EvlaFen.ParameterList
                     // Unlike the numeric path, a missing ModifiedFS property is not checked and
                     // would throw here.
                     _modifiedFsAttrib = qosParam.GetAttribute(ValueAttribute).GetProperty(ModifiedFsAttr);
+                    _modifiedFsAttrib.ValueChanged -= ModifiedOnValueChanged;
                     _modifiedFsAttrib.ValueChanged += ModifiedOnValueChanged;
 
                     var modifiedFsAttribValue = false;
@@ -513,7 +517,7 @@ namespace EvlaFen.ParameterList
         private List<GetInfoRsp> GetQOSInfo()
         {
             // "EnableIEEE" is answered from the "EnableQOS" parameter, so both entries show the
-            // same value and register handlers a second time.
+            // same value.
             return new List<GetInfoRsp>
             {
                 new GetInfoRsp(panelId) { InfoId = "EnableQOS", Value = GetControlValueFromModel("EnableQOS") },
