@@ -182,6 +182,14 @@ namespace EvlaFen
             var pif = DeviceModel.GetConfiguration("RAM").GetParameter("PIF");
             if (toct != null && pif != null)
             {
+                if (toctAttribute != null)
+                {
+                    toctAttribute.ValueChanged -= OnAttributeValueChanged;
+                }
+                if (pifAttribute != null)
+                {
+                    pifAttribute.ValueChanged -= OnAttributeValueChanged;
+                }
                 toctAttribute = toct.GetAttribute("Value");
                 pifAttribute = pif.GetAttribute("Value");
                 if (toctAttribute != null && pifAttribute != null)
