@@ -73,6 +73,7 @@ namespace EvlaFen
 		public override bool ReleasePresenter()
 		{
 			UnRegisterLinker("APPT");
+			UnRegisterLinker("APPT_ReadOnly");
 			return base.ReleasePresenter();
 		}
 
@@ -283,7 +284,7 @@ namespace EvlaFen
 					readOnlyProperty = attribute.GetProperty(PropertyReadOnly);
 					if (readOnlyProperty != null)
 					{
-						parameterInfo.ValueControlEnabled = readOnlyProperty.AsBoolean();
+						parameterInfo.ValueControlEnabled = !readOnlyProperty.AsBoolean();
 					}
 				}
 			}
