@@ -85,9 +85,10 @@ namespace EvlaFen
         {
             // A null request or a null ActionId skips navigation; unknown action ids build a
             // response but load nothing.
+            PerformActionRspExt _response = null;
             if (request != null && request.ActionId != null)
             {
-                PerformActionRspExt _response = new PerformActionRspExt(panelId);
+                _response = new PerformActionRspExt(panelId);
                 _response.ActionId = request.ActionId;
               
                 switch (request.ActionId)
@@ -112,8 +113,8 @@ namespace EvlaFen
                 _response.Result = true;
             }
 
-            // The response built above is discarded, so callers always receive null.
-            return null;
+            // A null request or a null ActionId gives a null response.
+            return _response;
         }
 
         /// <summary>
