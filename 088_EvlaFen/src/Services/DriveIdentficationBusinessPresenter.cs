@@ -239,14 +239,14 @@ namespace EvlaFen.Services
 
             // The first three characters are skipped. The remaining characters are packed two per
             // word. When the remaining count is odd, the array gets one extra slot, so the last
-            // character is paired with '\0'. A reference shorter than three characters makes
-            // CopyTo throw.
-            if ((reference != null) && (reference.Length - 3) % 2 != 0)
+            // character is paired with '\0'. A reference shorter than three characters gives
+            // no words.
+            if ((reference != null) && (reference.Length >= 3) && (reference.Length - 3) % 2 != 0)
             {
                 value = new char[reference.Length - 2];
                 reference.CopyTo(3, value, 0, reference.Length - 3);
             }
-            else if (reference != null)
+            else if ((reference != null) && (reference.Length >= 3))
             {
                 value = new char[reference.Length - 3];
                 reference.CopyTo(3, value, 0, reference.Length - 3);
@@ -301,7 +301,7 @@ namespace EvlaFen.Services
                     // Words are mapped to mbadreeList in order. A reference giving more than seven
                     // words (more than fourteen characters after the first three) indexes past the
                     // list and throws. The catch below then ends the sequence, so the final mode
-                    // write is skipped and the earlier success value is returned.
+                    // write is skipped and false is returned.
                     for (int i = 0; i < referenceValues.Count; i++)
                     {
                         writeParams.Add(mbadreeList[i], new WriteParamArgs { type = eType.uint16Type, value = referenceValues[i] });
@@ -326,7 +326,10 @@ namespace EvlaFen.Services
                 success &= WriteDiagnosticCommand(writeParams);
             }
             catch (Exception)
-            { }
+            {
+                writeParams.Clear();
+                success = false;
+            }
 
             return success;
         }
