@@ -46,6 +46,8 @@ namespace EvlaFen.Services.DriveReports
         #region PRIVATE ATTRIBUTES
         IDeviceBrick _deviceBrick;
         IProtocolsManagerPort _protocolsManager;
+        bool _excelSaved;
+        bool _pdfSaved;
         private enum BUTTON_ACTION
         {
             /// <summary>
@@ -245,11 +247,9 @@ namespace EvlaFen.Services.DriveReports
 
                             foreach (ReportElement reportElement in reportGroupData.Value.reportElement)
                             {
-                                if (reportElement.OptionalValue != null)
+                                // A null or empty OptionalValue writes two fields.
+                                if (!string.IsNullOrEmpty(reportElement.OptionalValue))
                                 {
-                                    // An OptionalValue of null writes two fields. An empty
-                                    // OptionalValue writes nothing at all, so that element is
-                                    // dropped from the file.
                                     if (!string.IsNullOrEmpty(reportElement.OptionalValue))
                                     {
                                         contentBuffer += reportElement.Label + "," + reportElement.Value + "," + reportElement.OptionalValue + "\r\n";
@@ -295,9 +295,9 @@ namespace EvlaFen.Services.DriveReports
                     if (extension.ToLower() == ".xls")
                     {
                         this.WriteToExcel(saveFilePath, args[0] as Dictionary<int, ReportPageData>);
-                        // This is set true without checking the save, because WriteToExcel
-                        // swallows IOException from SaveAs.
-                        result = true;
+                        // WriteToExcel swallows IOException from SaveAs, so the save outcome
+                        // is read from _excelSaved.
+                        result = _excelSaved;
                     }
                     else if (extension.ToLower() == ".pdf")
                     {
@@ -381,9 +381,11 @@ namespace EvlaFen.Services.DriveReports
                 worksheet.Range[1, 1, indexRow, 3].BorderAround();
 
                 // Save as xls
+                _excelSaved = false;
                 try
                 {
                     workbook.SaveAs(destFilePath);
+                    _excelSaved = true;
                 }
                 catch (IOException)
                 {
@@ -449,7 +451,7 @@ namespace EvlaFen.Services.DriveReports
                     htmlThread.SetApartmentState(ApartmentState.STA);
                     htmlThread.Start();
                     htmlThread.Join();
-                    result = true;
+                    result = _pdfSaved;
                 }
                 catch (Exception)
                 {
@@ -479,10 +481,12 @@ namespace EvlaFen.Services.DriveReports
         {
             PdfDocument doc = null;
 
+            _pdfSaved = false;
             doc = new HtmlToPdfConverter(new PdfSettings(html)).GetDocument();
             try
             {
                 doc.Save(fileName);
+                _pdfSaved = true;
             }
             catch (Exception)
             {
@@ -517,7 +521,7 @@ namespace EvlaFen.Services.DriveReports
                         if (extension.ToLower() == ".xls")
                         {
                             this.WriteToExcel(saveFilePath, reportContent);
-                            result = true;
+                            result = _excelSaved;
                         }
                         else if (extension.ToLower() == ".pdf")
                         {
