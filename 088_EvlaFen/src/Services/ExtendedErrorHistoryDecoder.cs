@@ -378,12 +378,16 @@ namespace EvlaFen.Services
 
         /// <summary>
         /// If the indices form a gap-free run, all entries are returned from highest to lowest
-        /// index. Single throws if two entries share an index. Max and Min throw on an empty list,
-        /// which happens when the block holds no complete record.
+        /// index. Single throws if two entries share an index. An empty list, which happens when
+        /// the block holds no complete record, gives an empty result.
         /// </summary>
         private IList<ExtendedErrorHistory> SortAccordingToErrorIndex(IList<ExtendedErrorHistory> extendedErrorData)
         {
             IList<ExtendedErrorHistory> sortedData = new List<ExtendedErrorHistory>();
+            if (extendedErrorData.Count == 0)
+            {
+                return sortedData;
+            }
             int maxErrorIndex = extendedErrorData.Max(p => p.ErrorIndex);
             int minErrorIndex = extendedErrorData.Min(p => p.ErrorIndex);
 
