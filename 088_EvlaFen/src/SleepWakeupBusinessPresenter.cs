@@ -98,10 +98,19 @@ namespace EvlaFen
         /// <returns>The response message.</returns>
         public override PerformActionRspExt ExecuteAction(string actionId, object arguments)
         {
-            // This response object is discarded; the result returned comes from the base class.
-            new PerformActionRspExt(panelId) { Success = true };
+            // The page's global Apply is handled here; every other action is passed to the base class.
+            PerformActionRspExt response = new PerformActionRspExt(panelId) { Success = true };
 
-            return base.ExecuteAction(actionId, arguments);
+            if (actionId == "ExecuteGlobalAction" && Equals(arguments, CalveRen.MessageIds.Actions.GlobalActions.Apply))
+            {
+                response.Success = ExecuteApplyAction(GetModifiedParameters());
+            }
+            else
+            {
+                response = base.ExecuteAction(actionId, arguments);
+            }
+
+            return response;
         }
 
         /// <summary>
