@@ -82,9 +82,8 @@ namespace EtherNet.AdvancedEtherNet
                     IParameter currentParam = inputsIOscanningGroup.GetParameter(newparamName);
                     if (currentParam != null)
                     {
-                        // Inputs test the Value attribute for "0", while outputs test the assembly
-                        // profile attribute.
-                        if (!currentParam.GetAttribute("Value").AsString().Equals("0"))
+                        // Inputs and outputs both test the assembly profile attribute for "0".
+                        if (!currentParam.GetAttribute("100/101AssemblyProfile").AsString().Equals("0"))
                         {
                             totalNum = cnt;
                         }
