@@ -116,7 +116,7 @@ namespace EtherNet.AdvancedEtherNet
                     }
                     else
                     {
-                        parameterCurrent = inputsIOscanningGroup.GetParameter("P" + p);
+                        parameterCurrent = inputsIOscanningGroup.GetParameter("P" + p.ToString("000"));
                     }
                     changed = ValidateDecodeIoScanParamValue(parameterCurrent, ioScanInputParamValue);
                     if (changed)
