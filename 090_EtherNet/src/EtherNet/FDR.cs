@@ -216,10 +216,11 @@ namespace EtherNet.EtherNet
             // big-endian. The two only agree when the board's layout matches that.
             ushort synchroCyle = System.BitConverter.ToUInt16(this.Data, start);
 
-            // Decode reads bits 4 and 5 for direction and transfer, while encode writes the
-            // direction to bit 5 and forces bit 6.
-            ushort synchroModeBit1 = 4;
-            ushort pedentasynchroModeBit3 = 5;
+            // Decode reads the direction from bit 5 and the pendant transfer from bit 6, as
+            // encode writes and forces them, and the acyclic transfer from bit 4.
+            ushort acyclicTransferBit = 4;
+            ushort synchroModeBit1 = 5;
+            ushort pedentasynchroModeBit3 = 6;
             ushort faultBreakdownPos = 8;
             ushort enableFdrBit = 15;
 
@@ -252,7 +253,7 @@ namespace EtherNet.EtherNet
                     if (synchroDirectionValueAttribute is not null)
                     {
                         // SynchroDirection is set to 1 when bit 5 is set and 0 when it is clear.
-                        synchroDirectionValueAttribute.ChangeFrom(this, bitarrayvalue[pedentasynchroModeBit3] 
+                        synchroDirectionValueAttribute.ChangeFrom(this, bitarrayvalue[synchroModeBit1] 
                                                                         == true ? 1 : 0, true);
                     }
                 }
@@ -261,8 +262,8 @@ namespace EtherNet.EtherNet
                     IExtendedAttribute transferConfValueAttribute = transferConfParameter.GetAttribute("Value");
                     if (transferConfValueAttribute is not null)
                     {
-                        var acyclicTransConf = bitarrayvalue[synchroModeBit1];
-                        // Bit 5 takes priority over bit 4. When neither is set,
+                        var acyclicTransConf = bitarrayvalue[acyclicTransferBit];
+                        // Bit 6 takes priority over bit 4. When neither is set,
                         // TransferConfiguration keeps its current value.
                         if (bitarrayvalue[pedentasynchroModeBit3])
                         {
