@@ -264,9 +264,9 @@ namespace EtherNet.EtherNet
 
                 if (IpAddparameterAttribute != null && AccessParamAttribute != null)
                 {
-                    // Unused bytes in the field decode as NUL characters, and these remain in the
-                    // resulting string.
-                    var whiteListedIPAddressValue = System.Text.Encoding.ASCII.GetString(whiteListedIPAddress);
+                    // Unused bytes in the field decode as NUL characters, and these are trimmed
+                    // from the end of the resulting string.
+                    var whiteListedIPAddressValue = System.Text.Encoding.ASCII.GetString(whiteListedIPAddress).TrimEnd('\0');
 
                     IpAddparameterAttribute.ChangeFrom(this, whiteListedIPAddressValue);
 
