@@ -279,9 +279,8 @@ namespace EtherNet.EtherNet
             offset += 2;
 
             Array.Copy(this.Data, offset, port1pathcost, 0, port1pathcost.Length);
-            // Only the low two of the four path-cost bytes are read. Any value above 65535 is
-            // truncated when decoded.
-            var port1pathcostValue = BitConverter.ToUInt16(port1pathcost, 0);
+            // All four path-cost bytes are read as one unsigned value.
+            var port1pathcostValue = BitConverter.ToUInt32(port1pathcost, 0);
             offset += 4;
 
             Array.Copy(this.Data, offset, port1select, 0, port1select.Length);
@@ -295,7 +294,7 @@ namespace EtherNet.EtherNet
             offset += 2;
 
             Array.Copy(this.Data, offset, port2pathcost, 0, port2pathcost.Length);
-            var port2pathcostValue = BitConverter.ToUInt16(port2pathcost, 0);
+            var port2pathcostValue = BitConverter.ToUInt32(port2pathcost, 0);
             offset += 4;
 
             Array.Copy(this.Data, offset, port2select, 0, port2select.Length);
