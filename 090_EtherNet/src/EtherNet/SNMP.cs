@@ -281,7 +281,7 @@ namespace EtherNet.EtherNet
                 IExtendedAttribute snmpParamAttr = snmpParameterX.GetAttribute("Value");
                 if (snmpParamAttr != null)
                 {
-                    snmpParamAttr.ChangeFrom(this, Encoding.ASCII.GetString(parameterValue), true);
+                    snmpParamAttr.ChangeFrom(this, Encoding.ASCII.GetString(parameterValue).TrimEnd('\0'), true);
                 }
             }
         }
