@@ -366,9 +366,13 @@ namespace EtherNet
         public void DecodeServerDetails(ref byte[] serverAddress, IConfiguration configuration, string parameterId)
         {
 
-            // NUL padding is stripped from both ends. For example, "pool\0\0\0" becomes "pool".
+            // The value ends at the first NUL and any bytes after it are ignored. For example, "pool\0\0\0" becomes "pool".
             string value = System.Text.Encoding.ASCII.GetString(serverAddress);
-            value = value.Trim('\0');
+            int nulIndex = value.IndexOf('\0');
+            if (nulIndex >= 0)
+            {
+                value = value.Substring(0, nulIndex);
+            }
             //Getting value from parameter..
             IExtendedAttribute attribute = configuration.GetParameter(parameterId).GetAttribute("Value");
             this.UpdateAttributeValue(attribute, value);
