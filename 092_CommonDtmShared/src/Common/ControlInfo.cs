@@ -1,6 +1,7 @@
 namespace CommonDtmShared.Common
 {
     using CommonDtmShared.Properties;
+    [System.Serializable]
     public class ControlInfo
     {
         public string ControlID { get; set; }
