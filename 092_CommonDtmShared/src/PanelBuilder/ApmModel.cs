@@ -34,45 +34,45 @@ namespace CommonDtmShared.PanelBuilder
             this.RegistrationInfo.DeviceInfo = (ApmDeviceModel)info.GetValue("RegistrationInfo.DeviceInfo", typeof(ApmDeviceModel));
             this.RegistrationInfo.OemIntegratorInfo = (ApmOemIntegratorModel)info.GetValue("RegistrationInfo.OemIntegratorInfo", typeof(ApmOemIntegratorModel));
 
-            this.RegistrationInfo.ImageLogoLocation = (string)info.GetValue("ImageLogoLocation", typeof(string));
-            this.RegistrationInfo.ApplicationType = (string)info.GetValue("ApplicationType", typeof(string));
-            this.RegistrationInfo.MarketSegment = (string)info.GetValue("MarketSegment", typeof(string));
-            this.RegistrationInfo.WarantyExtended = (bool)info.GetValue("WarantyExtended", typeof(bool));
+            this.RegistrationInfo.ImageLogoLocation = (string)info.GetValue("RegistrationInfo.ImageLogoLocation", typeof(string));
+            this.RegistrationInfo.ApplicationType = (string)info.GetValue("RegistrationInfo.ApplicationType", typeof(string));
+            this.RegistrationInfo.MarketSegment = (string)info.GetValue("RegistrationInfo.MarketSegment", typeof(string));
+            this.RegistrationInfo.WarantyExtended = (bool)info.GetValue("RegistrationInfo.WarantyExtended", typeof(bool));
 
-            this.RegistrationInfo.DeviceInfo.DeviceType = (string)info.GetValue("DeviceType", typeof(string));
+            this.RegistrationInfo.DeviceInfo.DeviceType = (string)info.GetValue("RegistrationInfo.DeviceInfo.DeviceType", typeof(string));
 
-            this.RegistrationInfo.DeviceInfo.Current = (string)info.GetValue("Current", typeof(string));
-            this.RegistrationInfo.DeviceInfo.Family = (string)info.GetValue("Family", typeof(string));
-            this.RegistrationInfo.DeviceInfo.Voltage = (string)info.GetValue("Voltage", typeof(string));
-            this.RegistrationInfo.DeviceInfo.FirmwareVersion = (string)info.GetValue("FirmwareVersion", typeof(string));
-            this.RegistrationInfo.DeviceInfo.IndusSerialNo = (string)info.GetValue("IndusSerialNo", typeof(string));
-            this.RegistrationInfo.DeviceInfo.ManufacturedDate = (string)info.GetValue("ManufacturedDate", typeof(string));
-            this.RegistrationInfo.DeviceInfo.NoOfInverterBricks = (string)info.GetValue("NoOfInverterBricks", typeof(string));
-            this.RegistrationInfo.DeviceInfo.NoofRectifierBricks = (string)info.GetValue("NoofRectifierBricks", typeof(string));
-            this.RegistrationInfo.DeviceInfo.Power = (string)info.GetValue("Power", typeof(string));
-            this.RegistrationInfo.DeviceInfo.PowerUnits = (string)info.GetValue("DeviceType", typeof(string));
-            this.RegistrationInfo.DeviceInfo.Range = (string)info.GetValue("PowerUnits", typeof(string));
-            this.RegistrationInfo.DeviceInfo.Reference = (string)info.GetValue("Reference", typeof(string));
-            this.RegistrationInfo.DeviceInfo.Series = (string)info.GetValue("Series", typeof(string));
-            this.RegistrationInfo.DeviceInfo.SerialNo = (string)info.GetValue("SerialNo", typeof(string));
-            this.RegistrationInfo.DeviceInfo.Standard = (string)info.GetValue("Standard", typeof(string));
+            this.RegistrationInfo.DeviceInfo.Current = (string)info.GetValue("RegistrationInfo.DeviceInfo.Current", typeof(string));
+            this.RegistrationInfo.DeviceInfo.Family = (string)info.GetValue("RegistrationInfo.DeviceInfo.Family", typeof(string));
+            this.RegistrationInfo.DeviceInfo.Voltage = (string)info.GetValue("RegistrationInfo.DeviceInfo.Voltage", typeof(string));
+            this.RegistrationInfo.DeviceInfo.FirmwareVersion = (string)info.GetValue("RegistrationInfo.DeviceInfo.FirmwareVersion", typeof(string));
+            this.RegistrationInfo.DeviceInfo.IndusSerialNo = (string)info.GetValue("RegistrationInfo.DeviceInfo.IndusSerialNo", typeof(string));
+            this.RegistrationInfo.DeviceInfo.ManufacturedDate = (string)info.GetValue("RegistrationInfo.DeviceInfo.ManufacturedDate", typeof(string));
+            this.RegistrationInfo.DeviceInfo.NoOfInverterBricks = (string)info.GetValue("RegistrationInfo.DeviceInfo.NoOfInverterBricks", typeof(string));
+            this.RegistrationInfo.DeviceInfo.NoofRectifierBricks = (string)info.GetValue("RegistrationInfo.DeviceInfo.NoofRectifierBricks", typeof(string));
+            this.RegistrationInfo.DeviceInfo.Power = (string)info.GetValue("RegistrationInfo.DeviceInfo.Power", typeof(string));
+            this.RegistrationInfo.DeviceInfo.PowerUnits = (string)info.GetValue("RegistrationInfo.DeviceInfo.PowerUnits", typeof(string));
+            this.RegistrationInfo.DeviceInfo.Range = (string)info.GetValue("RegistrationInfo.DeviceInfo.Range", typeof(string));
+            this.RegistrationInfo.DeviceInfo.Reference = (string)info.GetValue("RegistrationInfo.DeviceInfo.Reference", typeof(string));
+            this.RegistrationInfo.DeviceInfo.Series = (string)info.GetValue("RegistrationInfo.DeviceInfo.Series", typeof(string));
+            this.RegistrationInfo.DeviceInfo.SerialNo = (string)info.GetValue("RegistrationInfo.DeviceInfo.SerialNo", typeof(string));
+            this.RegistrationInfo.DeviceInfo.Standard = (string)info.GetValue("RegistrationInfo.DeviceInfo.Standard", typeof(string));
 
             // The stored value is unboxed straight to the enum, so the entry must hold a
             // DeviceStatusModel.
-            this.RegistrationInfo.DeviceInfo.DeviceStatus = (DeviceStatusModel)info.GetValue("DeviceStatus", typeof(DeviceStatusModel));
+            this.RegistrationInfo.DeviceInfo.DeviceStatus = (DeviceStatusModel)info.GetValue("RegistrationInfo.DeviceInfo.DeviceStatus", typeof(DeviceStatusModel));
 
-            this.RegistrationInfo.DeviceInfo.Brand = (string)info.GetValue("Brand", typeof(string));
-            this.RegistrationInfo.DeviceInfo.InverterSlNoList = (List<string>)info.GetValue("InverterSlNoList", typeof(List<string>));
-            this.RegistrationInfo.DeviceInfo.BrickInfoList = (List<BrickInfo>)info.GetValue("BrickInfoList", typeof(List<BrickInfo>));
+            this.RegistrationInfo.DeviceInfo.Brand = (string)info.GetValue("RegistrationInfo.DeviceInfo.Brand", typeof(string));
+            this.RegistrationInfo.DeviceInfo.InverterSlNoList = (List<string>)info.GetValue("RegistrationInfo.DeviceInfo.InverterSlNoList", typeof(List<string>));
+            this.RegistrationInfo.DeviceInfo.BrickInfoList = (List<BrickInfo>)info.GetValue("RegistrationInfo.DeviceInfo.BrickInfoList", typeof(List<BrickInfo>));
 
-            this.RegistrationInfo.OemIntegratorInfo.Country = (string)info.GetValue("Country", typeof(string));
-            this.RegistrationInfo.OemIntegratorInfo.CustomerName = (string)info.GetValue("CustomerName", typeof(string));
-            this.RegistrationInfo.OemIntegratorInfo.City = (string)info.GetValue("City", typeof(string));
-            this.RegistrationInfo.OemIntegratorInfo.State = (string)info.GetValue("State", typeof(string));
-            this.RegistrationInfo.OemIntegratorInfo.Adress = (string)info.GetValue("Adress", typeof(string));
-            this.RegistrationInfo.OemIntegratorInfo.UId = (string)info.GetValue("UId", typeof(string));
-            this.RegistrationInfo.OemIntegratorInfo.UniqueCode = (string)info.GetValue("UniqueCode", typeof(string));
-            this.RegistrationInfo.OemIntegratorInfo.ZipCode = (string)info.GetValue("ZipCode", typeof(string));
+            this.RegistrationInfo.OemIntegratorInfo.Country = (string)info.GetValue("RegistrationInfo.OemIntegratorInfo.Country", typeof(string));
+            this.RegistrationInfo.OemIntegratorInfo.CustomerName = (string)info.GetValue("RegistrationInfo.OemIntegratorInfo.CustomerName", typeof(string));
+            this.RegistrationInfo.OemIntegratorInfo.City = (string)info.GetValue("RegistrationInfo.OemIntegratorInfo.City", typeof(string));
+            this.RegistrationInfo.OemIntegratorInfo.State = (string)info.GetValue("RegistrationInfo.OemIntegratorInfo.State", typeof(string));
+            this.RegistrationInfo.OemIntegratorInfo.Adress = (string)info.GetValue("RegistrationInfo.OemIntegratorInfo.Adress", typeof(string));
+            this.RegistrationInfo.OemIntegratorInfo.UId = (string)info.GetValue("RegistrationInfo.OemIntegratorInfo.UId", typeof(string));
+            this.RegistrationInfo.OemIntegratorInfo.UniqueCode = (string)info.GetValue("RegistrationInfo.OemIntegratorInfo.UniqueCode", typeof(string));
+            this.RegistrationInfo.OemIntegratorInfo.ZipCode = (string)info.GetValue("RegistrationInfo.OemIntegratorInfo.ZipCode", typeof(string));
         }
 
         /// <summary>
@@ -93,6 +93,7 @@ namespace CommonDtmShared.PanelBuilder
             info.AddValue("RegistrationInfo.DeviceInfo.DeviceType", this.RegistrationInfo.DeviceInfo.DeviceType);
             info.AddValue("RegistrationInfo.DeviceInfo.Current", this.RegistrationInfo.DeviceInfo.Current);
             info.AddValue("RegistrationInfo.DeviceInfo.Family", this.RegistrationInfo.DeviceInfo.Family);
+            info.AddValue("RegistrationInfo.DeviceInfo.Voltage", this.RegistrationInfo.DeviceInfo.Voltage);
             
             info.AddValue("RegistrationInfo.DeviceInfo.FirmwareVersion", this.RegistrationInfo.DeviceInfo.FirmwareVersion);
             info.AddValue("RegistrationInfo.DeviceInfo.IndusSerialNo", this.RegistrationInfo.DeviceInfo.IndusSerialNo);
@@ -150,6 +151,7 @@ namespace CommonDtmShared.PanelBuilder
                         FirmwareVersion = string.IsNullOrEmpty(this.RegistrationInfo.DeviceInfo.FirmwareVersion) ? null : string.Copy(this.RegistrationInfo.DeviceInfo.FirmwareVersion),
                         IndusSerialNo = string.IsNullOrEmpty(this.RegistrationInfo.DeviceInfo.IndusSerialNo) ? null : string.Copy(this.RegistrationInfo.DeviceInfo.IndusSerialNo),
                         BrickInfoList = new List<BrickInfo>(),
+                        InverterSlNoList = this.RegistrationInfo.DeviceInfo.InverterSlNoList == null ? null : new List<string>(this.RegistrationInfo.DeviceInfo.InverterSlNoList),
                         IP = string.IsNullOrEmpty(this.RegistrationInfo.DeviceInfo.IP) ? null : string.Copy(this.RegistrationInfo.DeviceInfo.IP),
                         ManufacturedDate = string.IsNullOrEmpty(this.RegistrationInfo.DeviceInfo.ManufacturedDate) ? null : string.Copy(this.RegistrationInfo.DeviceInfo.ManufacturedDate),
                         NoOfInverterBricks = string.IsNullOrEmpty(this.RegistrationInfo.DeviceInfo.NoOfInverterBricks) ? null : string.Copy(this.RegistrationInfo.DeviceInfo.NoOfInverterBricks),
