@@ -28,7 +28,7 @@ namespace CommonDtmShared.PanelBuilder
                     // Many specific cultures share one region, for example several languages in
                     // one country. The Contains check keeps one entry per pair, such as "CH" with
                     // "Switzerland".
-                    RegionInfo ri = new RegionInfo(ci.LCID);
+                    RegionInfo ri = new RegionInfo(ci.Name);
                     KeyValuePair<string,string> countryCode = new KeyValuePair<string, string>(ri.Name, ri.EnglishName);
                                           
                     if (!countries.Contains(countryCode))
