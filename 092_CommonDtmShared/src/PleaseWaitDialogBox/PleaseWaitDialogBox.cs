@@ -38,6 +38,8 @@ namespace CommonDtmShared.PleaseWaitDialogBox
             // SetUserData unpacks.
             object[] userData = { param };
             PleaseWaitDialogBox.ShowModal(rootDevice.Kernel, userData);
+            // Releases LaunchWaitDialogBox when the dialog could not be shown or built.
+            ((PleaseWaitDialogBox.ModalParam)param).BeforeClosing.Set();
         }
 
         /// <summary>
@@ -50,7 +52,7 @@ namespace CommonDtmShared.PleaseWaitDialogBox
             waitThread = new Thread(PleaseWaitDialogBoxLauncher);
             waitThread.Start(waitParam);
             // Blocks until BuildLayout signals BeforeClosing, so the caller resumes only once the
-            // dialog is built. If the dialog never reaches BuildLayout, this wait does not return.
+            // dialog is built. If the dialog never reaches BuildLayout, the launcher signals it on return.
             waitParam.BeforeClosing.WaitOne();
             return true;
         }
@@ -131,6 +133,8 @@ namespace CommonDtmShared.PleaseWaitDialogBox
             // Runs on its own thread so the dialog stays responsive while it waits for the close
             // signal.
             modalParam.CloseDialogBox.WaitOne();
+            // Signal again so the wait in BeforeClosing also passes.
+            modalParam.CloseDialogBox.Set();
             CanBeClosed = true;
             CloseDialog();
         }
