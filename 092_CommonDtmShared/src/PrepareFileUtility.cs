@@ -83,6 +83,7 @@ namespace CommonDtmShared
             _isCustomConf1Exists = driveUtility.ReadDeviceStateParamOffline(dtmDeviceBrick, "CusConf1Value");
             _isCustomConf2Exists = driveUtility.ReadDeviceStateParamOffline(dtmDeviceBrick, "CusConf2Value");
             _isCustomConf3Exists = driveUtility.ReadDeviceStateParamOffline(dtmDeviceBrick, "CusConf3Value");
+            _isOemMode = false;
             if (_mode == FactorySettingsOptions.FactorySettingsMode.OEMMode)
             {
                 _isOemMode = true;
