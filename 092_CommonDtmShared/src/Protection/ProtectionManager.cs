@@ -102,6 +102,10 @@ namespace CommonDtmShared.Protection
                 if (this.IsConnected())
                 {
                     retVal = WritePasswordOnLine(newPassword, currentPassword);
+                    if (!retVal)
+                    {
+                        return false;
+                    }
                 }
 
                 // Write the password offline in Product Manager
@@ -356,9 +360,9 @@ namespace CommonDtmShared.Protection
             if (_parameterCODAAttribute != null &&
                  _parameterCODBAttribute != null &&
                  _parameterCODCAttribute != null &&
-                 _parameterCODAAttribute.AsDisplayedValue() != "0" &&
-                 _parameterCODBAttribute.AsDisplayedValue() != "0" &&
-                 _parameterCODCAttribute.AsDisplayedValue() != "0")
+                 (_parameterCODAAttribute.AsDisplayedValue() != "0" ||
+                 _parameterCODBAttribute.AsDisplayedValue() != "0" ||
+                 _parameterCODCAttribute.AsDisplayedValue() != "0"))
             {
                 return true;
             }
