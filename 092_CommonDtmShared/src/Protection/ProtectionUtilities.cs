@@ -44,7 +44,7 @@ namespace CommonDtmShared.Protection
             }
 
             //do the encryption 
-            for (int messageIndex = 0; messageIndex < password.Length; messageIndex++)
+            for (int messageIndex = 0; messageIndex < password1.Length; messageIndex++)
             {
                 byte ch = Convert.ToByte(password[messageIndex]);
                 password1[messageIndex] = (byte)(ch ^ secretKeys[messageIndex]);
