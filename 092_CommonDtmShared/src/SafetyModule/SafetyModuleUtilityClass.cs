@@ -115,7 +115,7 @@ namespace CommonDtmShared.SafetyModule
 
                 // A second element of "0" or null ends polling. Any other value is parsed as the
                 // async service handle for the next status query.
-                while ((results[1] != null) && (results[1].ToString() != "0"))
+                while ((results != null) && (results.Length > 1) && (results[1] != null) && (results[1].ToString() != "0"))
                 {
                     // A value that is not a byte (0-255) stops polling instead of looping forever.
                     if (!byte.TryParse(results[1].ToString(), out asyncService))
@@ -147,7 +147,7 @@ namespace CommonDtmShared.SafetyModule
                 returnCode = true;
                 byte asyncService = 0;
 
-                while ((results[1] != null) && (results[1].ToString() != "0"))
+                while ((results != null) && (results.Length > 1) && (results[1] != null) && (results[1].ToString() != "0"))
                 {
                     if (!byte.TryParse(results[1].ToString(), out asyncService))
                     {
@@ -176,7 +176,7 @@ namespace CommonDtmShared.SafetyModule
                 returnCode = true;
                 byte asyncService = 0;
 
-                while ((results[1] != null) && (results[1].ToString() != "0"))
+                while ((results != null) && (results.Length > 1) && (results[1] != null) && (results[1].ToString() != "0"))
                 {
                     if (!byte.TryParse(results[1].ToString(), out asyncService))
                     {
@@ -204,7 +204,7 @@ namespace CommonDtmShared.SafetyModule
                 returnCode = true;
                 byte asyncService = 0;
 
-                while ((results[1] != null) && (results[1].ToString() != "0"))
+                while ((results != null) && (results.Length > 1) && (results[1] != null) && (results[1].ToString() != "0"))
                 {
                     if (!byte.TryParse(results[1].ToString(), out asyncService))
                     {
