@@ -50,5 +50,21 @@ namespace Tests.Framework
 
             Assert.Equal(new[] { "ab12", "zz99" }, new[] { "DTM_PWD", "DTM_DRV_PWD" }.Select(a => topology.GetAttribute(string.Format(Board, "New") + a)?.AsString()));
         }
+
+        [Fact]
+        public void ApplyTopology_CarriesNoPasswordOfAnEarlierSafetyBoard()
+        {
+            const string Board = "MDL#Topology|CFG#System_{0}|CFG#Drive_{0}|CFG#OB3_{0}|PRM#OB3_Identification|ATB#OB3_";
+            var topology = start.SystemDevice.ParametersManager;
+            topology.GetAttribute(string.Format(Board, "Current") + "SM_DTM_PWD").ChangeFromString(this, "ab12", true);
+            start.SystemDevice.ApplyTopology(false);
+
+            // The board now read is no safety board (card type 136), and the new safety board has no password.
+            topology.GetAttribute(string.Format(Board, "Current") + "CardType").ChangeFromString(this, "0", true);
+            topology.GetAttribute(string.Format(Board, "New") + "SM_DTM_PWD").ChangeFromString(this, "", true);
+            start.SystemDevice.ApplyTopology(false);
+
+            Assert.Equal("", topology.GetAttribute(string.Format(Board, "New") + "SM_DTM_PWD").AsString());
+        }
     }
 }
