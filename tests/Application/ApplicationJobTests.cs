@@ -378,6 +378,20 @@ namespace Tests.ApplicationScreens
         }
 
         [Fact]
+        public void DistributionLogging_ImportOfAnEmptyLogSavesNoFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
+            FunctionsManagerBrick.FileDialogAnswer = settings => { settings.SelectedFile = file; return new object[] { 1, settings }; };
+            drive.Files.SetFile("User:/Drive/Log/Distribution.csv", new byte[0]);
+            Assert.True(start.GoOnline());
+            Control page = Open("DistributionLogging");
+            ((Button)page.Controls.Find("btnImport", true).Single()).PerformClick();
+
+            Assert.Equal("No log read from the drive", page.Controls.Find("lblDates", true).Single().Text);
+            Assert.False(File.Exists(file));
+        }
+
+        [Fact]
         public void FdrPush_CommandsTheDriveAndShowsItsEnd()
         {
             drive.SetRegister(64433, 2);       // FDR status: done
