@@ -111,8 +111,13 @@ namespace EvlaFen
         /// <returns></returns>
         public override PerformActionRspExt ExecuteAction(string actionId, object arguments)
         {
-            // The response built here is not returned; the result comes from the base presenter.
+            // The page's global Apply is answered here; every other action goes to the base presenter.
             PerformActionRspExt response = new PerformActionRspExt(panelId) { Success = true };
+            if (actionId == "ExecuteGlobalAction" && Equals(arguments, CalveRen.MessageIds.Actions.GlobalActions.Apply))
+            {
+                response.Success = ExecuteApplyAction(GetModifiedParameters());
+                return response;
+            }
             return base.ExecuteAction(actionId, arguments);
         }
         
