@@ -78,6 +78,7 @@ namespace EvlaFen
 			// Modified flags.
 			IList<IParameter> modifiedParameters = GetModifiedParameters();
 			bool apply = false;
+			bool written = false;
 			if (actionId == "ExecuteGlobalAction")
 			{
 				Actions.GlobalActions globalAction = (Actions.GlobalActions)arguments;
@@ -91,15 +92,15 @@ namespace EvlaFen
 				else if (globalAction == Actions.GlobalActions.Apply)
 				{
 					apply = true;
-					responseMessage.Success = ExecuteApplyAction(modifiedParameters);
+					responseMessage.Success = ExecuteApplyAction(modifiedParameters, out written);
 				}
 
-				// Runs even when the device write failed, so a failed Apply still commits the
-				// local values.
+				// Skipped when the device write failed, so a failed Apply keeps the local edits
+				// pending for a retry or a cancel.
 				foreach (KeyValuePair<string, IAttribute> entry in this.writableParameters)
 				{
 					IAttribute value = entry.Value;
-					if (value != null)
+					if (value != null && (!apply || written))
 					{
 						if (apply) value.ApplyChanges();
 						else value.CancelChanges();
@@ -109,9 +110,10 @@ namespace EvlaFen
 			return responseMessage;
 		}
 
-		private bool ExecuteApplyAction(IList<IParameter> modifiedParameters)
+		private bool ExecuteApplyAction(IList<IParameter> modifiedParameters, out bool written)
 		{
 			bool success = false;
+			written = false;
 			// With no modified parameters no write happens and Apply reports failure.
 			if (modifiedParameters.Count > 0)
 			{
@@ -123,6 +125,7 @@ namespace EvlaFen
 					if ((bool)results[0])
 					{
 						success = true;
+						written = true;
 						string sysDevPath = kernel.DomainId + "#SystemDeviceModule#SystemDeviceModule.DD.SystemDevice";
 						DeviceBrick systemDeviceBrick = kernel.ElementsProvider.GetElement<DeviceBrick>(sysDevPath);
 						string adjustingModePath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#IsEditing";
