@@ -336,6 +336,37 @@ namespace Tests.ApplicationScreens
         }
 
         [Fact]
+        public void NoFlowPage_KeepsAnEditTheDriveRefusedUntilCancelled()
+        {
+            Assert.True(start.GoOnline());     // the drive has no register 19101 (NFDM): it refuses the write
+            var noFlow = start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#NFDM|ATB#Value");
+            Control page = Open("NoFlowPanel");
+            ((CommonDtmPresenter.Common.SketchViewCommonBusinessPresenter)start.GuiManager.GetPanelData("NoFlowPanel").Presenter).WriteEditModeValue(new CommonDtmShared.Common.SketchviewControlInfo { ParameterCode = "NFDM", Value = "3" }, false, true);
+            ((Button)page.Controls.Find("btnApply", true).Single()).PerformClick();
+            Assert.Equal("Apply: False", page.Controls.Find("lblStatus", true).Single().Text);
+            ((Button)page.Controls.Find("btnCancel", true).Single()).PerformClick();
+            Assert.Equal("0", noFlow.AsString());
+        }
+
+        [Fact]
+        public void JockeySleepAndPipeFillPages_ApplyTheirEditsToTheDrive()
+        {
+            foreach (ushort address in new ushort[] { 19102, 19103, 19104 })
+            {
+                drive.SetRegister(address, 0);
+            }
+            Assert.True(start.GoOnline());
+            foreach (var (id, code, address) in new[] { ("JockeyPumpPanel", "JPF", 19102), ("SleepWakeUpPanel", "SLPM", 19103), ("PipeFillPanel", "PFM", 19104) })
+            {
+                Control page = Open(id);
+                ((CommonDtmPresenter.Common.SketchViewCommonBusinessPresenter)start.GuiManager.GetPanelData(id).Presenter).WriteEditModeValue(new CommonDtmShared.Common.SketchviewControlInfo { ParameterCode = code, Value = "3" }, false, true);
+                ((Button)page.Controls.Find("btnApply", true).Single()).PerformClick();
+                Assert.Equal("Apply: True", page.Controls.Find("lblStatus", true).Single().Text);
+                Assert.Equal(3, drive.GetRegister((ushort)address));
+            }
+        }
+
+        [Fact]
         public void SupplyThyristorAndSupplyControlAutoTests_RunOnTheDriveAndShowTheirResults()
         {
             drive.SetRegister(13725, 1);       // the 24 V supply fault bit
