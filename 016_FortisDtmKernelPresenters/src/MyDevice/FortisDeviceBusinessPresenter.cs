@@ -319,8 +319,8 @@ namespace FortisDtmKernelPresenters.MyDevice
         }       
 
         /// <summary>
-        /// Returns true whenever the characteristics block was written, even if the structure is
-        /// absent or saving fails.
+        /// Returns true when the characteristics block was written, even if the structure is
+        /// absent, and false when saving fails.
         /// </summary>
         private bool WriteToExcel(string filePath, FortisTopologyInformation topologyInfo)
         {
@@ -421,14 +421,15 @@ namespace FortisDtmKernelPresenters.MyDevice
                 sheet.UsedRange.AutofitColumns();
                 sheet.UsedRange.IgnoreErrorOptions = ExcelIgnoreError.All;
                 sheet.UsedRange.BorderInside(ExcelLineStyle.Thin);
-                // An IOException, for example when the target file is open elsewhere, is
-                // swallowed, and success keeps its earlier value.
+                // An IOException, for example when the target file is open elsewhere, gives
+                // false.
                 try
                 {
                     workbook.SaveAs(filePath);
                 }
                 catch (IOException)
                 {                    
+                    success = false;
                 }
 
                 workbook.Close();
