@@ -239,6 +239,23 @@ namespace Tests.ApplicationScreens
             Assert.Contains("EU-7", System.Text.Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(xls)));
         }
 
+        [Fact]
+        public void MaintenanceReport_StoresAnElementWithAnEmptyOptionalValue()
+        {
+            Assert.True(start.GoOnline());
+            var content = ((DalvoNo.Services.DriveReportsControls.MntReportMain)Open("MntReport")).GetReportContent();
+            content[1].reportGroupsData.Values.First().reportElement.Add(new ReportTypes.ReportElement { Label = "Note", Value = "N1", OptionalValue = "" });
+            Assert.True(Act("MntReport", "STORE_TO_DRIVE", content));
+            Assert.Contains("\r\nNote,N1\r\n", System.Text.Encoding.ASCII.GetString(drive.Files.GetFile("User:/Drive/Diag/MaintenanceReport.csv")));
+        }
+
+        [Fact]
+        public void MaintenanceReport_ReportsASaveToPcThatFails()
+        {
+            var content = ((DalvoNo.Services.DriveReportsControls.MntReportMain)Open("MntReport")).GetReportContent();
+            Assert.False(Act("MntReport", "STORE_TO_PC", new object[] { content, Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "report.xls") }));
+        }
+
         private bool Act(string panelId, string actionId, object arguments)
         {
             PerformActionRqst request = new PerformActionRqst(panelId) { ActionId = actionId, Arguments = arguments };
