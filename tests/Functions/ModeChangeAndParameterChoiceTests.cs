@@ -50,6 +50,19 @@ namespace Tests.Functions
         }
 
         [Fact]
+        public void ModeChangeEndsWhenThePleaseWaitBoxCannotBeShown()
+        {
+            foreach (string cfg in new[] { "System_Current|CFG#Drive_Current", "System_Temp|CFG#Drive_Temp" })
+            {
+                start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#" + cfg + "|PRM#Drive_Identification|ATB#Drive_IsStandardMode").ChangeFromString(this, "YES");
+            }
+            // The mode dialog answers expert; the please-wait box is never built (no BuildLayout).
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => id == "ChangeModeType" ? new object[] { false } : null;
+
+            Assert.NotNull(start.RunFunction("ChangeModeTypeService", 10000));
+        }
+
+        [Fact]
         public void ParameterChoiceDialogsGetTheMenuOnceOnEveryRun()
         {
             List<int> groups = new List<int>();
