@@ -272,28 +272,28 @@ namespace DalvoNo.PumpFunctions
                 // looks up to replace points.
                 foreach (StaticSeries series in staticCurve.series)
                 {
-                    var s = new ChartSeries(series.id, ChartSeriesType.Line);
+                    var curveSeries = new ChartSeries(series.id, ChartSeriesType.Line);
                     
                     
-                    s.Style.Interior = new BrushInfo(GetColor(series.color));
-                    s.Style.Border.DashStyle = GetDashStyle(series.dashStyle);
-                    s.Style.Border.Width = GetWidth(series.width);
+                    curveSeries.Style.Interior = new BrushInfo(GetColor(series.color));
+                    curveSeries.Style.Border.DashStyle = GetDashStyle(series.dashStyle);
+                    curveSeries.Style.Border.Width = GetWidth(series.width);
                     //Try to see if point is marked
                     ChartSymbolInfo symbolInfo= GetSymbol(series.marker);
-                    if (symbolInfo != null) { s.Style.Symbol = symbolInfo; }
+                    if (symbolInfo != null) { curveSeries.Style.Symbol = symbolInfo; }
 
                     /* Fix for point marking. if one point set symbol to diamond on same colour*/
                     if (symbolInfo == null && series.data.Count == 1)
-                        s.Style.Symbol = GetSymbol("CustomIcon3", series.color);
+                        curveSeries.Style.Symbol = GetSymbol("CustomIcon3", series.color);
 
                     foreach (List<double> points in series.data)
                     {
                         // Every point needs at least two values; a shorter list throws
                         // ArgumentOutOfRangeException.
-                        s.Points.Add(points[0], points[1]);   
+                        curveSeries.Points.Add(points[0], points[1]);   
                     }
-                    s.PointsToolTipFormat = seriesFormat;
-                    chart1.AddSeries(s);
+                    curveSeries.PointsToolTipFormat = seriesFormat;
+                    chart1.AddSeries(curveSeries);
                 }
                 chart1.CustomTitleBackColor = staticCurve.series.Count == 0 ? Color.FromArgb(159, 160, 164) : Color.FromArgb(66, 180, 230);
                 // Reads the primary axis ranges only after all data series are added, so the

@@ -62,7 +62,7 @@ namespace DalvoNo.Services
                                 {
                                     // The panel expects a two-element array; elements 1 and 2 of
                                     // the event data are copied into it.
-                                    object[] objArray = new object[2];
+                                    object[] visibility = new object[2];
                                     var data = eventInfo.Value as object[];
                                     // At least three elements are needed: element 0 is the
                                     // reference text and elements 1 and 2 go to the visibility
@@ -70,9 +70,9 @@ namespace DalvoNo.Services
                                     if (data != null && data.Length > 2)
                                     {
                                         _driveIdentificationChange.UpdateControl(data[0] as string);
-                                        objArray[0] = data[1];
-                                        objArray[1] = data[2];
-                                        _driveIdentificationChange.UpdateControlVisibility(objArray);
+                                        visibility[0] = data[1];
+                                        visibility[1] = data[2];
+                                        _driveIdentificationChange.UpdateControlVisibility(visibility);
                                     }
                                 }
                                 break;
@@ -93,7 +93,7 @@ namespace DalvoNo.Services
         [SuppressMessage("Microsoft.Reliability", "CA2000:DisposeObjectsBeforeLosingScope", Justification = "Object is not disposable, created and sent immediately")]
         public object[] ExecuteAction(string reference)
         {
-            object[] objArray = new object[2];
+            object[] outcome = new object[2];
             var performActionRqst = new PerformActionRqst(panelId) { ActionId = "LaunchTestAction", Arguments = reference };
             var performActionRspes = SendRequestsSync(new UiRequestMessage[1] { performActionRqst });
             if (null != performActionRspes && performActionRspes.Length >= 1)
@@ -101,12 +101,12 @@ namespace DalvoNo.Services
                 var perfomActionRsp = performActionRspes[0] as PerformActionRspExt;
                 if (perfomActionRsp != null)
                 {
-                    objArray[0] = perfomActionRsp.Success;
+                    outcome[0] = perfomActionRsp.Success;
                     // A result of another type becomes null here.
-                    objArray[1] = perfomActionRsp.Result as DiagnosticsInfo;
+                    outcome[1] = perfomActionRsp.Result as DiagnosticsInfo;
                 }
             }
-            return objArray;
+            return outcome;
         }
     }
 }

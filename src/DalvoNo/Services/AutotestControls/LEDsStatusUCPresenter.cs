@@ -63,12 +63,12 @@ namespace DalvoNo.Services.AutotestControls
                         {
                             // Every other info event is treated as a light map; a null value is
                             // skipped.
-                            object obj = notify.Value;
-                            if (obj != null)
+                            object ledMap = notify.Value;
+                            if (ledMap != null)
                             {
                                 // The direct cast throws if a non-null value is not a
                                 // Dictionary<uint, LED>.
-                                _ledsUC.UpdateLEDs((Dictionary<uint, LED>)obj);
+                                _ledsUC.UpdateLEDs((Dictionary<uint, LED>)ledMap);
                             }
                         }
                     }
