@@ -103,7 +103,7 @@ namespace DalvoNo.Diagnostic
                     foreach (KeyValuePair<int, FaultInfo> fault in faultInfos)
                     {
                         faultInfo = fault.Value;
-                        FaultControl faultControl = new FaultControl((int)fault.Key);
+                        FaultControl faultControl = new FaultControl(fault.Key);
                         faultControl.UpdateControl(fault.Key.ToString(), faultInfo.Code, faultInfo.LongLabel, faultInfo.TimeStamp);
                         faultControls.Add(faultControl);
                         // Set once per row; the value is the same however many faults there are.
@@ -186,7 +186,7 @@ namespace DalvoNo.Diagnostic
                     foreach (KeyValuePair<int, FaultInfo> fault in syncfaultInfos)
                     {
                         faultInfo = fault.Value;
-                        FaultControl faultControl = new FaultControl((int)fault.Key);
+                        FaultControl faultControl = new FaultControl(fault.Key);
                         faultControl.UpdateControl(fault.Key.ToString(), faultInfo.Code, faultInfo.LongLabel, faultInfo.TimeStamp);
                         faultControls.Add(faultControl);
                     }
