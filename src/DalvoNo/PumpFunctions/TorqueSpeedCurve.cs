@@ -282,7 +282,7 @@ namespace DalvoNo.PumpFunctions
                     ChartSymbolInfo symbolInfo= GetSymbol(series.marker);
                     if (symbolInfo != null) { curveSeries.Style.Symbol = symbolInfo; }
 
-                    /* Fix for point marking. if one point set symbol to diamond on same colour*/
+                    /* Point marking: if one point set symbol to diamond on same colour*/
                     if (symbolInfo == null && series.data.Count == 1)
                         curveSeries.Style.Symbol = GetSymbol("CustomIcon3", series.color);
 

@@ -413,8 +413,8 @@ namespace DalvoNo.Services.DriveReportsControls
                     }
                 }
 
-                //Config Setup Tool: Min-Max was not visible in controls if that control
-                //was visible at the time of opening a panel, which is fixed in this method
+                //Min-Max are set here too, so that they also show in a control that was
+                //visible at the time of opening a panel
                 if (controlInfo.ValueControlType == ValueControlType.TextBox)
                 {
                     control.MinValue = controlInfo.MinValue;
