@@ -33,10 +33,10 @@ namespace CommonSafetyPanel
 
         private void TransferButton_Click(object sender, EventArgs e)
         {
-            object o = hmiPnlPresenter.SendPerformActionRequest("Download_SafetyConfiguration", null);
+            object transferResult = hmiPnlPresenter.SendPerformActionRequest("Download_SafetyConfiguration", null);
             // Only a boxed bool true counts as success. A null result (no reply, wrong reply count
             // or wrong reply type) or any non-bool value shows the failure message.
-            if (o != null && o is bool && (bool)o)
+            if (transferResult != null && transferResult is bool && (bool)transferResult)
             {
                 System.Windows.Forms.MessageBox.Show(Resources.Transfer_Success_Approved, Resources.Transfer_Title);
             }

@@ -953,8 +953,8 @@ namespace CommonSafetyPanel.Display
             // The dialog action receives an object array: the dialog name first, then the current
             // error message parameters.
             var parameters = ((HMIPresenter)this.hmiPresenter).GetInfo("SafetyErrorMessage");
-            object obj = new object[] { "SafetyErrorHistory" , parameters};
-            hmiPresenter.SendPerformActionRequest("ShowDialog", obj);
+            object dialogArgs = new object[] { "SafetyErrorHistory" , parameters};
+            hmiPresenter.SendPerformActionRequest("ShowDialog", dialogArgs);
         }
 
        #endregion Private Methods

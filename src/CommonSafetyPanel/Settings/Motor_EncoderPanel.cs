@@ -175,8 +175,8 @@ namespace CommonSafetyPanel.Settings
             if (response != null)
             {
                 // Dialog arguments: dialog name, the imported lists, then a second dialog name.
-                object obj = new object[] { "ImportMotorEncoderConfig", response, "ImportEncoderConfig" };
-                object[] param = this.hmiPresenter.SendPerformActionRequest("ShowDialog", obj) as object[];
+                object dialogArgs = new object[] { "ImportMotorEncoderConfig", response, "ImportEncoderConfig" };
+                object[] param = this.hmiPresenter.SendPerformActionRequest("ShowDialog", dialogArgs) as object[];
 
                 // The configuration is applied and success reported only when the dialog returns
                 // OK.
@@ -187,8 +187,8 @@ namespace CommonSafetyPanel.Settings
 
                     string result = Properties.Resources.Motor_Encoder_Import_Success;
                     string title = Properties.Resources.ImportSuccessful;
-                    object objs = new object[] { "SavedSuccessfully", result, title };
-                    this.hmiPresenter.SendPerformActionRequest("ShowDialog", objs);
+                    object successDialogArgs = new object[] { "SavedSuccessfully", result, title };
+                    this.hmiPresenter.SendPerformActionRequest("ShowDialog", successDialogArgs);
                 }
             
             }

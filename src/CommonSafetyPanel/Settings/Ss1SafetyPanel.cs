@@ -123,8 +123,8 @@ namespace CommonSafetyPanel.Settings
                 {
                     if (item != null && item is SketchviewUserControl)
                     {
-                        var obj = item as SketchviewUserControl;
-                        if (this.commonPanelData.Ss1MandatoryParamList.Contains(obj.LinkedParameterName) && obj.ControlVisible && obj.MandatoryValue)
+                        var sketchControl = item as SketchviewUserControl;
+                        if (this.commonPanelData.Ss1MandatoryParamList.Contains(sketchControl.LinkedParameterName) && sketchControl.ControlVisible && sketchControl.MandatoryValue)
                         {
                             checkMandatory = false;
                             break;
