@@ -171,11 +171,11 @@ namespace CommonSafetyPanel.Display
             hmiPresenter.SendGetInfoRequest("SafetyFunctionsList");
 
             //Updating the pin layout assignments
-            safetyInputInfo = hmiPresenter.SendPerformActionRequest("SetSafetyMonitoringInputParameters", (object)safetyInputInfo) as Dictionary<string, string[]>;
+            safetyInputInfo = hmiPresenter.SendPerformActionRequest("SetSafetyMonitoringInputParameters", safetyInputInfo) as Dictionary<string, string[]>;
             UpdatePinLayoutAssignments = safetyInputInfo;
             UpdateInputAssignments = safetyInputInfo;
 
-            safetyOutputInfo = hmiPresenter.SendPerformActionRequest("SetSafetyMonitoringOutputParameters", (object)safetyOutputInfo) as Dictionary<string, string[]>;
+            safetyOutputInfo = hmiPresenter.SendPerformActionRequest("SetSafetyMonitoringOutputParameters", safetyOutputInfo) as Dictionary<string, string[]>;
             UpdatePinLayoutAssignments = safetyOutputInfo;
             UpdateOutputAssignments = safetyOutputInfo;
 

@@ -253,7 +253,7 @@ namespace CommonSafetyPanel.Settings
         {
 
             // A missing presenter or a null result counts as complete.
-            var result = (bool?)(object)hmiPresenter?.SendPerformActionRequest("SafetyCheckMandatory", parameterList) ?? true;
+            var result = (bool?)hmiPresenter?.SendPerformActionRequest("SafetyCheckMandatory", parameterList) ?? true;
             ((HMIPresenter)hmiPresenter)?.SetInfo("PageStatus", new ArrayList() { panelContext, new ArrayList() { panelIdPositions.IOModule }, "PageMandateUpdated", result });
         }
     }
