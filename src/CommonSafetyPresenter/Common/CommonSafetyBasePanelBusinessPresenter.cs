@@ -156,9 +156,9 @@ namespace CommonSafetyPresenter.Common
                 // decimal; otherwise the full text is kept so the attribute can interpret it.
                 if (valueAttribute is AbstractMixedAttribute)
                 {
-                    string tempval = Utilities.GetValueWithoutUnit(value);
-                    decimal temptempval;
-                    valWithoutUnit = decimal.TryParse(tempval, out temptempval)? tempval : value;
+                    string numberText = Utilities.GetValueWithoutUnit(value);
+                    decimal parsedNumber;
+                    valWithoutUnit = decimal.TryParse(numberText, out parsedNumber)? numberText : value;
                 }
                 else
                 {
