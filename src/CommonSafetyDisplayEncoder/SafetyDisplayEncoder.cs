@@ -275,29 +275,29 @@ namespace CommonSafetyDisplayEncoder
                             // and the entry is skipped.
                             if (dataType is EnumType<ushort>)
                             {
-                                var enumDataType1 = dataType as EnumType<ushort>;
-                                factoryDisplayedValue = enumDataType1.GetCodeFromPossibleValue(pair.Value);
-                                factoryDisplayedValue = enumDataType1.GetDisplayedValue(factoryDisplayedValue);
+                                var enumDataType = dataType as EnumType<ushort>;
+                                factoryDisplayedValue = enumDataType.GetCodeFromPossibleValue(pair.Value);
+                                factoryDisplayedValue = enumDataType.GetDisplayedValue(factoryDisplayedValue);
                             }
                             else if (dataType is EnumType<short>)
                             {
-                                var enumDataType1 = dataType as EnumType<short>;
-                                factoryDisplayedValue = enumDataType1.GetCodeFromPossibleValue(pair.Value);
-                                factoryDisplayedValue = enumDataType1.GetDisplayedValue(factoryDisplayedValue);
+                                var enumDataType = dataType as EnumType<short>;
+                                factoryDisplayedValue = enumDataType.GetCodeFromPossibleValue(pair.Value);
+                                factoryDisplayedValue = enumDataType.GetDisplayedValue(factoryDisplayedValue);
                             }
 
                             else if (dataType is EnumType<uint>)
                             {
-                                var enumDataType1 = dataType as EnumType<uint>;
-                                factoryDisplayedValue = enumDataType1.GetCodeFromPossibleValue(pair.Value);
-                                factoryDisplayedValue = enumDataType1.GetDisplayedValue(factoryDisplayedValue);
+                                var enumDataType = dataType as EnumType<uint>;
+                                factoryDisplayedValue = enumDataType.GetCodeFromPossibleValue(pair.Value);
+                                factoryDisplayedValue = enumDataType.GetDisplayedValue(factoryDisplayedValue);
                             }
 
                             else if (dataType is EnumType<int>)
                             {
-                                var enumDataType1 = dataType as EnumType<int>;
-                                factoryDisplayedValue = enumDataType1.GetCodeFromPossibleValue(pair.Value);
-                                factoryDisplayedValue = enumDataType1.GetDisplayedValue(factoryDisplayedValue);
+                                var enumDataType = dataType as EnumType<int>;
+                                factoryDisplayedValue = enumDataType.GetCodeFromPossibleValue(pair.Value);
+                                factoryDisplayedValue = enumDataType.GetDisplayedValue(factoryDisplayedValue);
                             }
 
                             if (!string.IsNullOrEmpty(factoryDisplayedValue))
@@ -342,29 +342,29 @@ namespace CommonSafetyDisplayEncoder
                             string factoryDisplayedValue = string.Empty;
                             if (dataType is EnumType<ushort>)
                             {
-                                var enumDataType1 = dataType as EnumType<ushort>;
-                                factoryDisplayedValue = enumDataType1.GetCodeFromPossibleValue(pair.Value);
-                                factoryDisplayedValue = enumDataType1.GetDisplayedValue(factoryDisplayedValue);
+                                var enumDataType = dataType as EnumType<ushort>;
+                                factoryDisplayedValue = enumDataType.GetCodeFromPossibleValue(pair.Value);
+                                factoryDisplayedValue = enumDataType.GetDisplayedValue(factoryDisplayedValue);
                             }
                             else if (dataType is EnumType<short>)
                             {
-                                var enumDataType1 = dataType as EnumType<short>;
-                                factoryDisplayedValue = enumDataType1.GetCodeFromPossibleValue(pair.Value);
-                                factoryDisplayedValue = enumDataType1.GetDisplayedValue(factoryDisplayedValue);
+                                var enumDataType = dataType as EnumType<short>;
+                                factoryDisplayedValue = enumDataType.GetCodeFromPossibleValue(pair.Value);
+                                factoryDisplayedValue = enumDataType.GetDisplayedValue(factoryDisplayedValue);
                             }
 
                             else if (dataType is EnumType<uint>)
                             {
-                                var enumDataType1 = dataType as EnumType<uint>;
-                                factoryDisplayedValue = enumDataType1.GetCodeFromPossibleValue(pair.Value);
-                                factoryDisplayedValue = enumDataType1.GetDisplayedValue(factoryDisplayedValue);
+                                var enumDataType = dataType as EnumType<uint>;
+                                factoryDisplayedValue = enumDataType.GetCodeFromPossibleValue(pair.Value);
+                                factoryDisplayedValue = enumDataType.GetDisplayedValue(factoryDisplayedValue);
                             }
 
                             else if (dataType is EnumType<int>)
                             {
-                                var enumDataType1 = dataType as EnumType<int>;
-                                factoryDisplayedValue = enumDataType1.GetCodeFromPossibleValue(pair.Value);
-                                factoryDisplayedValue = enumDataType1.GetDisplayedValue(factoryDisplayedValue);
+                                var enumDataType = dataType as EnumType<int>;
+                                factoryDisplayedValue = enumDataType.GetCodeFromPossibleValue(pair.Value);
+                                factoryDisplayedValue = enumDataType.GetDisplayedValue(factoryDisplayedValue);
                             }
 
                             if (!string.IsNullOrEmpty(factoryDisplayedValue))
