@@ -23,7 +23,7 @@ namespace DalvoNo.Hoisting
 
         private bool _layoutBuilt;
         private delegate void ToggleActiveMacroConfigDelegate(bool enable);
-        private const int lashingIntervalInMilliseconds = 500;
+        private const int flashingIntervalInMilliseconds = 500;
         readonly System.Timers.Timer flashTimer;
         readonly System.Drawing.Color inactiveBorderColor;
         readonly System.Drawing.Color activeBorderColor;
@@ -82,7 +82,7 @@ namespace DalvoNo.Hoisting
             // Same colour the designer sets as the initial border.
             activeBorderColor = System.Drawing.Color.FromArgb(177, 0, 67);
             // AutoReset keeps the timer firing until SetActiveMacroConfiguration stops it.
-            flashTimer = new System.Timers.Timer(lashingIntervalInMilliseconds) { AutoReset = true, SynchronizingObject = this };
+            flashTimer = new System.Timers.Timer(flashingIntervalInMilliseconds) { AutoReset = true, SynchronizingObject = this };
             flashTimer.Elapsed += OnFlashTimerElapsed;
             toggleActiveMacroConfigDelegate = SetActiveMacroConfiguration;
             setNextButtonEnabledDelegate = SetNextButtonEnabled;
