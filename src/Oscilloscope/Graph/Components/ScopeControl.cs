@@ -2942,8 +2942,8 @@ namespace Oscilloscope.Graph.Components
                 return;
             }
 
-            double graphMinRange = 0;
-            int temp = 1;
+            double cursorX = 0;
+            int traceNumber = 1;
             if (defaultGraph.GraphControl.PrimaryXAxis.StripLines != null && defaultGraph.GraphControl.PrimaryXAxis.StripLines.Count > 0 && this._cursorType == CursorType.SingleCursor)
             {
                 ChartStripLine stripLine = null;
@@ -2960,19 +2960,19 @@ namespace Oscilloscope.Graph.Components
                 // 40.25 read at 40.125.
                 if (stripLine != null && defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Max - stripLine.End == 0)
                 {
-                    graphMinRange = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Max;
+                    cursorX = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Max;
                 }
                 else if (stripLine != null && stripLine.Start - defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Min == 0)
                 {
-                    graphMinRange = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Min;
+                    cursorX = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Min;
                 }
                 else if (stripLine != null)
                 {
-                    graphMinRange = (stripLine.Start + stripLine.End) / 2;
+                    cursorX = (stripLine.Start + stripLine.End) / 2;
                 }
             }
 
-            double stripLineValue = graphMinRange;
+            double stripLineValue = cursorX;
             string formattedValue = this.GetFormatedLabel(stripLineValue);
             foreach (var channel in channels)
             {
@@ -3013,9 +3013,9 @@ namespace Oscilloscope.Graph.Components
 
                 if (traceInfo != null)
                 {
-                    // temp is the age plus one. It is shown as #n# in the legend while keep-trace
-                    // is active.
-                    temp = (int)traceInfo.Age + 1;
+                    // traceNumber is the age plus one. It is shown as #n# in the legend while
+                    // keep-trace is active.
+                    traceNumber = (int)traceInfo.Age + 1;
                     graphValue = this.GetValueOnXPosition(traceInfo.DataSeries, stripLineValue);
                     showCursor = traceInfo.CanConfigureCursor;
                 }
@@ -3042,7 +3042,7 @@ namespace Oscilloscope.Graph.Components
                     string value = string.Format("{0}: {1} {2}", displayText, strGraphValue, units);
                     if (this.isKeepTraceActive)
                     {
-                        value = string.Format("{0}: #{1}# {2} {3}", displayText, temp, strGraphValue, units);
+                        value = string.Format("{0}: #{1}# {2} {3}", displayText, traceNumber, strGraphValue, units);
                     }
 
                     // Legend entries are matched to traces by reference to the series' legend
@@ -3120,10 +3120,10 @@ namespace Oscilloscope.Graph.Components
             }
 
             double actual = 0;
-            double graphMinRange = 0;
+            double firstCursorX = 0;
             double graphMaxRange = 0;
-            double graphMinRange1 = 0;
-            int temp = 1;
+            double secondCursorX = 0;
+            int traceNumber = 1;
             if (defaultGraph.GraphControl.PrimaryXAxis.StripLines != null && defaultGraph.GraphControl.PrimaryXAxis.StripLines.Count > 0 && this._cursorType == CursorType.VerticaCursor)
             {
                 List<ChartStripLine> lines = new List<ChartStripLine>();
@@ -3137,33 +3137,33 @@ namespace Oscilloscope.Graph.Components
 
                 if (defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Max - lines[0].End == 0)
                 {
-                    graphMinRange = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Max;
+                    firstCursorX = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Max;
                 }
                 else if (lines[0].Start - defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Min == 0)
                 {
-                    graphMinRange = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Min;
+                    firstCursorX = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Min;
                 }
                 else
                 {
-                    graphMinRange = (lines[0].Start + lines[0].End) / 2;
+                    firstCursorX = (lines[0].Start + lines[0].End) / 2;
                 }
 
                 if (defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Max - lines[1].End == 0)
                 {
-                    graphMinRange1 = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Max;
+                    secondCursorX = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Max;
                 }
                 else if (lines[1].Start - defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Min == 0)
                 {
-                    graphMinRange1 = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Min;
+                    secondCursorX = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Min;
                 }
                 else
                 {
-                    graphMinRange1 = (lines[1].Start + lines[1].End) / 2;
+                    secondCursorX = (lines[1].Start + lines[1].End) / 2;
                 }
 
                 // Δt is |centre2 - centre1|. Example: centres at 10.125 and 30.125 give 20, which
                 // GetFormatedLabel shows as milliseconds.
-                actual = Math.Abs(graphMinRange1 - graphMinRange);
+                actual = Math.Abs(secondCursorX - firstCursorX);
             }
 
             string formattedValue = this.GetFormatedLabel(actual);
@@ -3206,9 +3206,9 @@ namespace Oscilloscope.Graph.Components
                 {
                     // Both times are read from the same trace, and a time past the end of the data
                     // reads 0.
-                    double value1 = this.GetValueOnXPosition(traceInfo.DataSeries, graphMinRange);
-                    double value2 = this.GetValueOnXPosition(traceInfo.DataSeries, graphMinRange1);
-                    temp = (int)traceInfo.Age + 1;
+                    double value1 = this.GetValueOnXPosition(traceInfo.DataSeries, firstCursorX);
+                    double value2 = this.GetValueOnXPosition(traceInfo.DataSeries, secondCursorX);
+                    traceNumber = (int)traceInfo.Age + 1;
                     double value = Math.Abs(value2 - value1);
                     if (value != 0 && value < 0.00001 && value > -0.00001)
                     {
@@ -3228,7 +3228,7 @@ namespace Oscilloscope.Graph.Components
                     string value = string.Format("{0}: Δy = {1} {2}", displayText, deltaValue, units);
                     if (this.isKeepTraceActive)
                     {
-                        value = string.Format("{0}:#{1}# Δy = {2} {3}", displayText, temp, deltaValue, units);
+                        value = string.Format("{0}:#{1}# Δy = {2} {3}", displayText, traceNumber, deltaValue, units);
                     }
 
                     foreach (ChartLegendItem item in defaultGraph.GraphControl.Legends[0].Items)
@@ -3298,9 +3298,9 @@ namespace Oscilloscope.Graph.Components
             }
 
             double actual = 0;
-            double graphMinRange = 0;
-            double graphMinRange1 = 0;
-            int temp = 1;
+            double firstCursorX = 0;
+            double secondCursorX = 0;
+            int traceNumber = 1;
             double yCursorValue1 = 0;
             double yCursorValue2 = 0;
             ChartAxis yAxis = defaultGraph.GraphControl.PrimaryYAxis;
@@ -3317,31 +3317,31 @@ namespace Oscilloscope.Graph.Components
 
                 if (defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Max - lines[0].End == 0)
                 {
-                    graphMinRange = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Max;
+                    firstCursorX = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Max;
                 }
                 else if (lines[0].Start - defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Min == 0)
                 {
-                    graphMinRange = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Min;
+                    firstCursorX = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Min;
                 }
                 else
                 {
-                    graphMinRange = (lines[0].Start + lines[0].End) / 2;
+                    firstCursorX = (lines[0].Start + lines[0].End) / 2;
                 }
 
                 if (defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Max - lines[1].End == 0)
                 {
-                    graphMinRange1 = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Max;
+                    secondCursorX = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Max;
                 }
                 else if (lines[1].Start - defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Min == 0)
                 {
-                    graphMinRange1 = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Min;
+                    secondCursorX = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Min;
                 }
                 else
                 {
-                    graphMinRange1 = (lines[1].Start + lines[1].End) / 2;
+                    secondCursorX = (lines[1].Start + lines[1].End) / 2;
                 }
 
-                actual = Math.Abs(graphMinRange1 - graphMinRange);
+                actual = Math.Abs(secondCursorX - firstCursorX);
 
                 if (yAxis.VisibleRange.Max - yAxis.StripLines[0].End == 0)
                 {
@@ -3409,9 +3409,9 @@ namespace Oscilloscope.Graph.Components
 
                 if (traceInfo != null)
                 {
-                    double value1 = this.GetValueOnXPosition(traceInfo.DataSeries, graphMinRange);
-                    double value2 = this.GetValueOnXPosition(traceInfo.DataSeries, graphMinRange1);
-                    temp = (int)traceInfo.Age + 1;
+                    double value1 = this.GetValueOnXPosition(traceInfo.DataSeries, firstCursorX);
+                    double value2 = this.GetValueOnXPosition(traceInfo.DataSeries, secondCursorX);
+                    traceNumber = (int)traceInfo.Age + 1;
                     // The level lines are in primary-axis units and a channel may sit on its own
                     // axis, so both levels are mapped before subtracting.
                     double yValue1 = this.GetYValueInRelationToPrimaryYValue(yCursorValue1, traceInfo.DataSeries);
@@ -3445,7 +3445,7 @@ namespace Oscilloscope.Graph.Components
                     string legendText = string.Format("{0}: Δy = {1} {2}", displayText, deltaValue, units);
                     if (this.isKeepTraceActive)
                     {
-                        legendText = string.Format("{0}:#{1}# Δy = {2} {3}", displayText, temp, deltaValue, units);
+                        legendText = string.Format("{0}:#{1}# Δy = {2} {3}", displayText, traceNumber, deltaValue, units);
                     }
 
                     foreach (ChartLegendItem item in defaultGraph.GraphControl.Legends[0].Items)
