@@ -1586,8 +1586,7 @@ namespace Oscilloscope.Graph.Components
             double min = defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Min;
             start = min + defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Interval;
             Point stripStartPoint = defaultGraph.GraphControl.ChartArea.GetPointByValue(new ChartPoint(start, 0));
-            int temp = stripStartPoint.X + 2;
-            Point end2 = new Point(temp, 0);
+            Point end2 = new Point(stripStartPoint.X + 2, 0);
             ChartPoint endPoint = defaultGraph.GraphControl.ChartArea.GetValueByPoint(end2);
             end = endPoint.X;
             // End is always the 2-pixel point, so End and Start + Width may differ.
@@ -1608,8 +1607,7 @@ namespace Oscilloscope.Graph.Components
             start = min + defaultGraph.GraphControl.PrimaryYAxis.VisibleRange.Interval;
             Point stripStartPoint = defaultGraph.GraphControl.ChartArea.GetPointByValue(new ChartPoint(0, start));
             // Screen Y grows downward, so subtracting 4 pixels moves up the axis.
-            int temp = stripStartPoint.Y - 4;
-            Point end2 = new Point(0, temp);
+            Point end2 = new Point(0, stripStartPoint.Y - 4);
             ChartPoint endPoint = defaultGraph.GraphControl.ChartArea.GetValueByPoint(end2);
             end = endPoint.YValues[0];
             width = Math.Round(end - start, 5);
@@ -1643,10 +1641,8 @@ namespace Oscilloscope.Graph.Components
                     double start = lines[0].Start;
                     double width = 0;
                     Point stripStartPoint = defaultGraph.GraphControl.ChartArea.GetPointByValue(new ChartPoint(start, 0));
-                    int temp = 0;
-                    temp = stripStartPoint.X + 2;
-                    Point temppoint = new Point(temp, 0);
-                    ChartPoint endPoint = defaultGraph.GraphControl.ChartArea.GetValueByPoint(temppoint);
+                    Point end2 = new Point(stripStartPoint.X + 2, 0);
+                    ChartPoint endPoint = defaultGraph.GraphControl.ChartArea.GetValueByPoint(end2);
                     // Uses the same width rule as GetNiceWidthForCursor.
                     width = Math.Ceiling(endPoint.X - start);
                     if (width >= defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Interval)
@@ -1664,10 +1660,8 @@ namespace Oscilloscope.Graph.Components
                     double start = lines[1].Start;
                     double width = 0;
                     Point stripStartPoint = defaultGraph.GraphControl.ChartArea.GetPointByValue(new ChartPoint(start, 0));
-                    int temp = 0;
-                    temp = stripStartPoint.X + 2;
-                    Point temppoint = new Point(temp, 0);
-                    ChartPoint endPoint = defaultGraph.GraphControl.ChartArea.GetValueByPoint(temppoint);
+                    Point end2 = new Point(stripStartPoint.X + 2, 0);
+                    ChartPoint endPoint = defaultGraph.GraphControl.ChartArea.GetValueByPoint(end2);
                     width = Math.Ceiling(endPoint.X - start);
                     if (width >= defaultGraph.GraphControl.PrimaryXAxis.VisibleRange.Interval)
                     {
@@ -2972,8 +2966,7 @@ namespace Oscilloscope.Graph.Components
                 }
             }
 
-            double stripLineValue = cursorX;
-            string formattedValue = this.GetFormatedLabel(stripLineValue);
+            string formattedValue = this.GetFormatedLabel(cursorX);
             foreach (var channel in channels)
             {
                 double graphValue = 0;
@@ -3016,7 +3009,7 @@ namespace Oscilloscope.Graph.Components
                     // traceNumber is the age plus one. It is shown as #n# in the legend while
                     // keep-trace is active.
                     traceNumber = (int)traceInfo.Age + 1;
-                    graphValue = this.GetValueOnXPosition(traceInfo.DataSeries, stripLineValue);
+                    graphValue = this.GetValueOnXPosition(traceInfo.DataSeries, cursorX);
                     showCursor = traceInfo.CanConfigureCursor;
                 }
 
@@ -3121,7 +3114,6 @@ namespace Oscilloscope.Graph.Components
 
             double actual = 0;
             double firstCursorX = 0;
-            double graphMaxRange = 0;
             double secondCursorX = 0;
             int traceNumber = 1;
             if (defaultGraph.GraphControl.PrimaryXAxis.StripLines != null && defaultGraph.GraphControl.PrimaryXAxis.StripLines.Count > 0 && this._cursorType == CursorType.VerticaCursor)
