@@ -108,11 +108,11 @@ namespace Oscilloscope.Graph.Components
 
             this.m_toolTipTimer = new Timer();
             // The popup shows after the mouse has rested for 1 s and is closed again after 5 s.
-            this.m_toolTipTimer.Interval = 1000;
+            this.m_toolTipTimer.Interval = Constants.TOOLTIP_INTERVAL;
             this.m_toolTipTimer.Tick += new EventHandler(ToolTipTick);
 
             this.m_toolTipTimer_Stop = new Timer();
-            this.m_toolTipTimer_Stop.Interval = 5000;
+            this.m_toolTipTimer_Stop.Interval = Constants.TOOLTIP_INTERVAL_CLOSE;
             m_toolTipTimer_Stop.Tick += new EventHandler(ToolTipTick1);
 
             // The container is normally created by InitializeComponent. This guard only matters if
@@ -250,7 +250,7 @@ namespace Oscilloscope.Graph.Components
 
                 Point p = Control.MousePosition;
                 // The offset keeps the popup clear of the mouse pointer.
-                p.Offset(10, 10);
+                p.Offset(Constants.TOOLTIP_OFFSET_X, Constants.TOOLTIP_OFFSET_Y);
                 m_toolTip.Text = tooltipText;
                 m_toolTip.ShowPopup(p);
                 m_toolTip_Visible = true;

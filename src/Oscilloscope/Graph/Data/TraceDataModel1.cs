@@ -24,8 +24,8 @@ namespace Oscilloscope.Graph.Data {
     /// Range setters only ever widen the range, starting from 0..100; RecalculateRange is the only
     /// place that can shrink it.
     /// </summary>
-    private double xMax = 100;
-    private double yMax = 100;
+    private double xMax = Constants.AXIS_MAXIMUM;
+    private double yMax = Constants.AXIS_MAXIMUM;
     Stopwatch sp = new Stopwatch ();
     Stopwatch watch = new Stopwatch ();
 
@@ -235,10 +235,10 @@ namespace Oscilloscope.Graph.Data {
     internal void RecalculateRange () {
       // is empty
       if (data == null || data.Count == 0) {
-        xMax = 100;
-        xMin = 0;
-        yMax = 100;
-        yMin = 0;
+        xMax = Constants.AXIS_MAXIMUM;
+        xMin = Constants.AXIS_MINIMUM;
+        yMax = Constants.AXIS_MAXIMUM;
+        yMin = Constants.AXIS_MINIMUM;
         return;
       }
       //
@@ -268,10 +268,10 @@ namespace Oscilloscope.Graph.Data {
       }
       // Padding is asymmetric: 500 units on X each side and 10 below, 40 above on Y. For points X
       // 0..1000, Y -5..20 the range is -500..1500 and -15..60.
-      xMin = minX - 500;
-      xMax = maxX + 500;
-      yMin = minY - 10;
-      yMax = maxY + 40;
+      xMin = minX - Constants.XAxis_BUFFER;
+      xMax = maxX + Constants.XAxis_BUFFER;
+      yMin = minY - Constants.YAxisMin_BUFFER;
+      yMax = maxY + Constants.YAxisMax_BUFFER;
     }
   }
 }
