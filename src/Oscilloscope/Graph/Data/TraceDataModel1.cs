@@ -156,7 +156,7 @@ namespace Oscilloscope.Graph.Data {
       int n = data.Count;
       bool added = false;
       if (!data.ContainsKey (point.X)) {
-        data.Add ((double)point.X, (double)point.Y);
+        data.Add (point.X, point.Y);
         added = true;
       }
       // Non-short-circuit &; the range is only recalculated when a listener exists, so without one
