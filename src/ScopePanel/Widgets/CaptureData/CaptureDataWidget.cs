@@ -271,7 +271,7 @@ namespace ScopePanel.Widgets.CaptureData
         {
             // The current limit is passed so the presenter can restrict how many parameters the
             // user may pick.
-            var availableParameters = HmiPresenter.SendPerformActionRequest("AddCaptureParameter", (object)maxParameterAllowed) as IList<ParamControlInfo>;
+            var availableParameters = HmiPresenter.SendPerformActionRequest("AddCaptureParameter", maxParameterAllowed) as IList<ParamControlInfo>;
             if (availableParameters != null)
             {
                 AddParameter(availableParameters);

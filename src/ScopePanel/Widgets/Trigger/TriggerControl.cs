@@ -175,7 +175,7 @@ namespace ScopePanel.Widgets.Trigger
                 trigView = value;
                 // The condition panel is hidden for OR views and whenever ShowConditionPanel is
                 // off. The same rule is applied in both setters.
-                pnlCondition.Visible = (int)trigView != (int)TriggerType.OR && ShowConditionPanel;
+                pnlCondition.Visible = trigView != TriggerType.OR && ShowConditionPanel;
 
                 Invalidate();
             }
@@ -711,7 +711,7 @@ namespace ScopePanel.Widgets.Trigger
             {
                 showConditionPanel = value;
 
-                pnlCondition.Visible = (int)trigView != (int)TriggerType.OR && showConditionPanel;
+                pnlCondition.Visible = trigView != TriggerType.OR && showConditionPanel;
                 Invalidate();
             }
         }
