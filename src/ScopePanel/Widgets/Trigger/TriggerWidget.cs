@@ -776,24 +776,24 @@ namespace ScopePanel.Widgets.Trigger
 			
 			//If the trigger view changes then clear the workspace
 			EnumDataObject triggerView = modeDelayControl.SelectedTriggerType as EnumDataObject;
-			TriggerType temp;
+			TriggerType newTriggerType;
 			if(triggerView == null)
 			{
-				temp = (TriggerType)Enum.Parse(typeof(TriggerType), modeDelayControl.SelectedTriggerType.ToString());
+				newTriggerType = (TriggerType)Enum.Parse(typeof(TriggerType), modeDelayControl.SelectedTriggerType.ToString());
 			}
 			else
 			{
-				temp = (TriggerType)Enum.Parse(typeof(TriggerType), triggerView.Id);
+				newTriggerType = (TriggerType)Enum.Parse(typeof(TriggerType), triggerView.Id);
 			}
 			
 			
-			if(temp != TriggerType.SingleStopTrigger)
+			if(newTriggerType != TriggerType.SingleStopTrigger)
             {
 				// A dialog is only needed when trigger controls exist; Find matches on control
 				// Name.
 				if(this.Controls.Find("TriggerControl",true).Length != 0 || this.Controls.Find("StartStopTrigger",true).Length != 0)
 				{
-					if(!SwitchTriggerView(temp))
+					if(!SwitchTriggerView(newTriggerType))
 					{
 						//Select the previous view again, as the user chose not to switch
 						triggerViewSelectedIndex = previousIndex;
@@ -806,8 +806,8 @@ namespace ScopePanel.Widgets.Trigger
 			
 			ClearHMI(false);
 			
-			HmiPresenter.SendSetInfoRequest("SetTriggerView", temp);
-			this.SelectedTriggerType = temp;
+			HmiPresenter.SendSetInfoRequest("SetTriggerView", newTriggerType);
+			this.SelectedTriggerType = newTriggerType;
 			
 			EnumDataObject mode = HmiPresenter.SendGetInfoRequest("GetTriggerMode") as EnumDataObject;
 			if(mode == null)
