@@ -112,7 +112,7 @@ namespace ScopePanel.CommonControls
                 return;
             // Only the first user data item is read; anything that is not FftSettings is replaced
             // by defaults of start 0, 128 points, linear.
-            fftSettings = userData[0] as FftSettings ?? new FftSettings(0, 128, FftDisplayMode.Linear);
+            fftSettings = userData[0] as FftSettings ?? new FftSettings(Constants.FFT_STARTING_POINT, Constants.FFT_NUMBER_POINT, FftDisplayMode.Linear);
         }
 
         private void OnButtonClicked(object sender, int result)
