@@ -433,7 +433,7 @@ namespace ScopeGUI.Architecture.ScopeModel
                 // The default is created lazily: start 0, length 128, averaging over segments.
                 if (this.fftSetting == null)
                 {
-                    this.fftSetting = new FftSettings(0, 128, FftDisplayMode.AverageOfSegments);
+                    this.fftSetting = new FftSettings(Constants.FFT_STARTING_POINT, Constants.FFT_NUMBER_POINT, FftDisplayMode.AverageOfSegments);
                 }
 
                 return this.fftSetting;
