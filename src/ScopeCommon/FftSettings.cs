@@ -39,8 +39,8 @@ namespace ScopeCommon
             }
             else
             {
-                StartingPoint = 0;
-                NumberOfPoints = 128;
+                StartingPoint = Constants.FFT_STARTING_POINT;
+                NumberOfPoints = Constants.FFT_NUMBER_POINT;
                 FftDisplayMode = FftDisplayMode.Linear;
             }
         }
