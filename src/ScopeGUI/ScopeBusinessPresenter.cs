@@ -229,9 +229,9 @@ namespace ScopeGUI
                     double rate = scopeController.ChannelController.GetSamplingRate();
                     if (scopeConfiguration.ActiveScopeType == ScopeType.LowScope)
                     {
-                        // The mode is boxed and compared with a string, so this branch only
+                        // The mode is compared with a string, so this branch only
                         // matches when Mode's runtime value is itself the string "StartStop".
-                        if (((object)scopeConfiguration.ActiveScope.Triggers.ActiveTrigger.Mode).Equals("StartStop"))
+                        if (scopeConfiguration.ActiveScope.Triggers.ActiveTrigger.Mode.Equals("StartStop"))
                         {
                             // Assumes the filter call returns an object array of at least two
                             // elements; anything else throws and the response becomes null.
