@@ -1988,16 +1988,16 @@ namespace ScopeGUI.Controller
         /// <summary>
         /// Returns null when the parameter was not found in the device model.
         /// </summary>
-        private ScopeCommon.ChannelParamControlInfo ConvertToChannelParamControllInfo(ChannelParameterInfo temp)
+        private ScopeCommon.ChannelParamControlInfo ConvertToChannelParamControllInfo(ChannelParameterInfo channelParameter)
         {
             ScopeCommon.ChannelParamControlInfo result = null;
-            if (temp != null)
+            if (channelParameter != null)
             {
                 result = new ChannelParamControlInfo();
-                result.DeviceName = temp.DeviceName;
-                result.Path = temp.Path;
-                result.LongLabel = temp.LongLabel;
-                result.Code = temp.Id;
+                result.DeviceName = channelParameter.DeviceName;
+                result.Path = channelParameter.Path;
+                result.LongLabel = channelParameter.LongLabel;
+                result.Code = channelParameter.Id;
             }
             return result;
         }
