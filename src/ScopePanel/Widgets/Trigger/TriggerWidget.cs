@@ -1047,14 +1047,14 @@ namespace ScopePanel.Widgets.Trigger
 		/// Only the stop view asks for confirmation; the combined view always switches and any
 		/// other view is reported as declined.
 		/// </summary>
-		private bool SwitchTriggerView(TriggerType temp1)
+		private bool SwitchTriggerView(TriggerType newTriggerType)
 		{
 			bool value = false;
-			if(temp1 == TriggerType.SingleStopTrigger)
+			if(newTriggerType == TriggerType.SingleStopTrigger)
 			{
 				value = true;
 			}
-			else if(temp1 == TriggerType.StopTrigger)
+			else if(newTriggerType == TriggerType.StopTrigger)
 			{
 				List<string> names = new List<string>();
 				names.Add(Resources.Switch_Trigger_View);
