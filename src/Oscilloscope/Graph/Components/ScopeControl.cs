@@ -3026,10 +3026,10 @@ namespace Oscilloscope.Graph.Components
                     }
                     else
                     {
-                        double exponentialGraphValue = Math.Round(graphValue, 5);
+                        double roundedValue = Math.Round(graphValue, 5);
                         // Invariant culture fixes the decimal point whatever the UI culture; for
                         // example 0.123456 prints as 0.12346.
-                        strGraphValue = exponentialGraphValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                        strGraphValue = roundedValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     }
 
                     string value = string.Format("{0}: {1} {2}", displayText, strGraphValue, units);
@@ -3208,8 +3208,8 @@ namespace Oscilloscope.Graph.Components
                     }
                     else
                     {
-                        double exponentialGraphValue = Math.Round(value, 5);
-                        deltaValue = exponentialGraphValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                        double roundedValue = Math.Round(value, 5);
+                        deltaValue = roundedValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     }
 
                     showCursor = traceInfo.CanConfigureCursor;
@@ -3425,8 +3425,8 @@ namespace Oscilloscope.Graph.Components
                     }
                     else
                     {
-                        double exponentialGraphValue = Math.Round(value, 5);
-                        deltaValue = exponentialGraphValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                        double roundedValue = Math.Round(value, 5);
+                        deltaValue = roundedValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     }
 
                     showCursor = traceInfo.CanConfigureCursor;
