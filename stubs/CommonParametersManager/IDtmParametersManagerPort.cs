@@ -9,7 +9,7 @@ namespace CommonParametersManager
 {
     /// <summary>
     /// Parameters manager port of a drive device, with the drive-specific updates. Implemented by
-    /// the program's own port (043 FortisParametersManagerPort); callers cast a device's
+    /// the program's own port (FortisParametersManagerPort); callers cast a device's
     /// ParametersManager to it.
     /// </summary>
     public interface IDtmParametersManagerPort : IParametersManagerPort

@@ -8,7 +8,7 @@ namespace DriveSimulator
     /// FTBA (sampling period, µs), FOPT (trigger type), FTDY, FCTL (trigger address), FCTC (its configuration), FMS1, FMS2, FMH1,
     /// FMH2, FVL1, FVL2, FVH1, FVH2, FTFL, FC1L..FC4L (channel addresses), FC1C..FC4C (configurations: bit 0 32 bits, bit 1 signed),
     /// FV1L..FV3L (captured data addresses), FV1C..FV3C. A start records the channels' registers and writes the file in the layout
-    /// 039 ScopeDataInterpreter reads (big-endian).
+    /// ScopeDataInterpreter reads (big-endian).
     /// </summary>
     public class FastScope
     {

@@ -265,7 +265,7 @@ namespace DriveSimulator
                     byte[] answer = { (byte)eSessionResult.REQUEST_ACCEPTED, id, body.Length > 0 ? body[0] : (byte)0, body.Length > 1 ? body[1] : (byte)0 };
                     return Frame(service, eResponseCode.ResponseCodeSuccess, id, rdata, answer);
                 }
-                // Objects and parameters are read without a session too (the identification before connecting: 087
+                // Objects and parameters are read without a session too (the identification before connecting: BriraTix
                 // CheckPhysicalReference, FortisUpdateTopologyFromPhysical).
                 if (!this.sessions.Contains(session) && !(session == 0 && (service == eServiceId.ServiceReadObjectsCode || service == eServiceId.ServiceReadParamNonCons)))
                 {
@@ -303,7 +303,7 @@ namespace DriveSimulator
         }
 
         /// <summary>
-        /// The command-mode order (048 WriteCmdAndTarget: code 1, sub-code 2, length, speed, 0, flags), flags as 071's background service,
+        /// The command-mode order (RENLAVO.DTSProtocol WriteCmdAndTarget: code 1, sub-code 2, length, speed, 0, flags), flags as LanratraCommandBackGroundService,
         /// its only sender, fills them: 0x01 run, 0x02 fault reset, 0x04 reverse. The motor follows at once: HMIS 3240 RUN (4) or
         /// RDY (2), SPD 12004 the speed while running, status object 257 run bit 2 and reverse bit 4; a drive in fault (HMIS FLT 23)
         /// follows only once reset. Answers "20 ms safe delay" (7).

@@ -12,7 +12,7 @@ namespace DriveSimulator
 {
     public class TcpPhysicalProtocol : PhysicalProtocol
     {
-        /// <summary>The link is the drive's Modbus TCP link (the id the program checks, e.g. 039 DiagnosticService).</summary>
+        /// <summary>The link is the drive's Modbus TCP link (the id the program checks, e.g. ValriZo DiagnosticService).</summary>
         public const string PROTOCOL_ID = "59629a41-285f-11db-a98b-0800200c9a66";
         private TcpClient client;
         private NetworkStream stream;

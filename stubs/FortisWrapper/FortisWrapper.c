@@ -1,4 +1,4 @@
-/* Stand-in for the missing native parameter engine (FortisWrapper.dll + per-device gp library) that 022 FortisInterpreter calls.
+/* Stand-in for the missing native parameter engine (FortisWrapper.dll + per-device gp library) that FortisInterpreter calls.
    A plain engine with no device description: it creates no instance (no description is ever loaded), knows no parameter,
    file, dictionary, family or function (every query answers "not found"), and the operations that only act on what it holds
    (reset to factory settings, consistency on/off, flush errors, releases) succeed on its empty content.

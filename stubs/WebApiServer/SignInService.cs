@@ -1,4 +1,4 @@
-// Stand-in for the remote sign-in service (client-credentials token and device-registration web API) that 057/067 call.
+// Stand-in for the remote sign-in service (client-credentials token and device-registration web API) that CommonWebApiLibrary's helpers and request handlers call.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Stand-in for the missing resources of the safety password file encoder (055): the texts of its corrupted-file message.
+// Stand-in for the missing resources of the safety password file encoder (SafetyCustomFileEncoder): the texts of its corrupted-file message.
 namespace CommonSafetyCustomFileEncoder.Properties
 {
     public static class Resource1

@@ -1,4 +1,4 @@
-// Stand-in for the missing GUI library's status bar panel: shows the areas the status bar business presenter (084) sends.
+// Stand-in for the missing GUI library's status bar panel: shows the areas the status bar business presenter (GUIDeviceLibrary) sends.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -381,7 +381,7 @@ namespace GUIManager.Architecture
                 }
             }
 
-            // Panels whose GetHMIPresenter only returns the presenter CreateHMIPresenter made (056, 042) get it created here.
+            // Panels whose GetHMIPresenter only returns the presenter CreateHMIPresenter made (SyroNix, DalvoNo) get it created here.
             HMIPresenter hmiPresenter = panel.GetHMIPresenter(panelId) ?? panel.CreateHMIPresenter(panelId);
             if (hmiPresenter != null && hmiPresenter.HelpManager == null)
             {

@@ -1,4 +1,4 @@
-// Stand-in for the missing device-architecture library: the system device's "ApplyActionService" (088 HomePagePumpProtectionBusinessPresenter).
+// Stand-in for the missing device-architecture library: the system device's "ApplyActionService" (HomePagePumpProtectionBusinessPresenter).
 namespace RENLAVO.SysDev.Architecture
 {
     using ArchitectureLayer.Services;

@@ -1,4 +1,4 @@
-// Stand-in for the missing device-architecture library: the system device's "GetDataToExport" service (038 ExportGraphicalTerminalData, ExportLoaderData).
+// Stand-in for the missing device-architecture library: the system device's "GetDataToExport" service (ExportGraphicalTerminalData, ExportLoaderData).
 namespace RENLAVO.SysDev.Architecture
 {
     using global::System;
@@ -10,8 +10,8 @@ namespace RENLAVO.SysDev.Architecture
 
     /// <summary>
     /// "GetDataToExport": runs the product's configuration package export (the ExportDtmDataService registered on the
-    /// system device) and answers { success, package, "GraphicalTerminal" }, the form 038 Export encodes; called by the
-    /// Loader export (038 ExportLoaderData), it answers the package as the loader's { DeviceStructure } of the drive.
+    /// system device) and answers { success, package, "GraphicalTerminal" }, the form Export encodes; called by the
+    /// Loader export (ExportLoaderData), it answers the package as the loader's { DeviceStructure } of the drive.
     /// </summary>
     public class GetDataToExport : SynchronousService
     {

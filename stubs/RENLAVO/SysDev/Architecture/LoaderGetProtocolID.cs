@@ -1,4 +1,4 @@
-// Stand-in for the missing device-architecture library: the system device's "LoaderGetProtocolID" service (038 ExportLoaderData).
+// Stand-in for the missing device-architecture library: the system device's "LoaderGetProtocolID" service (ExportLoaderData).
 namespace RENLAVO.SysDev.Architecture
 {
     using ArchitectureLayer.Services;

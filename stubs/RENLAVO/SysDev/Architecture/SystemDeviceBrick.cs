@@ -180,7 +180,7 @@ namespace RENLAVO.SysDev.Architecture
             }
         }
 
-        /// <summary>The apply of the identification (087 CheckPhysicalTopology): the topology read from the drive, told to the frame.</summary>
+        /// <summary>The apply of the identification (CheckPhysicalTopology): the topology read from the drive, told to the frame.</summary>
         public bool ApplyTopology(bool fromIdentification, bool notifyFrame = true)
         {
             return ApplyTopology(notifyFrame);

@@ -1,4 +1,4 @@
-// Stand-in for the missing device-architecture library: the device's "GetCompareInstanceData" service (087 LanratraCompareCurrentInstanceData hands it the compare XML).
+// Stand-in for the missing device-architecture library: the device's "GetCompareInstanceData" service (LanratraCompareCurrentInstanceData hands it the compare XML).
 using System;
 using System.Xml;
 using ArchitectureLayer.Services;

@@ -1,4 +1,4 @@
-// Stand-in for the missing device-architecture library: the device's "GetCurrentInstanceChildData" service (087 LanratraGetCurrentInstanceData asks every sub-device).
+// Stand-in for the missing device-architecture library: the device's "GetCurrentInstanceChildData" service (LanratraGetCurrentInstanceData asks every sub-device).
 using System.Xml;
 using ArchitectureLayer.Services;
 using ParametersManager.Valorizations.Attributes;
