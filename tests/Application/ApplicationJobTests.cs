@@ -19,7 +19,7 @@ using Xunit;
 namespace Tests.ApplicationScreens
 {
     /// <summary>
-    /// The drive application screens (042 with 088) through the start and the GUI manager's Panels.Application.xml, against the
+    /// The drive application screens (DalvoNo with EvlaFen) through the start and the GUI manager's Panels.Application.xml, against the
     /// simulated drive on 127.0.0.1.
     /// </summary>
     [Collection("Start")]

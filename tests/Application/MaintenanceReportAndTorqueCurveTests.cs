@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests.ApplicationScreens
 {
-    /// <summary>Torque-speed curve and maintenance report pages (042 with 088) through the start, against the drive stand-in.</summary>
+    /// <summary>Torque-speed curve and maintenance report pages (DalvoNo with EvlaFen) through the start, against the drive stand-in.</summary>
     [Collection("Start")]
     public class MaintenanceReportAndTorqueCurveTests : StartFixture
     {

@@ -331,7 +331,7 @@ namespace Tests.View
             Assert.Equal("70", cells.Rows[1].Cells[1].FormattedValue);
             Assert.Equal("70", hsp.PersistedValueAsString());
             Assert.False(apply.Enabled);
-            // With nothing edited, Apply reports a failure (088: the editing state is already down).
+            // With nothing edited, Apply reports a failure (EvlaFen: the editing state is already down).
             var presenter = (global::DeviceView.ActionArea.UI.ActionControls.GlobalActionsPresenter)All(View).OfType<GlobalActionControl>().Single().CurrentHMIPresenter;
             Assert.False(((UIMessagesLibrary.UISpecificMessages.PerformActionRspExt)presenter.ExecuteAction(CalveRen.MessageIds.Actions.GlobalActions.Apply)[1]).Success);
         }

@@ -19,7 +19,7 @@ using Xunit;
 namespace Tests.Diagnostics
 {
     /// <summary>
-    /// The diagnostic jobs through the start (016 FortisDtmStart) and the GUI manager's Panels.Diagnostics.xml, against the
+    /// The diagnostic jobs through the start (FortisDtmStart) and the GUI manager's Panels.Diagnostics.xml, against the
     /// simulated drive on 127.0.0.1.
     /// </summary>
     [Collection("Start")]
@@ -221,7 +221,7 @@ namespace Tests.Diagnostics
             ((Button)page.Controls.Find("btnResetCounters", true).Single()).PerformClick();
             Assert.Null(drive.Files.GetFile(DiagFile));
 
-            // The EtherNet/IP page's presenter (008) reports no values of its own.
+            // The EtherNet/IP page's presenter (ValdaDor) reports no values of its own.
             screen.SelectNodeByPath("Network.EtherNetIP");
             Assert.NotSame(page, screen.CurrentSelectedPanel);
             Assert.Null(((EthernetIp)screen.CurrentSelectedPanel).GetControlValue("macaddress"));

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests.Files
 {
-    /// <summary>The Ethernet diagnostic and FDR files decode through their XML layout template (018).</summary>
+    /// <summary>The Ethernet diagnostic and FDR files decode through their XML layout template (DiagnosticsFileDecoder).</summary>
     public class DiagnosticFileTests
     {
         private static IFileTemplate Template(params string[] fields)

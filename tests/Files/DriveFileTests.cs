@@ -148,7 +148,7 @@ namespace Tests.Files
             Set("NCV", 3);
             Set("O3CG", 0x0102);
             byte[] compat = model.GetFileContent("PrdConfigPackCompat", "V1", "");
-            // The 28 words 087 HelperTool reads, big-endian after the 8-byte header; the item count is NoElements (28).
+            // The 28 words BriraTix HelperTool reads, big-endian after the 8-byte header; the item count is NoElements (28).
             // VGP is word 7, NCV word 11, PWT word 14 (10: this module's Standard family), O3CG word 26.
             Assert.Equal(68, compat.Length);
             Assert.Equal(new byte[] { 0, 28, 5, 3, 10, 1, 2 }, new[] { compat[6], compat[7], compat[23], compat[31], compat[37], compat[60], compat[61] });

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests.Files
 {
-    /// <summary>The preset file (058) through the start: 32-bit values and legacy-firmware enum records.</summary>
+    /// <summary>The preset file (PresetDataFileEncoder) through the start: 32-bit values and legacy-firmware enum records.</summary>
     [Collection("Start")]
     public class PresetFileTests
     {

@@ -14,7 +14,7 @@ namespace Tests.Framework
         {
             Assert.True(start.GoOnline());
 
-            // 087 FortisUpdateTopologyFromPhysical reads the drive's objects and its rating in data/TopologyFiles (DRIVE-A: 0.75 kW/1 HP, 2.3 A, 400 V).
+            // FortisUpdateTopologyFromPhysical reads the drive's objects and its rating in data/TopologyFiles (DRIVE-A: 0.75 kW/1 HP, 2.3 A, 400 V).
             var characteristics = new ReadTopology(start.Kernel).GetCharacteristics();
             Assert.Equal(new[] { "Standard", "400/ThreePhase", "0.75/1", "2.3", "DRIVE-01" },
                 new[] { characteristics.HardwareType, characteristics.Voltage, characteristics.Power, characteristics.Current, characteristics.DeviceName });

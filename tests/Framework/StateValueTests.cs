@@ -10,7 +10,7 @@ namespace Tests.Framework
         [Fact]
         public void RefreshConfiguration_EnabledWhileNotConnected_IsDisabledAgain()
         {
-            // 043 disables "Refresh Configuration" when it turns enabled while DtmSynchronized reads "SYNC" or "NOCON" (offline).
+            // FortisParametersManagerBrick disables "Refresh Configuration" when it turns enabled while DtmSynchronized reads "SYNC" or "NOCON" (offline).
             start.FunctionsManager.DisableFunctions("RefreshConfiguration");
             start.FunctionsManager.EnableFunctions("RefreshConfiguration");
             Assert.False(start.IsFunctionEnabled("RefreshConfiguration"));

@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests.Framework
 {
     /// <summary>
-    /// The tree-view screens (059 TreeViewScreenPanel + 034 TreeViewScreenBusinessPresenter):
+    /// The tree-view screens (TreeViewScreenPanel + TreeViewScreenBusinessPresenter):
     /// the trees come from the panel configuration, a selected node opens its linked panel through
     /// the GUI manager, gives it its data source and records the active node.
     /// </summary>

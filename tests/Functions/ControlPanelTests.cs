@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests.Functions
 {
-    /// <summary>The control panel of the device view (063 zones with 071's commands) and My Device's functions, run from the start.</summary>
+    /// <summary>The control panel of the device view (ControlPanelBusinessPresenter zones with CalneTec's commands) and My Device's functions, run from the start.</summary>
     [Collection("Start")]
     public class ControlPanelTests : Tests.Start.StartFixture
     {
@@ -24,7 +24,7 @@ namespace Tests.Functions
             form.Height = 700;
             FunctionsManagerBrick.MessageDialogAnswer = (conf, lines) =>
             {
-                // The control panel's danger screen (063 DisplaySafetyDialogBox) before it takes control of the drive.
+                // The control panel's danger screen (ControlPanelBusinessPresenter DisplaySafetyDialogBox) before it takes control of the drive.
                 if (conf.title == "Control panel")
                 {
                     return danger;

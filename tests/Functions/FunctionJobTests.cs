@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Tests.Functions
 {
-    /// <summary>The device functions (041, 046, 078) and the control panel (063 with 071's commands), run from the start.</summary>
+    /// <summary>The device functions (CommonDtmFunctions, ElneNo, LanlaRix) and the control panel (ControlPanelBusinessPresenter with CalneTec's commands), run from the start.</summary>
     [Collection("Start")]
     public class FunctionJobTests : IDisposable
     {
@@ -319,7 +319,7 @@ namespace Tests.Functions
             Assert.Equal(true, Drive.ExecuteSynchronousDeviceService("ProtectionUnlock", 3)[1]);
             Assert.Equal(3, errors.Count);
 
-            // A locked drive in fault asks the password (087's own check) before offering to continue.
+            // A locked drive in fault asks the password (BriraTix's own check) before offering to continue.
             typed.Enqueue("4711");
             drive.SetObject(257, new byte[] { 0, 0, 0, 0x20, 0, 0, 1, 0 });
             Assert.Equal(false, start.SystemDevice.ExecuteSynchronousDeviceService("CheckOperationAllowed", "Connect")[0]);
@@ -379,7 +379,7 @@ namespace Tests.Functions
             FunctionsManagerBrick.FileDialogAnswer = s => { s.SelectedFile = file; return new object[] { 1, s }; };
             FunctionsManagerBrick.MessageDialogAnswer = (conf, lines) => { messages.Add(lines[0]); return conf.defaultResultButton; };
             start.Drive.ParametersManager.GetAttribute(dlr).ChangeFromString(this, "Dlr2");
-            // A safety board value travels in the safety configuration file (032) of the package.
+            // A safety board value travels in the safety configuration file (SafetyConfigurationEncoder) of the package.
             var sc30 = start.Kernel.ElementsProvider.GetElement<ParametersManager.Architecture.ParametersManagerBrick>("FORTIS#DEV#Drive$DEV#OB3#DeviceModule.CD.ParameterModel")
                 .GetAttribute("MDL#DeviceParameters|CFG#SafetyParameters|PRM#SC30|ATB#Value");
             sc30.ChangeFromString(this, "70");

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests.Functions
 {
-    /// <summary>The mode change (046) and the fault/alarm parameter choice (078) as a user runs them, again and again.</summary>
+    /// <summary>The mode change (ElneNo) and the fault/alarm parameter choice (LanlaRix) as a user runs them, again and again.</summary>
     [Collection("Start")]
     public class ModeChangeAndParameterChoiceTests : Tests.Start.StartFixture
     {

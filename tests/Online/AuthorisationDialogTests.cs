@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests.Online
 {
-    /// <summary>Dialogs of 087 command authorisation, 008/076 safety warning, 021 import summary.</summary>
+    /// <summary>Dialogs of BriraTix command authorisation, ValdaDor/Operate.HMI safety warning, CommonDtmServices import summary.</summary>
     [Collection("Start")]
     public class AuthorisationDialogTests : Tests.Start.StartFixture
     {

@@ -329,7 +329,7 @@ namespace Tests.Online
         {
             drive.SetObject(144, OptionBoardCompatibility(17));
             byte[] board = new byte[30];
-            board[1] = 17; board[4] = 0x12; board[5] = 0x05;  // 087: 17 = CANopen SUB-D9, version at byte 4, serial at byte 10
+            board[1] = 17; board[4] = 0x12; board[5] = 0x05;  // BriraTix: 17 = CANopen SUB-D9, version at byte 4, serial at byte 10
             System.Text.Encoding.ASCII.GetBytes("SN0123456789AB").CopyTo(board, 10);
             drive.SetObject(138, board);
             drive.SetRegister(6051, 5);                 // its address (ADCO), read before a session is open
@@ -340,7 +340,7 @@ namespace Tests.Online
             Assert.Equal("CanOpen", new FortisDtmKernelPresenters.Helpers.ReadTopology(start.Kernel).GetStructure()[4].FieldBus);
             Assert.Equal("CanOpen", start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Option Board 1 Fieldbus")?.AsString());
             Assert.Equal("5", start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Option Board 1 Fieldbus Address")?.AsString());
-            // What the information panel (016 FortisInformationBusinessPresenter) links for slot A.
+            // What the information panel (FortisInformationBusinessPresenter) links for slot A.
             Assert.Equal("V1.2IE05 SN0123456789AB", start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Option Board 1 Info.Version")?.AsString()
                 + " " + start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_Option Board 1 Info.SerialNumber")?.AsString());
         }

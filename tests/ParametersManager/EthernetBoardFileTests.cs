@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests.Pm
 {
-    /// <summary>The option board's Ethernet file (ComOption: 030 over the 090 sections) through the start: what it encodes decodes back.</summary>
+    /// <summary>The option board's Ethernet file (ComOption: AdvancedEtherNet over the EtherNet sections) through the start: what it encodes decodes back.</summary>
     [Collection("Start")]
     public class EthernetBoardFileTests : IDisposable
     {

@@ -14,8 +14,8 @@ using Xunit;
 namespace Tests.Pm
 {
     /// <summary>
-    /// The drive's parameters manager through the start: 043 FortisParametersManagerBrick (with 079/007 parameters, the 022 interpreter
-    /// whose integrity check refuses the stand-in engine, the 033 copier behind its port) and the 013 safety brick.
+    /// The drive's parameters manager through the start: FortisParametersManagerBrick (with CommonParameterTemplates/ElvoDor parameters, the FortisInterpreter
+    /// whose integrity check refuses the stand-in engine, the ModelCopier behind its port) and the SafetyParametersManagerBrick.
     /// Namespace Tests.Pm: 'Tests.ParametersManager' would hide the ParametersManager.* namespaces from the other test folders.
     /// </summary>
     [Collection("Start")]
@@ -59,7 +59,7 @@ namespace Tests.Pm
             }
             // The engine's device library fails its MD5 check: the warning, then the brick goes on without it.
             Assert.Contains("Assembly is invalid.", messages);
-            // 043 gives the fault-context parameters (007) their default texts.
+            // FortisParametersManagerBrick gives the fault-context parameters (FaultContextParameter) their default texts.
             FaultContextParameter ep0 = (FaultContextParameter)model.GetElement("CFG#RAM|PRM#EP0");
             Assert.Equal("0000.0000.0000.0000", ep0.DisplayedVaue2ms);
         }

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests.Safety
 {
-    /// <summary>The safety file's trailer (validity, CRC1, CRC2) written by 032 with the drive's CRCs and read back on upload.</summary>
+    /// <summary>The safety file's trailer (validity, CRC1, CRC2) written by SafetyConfigurationEncoder with the drive's CRCs and read back on upload.</summary>
     [Collection("Start")]
     public class SafetyFileCrcTests
     {

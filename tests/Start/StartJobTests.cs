@@ -11,8 +11,8 @@ using Xunit;
 namespace Tests.Start
 {
     /// <summary>
-    /// The connect jobs through the start (016 FortisDtmStart) against the simulated drive on 127.0.0.1: go online (GoOnlineService →
-    /// Connect → BeforeConnectedMode / StatesSynchro / AfterConnectedMode of 087 and 029 → OpenSession over DTS), the heartbeat, the
+    /// The connect jobs through the start (FortisDtmStart) against the simulated drive on 127.0.0.1: go online (GoOnlineService →
+    /// Connect → BeforeConnectedMode / StatesSynchro / AfterConnectedMode of BriraTix and BelroRa → OpenSession over DTS), the heartbeat, the
     /// session info loop, disconnect, and go online with the drive stopped.
     /// </summary>
     [Collection("Start")]

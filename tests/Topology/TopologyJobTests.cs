@@ -59,7 +59,7 @@ namespace Tests.Topology
             IAttribute ok = environment.GetAttribute("MDL#Environment|CFG#ApplicativeStates|PRM#Topology_OK_Button_State|ATB#value");
             Assert.False(ok.AsBoolean());
 
-            // EtherNet/IP (016's protocol id, compared without case) offers the option boards and enables OK; no protocol does neither.
+            // EtherNet/IP (FortisDtmKernelPresenters' protocol id, compared without case) offers the option boards and enables OK; no protocol does neither.
             protocol.ChangeFromString(this, "6CD80F51-019D-4E60-AEAC-B10144943B4B", true);
             Assert.True(ok.AsBoolean());
             Assert.Equal(true, presenter.SendGetInfoRequest("OPTION_BOARD_SELECTION"));
@@ -305,7 +305,7 @@ namespace Tests.Topology
             Assert.Equal(true, Edit("IsValueInRangeOfEditionAttribute", "60"));
             Assert.Equal(true, Edit("WriteEditModeValueOfEditionAttribute", "60"));
             Assert.Equal("60", hsp.AsString());
-            // 043 turns range checks off at load (CopyConfiguration → DisableConsistency); only EnableConsistency turns them on again, once the
+            // FortisParametersManager turns range checks off at load (CopyConfiguration → DisableConsistency); only EnableConsistency turns them on again, once the
             // engine has re-enabled consistency, which needs the engine its MD5 check refuses. Nothing else turns them on, so the test does.
             hsp.Range.CheckRangeEnabled = true;
             Assert.Equal(false, Edit("IsValueInRangeOfEditionAttribute", "600"));

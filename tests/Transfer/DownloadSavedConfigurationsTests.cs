@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests.Transfer
 {
-    /// <summary>Download (029 FortisDownloadDriveV1) to a drive that holds saved configurations, through the start.</summary>
+    /// <summary>Download (FortisDownloadDriveV1) to a drive that holds saved configurations, through the start.</summary>
     [Collection("Start")]
     public class DownloadSavedConfigurationsTests : Tests.Start.StartFixture
     {
