@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Tests.Online
 {
-    /// <summary>The online services of the system and the drive (issue 6) through the start, against the simulated drive.</summary>
+    /// <summary>The online services of the system and the drive through the start, against the simulated drive.</summary>
     [Collection("Start")]
     public class OnlineJobTests : Tests.Start.StartFixture
     {

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Tests.Online
 {
-    /// <summary>The frame's item-list, lock and release services, the Ethernet signature loop and the catch-on-fly screen (issue 6), through the start.</summary>
+    /// <summary>The frame's item-list, lock and release services, the Ethernet signature loop and the catch-on-fly screen, through the start.</summary>
     [Collection("Start")]
     public class OnlineServicesTests : Tests.Start.StartFixture, IAsynchronousServiceLauncher
     {

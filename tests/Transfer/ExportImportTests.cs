@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests.Transfer
 {
-    /// <summary>The export, spreadsheet import and topology print jobs of issue 7 (jobs 6 and 7) through the start.</summary>
+    /// <summary>The export, spreadsheet import and topology print jobs through the start.</summary>
     [Collection("Start")]
     public class ExportImportTests : IDisposable
     {
