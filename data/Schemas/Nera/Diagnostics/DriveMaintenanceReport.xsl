@@ -1,5 +1,5 @@
 <?xml version="1.0" encoding="utf-8"?>
-<!-- The maintenance report (088 MntReportBusinessPresenter: the serialized List<TempReportPageData>) as HTML, one table per group. -->
+<!-- The maintenance report (MntReportBusinessPresenter: the serialized List<TempReportPageData>) as HTML, one table per group. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
   <xsl:output method="html" />
   <xsl:template match="/">
