@@ -266,10 +266,10 @@ namespace DD.FM.Architecture
                 // A function nobody has changed is enabled, shown and not checked.
                 return string.Equals(AttributeIdOf(state), "enabled", StringComparison.OrdinalIgnoreCase);
             }
-            bool flag;
-            if (TryReadBoolean(text, out flag))
+            bool booleanValue;
+            if (TryReadBoolean(text, out booleanValue))
             {
-                return flag;
+                return booleanValue;
             }
             return text;
         }
@@ -290,10 +290,10 @@ namespace DD.FM.Architecture
             if (attribute != null)
             {
                 string text = value;
-                bool flag;
-                if (TryReadBoolean(value, out flag) && IsBooleanAttribute(attribute))
+                bool booleanValue;
+                if (TryReadBoolean(value, out booleanValue) && IsBooleanAttribute(attribute))
                 {
-                    text = flag ? "true" : "false";
+                    text = booleanValue ? "true" : "false";
                 }
                 changed = attribute.ChangeFromString(this, text, true);
             }

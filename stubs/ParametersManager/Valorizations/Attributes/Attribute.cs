@@ -140,10 +140,10 @@ namespace ParametersManager.Valorizations.Attributes
                 return (bool)value;
             }
             string text = this.AsString();
-            bool flag;
-            if (bool.TryParse(text, out flag))
+            bool booleanValue;
+            if (bool.TryParse(text, out booleanValue))
             {
-                return flag;
+                return booleanValue;
             }
             double number;
             if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
@@ -504,10 +504,10 @@ namespace ParametersManager.Valorizations.Attributes
                 result = (long)Math.Round(number);
                 return true;
             }
-            bool flag;
-            if (bool.TryParse(text, out flag))
+            bool booleanValue;
+            if (bool.TryParse(text, out booleanValue))
             {
-                result = flag ? 1 : 0;
+                result = booleanValue ? 1 : 0;
                 return true;
             }
             return false;

@@ -33,10 +33,10 @@ namespace ParametersManager.Valorizations.Attributes
                 return true;
             }
             string text = Convert.ToString(input, CultureInfo.InvariantCulture).Trim();
-            bool flag;
-            if (bool.TryParse(text, out flag))
+            bool booleanValue;
+            if (bool.TryParse(text, out booleanValue))
             {
-                converted = flag;
+                converted = booleanValue;
                 return true;
             }
             long number;
