@@ -138,13 +138,12 @@ namespace GUILibrary.Controls.Monitoring
                 }
             }
 
-            string text2 = caption;
-            if (!string.IsNullOrEmpty(text2))
+            if (!string.IsNullOrEmpty(caption))
             {
                 PointF at = horizontal
                     ? new PointF(Width / 2F, bar.Y - captionGap - captionFont.Height / 2F)
                     : new PointF(Width / 2F, captionGap / 2F + captionFont.Height / 2F);
-                DrawCenteredText(g, text2, captionFont, captionColor, at);
+                DrawCenteredText(g, caption, captionFont, captionColor, at);
             }
 
             if (borderVisible)

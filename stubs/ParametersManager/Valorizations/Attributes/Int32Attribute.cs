@@ -6,7 +6,7 @@ namespace ParametersManager.Valorizations.Attributes
     public class Int32Attribute : IntegerAttribute
     {
         public Int32Attribute(string id, IElement parent)
-            : this(id, parent, (int)0)
+            : this(id, parent, 0)
         {
         }
 
