@@ -34,8 +34,7 @@ namespace Host
             {
                 ToolStripMenuItem item = new ToolStripMenuItem(functionId);
                 item.Name = "function_" + functionId;
-                string id = functionId;
-                item.Click += (sender, e) => RunFunction(id);
+                item.Click += (sender, e) => RunFunction(functionId);
                 deviceMenu.DropDownItems.Add(item);
             }
             // Each entry follows its function's enabled state (e.g. Disconnect only while connected).
