@@ -1000,7 +1000,7 @@ namespace FortisDtmKernelPresenters
                 registeredServices.Add(service);
 
                 // A user function (menu entry) is also given to the functions manager under its function id (its
-                // function model id, e.g. 038's "EditTopologyDialog", unless that names the whole model: then its
+                // function model id, e.g. RENLAVO.SysDev.System.EditTopologyService's "EditTopologyDialog", unless that names the whole model: then its
                 // service id); the first owner wins (the system's before the devices').
                 RENLAVO.SysDev.Device.FunctionService function = service as RENLAVO.SysDev.Device.FunctionService;
                 string functionId = function == null || string.IsNullOrEmpty(function.FunctionModelId) || function.FunctionModelId == FunctionsModelId ? service.Id : function.FunctionModelId;
@@ -1125,7 +1125,7 @@ namespace FortisDtmKernelPresenters
 
         /// <summary>
         /// An exception on the UI thread is reported as an error and the view stays (Mono closes the
-        /// window otherwise, e.g. on 003 ShadowPanel's Windows-only GetWindowDC).
+        /// window otherwise, e.g. on HMIDeviceLibrary's ShadowPanel's Windows-only GetWindowDC).
         /// </summary>
         private void OnThreadException(object sender, ThreadExceptionEventArgs e)
         {

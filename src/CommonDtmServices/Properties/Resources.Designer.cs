@@ -1,4 +1,4 @@
-// Strongly typed access to the resources of CommonDtmServices (Resources.resx beside this file), in the form of the other parts'
+// Strongly typed access to the resources of CommonDtmServices (Resources.resx beside this file), in the form of the other namespaces'
 // Properties/Resources.Designer.cs files. Written from its callers.
 namespace CommonDtmServices.Properties {
     using System;
