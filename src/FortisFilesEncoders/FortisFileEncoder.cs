@@ -676,7 +676,7 @@ namespace FortisFilesEncoders
 		{
 			// For byte0 of 0x80 or more, the int sum overflows and wraps to a negative value in
 			// the default unchecked context. For example, FF FF FF FE gives -2.
-			return (int)((byte0 * 16777216) + (byte1 * 65536) + (byte2 * 256) + byte3);
+			return (byte0 * 16777216) + (byte1 * 65536) + (byte2 * 256) + byte3;
 		}
 	}
 }
