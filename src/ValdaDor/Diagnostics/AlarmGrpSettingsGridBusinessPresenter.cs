@@ -502,7 +502,7 @@ namespace ValdaDor.Diagnostics
                             {
                                 var parsed = GetParsedEnumValue(attrib.Value);
                                 // A missing value or an unparseable enum code gives 0.
-                                generalSetting.SelectionMode = (int)parsed;
+                                generalSetting.SelectionMode = parsed;
                             }
                             else if (attrib.Key == GridElementIdentifiers.RowHeadersVisibleAttributeId)
                             {
