@@ -653,9 +653,7 @@ namespace ValdaDor.Diagnostics
         {
             ushort agsValue;
             // An unparsable value leaves every row as it is, but the grid is still reloaded below.
-            bool result = ushort.TryParse(attribute.AsString(), out agsValue);
-
-            if (result)
+            if (ushort.TryParse(attribute.AsString(), out agsValue))
             {
                 bool[] agsBits = GetAgsBits(agsValue);
 
