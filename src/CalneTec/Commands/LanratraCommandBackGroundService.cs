@@ -129,8 +129,7 @@ namespace CalneTec.Commands
                     object[] returnParameters = protManager.ExecuteCommunicationService(ReadObjectsActionID, parameters);
                     if (returnParameters != null && returnParameters.Length == 2)
                     {
-                        bool success1 = (bool)returnParameters[0];
-                        if (success1)
+                        if ((bool)returnParameters[0])
                         {
                             // The communication service exists with 'Width Optimization scope'
                             DriveTransportTypes.ReadObjectResult[] myReadObjectResult = (DriveTransportTypes.ReadObjectResult[])returnParameters[1];
@@ -178,7 +177,7 @@ namespace CalneTec.Commands
                     // Orders and speed are written even when the status read above failed or
                     // returned an unexpected shape.
                     object[] parameters1 = new object[] { bRunOrder, bResetOrder, bReverseOrder, shValue };
-                    object[] returnParameters1 = protManager.ExecuteCommunicationService("WriteCmdAndTarget", parameters1);
+                    protManager.ExecuteCommunicationService("WriteCmdAndTarget", parameters1);
                     // reinit Reset when reset is passed to false
                     if (this.ServiceTool.ResetOrder == true && bResetOrder == true)
                     {
