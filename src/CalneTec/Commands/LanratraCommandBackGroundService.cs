@@ -127,15 +127,15 @@ namespace CalneTec.Commands
                     // The status is read before the orders are written, so the forced-local
                     // indication reflects the state just before this write.
                     object[] returnParameters = protManager.ExecuteCommunicationService(ReadObjectsActionID, parameters);
-                    if (returnParameters != null && returnParameters.Length == 2)
+                    if (returnParameters != null && returnParameters.Length == UpdateStatusAndVelocityResLength)
                     {
-                        if ((bool)returnParameters[0])
+                        if ((bool)returnParameters[StatusIndex])
                         {
                             // The communication service exists with 'Width Optimization scope'
-                            DriveTransportTypes.ReadObjectResult[] myReadObjectResult = (DriveTransportTypes.ReadObjectResult[])returnParameters[1];
+                            DriveTransportTypes.ReadObjectResult[] myReadObjectResult = (DriveTransportTypes.ReadObjectResult[])returnParameters[ResultIndex];
                             // The result must hold at least 4 bytes; a shorter value throws on the
                             // indexing below.
-                            if (myReadObjectResult != null && myReadObjectResult.Length == 1 && this.forcedLocalAttrib != null)
+                            if (myReadObjectResult != null && myReadObjectResult.Length == UpdateStatusAndVelocityReadObjectResLength && this.forcedLocalAttrib != null)
                             {
                                 // pass the byte array result returned by CS69
                                 byte[] result = myReadObjectResult[0].value;
