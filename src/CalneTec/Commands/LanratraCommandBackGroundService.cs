@@ -31,7 +31,7 @@ namespace CalneTec.Commands
         // <summary>
         // Update Status & Velocity index.
         // </summary>
-        private const ushort UpdateStatusAndVelocity = (ushort)257;
+        private const ushort UpdateStatusAndVelocity = 257;
         /// <summary>
         /// Position of the success flag in the array returned by the communication service.
         /// </summary>
