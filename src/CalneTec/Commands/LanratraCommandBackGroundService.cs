@@ -176,8 +176,8 @@ namespace CalneTec.Commands
                    
                     // Orders and speed are written even when the status read above failed or
                     // returned an unexpected shape.
-                    object[] parameters1 = new object[] { bRunOrder, bResetOrder, bReverseOrder, shValue };
-                    protManager.ExecuteCommunicationService("WriteCmdAndTarget", parameters1);
+                    object[] writeParameters = new object[] { bRunOrder, bResetOrder, bReverseOrder, shValue };
+                    protManager.ExecuteCommunicationService("WriteCmdAndTarget", writeParameters);
                     // reinit Reset when reset is passed to false
                     if (this.ServiceTool.ResetOrder == true && bResetOrder == true)
                     {
