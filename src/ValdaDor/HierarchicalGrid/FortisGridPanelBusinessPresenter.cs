@@ -466,10 +466,10 @@ namespace ValdaDor.HierarchicalGrid
                                         string.Empty);
                         
 
-                            object[] result1 = this._functionManager.DisplayComplexDialogBoxNoBorder(SafetyWarningDialogId, new object[] { safetyParams });
+                            object[] dialogResult = this._functionManager.DisplayComplexDialogBoxNoBorder(SafetyWarningDialogId, new object[] { safetyParams });
                             // Only an int 1 in the first slot counts as Yes. A null result, an
                             // empty result or any other value refuses the edit.
-                            _safetyValidated = (result1 != null && result1.Length != 0 && result1[0] is int && (int)result1[0] == 1) ? true : false; // Positionning _safetyValidated if Yes in Popup.
+                            _safetyValidated = (dialogResult != null && dialogResult.Length != 0 && dialogResult[0] is int && (int)dialogResult[0] == 1) ? true : false; // Positionning _safetyValidated if Yes in Popup.
                             result = _safetyValidated;          
                         }
                         else
