@@ -210,9 +210,9 @@ namespace SYSATIX.PrintManagerScreen.display
             ResumeLayout();
         }
 
-        private void HandleCommandBarButtonEvents(bool flag)
+        private void HandleCommandBarButtonEvents(bool subscribe)
         {
-            if (flag)
+            if (subscribe)
             {
                 CommandBar.buttonCancel.Click += new System.EventHandler(ButtonCancel_Click);
             }
