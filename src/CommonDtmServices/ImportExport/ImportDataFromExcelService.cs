@@ -169,9 +169,7 @@ namespace CommonDtmServices.ImportExport
                     {
                         // A false result from ChangeFrom means the device rejected the value, so
                         // the entry is reported as out of range even if the range check passed.
-                        var value = parameter.GetAttribute(ValueAttribute).ChangeFrom(this, importdada.ImportValue.ToString(), true);
-
-                        if (!value)
+                        if (!parameter.GetAttribute(ValueAttribute).ChangeFrom(this, importdada.ImportValue.ToString(), true))
                         {
                             importdada.IsInRagne = false;
                             importdada.Remark = Resources.Parameter_out_of_range;
