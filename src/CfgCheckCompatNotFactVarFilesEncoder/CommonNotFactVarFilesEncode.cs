@@ -113,13 +113,13 @@ namespace CfgCheckCompatNotFactVarFilesEncoder
             
             foreach (String param in ParamArray)
             {
-                IParameter param1 = ramConfiguration.GetParameter(param);
-                if (param1 != null)
+                IParameter parameter = ramConfiguration.GetParameter(param);
+                if (parameter != null)
                 {
-                    IAttribute valueAttribute = param1.GetAttribute("Value"); ;
+                    IAttribute valueAttribute = parameter.GetAttribute("Value"); ;
                     if (valueAttribute != null)
                     {
-                        string paramName = param1.Id;
+                        string paramName = parameter.Id;
                         // Enum.Parse throws ArgumentException when the Id is not a member name of
                         // the enum.
                         int offSet = (int)Enum.Parse(typeof(CommonNotFactVarFileInfoOffset), paramName);
@@ -208,10 +208,10 @@ namespace CfgCheckCompatNotFactVarFilesEncoder
 
             foreach (String param in ParamArray)
             {
-                IParameter param1 = ramConfiguration.GetParameter(param);
-                if (param1 != null)
+                IParameter parameter = ramConfiguration.GetParameter(param);
+                if (parameter != null)
                 {
-                    IAttribute valueAttribute = param1.GetAttribute("Value");
+                    IAttribute valueAttribute = parameter.GetAttribute("Value");
                     if (valueAttribute != null)
                     {
                         byte[] value = GetAttributeValue(valueAttribute, confName, false);
@@ -220,8 +220,8 @@ namespace CfgCheckCompatNotFactVarFilesEncoder
                         {
                             // The Id must name a member of both enums, otherwise Enum.Parse
                             // throws.
-                            int offSet = (int)Enum.Parse(typeof(CommonNotFactVarFileInfoOffset), param1.Id);
-                            int size = (int)Enum.Parse(typeof(CommonNotFactVarFileInfoSize), param1.Id);
+                            int offSet = (int)Enum.Parse(typeof(CommonNotFactVarFileInfoOffset), parameter.Id);
+                            int size = (int)Enum.Parse(typeof(CommonNotFactVarFileInfoSize), parameter.Id);
 
                             // The value bytes are written in reverse order. For example, at offset
                             // 0x10 with size 2, value {0x34, 0x12} is written as 0x12, 0x34. value
