@@ -326,15 +326,15 @@ namespace CommonDtmControls.CustomControls
                 {
                     this.toolTipUsrCtrl.SetToolTip(ctrl as Control, value);
 
-                    var ok = (ctrl as Control).Controls;
+                    var children = (ctrl as Control).Controls;
 
-                    foreach(var ctrl1 in ok)
+                    foreach(var ctrl1 in children)
                     {
                         this.toolTipUsrCtrl.SetToolTip(ctrl1 as Control, value);
                         
-                        var ok1 = (ctrl1 as Control).Controls;
+                        var grandChildren = (ctrl1 as Control).Controls;
                         
-                        foreach(var ctrl2 in ok1)
+                        foreach(var ctrl2 in grandChildren)
                         {
                              if (ctrl2 is SpinEditControl)
                             {
