@@ -171,7 +171,7 @@ namespace FortisDtmKernelPresenters.InformationTopologyPanel
                 {
                     // As in the export dialog, a status of 1 at index 0 means a file was chosen,
                     // and index 1 holds the settings with the selected file.
-                    if ((int)result[0] == 1)
+                    if ((int)result[0] == (int)DlgBtResult.DLG_BT_RESULT_OK)
                     {
                         return ((FileDialogSettings)result[1]).SelectedFile;
                     }

@@ -188,7 +188,7 @@ namespace FortisDtmKernelPresenters.MyDevice
                 {
                     // The result is expected to hold a status code at index 0 and the updated
                     // settings at index 1; any other layout throws here.
-                    if ((int)result[0] == 1)
+                    if ((int)result[0] == (int)DlgBtResult.DLG_BT_RESULT_OK)
                     {
                         return ((FileDialogSettings)result[1]).SelectedFile;
                     }
