@@ -70,10 +70,10 @@ namespace DiagnosticPanel.Panels
                 object res = SendPerformActionRequest("TroubleshootLink", infoId);
                 if (res != null)
                 {
-                    string x = res as string;
-                    if (!string.IsNullOrEmpty(x))
+                    string troubleshootLink = res as string;
+                    if (!string.IsNullOrEmpty(troubleshootLink))
                     {
-                        return x;
+                        return troubleshootLink;
                     }
                 }
             }
