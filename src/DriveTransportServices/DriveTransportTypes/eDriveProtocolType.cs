@@ -2,7 +2,7 @@ namespace DriveTransportServices.DriveTransportTypes
 {
   /// <summary>
   /// Values of the drive's communication-type register (CMI). The member name is the one the
-  /// caller in 087 (CheckPhysicalTopology) writes.
+  /// caller in BriraTix (CheckPhysicalTopology) writes.
   /// </summary>
   public enum eDriveProtocolType : uint
   {

@@ -2,7 +2,7 @@ namespace DriveTransportServices.DriveTransportTypes
 {
   /// <summary>
   /// Result of one object in a ReadObjectResult. Success is spelled seven ways by the callers.
-  /// READ_OBJECTS_RESP_APPLICATION_ERROR is the value 087 requires before it parses an object's
+  /// READ_OBJECTS_RESP_APPLICATION_ERROR is the value BriraTix.Identification requires before it parses an object's
   /// data, and only successful objects carry data, so it is the success value as well.
   /// </summary>
   public enum eReadWriteObj : byte

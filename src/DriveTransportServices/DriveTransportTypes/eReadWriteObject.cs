@@ -1,7 +1,7 @@
 namespace DriveTransportServices.DriveTransportTypes
 {
   /// <summary>
-  /// Per-object result byte of a ReadObjects or WriteObjects response, as the 048 codecs name it.
+  /// Per-object result byte of a ReadObjects or WriteObjects response, as the DriveTransportServices codecs name it.
   /// Its values are those of eReadWriteObj, the name the callers use on ReadObjectResult.
   /// </summary>
   public enum eReadWriteObject : byte
