@@ -2,7 +2,7 @@ namespace RENLAVO.SysDev.System
 {
     /// <summary>
     /// Ids under which the system device's services are registered (the ids the services of
-    /// this part and of the product parts pass to base(...) and look up on the system device).
+    /// this namespace and of the product namespaces pass to base(...) and look up on the system device).
     /// </summary>
     public static class Services
     {

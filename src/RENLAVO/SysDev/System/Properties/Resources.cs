@@ -3,8 +3,8 @@ namespace RENLAVO.SysDev.System.Properties
     using global::System.Globalization;
 
     /// <summary>
-    /// Texts of the system services' messages (English). Internal, as the part's own resources
-    /// are: the product parts that import this namespace take their texts from their own
+    /// Texts of the system services' messages (English). Internal, as the namespace's own resources
+    /// are: the product namespaces that import this namespace take their texts from their own
     /// resources.
     /// </summary>
     internal static class Resources
