@@ -104,7 +104,7 @@ namespace EtherNet.AdvancedEtherNet
             bool changed = false;
             if (parameter != null)
             {
-                IExtendedAttribute paramValueAttribute = parameter.GetAttribute("105/106UnitySolutionAssemblyProfile") as IExtendedAttribute;
+                IExtendedAttribute paramValueAttribute = parameter.GetAttribute("105/106UnitySolutionAssemblyProfile");
 
                 ushort paramValue = BitConverter.ToUInt16(ioScanInputParamValue, 0);
 

@@ -101,7 +101,7 @@ namespace EtherNet.AdvancedEtherNet
                 IParameter enableDisable = configuration.GetParameter("EnableQOS");
                 if (enableDisable != null)
                 {
-                    IExtendedAttribute enableDisableAttribute = enableDisable.GetAttribute("Value") as IExtendedAttribute;
+                    IExtendedAttribute enableDisableAttribute = enableDisable.GetAttribute("Value");
                     if (enableDisableAttribute != null)
                     {
                         bool enableTCPService = enableDisableAttribute.AsString().Equals("Enable");
@@ -175,7 +175,7 @@ namespace EtherNet.AdvancedEtherNet
         {
             if (param != null)
             {
-                IExtendedAttribute paramValueAttribute = param.GetAttribute("Value") as IExtendedAttribute;
+                IExtendedAttribute paramValueAttribute = param.GetAttribute("Value");
                 if (paramValueAttribute != null)
                 {
                     tempValue = paramValueAttribute.AsBytes();
@@ -230,7 +230,7 @@ namespace EtherNet.AdvancedEtherNet
                 IParameter enableDisable = configuration.GetParameter("EnableQOS");
                 if (enableDisable != null)
                 {
-                    IExtendedAttribute enableDisableAttribute = enableDisable.GetAttribute("Value") as IExtendedAttribute;
+                    IExtendedAttribute enableDisableAttribute = enableDisable.GetAttribute("Value");
                     if (enableDisableAttribute != null)
                     {
                         enableDisableAttribute.ChangeFromString(this, enableDisableFlags[qosEnableDisableBitLocation] == true ? "Enable" : "Disable", true);
@@ -276,7 +276,7 @@ namespace EtherNet.AdvancedEtherNet
         {
             if (parameter != null)
             {
-                IExtendedAttribute attribute = parameter.GetAttribute("Value") as IExtendedAttribute;
+                IExtendedAttribute attribute = parameter.GetAttribute("Value");
                 if (attribute != null)
                 {
                     attribute.ChangeFrom(this, paramValue, true);

@@ -80,7 +80,7 @@ namespace EtherNet.AdvancedEtherNet
 
                 if (enableACL != null)
                 {
-                    IExtendedAttribute value = enableACL.GetAttribute("Value") as IExtendedAttribute;
+                    IExtendedAttribute value = enableACL.GetAttribute("Value");
 
                     if (value != null)
                     {
@@ -94,7 +94,7 @@ namespace EtherNet.AdvancedEtherNet
                 IParameter enableEIP = configuration.GetParameter("EnableEIP");
                 if (enableEIP != null)
                 {
-                    IExtendedAttribute value = enableEIP.GetAttribute("Value") as IExtendedAttribute;
+                    IExtendedAttribute value = enableEIP.GetAttribute("Value");
                     if (value != null)
                     {
                         bitArray[enableEipPosition] = value.AsBoolean();
@@ -104,7 +104,7 @@ namespace EtherNet.AdvancedEtherNet
                 IParameter enableMbTcp = configuration.GetParameter("EnableMbTcp");
                 if (enableMbTcp != null)
                 {
-                    IExtendedAttribute value = enableMbTcp.GetAttribute("Value") as IExtendedAttribute;
+                    IExtendedAttribute value = enableMbTcp.GetAttribute("Value");
                     if (value != null)
                     {
                         bitArray[enableModbusTcpPosition] = value.AsBoolean();
@@ -114,7 +114,7 @@ namespace EtherNet.AdvancedEtherNet
                 IParameter snmpServiceEnableDisableFlag = configuration.GetParameter("EnableSnmp");
                 if (snmpServiceEnableDisableFlag != null)
                 {
-                    IExtendedAttribute value = snmpServiceEnableDisableFlag.GetAttribute("Value") as IExtendedAttribute;
+                    IExtendedAttribute value = snmpServiceEnableDisableFlag.GetAttribute("Value");
                     if (value != null)
                     {
                         bitArray[enableSnmpPosition] = value.AsBoolean();
@@ -124,7 +124,7 @@ namespace EtherNet.AdvancedEtherNet
                 IParameter httpServiceEnableDisableFlag = configuration.GetParameter("EnableHTTP");
                 if (httpServiceEnableDisableFlag != null)
                 {
-                    IExtendedAttribute value = httpServiceEnableDisableFlag.GetAttribute("Value") as IExtendedAttribute;
+                    IExtendedAttribute value = httpServiceEnableDisableFlag.GetAttribute("Value");
                     if (value != null)
                     {
                         bitArray[enableWebServerPosition] = value.AsBoolean();
@@ -134,7 +134,7 @@ namespace EtherNet.AdvancedEtherNet
                 IParameter dpwsServiceEnableDisableFlag = configuration.GetParameter("EnableDPWS");
                 if (dpwsServiceEnableDisableFlag != null)
                 {
-                    IExtendedAttribute value = dpwsServiceEnableDisableFlag.GetAttribute("Value") as IExtendedAttribute;
+                    IExtendedAttribute value = dpwsServiceEnableDisableFlag.GetAttribute("Value");
                     if (value != null)
                     {
                         bitArray[enableDPWSPosition] = value.AsBoolean();
@@ -166,7 +166,7 @@ namespace EtherNet.AdvancedEtherNet
                 IParameter enableACL = configuration.GetParameter("EnableACL");
                 if (enableACL != null)
                 {
-                    IExtendedAttribute enableACLAttribute = enableACL.GetAttribute("Value") as IExtendedAttribute;
+                    IExtendedAttribute enableACLAttribute = enableACL.GetAttribute("Value");
                     if (enableACLAttribute != null)
                     {
                         // ACL goes back to the model as "Enable"/"Disable" text, matching how it
@@ -178,7 +178,7 @@ namespace EtherNet.AdvancedEtherNet
                 IParameter enableHTTP = configuration.GetParameter("EnableHTTP");
                 if (enableHTTP != null)
                 {
-                    IExtendedAttribute enableHTTPAttribute = enableHTTP.GetAttribute("Value") as IExtendedAttribute;
+                    IExtendedAttribute enableHTTPAttribute = enableHTTP.GetAttribute("Value");
                     if (enableHTTPAttribute != null)
                     {
                         // bool.ToString gives "True"/"False", the text form of the boolean the
@@ -190,7 +190,7 @@ namespace EtherNet.AdvancedEtherNet
                 IParameter enableSnmp = configuration.GetParameter("EnableSnmp");
                 if (enableSnmp != null)
                 {
-                    IExtendedAttribute enableSnmpAttribute = enableSnmp.GetAttribute("Value") as IExtendedAttribute;
+                    IExtendedAttribute enableSnmpAttribute = enableSnmp.GetAttribute("Value");
                     if (enableSnmpAttribute != null)
                     {
                         enableSnmpAttribute.ChangeFromString(this, bitArray[enableSnmpPosition].ToString(), true);
@@ -200,7 +200,7 @@ namespace EtherNet.AdvancedEtherNet
                 IParameter enableEIP = configuration.GetParameter("EnableEIP");
                 if (enableEIP != null)
                 {
-                    IExtendedAttribute enableEIPAttribute = enableEIP.GetAttribute("Value") as IExtendedAttribute;
+                    IExtendedAttribute enableEIPAttribute = enableEIP.GetAttribute("Value");
                     if (enableEIPAttribute != null)
                     {
                         enableEIPAttribute.ChangeFromString(this, bitArray[enableEipPosition].ToString(), true);
@@ -210,7 +210,7 @@ namespace EtherNet.AdvancedEtherNet
                 IParameter enableMbTcp = configuration.GetParameter("EnableMbTcp");
                 if (enableMbTcp != null)
                 {
-                    IExtendedAttribute enableMBTCPAttribute = enableMbTcp.GetAttribute("Value") as IExtendedAttribute;
+                    IExtendedAttribute enableMBTCPAttribute = enableMbTcp.GetAttribute("Value");
                     if (enableMBTCPAttribute != null)
                     {
                         enableMBTCPAttribute.ChangeFromString(this, bitArray[enableModbusTcpPosition].ToString(), true);
@@ -220,7 +220,7 @@ namespace EtherNet.AdvancedEtherNet
                 IParameter dpws = configuration.GetParameter("EnableDPWS");
                 if (dpws != null)
                 {
-                    IExtendedAttribute enableDPWSAttribute = dpws.GetAttribute("Value") as IExtendedAttribute;
+                    IExtendedAttribute enableDPWSAttribute = dpws.GetAttribute("Value");
                     if (enableDPWSAttribute != null)
                     {
                         enableDPWSAttribute.ChangeFromString(this, bitArray[enableDPWSPosition].ToString(), true);
