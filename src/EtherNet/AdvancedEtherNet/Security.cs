@@ -86,8 +86,7 @@ namespace EtherNet.AdvancedEtherNet
                     {
                         // ACL is stored as the text "Enable"/"Disable", unlike the other services,
                         // which are booleans.
-                        bool flag = object.Equals(value.AsString(), "Enable");
-                        bitArray[enableAclPosition] = flag;
+                        bitArray[enableAclPosition] = object.Equals(value.AsString(), "Enable");
                     }
                 }
 
