@@ -284,10 +284,10 @@ namespace FortisParametersManager
             // parent. A missing RAM parameter or MutableValue attribute counts as immutable.
             if (attribute != null && attribute.Parent.Id != null && deviceModel != null)
             {
-                IParameter parameter = (IParameter)deviceModel.GetConfiguration("RAM").GetParameter(attribute.Parent.Id);
+                IParameter parameter = deviceModel.GetConfiguration("RAM").GetParameter(attribute.Parent.Id);
                 if (parameter != null)
                 {
-                    IExtendedAttribute mutableattribute = (IExtendedAttribute)parameter.GetAttribute("MutableValue");
+                    IExtendedAttribute mutableattribute = parameter.GetAttribute("MutableValue");
                     // A parameter is mutable only when its MutableValue attribute equals
                     // GatingOff.
                     if (mutableattribute != null && mutableattribute.AsString().Equals(GatingOff))
@@ -751,10 +751,10 @@ namespace FortisParametersManager
                             IAttribute switchingParamterValue = null;
                             if (switchingConfiguration != null)
                             {
-                                IParameter switchingParamter = switchingConfiguration.GetParameter(sourceParameterId + SwitchingParameterSuffix) as IParameter;
+                                IParameter switchingParamter = switchingConfiguration.GetParameter(sourceParameterId + SwitchingParameterSuffix);
                                 if (switchingParamter != null)
                                 {
-                                    switchingParamterValue = switchingParamter.GetAttribute(AttributeValue) as IExtendedAttribute;
+                                    switchingParamterValue = switchingParamter.GetAttribute(AttributeValue);
                                 }
                             }
 

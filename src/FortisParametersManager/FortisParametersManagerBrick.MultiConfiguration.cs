@@ -646,7 +646,7 @@ namespace FortisParametersManager
 
                                             if (shortLableAtt != null)
                                             {
-                                                unitShortLabel = ((IAttribute)shortLableAtt).AsString();
+                                                unitShortLabel = shortLableAtt.AsString();
                                             }
                                         }
                                     }
@@ -656,12 +656,12 @@ namespace FortisParametersManager
                             if (unitShortLabel != null)
                             {
                                 // A value of "50" with unit Hz shows as "50 Hz".
-                                faultContextParameter.DisplayedVaue2ms = ((IAttribute)value).AsString() + " " + unitShortLabel;
+                                faultContextParameter.DisplayedVaue2ms = value.AsString() + " " + unitShortLabel;
                             }
                             else
                             {
 
-                                faultContextParameter.DisplayedVaue2ms = ((IAttribute)value).AsString();
+                                faultContextParameter.DisplayedVaue2ms = value.AsString();
                             }
                         }
                     }

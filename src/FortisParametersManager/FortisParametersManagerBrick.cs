@@ -683,11 +683,11 @@ namespace FortisParametersManager
                 {
                     foreach (IParameter parameter in ramParams)
                     {
-                        IExtendedAttribute valueAttribute = (IExtendedAttribute)parameter.GetAttribute(AttributeValue);
+                        IExtendedAttribute valueAttribute = parameter.GetAttribute(AttributeValue);
                         var temp =parameter.GetAttribute("MutableValue");
                         // The MutableValue comparison is exact and case-sensitive against
                         // "GatingOff".
-                        if (valueAttribute != null && temp!=null && ((IAttribute) temp).AsString().Equals(GatingOff))
+                        if (valueAttribute != null && temp!=null && temp.AsString().Equals(GatingOff))
                         {
                             IAttribute valueRdOnlyProp = valueAttribute.GetProperty(PropertyReadonly);
                             if (valueRdOnlyProp != null && valueRdOnlyProp.AsBoolean())
