@@ -684,10 +684,10 @@ namespace FortisParametersManager
                     foreach (IParameter parameter in ramParams)
                     {
                         IExtendedAttribute valueAttribute = parameter.GetAttribute(AttributeValue);
-                        var temp =parameter.GetAttribute("MutableValue");
+                        var mutableValueAttribute =parameter.GetAttribute("MutableValue");
                         // The MutableValue comparison is exact and case-sensitive against
                         // "GatingOff".
-                        if (valueAttribute != null && temp!=null && temp.AsString().Equals(GatingOff))
+                        if (valueAttribute != null && mutableValueAttribute!=null && mutableValueAttribute.AsString().Equals(GatingOff))
                         {
                             IAttribute valueRdOnlyProp = valueAttribute.GetProperty(PropertyReadonly);
                             if (valueRdOnlyProp != null && valueRdOnlyProp.AsBoolean())
