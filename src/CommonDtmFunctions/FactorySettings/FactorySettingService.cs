@@ -167,11 +167,11 @@ namespace CommonDtmFunctions.FactorySettings
             }
             else
             {
-                var obj = _systemDevice.ParametersManager.GetModel(Constants.ModelType.DeviceParameters).GetConfiguration(Constants.ConfigurationType.RAM).GetParameter("FRY");
-                if (obj.GetAttribute(ATTRIBUTE_VALUE) == null) { return factoryParamValue; }
+                var fryParameter = _systemDevice.ParametersManager.GetModel(Constants.ModelType.DeviceParameters).GetConfiguration(Constants.ConfigurationType.RAM).GetParameter("FRY");
+                if (fryParameter.GetAttribute(ATTRIBUTE_VALUE) == null) { return factoryParamValue; }
                 // The raw value is unboxed straight to ushort, so the model must store it as
                 // exactly that type or the cast throws.
-                factoryParamValue = (ushort)obj.GetAttribute(ATTRIBUTE_VALUE).AsObject();
+                factoryParamValue = (ushort)fryParameter.GetAttribute(ATTRIBUTE_VALUE).AsObject();
             }
             return factoryParamValue;
         }
