@@ -157,12 +157,12 @@ namespace FMP.Manager
                     case "ReadFile":
                         if (arguments.Length > 1)
                         {
-                            object[] obj = arguments[1] as object[];
-                            if (obj != null)
+                            object[] readArgs = arguments[1] as object[];
+                            if (readArgs != null)
                             {
-                                ushort length = (ushort)obj[0];
-                                ushort forceRead = (ushort)obj[1];
-                                Handle fileHandle = (Handle)obj[2];
+                                ushort length = (ushort)readArgs[0];
+                                ushort forceRead = (ushort)readArgs[1];
+                                Handle fileHandle = (Handle)readArgs[2];
 
                                 byte[] fileContent = null;
 
@@ -212,13 +212,13 @@ namespace FMP.Manager
                         {
                             if (arguments.Length > 1)
                             {
-                                object[] obj = arguments[1] as object[];
-                                if (obj.Length > 3 && obj[0] is byte[] && obj[1] is ushort && obj[2] is ushort && obj[3] is Handle)
+                                object[] writeArgs = arguments[1] as object[];
+                                if (writeArgs.Length > 3 && writeArgs[0] is byte[] && writeArgs[1] is ushort && writeArgs[2] is ushort && writeArgs[3] is Handle)
                                 {
-                                    byte[] fileContent = (byte[])obj[0];
-                                    ushort length = (ushort)obj[1];
-                                    ushort forceWrite = (ushort)obj[2];
-                                    Handle fileHandle = (Handle)obj[3];
+                                    byte[] fileContent = (byte[])writeArgs[0];
+                                    ushort length = (ushort)writeArgs[1];
+                                    ushort forceWrite = (ushort)writeArgs[2];
+                                    Handle fileHandle = (Handle)writeArgs[3];
 
                                     res = new object[] { fileServer.FileWrite(fileContent, length, forceWrite, fileHandle), fileContent };
                                 }
