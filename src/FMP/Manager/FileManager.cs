@@ -180,7 +180,7 @@ namespace FMP.Manager
                                         {
                                             continue;
                                         }
-                                        if (fileError == (ushort)17)
+                                        if (fileError == creationOfPackageNotProperlyDone)
                                         {
                                             if (fileContent != null)
                                             {
@@ -509,41 +509,41 @@ namespace FMP.Manager
         {
             switch (fileManagerState)
             { 
-                case 48: errorMessage = "Preset Config Transfer Failed";
+                case presetConfigFailed: errorMessage = "Preset Config Transfer Failed";
                         break;
-                case 49:
+                case presetConfigOk:
                         break;
-                case 50: errorMessage = "No Preset Config File";
+                case presetConfigNoPresetFile: errorMessage = "No Preset Config File";
                         break;
-                case 51: errorMessage = "MODE Error";
+                case presetConfigModeError: errorMessage = "MODE Error";
                         break;
-                case 52: errorMessage = "Saved Config Error";
+                case presetConfigSavedConfError: errorMessage = "Saved Config Error";
                         break;
-                case 53: errorMessage = "Manager Not Free Error";
+                case presetConfigManagerNotFreeError: errorMessage = "Manager Not Free Error";
                         break;
-                case 54: errorMessage = "Lock Drive Free Error";
+                case presetConfigLockDriveError: errorMessage = "Lock Drive Free Error";
                         break;
-                case 55: errorMessage = "Reset Param Error";
+                case presetConfigResetParamError: errorMessage = "Reset Param Error";
                         break;
-                case 56: errorMessage = "Open File Error";
+                case presetConfigOpenFileError: errorMessage = "Open File Error";
                         break;
-                case 57: errorMessage = "Read File Error";
+                case presetConfigReadFileError: errorMessage = "Read File Error";
                         break;
-                case 58: errorMessage = "Header File Error";
+                case presetConfigHeaderFileError: errorMessage = "Header File Error";
                         break;
-                case 59: errorMessage = "Data File Error : Address";
+                case presetConfigDataFileErrorAdd: errorMessage = "Data File Error : Address";
                         break;
-                case 60: errorMessage = "Data File Error : Size";
+                case presetConfigDataFileErrorSize: errorMessage = "Data File Error : Size";
                         break;
-                case 61: errorMessage = "Data File Error : Value";
+                case presetConfigDataFileErrorValue: errorMessage = "Data File Error : Value";
                         break;
-                case 62: errorMessage = "CRC File Error";
+                case presetConfigCRCFileError: errorMessage = "CRC File Error";
                         break;
-                case 63: errorMessage = "Close File Error";
+                case presetConfigCloseFileError: errorMessage = "Close File Error";
                         break;
-                case 64: errorMessage = "Validation File Error";
+                case presetConfigValidationError: errorMessage = "Validation File Error";
                         break;
-                case 65: errorMessage = "Copy File Error";
+                case presetConfigCopyFileError: errorMessage = "Copy File Error";
                         break;
                 default:
                         break;
@@ -554,47 +554,47 @@ namespace FMP.Manager
         {
             switch (fileManagerState)
             {
-                case 18: errorMessage = "Creation of Package not done - CFI2 fault error";
+                case cfi2FaultError: errorMessage = "Creation of Package not done - CFI2 fault error";
                         break;
-                case 19: errorMessage = "Creation of Package not done - Password locked error";
+                case passwordlockedError: errorMessage = "Creation of Package not done - Password locked error";
                         break;
-                case 20: errorMessage = "Creation of Package not done - Config busy error, Please try again";
+                case configBusyError: errorMessage = "Creation of Package not done - Config busy error, Please try again";
                         break;
-                case 21: errorMessage = "Creation of Package not done - Conditions error";
+                case conditionsError: errorMessage = "Creation of Package not done - Conditions error";
                         break;
-                case 22: errorMessage = "Creation of Package not done - Create error";
+                case createError: errorMessage = "Creation of Package not done - Create error";
                         break;
-                case 23: errorMessage = "Creation of Package not done - Write compat error";
+                case writeCompatError: errorMessage = "Creation of Package not done - Write compat error";
                         break;
-                case 32: errorMessage = "Start of Update Package failed";
+                case startofUpdatePackagefailed: errorMessage = "Start of Update Package failed";
                         break;
-                case 34: errorMessage = "Start of Update Package failed - Config busy error";
+                case startofUpdatePackagefailedConfigBusyError: errorMessage = "Start of Update Package failed - Config busy error";
                         break;
-                case 35: errorMessage = "Start of Update Package failed - Lock drive error";
+                case startofUpdatePackagefailedLoadDriveError: errorMessage = "Start of Update Package failed - Lock drive error";
                         break;
-                case 36: errorMessage = "Start of Update Package failed - Password locked error";
+                case startofUpdatePackagefailedPasswordLockedError: errorMessage = "Start of Update Package failed - Password locked error";
                         break;
-                case 48: errorMessage = "Configuration transfer failed";
+                case applyPackageFailed: errorMessage = "Configuration transfer failed";
                         break;
-                case 50: errorMessage = "Apply Package succeeds  - compat warning";
+                case applyPackageSucceedsCompatWarning: errorMessage = "Apply Package succeeds  - compat warning";
                         break;
-                case 51: errorMessage = "Apply Package succeeds – factory settings";
+                case applyPackageSucceedsFactorySettings: errorMessage = "Apply Package succeeds – factory settings";
                         break;
-                case 52: errorMessage = "Configuration transfer failed – not started error";
+                case applyPackageFailedNotStartedError: errorMessage = "Configuration transfer failed – not started error";
                         break;
-                case 53: errorMessage = "Configuration transfer failed – re-entrancy error";
+                case applyPackageFailedReEntrancyError: errorMessage = "Configuration transfer failed – re-entrancy error";
                         break;
-                case 54: errorMessage = "Configuration transfer failed – invalid package error";
+                case applyPackageFailedInvalidPackageError: errorMessage = "Configuration transfer failed – invalid package error";
                         break;
-                case 55: errorMessage = "Configuration transfer failed due to compatibility error \n project data and connected device is not compatibile";
+                case applyPackageFailedCompatFileError: errorMessage = "Configuration transfer failed due to compatibility error \n project data and connected device is not compatibile";
                         break;
-                case 56: errorMessage = "Configuration transfer failed due to compatibility error \n project data and connected device is not compatibile";
+                case applyPackageFailedCompatDataError: errorMessage = "Configuration transfer failed due to compatibility error \n project data and connected device is not compatibile";
                         break;
-                case 57: errorMessage = "Configuration transfer failed - Extract error";
+                case applyPackageFailedExtractError: errorMessage = "Configuration transfer failed - Extract error";
                         break;
-                case 58: errorMessage = "Configuration transfer failed - Load config error";
+                case applyPackageFailedLoadConfigError: errorMessage = "Configuration transfer failed - Load config error";
                         break;
-                case 59: errorMessage = "Configuration transfer failed - Validation error";
+                case applyPackageFailedValidationError: errorMessage = "Configuration transfer failed - Validation error";
                         break;
                 case fileManagerBusyPreparingTheFile: errorMessage = "File manager busy applying the confpackage";
                         break;
