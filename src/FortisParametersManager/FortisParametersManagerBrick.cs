@@ -69,7 +69,7 @@ namespace FortisParametersManager
         private readonly List<string> _ethernetDeviceParametersList =new List<string>();
         
         /// <summary>
-        /// List of parameter ids that are valuated with Adxx.Atb_FW (SCDELTA-38832)
+        /// List of parameter ids that are valuated with Adxx.Atb_FW
         /// </summary>
         readonly IList<string> adxxParameterIds = new List<string>(){"AD01", "AD02", "AD03", "AD04", "AD05", "AD06", "AD07", "AD08", "AD09", "AD10", "AD11", "AD12", "AD13", "AD14", "AD15"};
         
