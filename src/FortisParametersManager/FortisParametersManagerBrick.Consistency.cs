@@ -760,20 +760,20 @@ namespace FortisParametersManager
 
                             if (switchingParamterValue != null)
                             {
-                                int temp;
+                                int parsedValue;
 
                                 // A value that is not an integer ends the write here.
-                                if (!int.TryParse(valueToWrite.ToString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out temp))
+                                if (!int.TryParse(valueToWrite.ToString(), NumberStyles.Integer, CultureInfo.InvariantCulture, out parsedValue))
                                     return;
                                 // Int16 targets receive the value narrowed to Int16, and other
                                 // targets receive it as an int.
                                 if (sourceAttributeFDT is Int16MixedAttribute)
                                 {
-                                    switchingParamterValue.ChangeFrom(this, (Int16)temp);
+                                    switchingParamterValue.ChangeFrom(this, (Int16)parsedValue);
                                 }
                                 else
                                 {
-                                    switchingParamterValue.ChangeFrom(this, temp);
+                                    switchingParamterValue.ChangeFrom(this, parsedValue);
                                 }
                                 
                                 valueToWrite = switchingParamterValue.AsDisplayedValue();
