@@ -142,10 +142,10 @@ namespace CommonDtmFunctions.OfflineFdrTransfer
             {
                 // Reads from the current drive identification, while GetProductIdentifier reads
                 // from the temporary one.
-                IParameter temp = topologyPM.GetElement(PATH_CURRENT_DRIVE_IDENTIFICATION) as IParameter;
-                if (temp != null)
+                IParameter driveIdentification = topologyPM.GetElement(PATH_CURRENT_DRIVE_IDENTIFICATION) as IParameter;
+                if (driveIdentification != null)
                 {
-                    IExtendedAttribute vgpAttri = temp.GetAttribute(VGPAttribName);
+                    IExtendedAttribute vgpAttri = driveIdentification.GetAttribute(VGPAttribName);
                     if (vgpAttri != null)
                     {
                         if (vgpAttri.AsString().Equals("0"))
@@ -181,10 +181,10 @@ namespace CommonDtmFunctions.OfflineFdrTransfer
             topologyPM = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(kernel.DomainId + TOPOLOGY_PROVIDER_PATH);
             if (topologyPM != null)
             {
-                IParameter temp = topologyPM.GetElement(PATH_TEMP_DRIVE_IDENTIFICATION) as IParameter;
-                if (temp != null)
+                IParameter driveIdentification = topologyPM.GetElement(PATH_TEMP_DRIVE_IDENTIFICATION) as IParameter;
+                if (driveIdentification != null)
                 {
-                    IExtendedAttribute referenceSelectedItemPathModel = temp.GetAttribute(REFERENCE_SELECTED_ITEM_PATH_MODEL);
+                    IExtendedAttribute referenceSelectedItemPathModel = driveIdentification.GetAttribute(REFERENCE_SELECTED_ITEM_PATH_MODEL);
                     if (referenceSelectedItemPathModel != null)
                     {
                         byte[] referenceSelectedItemPathModelObjectLibrary = Encoding.ASCII.GetBytes(referenceSelectedItemPathModel.PersistedValueAsString());
