@@ -447,7 +447,7 @@ namespace FMP.Server
                 byte[] byteReadBuffer = receivedBuffer as byte[];
                 // A directory entry holds at least seven 4-byte fields (28 bytes); any bytes after
                 // that are the name.
-                if (byteReadBuffer != null && byteReadBuffer.Length >= 28)
+                if (byteReadBuffer != null && byteReadBuffer.Length >= Constants.READ_DIR_MIN_SIZE)
                 {
                     result.info.Attrib = Utilities.FromByteToInt32(byteReadBuffer[0], byteReadBuffer[1], byteReadBuffer[2], byteReadBuffer[3]);
                     result.info.Size = Utilities.FromByteToInt32(byteReadBuffer[4], byteReadBuffer[5], byteReadBuffer[6], byteReadBuffer[7]);
@@ -456,10 +456,10 @@ namespace FMP.Server
                     result.info.DateTimeWr = Utilities.FromByteToInt32(byteReadBuffer[16], byteReadBuffer[17], byteReadBuffer[18], byteReadBuffer[19]);
                     result.info.BlkCnt = Utilities.FromByteToInt32(byteReadBuffer[20], byteReadBuffer[21], byteReadBuffer[22], byteReadBuffer[23]);
                     result.info.BlckSize = Utilities.FromByteToInt32(byteReadBuffer[24], byteReadBuffer[25], byteReadBuffer[26], byteReadBuffer[27]);
-                    if (byteReadBuffer.Length > 28)
+                    if (byteReadBuffer.Length > Constants.READ_DIR_MIN_SIZE)
                     {
-                        byte[] nameByte = new byte[Convert.ToInt16(byteReadBuffer.Length - 28)];
-                        Array.Copy(byteReadBuffer, 28, nameByte, 0, nameByte.Length);
+                        byte[] nameByte = new byte[Convert.ToInt16(byteReadBuffer.Length - Constants.READ_DIR_MIN_SIZE)];
+                        Array.Copy(byteReadBuffer, Constants.READ_DIR_MIN_SIZE, nameByte, 0, nameByte.Length);
                         result.strName = Utilities.ConvertBytesTabToStringHex(nameByte);
                         result.strName = Utilities.ConvertBytesTabToString(result.strName);
                     }
