@@ -11,8 +11,7 @@ namespace EvlaFen
     {
         public override UiResponseMessage TreatCurrentRequest(UiRequestMessage request)
         {
-            UiResponseMessage response=base.TreatCurrentRequest(request);
-            return response;
+            return base.TreatCurrentRequest(request);
         }
         public override bool InitializePresenter(string panelId)
         {

@@ -62,8 +62,7 @@ namespace EvlaFen.Services.DriveAutoTest
                 _synchronizedAttribute.ValueChanged -= SynchronizedAttributeValueChanged;
             }
 
-            bool returnValue = base.ReleasePresenter();
-            return returnValue;
+            return base.ReleasePresenter();
         }
 
         /// <summary>
