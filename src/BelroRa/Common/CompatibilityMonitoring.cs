@@ -342,7 +342,7 @@ namespace BelroRa.Common
             byte lsb = inTwoByteData[0];
             int msb = inTwoByteData[1];
             // The first byte is the high byte: {0x12, 0x34} gives 0x1234, which is 4660.
-            int cnvrtToInt = ((int)lsb << 8) + ((int)msb);
+            int cnvrtToInt = (lsb << 8) + msb;
             return cnvrtToInt;           
         }
 
@@ -636,7 +636,7 @@ namespace BelroRa.Common
             {
                 byte lsb = inTwoBytePassword[0];
                 int msb = inTwoBytePassword[1];
-                int cnvrtToInt = ((int)lsb << 8) + ((int)msb);
+                int cnvrtToInt = (lsb << 8) + msb;
                 return cnvrtToInt;
             }
         }

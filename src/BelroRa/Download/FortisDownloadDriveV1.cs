@@ -2216,7 +2216,7 @@ namespace BelroRa.Download
                 // zero total.
                 if (current >= total)
                 {
-                    progress = (ushort)100;
+                    progress = 100;
                 }
                 else
                 {

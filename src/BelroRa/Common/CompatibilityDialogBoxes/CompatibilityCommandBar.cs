@@ -275,7 +275,7 @@ namespace BelroRa.Common.CompatibilityDialogBoxes
 
             // The event is raised without a null check, so a subscriber must be attached before
             // any button is clicked.
-            this.ButtonClickedEvent((object)sender, (int)result);
+            this.ButtonClickedEvent(sender, (int)result);
         }
 
         /// <summary>
@@ -292,25 +292,25 @@ namespace BelroRa.Common.CompatibilityDialogBoxes
                 // one result. In the Continue styles, Enter raises Ignore.
                 if (buttonIgnore.Visible)
                 {
-                    this.ButtonClickedEvent((object)sender, (int)DialogBoxUtility.DialogBoxResult.Ignore);
+                    this.ButtonClickedEvent(sender, (int)DialogBoxUtility.DialogBoxResult.Ignore);
                 }
 
                 if (buttonOk.Visible)
                 {
-                    this.ButtonClickedEvent((object)sender, (int)DialogBoxUtility.DialogBoxResult.OK);
+                    this.ButtonClickedEvent(sender, (int)DialogBoxUtility.DialogBoxResult.OK);
                 }
             }
 
             // Escape raises Cancel even when the Cancel button is hidden, as in the OK-only style.
             if (e.KeyCode == Keys.Escape)
             {
-                this.ButtonClickedEvent((object)sender, (int)DialogBoxUtility.DialogBoxResult.Cancel);
+                this.ButtonClickedEvent(sender, (int)DialogBoxUtility.DialogBoxResult.Cancel);
             }
 
             // F1 raises Help even when the Help button is hidden.
             if (e.KeyCode == Keys.F1)
             {
-                this.ButtonClickedEvent((object)sender, (int)DialogBoxUtility.DialogBoxResult.Help);
+                this.ButtonClickedEvent(sender, (int)DialogBoxUtility.DialogBoxResult.Help);
             }
         }
 
