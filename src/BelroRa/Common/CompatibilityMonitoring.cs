@@ -342,8 +342,7 @@ namespace BelroRa.Common
             byte lsb = inTwoByteData[0];
             int msb = inTwoByteData[1];
             // The first byte is the high byte: {0x12, 0x34} gives 0x1234, which is 4660.
-            int cnvrtToInt = (lsb << 8) + msb;
-            return cnvrtToInt;           
+            return (lsb << 8) + msb;
         }
 
         private bool GetDeviceCompatData(ref uint[] deviceCompatData)
@@ -636,8 +635,7 @@ namespace BelroRa.Common
             {
                 byte lsb = inTwoBytePassword[0];
                 int msb = inTwoBytePassword[1];
-                int cnvrtToInt = (lsb << 8) + msb;
-                return cnvrtToInt;
+                return (lsb << 8) + msb;
             }
         }
     }
