@@ -44,7 +44,7 @@ namespace ElneNo
         {
             // ExecuteFunction relies on this field, so BeforeRun must come first; AfterRun clears
             // it again.
-            this.functionManager = ((ArchitectureElement)this.systemDevice).Kernel.ElementsProvider.GetElement<FunctionsManagerBrick>("LANRATRA#FunctionModule#FunctionModule.DD.UserFunctions");
+            this.functionManager = this.systemDevice.Kernel.ElementsProvider.GetElement<FunctionsManagerBrick>("LANRATRA#FunctionModule#FunctionModule.DD.UserFunctions");
             return base.BeforeRun(arguments);
         }
 

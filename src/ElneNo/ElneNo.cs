@@ -51,7 +51,7 @@ namespace ElneNo
                 isStandardMode = true;
             }
 
-            ((Object[])base.Result)[0] = isStandardMode;
+            base.Result[0] = isStandardMode;
 
             return true;
         }
