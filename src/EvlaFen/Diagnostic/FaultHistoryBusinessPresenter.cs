@@ -499,7 +499,7 @@ namespace EvlaFen.Diagnostic
                                         {
                                             //Id=" FaultDataSources.TVFault.Context.Parameters.ContextUL01" 
                                             faultParameter = new FaultInfo.FaultParameters();
-                                            faultParameter.Code = ((IElement)parameter).Id;
+                                            faultParameter.Code = parameter.Id;
 
                                             // check if LongLabel exist
                                             IAttribute attributeLabel = parameter.GetAttribute(LongLabel);
@@ -509,7 +509,7 @@ namespace EvlaFen.Diagnostic
                                             }
 
                                             // Dont add fault time in fault parameter
-                                            if (!((IElement)parameter).Id.Contains("FaultTime"))
+                                            if (!parameter.Id.Contains("FaultTime"))
                                             {
                                                 faultParameterList.Add(faultParameter);
                                             }
@@ -529,7 +529,7 @@ namespace EvlaFen.Diagnostic
                                                 parameterAttributeList.Add(attributeValue);
 
                                                 // Add time stamp
-                                                if (((IElement)parameter).Id.Contains("FaultTime"))
+                                                if (parameter.Id.Contains("FaultTime"))
                                                 {
                                                     faultInfo.TimeStamp = attributeValue.AsString();
                                                 }

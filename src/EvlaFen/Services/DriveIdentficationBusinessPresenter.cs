@@ -407,7 +407,7 @@ namespace EvlaFen.Services
             if (driveIdentParam != null)
             {
                 IExtendedAttribute vCalAttribute = driveIdentParam.GetAttribute("Drive_VCAL");
-                if (vCalAttribute != null && ((IAttribute)vCalAttribute).AsString().Equals("6"))
+                if (vCalAttribute != null && vCalAttribute.AsString().Equals("6"))
                 {
                     validSize = true;
                 }
