@@ -915,7 +915,7 @@ namespace ValriZo.Scope
 
             // Every drive register is reached as "PRM#<name>|ATB#Value" in the RAM configuration;
             // a missing one gives null and fails when it is later written.
-            fScopeCommandAttr = ((IElement)ramConfiguration).GetChild(@"PRM#FCMD" + "|ATB#Value") as IAttribute;
+            fScopeCommandAttr = ramConfiguration.GetChild(@"PRM#FCMD" + "|ATB#Value") as IAttribute;
 
             logicalAdresses.Clear();
 
@@ -925,11 +925,11 @@ namespace ValriZo.Scope
                 //Address sampled variable 
                 //Config sampled variable
 
-                fScopeLogicalAdrAttr = ((IElement)ramConfiguration).GetChild("PRM#FC" + channelIdx.ToString(CultureInfo.InvariantCulture) + "L" + "|ATB#Value") as IAttribute;
+                fScopeLogicalAdrAttr = ramConfiguration.GetChild("PRM#FC" + channelIdx.ToString(CultureInfo.InvariantCulture) + "L" + "|ATB#Value") as IAttribute;
                 logicalAdresses.Add(fScopeLogicalAdrAttr);
                 
 
-                fScopeConfigAttr = ((IElement)ramConfiguration).GetChild("PRM#FC" + channelIdx.ToString(CultureInfo.InvariantCulture) + "C" + "|ATB#Value") as IAttribute;
+                fScopeConfigAttr = ramConfiguration.GetChild("PRM#FC" + channelIdx.ToString(CultureInfo.InvariantCulture) + "C" + "|ATB#Value") as IAttribute;
                 channelConfig.Add(fScopeConfigAttr);
                 
             }
@@ -938,55 +938,55 @@ namespace ValriZo.Scope
             // address and configuration lists are filled in the same order.
             for (int i = 1; i <= NUMBER_OF_TRIGGER_INSTANT_VARIABLES; i++)
             {
-                fScopeLogicalAdrAttr = ((IElement)ramConfiguration).GetChild("PRM#FV" + i.ToString(CultureInfo.InvariantCulture) + "L" + "|ATB#Value") as IAttribute;
+                fScopeLogicalAdrAttr = ramConfiguration.GetChild("PRM#FV" + i.ToString(CultureInfo.InvariantCulture) + "L" + "|ATB#Value") as IAttribute;
                 logicalAdressesForCaptureDataSupportedPrms.Add(fScopeLogicalAdrAttr);
                 
 
-                fScopeLogicalAdrAttr = ((IElement)ramConfiguration).GetChild("PRM#FV" + i.ToString(CultureInfo.InvariantCulture) + "C" + "|ATB#Value") as IAttribute;
+                fScopeLogicalAdrAttr = ramConfiguration.GetChild("PRM#FV" + i.ToString(CultureInfo.InvariantCulture) + "C" + "|ATB#Value") as IAttribute;
                 configurationForCaptureDataSupportedPrms.Add(fScopeLogicalAdrAttr);                
             }
 
             //Time base
-            fScopeTimeBaseAttr = ((IElement)ramConfiguration).GetChild("PRM#FTBA" + "|ATB#Value") as IAttribute;            
+            fScopeTimeBaseAttr = ramConfiguration.GetChild("PRM#FTBA" + "|ATB#Value") as IAttribute;            
 
             //Selection value    
-            fScopeTriggerTypeAttr = ((IElement)ramConfiguration).GetChild("PRM#FOPT" + "|ATB#Value") as IAttribute;
+            fScopeTriggerTypeAttr = ramConfiguration.GetChild("PRM#FOPT" + "|ATB#Value") as IAttribute;
 
             //Trigger Delay
-            fScopeTriggerDelayAttr = ((IElement)ramConfiguration).GetChild("PRM#FTDY" + "|ATB#Value") as IAttribute;
+            fScopeTriggerDelayAttr = ramConfiguration.GetChild("PRM#FTDY" + "|ATB#Value") as IAttribute;
                         
             //Trigger Start Address
-            fScopeTriggerAttr = ((IElement)ramConfiguration).GetChild("PRM#FCTL" + "|ATB#Value") as IAttribute;
+            fScopeTriggerAttr = ramConfiguration.GetChild("PRM#FCTL" + "|ATB#Value") as IAttribute;
                         
             //Trigger Start Conf
-            fScopeTriggerConfAttr = ((IElement)ramConfiguration).GetChild("PRM#FCTC" + "|ATB#Value") as IAttribute;
+            fScopeTriggerConfAttr = ramConfiguration.GetChild("PRM#FCTC" + "|ATB#Value") as IAttribute;
 
             //Mask 1
-            fScopeTriggerMask1Attr = ((IElement)ramConfiguration).GetChild("PRM#FMS1" + "|ATB#Value") as IAttribute;
+            fScopeTriggerMask1Attr = ramConfiguration.GetChild("PRM#FMS1" + "|ATB#Value") as IAttribute;
 
             //Mask 2
-            fScopeTriggerMask2Attr = ((IElement)ramConfiguration).GetChild("PRM#FMS2" + "|ATB#Value") as IAttribute;
+            fScopeTriggerMask2Attr = ramConfiguration.GetChild("PRM#FMS2" + "|ATB#Value") as IAttribute;
 
             //Mask High 1
-            fScopeTriggerMaskHigh1Attr = ((IElement)ramConfiguration).GetChild("PRM#FMH1" + "|ATB#Value") as IAttribute;
+            fScopeTriggerMaskHigh1Attr = ramConfiguration.GetChild("PRM#FMH1" + "|ATB#Value") as IAttribute;
 
             //Mask High 2
-            fScopeTriggerMaskHigh2Attr = ((IElement)ramConfiguration).GetChild("PRM#FMH2" + "|ATB#Value") as IAttribute;
+            fScopeTriggerMaskHigh2Attr = ramConfiguration.GetChild("PRM#FMH2" + "|ATB#Value") as IAttribute;
 
             //Value 1
-            fScopeTriggerValue1Attr = ((IElement)ramConfiguration).GetChild("PRM#FVL1" + "|ATB#Value") as IAttribute;
+            fScopeTriggerValue1Attr = ramConfiguration.GetChild("PRM#FVL1" + "|ATB#Value") as IAttribute;
 
             //Value 2
-            fScopeTriggerValue2Attr = ((IElement)ramConfiguration).GetChild("PRM#FVL2" + "|ATB#Value") as IAttribute;
+            fScopeTriggerValue2Attr = ramConfiguration.GetChild("PRM#FVL2" + "|ATB#Value") as IAttribute;
 
             //Value High 1
-            fScopeTriggerValueHigh1Attr = ((IElement)ramConfiguration).GetChild("PRM#FVH1" + "|ATB#Value") as IAttribute;
+            fScopeTriggerValueHigh1Attr = ramConfiguration.GetChild("PRM#FVH1" + "|ATB#Value") as IAttribute;
 
             //Value High 2
-            fScopeTriggerValueHigh2Attr = ((IElement)ramConfiguration).GetChild("PRM#FVH2" + "|ATB#Value") as IAttribute;
+            fScopeTriggerValueHigh2Attr = ramConfiguration.GetChild("PRM#FVH2" + "|ATB#Value") as IAttribute;
 
             //Filter input time
-            fScopeTriggerFilterTimeAttr = ((IElement)ramConfiguration).GetChild("PRM#FTFL" + "|ATB#Value") as IAttribute;
+            fScopeTriggerFilterTimeAttr = ramConfiguration.GetChild("PRM#FTFL" + "|ATB#Value") as IAttribute;
 
             SystemDeviceBrick systemDeviceBrick = deviceBrick.ParentDevice as SystemDeviceBrick;
 
