@@ -101,14 +101,14 @@ namespace EvlaFen.MonitoringParameterGrid
         /// </summary>
         void MonitoringParamRefereshedAtbValueChanged(object sender, IAttribute attribute)
         {
-            bool flag = false; 
+            bool refreshed = false; 
             if (attribute !=null)
             {
-                flag= attribute.AsBoolean();
+                refreshed= attribute.AsBoolean();
             }
             else
             {
-                flag = false;
+                refreshed = false;
             }
             
             // here populate the monitoring configuration
