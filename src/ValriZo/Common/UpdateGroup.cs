@@ -143,13 +143,13 @@ namespace ValriZo.Common
         {
             // The arrays are rebuilt only when something was actually removed. Removing a
             // parameter that is not present returns false and changes nothing.
-            bool b = dicoAddresses.Remove(paramToRemove);
+            bool removed = dicoAddresses.Remove(paramToRemove);
 
-            if (b)
+            if (removed)
             {
                 RebuildArrays();
             }
-            return b;
+            return removed;
         }
 
         /// <summary>
@@ -160,18 +160,18 @@ namespace ValriZo.Common
         /// <returns>False if max number of param already reach.</returns>
         protected bool AddOneParameterIfPossible(IParameter paramToAdd, short address)
         {
-            bool b = false;
+            bool added = false;
 
             // This is a limit on the number of parameters, unlike the byte-size limit in Fill.
             // Adding a parameter that is already present throws instead of returning false.
             if (this.Count != maxSize)
             {
-                b = true;
+                added = true;
                 dicoAddresses.Add(paramToAdd, address);
 
                 RebuildArrays();
             }
-            return b;
+            return added;
         }
 
         #region ChangeParamValue
