@@ -113,7 +113,7 @@ namespace BelroRa.Connect
             this.writeParams = new Dictionary<ushort, WriteParamArgs>();
             // Written in the same order as the NCV, VCAL and WCAL values in RateBUBrick, so index
             // 0 takes NCV, index 1 VCAL and index 2 WCAL.
-            this.identMbaddressList = new List<ushort> { 0xBC3, 0xBC4, 0xBCD };
+            this.identMbaddressList = new List<ushort> { NcvAddress, VcalAddress, 0xBCD };
             this._buCtrlCardSl = string.Empty;
             // Ten consecutive addresses read in this order by GetCtrlCardSerialNo; the serial
             // number text is built in the same order.
@@ -293,7 +293,7 @@ namespace BelroRa.Connect
                 parameterValues.Add(wcal);
 
                 // NOTE: For BU it is slighlty different
-                writeParams.Add(0x5DC, new WriteParamArgs { type = eType.UINT_16_INTEL, value = TpValue }); // ATO
+                writeParams.Add(ModeParmAdd, new WriteParamArgs { type = eType.UINT_16_INTEL, value = TpValue }); // ATO
 
                 result &= this.WriteDiagnosticCommand(writeParams);
                 System.Threading.Thread.Sleep(1000);
@@ -328,7 +328,7 @@ namespace BelroRa.Connect
         /// </summary>
         private bool RestartBU()
         {
-            this.writeParams.Add(0x5DC, new WriteParamArgs { type = eType.UINT_16_INTEL, value = RpValue });
+            this.writeParams.Add(ModeParmAdd, new WriteParamArgs { type = eType.UINT_16_INTEL, value = RpValue });
             return this.WriteDiagnosticCommand(this.writeParams);
         }
 
