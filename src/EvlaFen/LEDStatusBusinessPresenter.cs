@@ -29,7 +29,7 @@ namespace EvlaFen
         /// Keys 0 to 9 are the LED indices carried in the status bytes. Each key maps to the LED
         /// object built in InitializePresenter, so the key order must match the device payload.
         /// </summary>
-        Dictionary<uint, CalveRen.LED> dictionaryOfLEDs = new Dictionary<uint, CalveRen.LED>(10);
+        Dictionary<uint, CalveRen.LED> dictionaryOfLEDs = new Dictionary<uint, CalveRen.LED>(numberOfLeds);
         private IAttribute activeTabAttribute;
         public const string systemDevicePath = "SystemDeviceModule#" + "SystemDeviceModule" + ".DD." + "SystemDevice";
         private const string ParameterManagerBrickPath = "DEV#" + "Drive" + "#" + "DeviceModule" + ".CD." + "ParameterModel";
