@@ -226,7 +226,7 @@ namespace ValriZo.DiagnosticService
             UpdateModel("DiagGateway", gateway);
             
             //Mc Address
-            string macAddrValue = GetMacAddress(bytesValue, 22, 6);
+            string macAddrValue = GetMacAddress(bytesValue, DiagCmn.MacAddPos, 6);
 			diagDict.Add("DiagMacAddress", macAddrValue);
             UpdateModel("DiagMacAddress", macAddrValue);
 
