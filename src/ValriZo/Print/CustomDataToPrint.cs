@@ -348,7 +348,7 @@ namespace ValriZo.Print
                     var group = deviceModel.GetGroup("EthernetParameterAdvancedGroup");
 
                     // Two tables are opened here: the top-level group and the IP Address subgroup.
-                    // They are closed at 380 and 384.
+                    // They are closed by the two WriteGroupTableEnd calls below.
                     WriteGroupTable(xmlWriter, Properties.Resources.GenericEthernetSettings, 0);
 
                     WriteGroupTable(xmlWriter, Properties.Resources.IPAddress, 1);
