@@ -369,36 +369,36 @@ namespace ValriZo.Fault
         /// </summary>
         private string GetFaultDate(byte[] dateBytes)
         {
-            ushort first = 0, second = 4;
-            ushort third = 5, fourth = 8;
-            int fifth = 9, sixth = 15;
+            ushort dayFirstBit = 0, dayLastBit = 4;
+            ushort monthFirstBit = 5, monthLastBit = 8;
+            int yearFirstBit = 9, yearLastBit = 15;
 
-            BitArray arr = new BitArray(dateBytes);
+            BitArray dateBits = new BitArray(dateBytes);
 
-            BitArray date = new BitArray(new byte[2]);
-            date.SetAll(false);
-            for (int i = fifth, j = 0; i <= sixth; i++, j++)
+            BitArray yearBits = new BitArray(new byte[2]);
+            yearBits.SetAll(false);
+            for (int i = yearFirstBit, j = 0; i <= yearLastBit; i++, j++)
             {
-                date[j] = arr[i];
+                yearBits[j] = dateBits[i];
             }
             // Seven bits give a year from 0 to 127, printed with at least two digits.
-            Int16 year = (Int16)ToInt(ref date);
+            Int16 year = (Int16)ToInt(ref yearBits);
 
-            BitArray set3 = new BitArray(new byte[2]);
-            set3.SetAll(false);
-            for (int i = third, j = 0; i <= fourth; i++, j++)
+            BitArray monthBits = new BitArray(new byte[2]);
+            monthBits.SetAll(false);
+            for (int i = monthFirstBit, j = 0; i <= monthLastBit; i++, j++)
             {
-                set3[j] = arr[i];
+                monthBits[j] = dateBits[i];
             }
-            Int16 month = (Int16)ToInt(ref set3);
+            Int16 month = (Int16)ToInt(ref monthBits);
 
-            BitArray set4 = new BitArray(new byte[2]);
-            set4.SetAll(false);
-            for (int i = first, j = 0; i <= second; i++, j++)
+            BitArray dayBits = new BitArray(new byte[2]);
+            dayBits.SetAll(false);
+            for (int i = dayFirstBit, j = 0; i <= dayLastBit; i++, j++)
             {
-                set4[j] = arr[i];
+                dayBits[j] = dateBits[i];
             }
-            Int16 day = (Int16)ToInt(ref set4);
+            Int16 day = (Int16)ToInt(ref dayBits);
 
             return string.Format("{0:00}/{1:00}/{2:00}", day, month, year);
         }

@@ -688,8 +688,8 @@ namespace ValriZo.Scope
 			{
 				lock (lockFastScope)
 				{
-					bool first = this.GetFastScopeDataFromDrive();
-					results = new object[2] { first, string.Empty };
+					bool success = this.GetFastScopeDataFromDrive();
+					results = new object[2] { success, string.Empty };
 				}
 			}
 			else if (selectedScopeType.Equals(SLOW_SCOPE))
@@ -1217,8 +1217,8 @@ namespace ValriZo.Scope
 								// That pass only records the last value and forces the condition
 								// to not triggered, so an edge is never detected against the
 								// zeroed initial history.
-								Boolean first = startTriggersVisitedDic[triCondAttrs];
-								ProcessOneTrigger(triCondAttrs, param, nbDec, lastValues, first, startTriggersConditionsAttrsDic);
+								Boolean visited = startTriggersVisitedDic[triCondAttrs];
+								ProcessOneTrigger(triCondAttrs, param, nbDec, lastValues, visited, startTriggersConditionsAttrsDic);
 
 								startTriggersVisitedDic[triCondAttrs] = true;
 							}
@@ -1261,8 +1261,8 @@ namespace ValriZo.Scope
 							Double[] lastValues = stopTriggersLastValues[conditionIdx];
 							if (stopTriggersVisitedDic.ContainsKey(triCondAttrs))
 							{
-								Boolean first = stopTriggersVisitedDic[triCondAttrs];
-								this.ProcessOneTrigger(triCondAttrs, param, nbDec, lastValues, first, stopTriggersConditionsAttrsDic);
+								Boolean visited = stopTriggersVisitedDic[triCondAttrs];
+								this.ProcessOneTrigger(triCondAttrs, param, nbDec, lastValues, visited, stopTriggersConditionsAttrsDic);
 
 								stopTriggersVisitedDic[triCondAttrs] = true;
 							}
