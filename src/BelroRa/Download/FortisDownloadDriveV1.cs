@@ -1839,14 +1839,14 @@ namespace BelroRa.Download
                 builder.AppendFormat(
                     "\" ",
                     new object[0]);
-                string filePath2 = Path.Combine(
+                string compatFilePath = Path.Combine(
                     tempDirectoryPath,
                     "PrdConfigPackCompat.cfg");
                 builder.AppendFormat(
                     "\"",
                     new object[0]);
                 builder.AppendFormat(
-                    filePath2,
+                    compatFilePath,
                     new object[0]);
                 builder.AppendFormat(
                     "\" ",

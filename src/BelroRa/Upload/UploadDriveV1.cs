@@ -654,27 +654,27 @@ namespace BelroRa.Upload
                 }
 
                 dictionaryOfFileNameAndData = null;
-                var stopWatch2 = new Stopwatch();
-                stopWatch2.Start();
+                var stopWatch = new Stopwatch();
+                stopWatch.Start();
                 var confPackageFileData = UploadConfPackageFile("User:/Drive/Conf/ConfPackage.cfg");
-                stopWatch2.Stop();
-                stopWatch2.Reset();
+                stopWatch.Stop();
+                stopWatch.Reset();
                 if (confPackageFileData != null && confPackageFileData.Length > 0)
                 {
 
-                    stopWatch2.Start();
+                    stopWatch.Start();
                     failedArea = "ConfPackage.cfg";
                     UnZipTheConfPackageFile(confPackageFileData);
                     // Reset again only after decoding, so a failed unzip is still reported under
                     // ConfPackage.cfg.
                     failedArea = "ConfPackage.cfg";
-                    stopWatch2.Stop();
+                    stopWatch.Stop();
 
-                    stopWatch2.Start();
+                    stopWatch.Start();
                     failedArea = "DecodeThePckAndCompatibilityFiles";
                     DecodeThePckAndCompatibilityFiles();
                     failedArea = string.Empty;
-                    stopWatch2.Stop();
+                    stopWatch.Stop();
 
                     uploadSuccessed = true;
                 }
