@@ -2358,7 +2358,7 @@ namespace ValriZo.Scope
 								}
 								else
 								{
-									UInt32 numberOfDecimals2 = this.GetParameterNumberOfDecimal(param);
+									UInt32 numberOfDecimals = this.GetParameterNumberOfDecimal(param);
 									ScopeTraceChannelLinkAttributes traceChannelLinkAttrs = this.ScopeInterfaceAttrs.ScopeTraceChannelLinks.ChannelsLinksArray[conditionIdx];
 									channelsTraceLinksAttrsDic.Add(traceChannelLinkIndex, traceChannelLinkAttrs);
 
@@ -2367,7 +2367,7 @@ namespace ValriZo.Scope
 
 									if (!channelsParametersDecimals.ContainsKey(param))
 									{
-										channelsParametersDecimals.Add(param, numberOfDecimals2);
+										channelsParametersDecimals.Add(param, numberOfDecimals);
 									}
 
 									UInt16 paramModbusAd = ((UInt16Attribute)param.GetAttribute("mbAddress")).Value;
@@ -2826,8 +2826,8 @@ namespace ValriZo.Scope
 					if(regisetrFastChannelsParametersBitPositionDic.ContainsKey(activeParam))
 					{
 						isRegisterChannel = true;
-						int index2 = activeParam.Id.LastIndexOf(':');
-						string REG = activeParam.Id.Substring(0, index2);
+						int colonIndex = activeParam.Id.LastIndexOf(':');
+						string REG = activeParam.Id.Substring(0, colonIndex);
 						displayAttr = ramConfiguration.GetParameter(REG).GetAttribute("Value");
 
 						registerBitPosition = this.regisetrFastChannelsParametersBitPositionDic[activeParam];
