@@ -58,7 +58,6 @@ namespace EvlaFen.Diagnostic
         const string EXTRADATA_PARAMETERMODEL_PATH = "FORTIS#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel";
         protected const string SynchronizedAttributeParametersManagerPath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|PRM#Synchronized|ATB#value";
 
-        // BUG FNTEILV-2798 
         private IDeviceBrick iDeviceBrick;
 
         #endregion
@@ -151,10 +150,8 @@ namespace EvlaFen.Diagnostic
             ReadAndRegisterFaultDataSource();
             
 
-            #region Bug FNTEILV-3717 diagnostic notification not refreshed 
+            #region Diagnostic notification refresh
 
-            // BUG FNTEILV-2871 GET ERROR CODE  OF DRIVE.
-            // BUG FNTEILV-2798 START          
             // Get DeviceBrick. 
             if (base.SystemDevice != null && base.SystemDevice.SubDevices != null && base.SystemDevice.SubDevices.Count > 0)
             {
@@ -210,7 +207,6 @@ namespace EvlaFen.Diagnostic
                 SendInfoToHMI("NewNotification", faultOccuredList);
         }
 
-        // BUG FNTEILV-2798 END
         private void ShowProgressImage(object sender, IAttribute attribute)
         {
             SendInfoToHMI("NewNotification", attribute.AsBoolean());
@@ -548,7 +544,7 @@ namespace EvlaFen.Diagnostic
                             // skipped, so the first record read for it is kept, as in faultList.
                             if (!String.IsNullOrEmpty(faultInfo.Code) && !faultList.ContainsKey(number))
                             {
-                                // BUG FNTEILV-2798 - START. (When drive communication cable is off then drive error fetching fails)
+                                // When drive communication cable is off then drive error fetching fails.
                                 if (faultInfo.Code.Equals(NOF) && number == 0)
                                 {
                                     faultOccuredList.Add(number, faultInfo);
@@ -557,7 +553,6 @@ namespace EvlaFen.Diagnostic
                                 {
                                     faultOccuredList.Add(number, faultInfo);
                                 }
-                                // BUG FNTEILV-2798 - END.
                             }
 
                             // The first record read for a number is kept, and later duplicates are
