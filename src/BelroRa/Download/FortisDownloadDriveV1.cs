@@ -1822,35 +1822,26 @@ namespace BelroRa.Download
                 // when present), MANIFEST.MF and Conf.pck. Every path is quoted because the temp
                 // path can contain spaces.
                 builder.AppendFormat(
-                    "-1 ",
-                    new object[0]);
+                    "-1 ");
                 builder.AppendFormat(
-                    "-9 ",
-                    new object[0]);
+                    "-9 ");
                 builder.AppendFormat(
-                    "-j ",
-                    new object[0]);
+                    "-j ");
                 builder.AppendFormat(
-                    "\"",
-                    new object[0]);
+                    "\"");
                 builder.AppendFormat(
-                    filePath,
-                    new object[0]);
+                    filePath);
                 builder.AppendFormat(
-                    "\" ",
-                    new object[0]);
+                    "\" ");
                 string compatFilePath = Path.Combine(
                     tempDirectoryPath,
                     "PrdConfigPackCompat.cfg");
                 builder.AppendFormat(
-                    "\"",
-                    new object[0]);
+                    "\"");
                 builder.AppendFormat(
-                    compatFilePath,
-                    new object[0]);
+                    compatFilePath);
                 builder.AppendFormat(
-                    "\" ",
-                    new object[0]);
+                    "\" ");
 
                 // ConfPreset.ini is added to the archive only when the model has a preset group
                 // and the file was built. Otherwise minizip would be given an input that does not
@@ -1861,40 +1852,31 @@ namespace BelroRa.Download
                         tempDirectoryPath,
                         "ConfPreset.ini");
                     builder.AppendFormat(
-                        "\"",
-                        new object[0]);
+                        "\"");
                     builder.AppendFormat(
-                        presetFilePath,
-                        new object[0]);
+                        presetFilePath);
                     builder.AppendFormat(
-                        "\" ",
-                        new object[0]);
+                        "\" ");
                 }
 
                 string manifesFile = Path.Combine(
                     tempDirectoryPath,
                     "MANIFEST.MF");
                 builder.AppendFormat(
-                    "\"",
-                    new object[0]);
+                    "\"");
                 builder.AppendFormat(
-                    manifesFile,
-                    new object[0]);
+                    manifesFile);
                 builder.AppendFormat(
-                    "\" ",
-                    new object[0]);
+                    "\" ");
                 string pckFilePath = Path.Combine(
                     tempDirectoryPath,
                     "Conf.pck");
                 builder.AppendFormat(
-                    "\"",
-                    new object[0]);
+                    "\"");
                 builder.AppendFormat(
-                    pckFilePath,
-                    new object[0]);
+                    pckFilePath);
                 builder.AppendFormat(
-                    "\" ",
-                    new object[0]);
+                    "\" ");
                 List<byte> buffer = new List<byte>();
                 // Records follow the dictionary's enumeration order. Every entry, including the
                 // loose files, is also packed into Conf.pck.
