@@ -339,10 +339,10 @@ namespace BelroRa.Common
 
         public int ConvertToInt(byte[] inTwoByteData)
         {
-            byte lsb = inTwoByteData[0];
-            int msb = inTwoByteData[1];
+            byte highByte = inTwoByteData[0];
+            int lowByte = inTwoByteData[1];
             // The first byte is the high byte: {0x12, 0x34} gives 0x1234, which is 4660.
-            return (lsb << 8) + msb;
+            return (highByte << 8) + lowByte;
         }
 
         private bool GetDeviceCompatData(ref uint[] deviceCompatData)
@@ -631,11 +631,11 @@ namespace BelroRa.Common
                 return value;
             }
 
-            public int ConvertToInt(byte[] inTwoBytePassword)
+            public int ConvertToInt(byte[] inTwoByteData)
             {
-                byte lsb = inTwoBytePassword[0];
-                int msb = inTwoBytePassword[1];
-                return (lsb << 8) + msb;
+                byte highByte = inTwoByteData[0];
+                int lowByte = inTwoByteData[1];
+                return (highByte << 8) + lowByte;
             }
         }
     }

@@ -716,11 +716,11 @@ namespace BelroRa.Connect
         /// Joins two bytes with the first as the high byte: {0x12, 0x34} gives 0x1234, which is
         /// 4660.
         /// </summary>
-        public int ConvertToInt(byte[] inTwoBytePassword)
+        public int ConvertToInt(byte[] inTwoByteData)
         {
-            var inTowbyteLevel0 = inTwoBytePassword[0];
-            var inTwobyteLevel1 = inTwoBytePassword[1];
-            return (inTowbyteLevel0 << 8) + (inTwobyteLevel1);
+            var highByte = inTwoByteData[0];
+            var lowByte = inTwoByteData[1];
+            return (highByte << 8) + (lowByte);
         }
 
         #endregion Methods
