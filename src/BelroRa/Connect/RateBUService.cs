@@ -617,9 +617,9 @@ namespace BelroRa.Connect
             {
                 var productSerialNumber = System.Text.Encoding.ASCII.GetString(readObjectResult.value, productSerialNumberIndex, 20).Trim('\0');
 
-                var r = new System.Text.RegularExpressions.Regex("^[a-zA-Z0-9]{0,20}$");
+                var serialNumberPattern = new System.Text.RegularExpressions.Regex("^[a-zA-Z0-9]{0,20}$");
 
-                if (r.Match(productSerialNumber).Success && (productSerialNumber.Length >= 14))
+                if (serialNumberPattern.Match(productSerialNumber).Success && (productSerialNumber.Length >= 14))
                 {
                     return productSerialNumber;
                 }

@@ -837,8 +837,8 @@ namespace BelroRa.Connect
             // modal dialog.
             if (protocolsManager.IsInTimeout() || isTimeOut)
             {
-                Thread s = new Thread(new ThreadStart(this.DisplayModalDialogBox));
-                s.Start();//Display modal dialog box
+                Thread dialogThread = new Thread(new ThreadStart(this.DisplayModalDialogBox));
+                dialogThread.Start();//Display modal dialog box
             }
 
             if (!isSucessOfUpload)

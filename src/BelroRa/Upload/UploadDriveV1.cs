@@ -562,8 +562,8 @@ namespace BelroRa.Upload
 
             while (iterator > 0)
             {
-                int r = iterator % 10; //So get remainder
-                value = value + (r * power); //Multiply power with the last digit of num
+                int digit = iterator % 10; //So get remainder
+                value = value + (digit * power); //Multiply power with the last digit of num
                 iterator = iterator / 10;
                 power = power * 2; //Increase power
             }

@@ -393,7 +393,7 @@ namespace BelroRa.Write
                 object[] param = new object[] { paramsToWrite };
                 var returnValue = device.ProtocolsManager.ExecuteCommunicationService("WriteParamsNonCons", param);
 
-                var s = string.Empty;
+                var failedParameterIds = string.Empty;
                 if (returnValue != null && returnValue.Length == 2 &&
                     returnValue[0] is bool && returnValue[1] is eReadWriteParam[])
                 {
@@ -410,7 +410,7 @@ namespace BelroRa.Write
                             IParameter parameter = null;
                             if(parameters.TryGetValue(addresses[i],out parameter))
                             {
-                                s += parameter.Id+ ", ";
+                                failedParameterIds += parameter.Id+ ", ";
                                 parametersFailedToWrite.Add(parameter);
                                 var attribute =  parameter.GetAttribute("Value") as IExtendedAttribute;
                                 if(attribute != null)
@@ -437,12 +437,12 @@ namespace BelroRa.Write
                     if (systemDevice.Kernel.DtmMode == KernelInterfaces.Architecture.DtmMode.Advanced)
                     {
                         // Removes the trailing ", ". For example, "P1, P2, " becomes "P1, P2".
-                        if (!s.Equals(string.Empty))
+                        if (!failedParameterIds.Equals(string.Empty))
                         {
-                            s = s.Trim();
-                            s = s.TrimEnd(new char[] { ',' });
+                            failedParameterIds = failedParameterIds.Trim();
+                            failedParameterIds = failedParameterIds.TrimEnd(new char[] { ',' });
                         }
-                        this.kernel.ServicesManager.NotifyError(ErrorLevel.Warning, Properties.Resources.COULD_NOT_WRITE_PARAMETER + " " + s + " " + Properties.Resources.TO_DEVICE);
+                        this.kernel.ServicesManager.NotifyError(ErrorLevel.Warning, Properties.Resources.COULD_NOT_WRITE_PARAMETER + " " + failedParameterIds + " " + Properties.Resources.TO_DEVICE);
                     }
                 }
             }
@@ -456,26 +456,26 @@ namespace BelroRa.Write
         /// </summary>
         private void NotifyError(List<List<IParameter>> paramsFailedToWrite)
         {
-            var params1 = string.Empty;
+            var failedParameterIds = string.Empty;
             if (paramsFailedToWrite == null || paramsFailedToWrite.Count == 0)
                 return;
 
             paramsFailedToWrite.ForEach(paramList =>
             {
                 paramList.ForEach(param => {
-                    params1 += param.Id + ", ";
+                    failedParameterIds += param.Id + ", ";
                 });
             });
 
-            if (!params1.Equals(string.Empty))
+            if (!failedParameterIds.Equals(string.Empty))
             {
-                params1 = params1.Trim();
-                params1 = params1.TrimEnd(new char[] { ',' });
+                failedParameterIds = failedParameterIds.Trim();
+                failedParameterIds = failedParameterIds.TrimEnd(new char[] { ',' });
             }
 
-            if (!string.IsNullOrEmpty(params1))
+            if (!string.IsNullOrEmpty(failedParameterIds))
             {
-                this.kernel.ServicesManager.NotifyError(ErrorLevel.Warning, Properties.Resources.COULD_NOT_WRITE_PARAMETER + " " + params1 + " " + Properties.Resources.TO_DEVICE);
+                this.kernel.ServicesManager.NotifyError(ErrorLevel.Warning, Properties.Resources.COULD_NOT_WRITE_PARAMETER + " " + failedParameterIds + " " + Properties.Resources.TO_DEVICE);
             }
         }
 
