@@ -117,9 +117,9 @@ namespace ValriZo.Common
 
             if (dicoAddresses != null)
             {
-                int l = dicoAddresses.Count;
-                parameters = new IParameter[l];
-                addresses = new short[l];
+                int count = dicoAddresses.Count;
+                parameters = new IParameter[count];
+                addresses = new short[count];
             }
 
             if (dicoAddresses != null)
