@@ -423,25 +423,25 @@ namespace EvlaFen.Services.DriveReports
                     // a Dictionary.
                     List<TempReportPageData> rep = this.Converter(reportContent);
                     // serialize the xml from the dictionnary of page content
-                    XmlSerializer xmlp = new XmlSerializer(typeof(List<TempReportPageData>));
+                    XmlSerializer serializer = new XmlSerializer(typeof(List<TempReportPageData>));
                     TextWriter textWriter = new StreamWriter(reportXmlPath);
-                    xmlp.Serialize(textWriter, rep.Select(pv => pv).ToList());
+                    serializer.Serialize(textWriter, rep.Select(pv => pv).ToList());
                     textWriter.Close();
 
                     //load the xml and xsl
-                    XslCompiledTransform xls = new XslCompiledTransform();
-                    xls.Load(schemaPath);
+                    XslCompiledTransform xslTransform = new XslCompiledTransform();
+                    xslTransform.Load(schemaPath);
                     XmlTextWriter writer = new XmlTextWriter(destFilePathTemp, null);
                     XPathDocument doc = new XPathDocument(reportXmlPath);
                     // generate the html file from the xsl applied to the xml
-                    xls.Transform(doc, null, writer, new XmlUrlResolver());
+                    xslTransform.Transform(doc, null, writer, new XmlUrlResolver());
                     writer.Close();
                     doc = null;
 
                     //lecture du fichier généré
-                    StreamReader re = new StreamReader(destFilePathTemp);
-                    string reportHtml = re.ReadToEnd();
-                    re.Close();
+                    StreamReader reader = new StreamReader(destFilePathTemp);
+                    string reportHtml = reader.ReadToEnd();
+                    reader.Close();
 
                     //generation pdf
                     Thread htmlThread = new Thread((temp) =>
