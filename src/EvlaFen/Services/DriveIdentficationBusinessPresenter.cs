@@ -234,7 +234,7 @@ namespace EvlaFen.Services
 
         private List<ushort> GetReferenceValues(string reference)
         {
-            List<ushort> longList = new List<ushort>();
+            List<ushort> words = new List<ushort>();
             char[] value = null;
 
             // The first three characters are skipped. The remaining characters are packed two per
@@ -265,14 +265,14 @@ namespace EvlaFen.Services
                     stringValue.Append(value[i + 1]);
                     // Together with the loop's own i++, this advances by two characters per pass.
                     i++;
-                    byte[] temp = UTF8Encoding.ASCII.GetBytes(stringValue.ToString());
-                    Array.Reverse(temp, 0, temp.Length);
-                    ushort i16 = BitConverter.ToUInt16(temp, 0);
-                    longList.Add(i16);
+                    byte[] pairBytes = UTF8Encoding.ASCII.GetBytes(stringValue.ToString());
+                    Array.Reverse(pairBytes, 0, pairBytes.Length);
+                    ushort word = BitConverter.ToUInt16(pairBytes, 0);
+                    words.Add(word);
                 }
             }
 
-            return longList;
+            return words;
         }
 
         Dictionary<ushort, WriteParamArgs> writeParams = new Dictionary<ushort, WriteParamArgs>();
