@@ -1781,7 +1781,7 @@ namespace BelroRa.Download
 
                     string tempDirPath = Path.Combine(
                         Path.GetTempPath(),
-                        guidname.ToString());
+                        guidname);
                     if (Directory.Exists(tempDirPath))
                     {
                         Directory.Delete(tempDirPath, true);
