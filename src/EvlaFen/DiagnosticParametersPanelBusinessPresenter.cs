@@ -318,8 +318,7 @@ namespace EvlaFen
         const string SystemBrickPath = "FORTIS#SystemDeviceModule#SystemDeviceModule.DD.SystemDevice";
         private string GetFanOperationTimeParamCode()
         {
-            string paraCode = "FPBT";
-            return paraCode;
+            return "FPBT";
         }
         /// <summary>
         /// The same dictionary instance is cleared and refilled on every call, so a result handed

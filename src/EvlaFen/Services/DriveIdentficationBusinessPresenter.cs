@@ -436,8 +436,7 @@ namespace EvlaFen.Services
         /// </summary>
         private string GetReferenceFilteringConfiguration()
         {
-            string referenceConfiguration = LoadReferenceInforamtion();
-            return referenceConfiguration;
+            return LoadReferenceInforamtion();
         }
 
         /// <summary>

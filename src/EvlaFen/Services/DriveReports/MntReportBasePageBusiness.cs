@@ -619,8 +619,7 @@ namespace EvlaFen.Services.DriveReports
         {
             // A negative count gives negative parts, e.g. -5 gives 0:00:-5.
             TimeSpan time = new TimeSpan(0, 0, seconds);
-            var timeSpan = string.Format("{0:0}:{1:00}:{2:00}", (int)time.TotalHours, time.Minutes, time.Seconds);
-            return timeSpan;
+            return string.Format("{0:0}:{1:00}:{2:00}", (int)time.TotalHours, time.Minutes, time.Seconds);
         }
 
         /// <summary>
