@@ -484,8 +484,7 @@ namespace BelroRa.Connect
 
             // Trailing NUL padding is removed. A failed read yields an empty string, which the
             // caller rejects.
-            var serialno = buffer.ToString().TrimEnd('\0');
-            return serialno;
+            return buffer.ToString().TrimEnd('\0');
         }
 
         /// <summary>

@@ -69,8 +69,7 @@ namespace BelroRa.Write
             }
             // T1 is expected to be object[]. The caller is told {true, null} at once, although the
             // write has only been queued. For any other T1 the result is null.
-            T1 result = new object[] {true,null} as T1;
-            return result;
+            return new object[] {true,null} as T1;
 
         }
 
