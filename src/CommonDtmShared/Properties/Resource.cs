@@ -5,7 +5,7 @@ namespace CommonDtmShared.Properties
 
     /// <summary>
     /// Texts and embedded data of the shared library (the strongly-typed resource class of this
-    /// part has no designer file in the tree). The texts are the readable form of their keys.
+    /// library has no designer file in the tree). The texts are the readable form of their keys.
     /// </summary>
     internal static class Resource
     {

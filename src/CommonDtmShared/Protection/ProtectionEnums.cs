@@ -1,7 +1,7 @@
 namespace CommonDtmShared.Protection
 {
     /// <summary>
-    /// What a protection unlock is asked for (argument of the device service "ProtectionUnlock", one of 041 UnlockDevice's
+    /// What a protection unlock is asked for (argument of the device service "ProtectionUnlock", one of CommonDtmFunctions.Protection.UnlockDevice's
     /// dialog flows): the connect unlock that may relock, and the connect check of a drive with a session already open.
     /// </summary>
     public enum ProtectionMode
@@ -11,7 +11,7 @@ namespace CommonDtmShared.Protection
     }
 
     /// <summary>
-    /// Slots of the "ProtectionUnlock" reply (041 UnlockDevice: unlocked, relock with the new
+    /// Slots of the "ProtectionUnlock" reply (CommonDtmFunctions.Protection.UnlockDevice: unlocked, relock with the new
     /// password, cancelled, then the password): a transaction may go on, the device must be
     /// relocked afterwards, the user cancelled. A reply holds more than Count entries.
     /// </summary>

@@ -830,7 +830,7 @@ namespace CommonDtmShared.Protection
         }
 
         /// <summary>
-        /// Represents the unlock right a ULR value gives (1: transfer rights, as 041 UnlockDevice reads it).
+        /// Represents the unlock right a ULR value gives (1: transfer rights, as CommonDtmFunctions.Protection.UnlockDevice reads it).
         /// </summary>
         public enum UnlockRight
         {
