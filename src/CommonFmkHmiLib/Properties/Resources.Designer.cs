@@ -1,4 +1,4 @@
-// Strongly typed access to the resources of CommonFmkHmiLib (Resources.resx beside this file), in the form of the other parts'
+// Strongly typed access to the resources of CommonFmkHmiLib (Resources.resx beside this file), in the form of the other libraries'
 // Properties/Resources.Designer.cs files. Written from its callers.
 namespace CommonFmkHmiLib.Properties {
     using System;

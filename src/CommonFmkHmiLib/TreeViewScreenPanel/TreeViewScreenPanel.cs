@@ -655,8 +655,8 @@ namespace CommonFmkHmiLib.TreeViewScreenPanel
             }
             if (HandlesUpdatePropertyValue(panelToDisplay))
             {
-                // Grid panels take the whole link (data source and client owner), then show its data set (059 GridPanel
-                // builds its view only on POPULATE_GRID; 020's screen also sends it, 004's Functions screen does not).
+                // Grid panels take the whole link (data source and client owner), then show its data set (CommonFmkHmiLib.HierarchicalGridPanel.GridPanel
+                // builds its view only on POPULATE_GRID; ServicesPanel.MainServicesPanel also sends it, ApplicativeFunctions.ApplicativeFunctionsPanel does not).
                 UpdatePanelProperty(panelToDisplay, DATA_SOURCE_DATASET, link);
                 UpdatePanelProperty(panelToDisplay, POPULATE_GRID, link);
             }
