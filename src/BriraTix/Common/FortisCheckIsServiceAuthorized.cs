@@ -919,17 +919,17 @@ namespace BriraTix.Common
                 // cleared in finally.
                 if (systemDevice != null && !systemDevice.ProtocolManager.IsInTimeout())
                 {
-                    object[] obj = systemDevice.ProtocolsManager.ExecuteCommunicationService("WriteParamsNonCons", new object[] { _writeParams });
-                    if (obj != null)
+                    object[] reply = systemDevice.ProtocolsManager.ExecuteCommunicationService("WriteParamsNonCons", new object[] { _writeParams });
+                    if (reply != null)
                     {
                         // Success is read only from a two-element reply whose first item is a bool
                         // and whose second is an eReadWriteParam array; any other shape, a null
                         // reply or a protocol timeout leaves the result false.
-                        if (obj.Length == 2)
+                        if (reply.Length == 2)
                         {
-                            if (obj[0] is bool && obj[1] is eReadWriteParam[])
+                            if (reply[0] is bool && reply[1] is eReadWriteParam[])
                             {
-                                result = (bool)obj[0];
+                                result = (bool)reply[0];
                             }
                         }
                     }

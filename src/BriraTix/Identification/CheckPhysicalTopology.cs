@@ -235,7 +235,7 @@ namespace BriraTix.Identification
                             // compatibility is on and the VGP test failed.
                             if (!retVal && VGPChanged)
                             {
-                                bool flag = false;
+                                bool topologyUpdated = false;
 
                                 ParametersManagerBrick forwardCompatibleAttributes = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(EXTRADATAPM);
                                 IAttribute currentOperation = forwardCompatibleAttributes.GetElement(CurrentOperation) as ParametersManager.Valorizations.Attributes.IAttribute;
@@ -246,9 +246,9 @@ namespace BriraTix.Identification
                                 {
                                     // With showUserChoice false this returns true without asking,
                                     // and that alone turns retVal back to true.
-                                    flag = UpdateDynamicModule(showUserChoice, driveCompatData);
+                                    topologyUpdated = UpdateDynamicModule(showUserChoice, driveCompatData);
                                 }
-                                if (!specificMessage && flag)
+                                if (!specificMessage && topologyUpdated)
                                 {
                                     retVal = true;
                                 }
@@ -789,7 +789,7 @@ namespace BriraTix.Identification
             driveTopology.SlotA = driveCompatData[15].ToString();
             driveTopology.SlotB = driveCompatData[17].ToString();
             driveTopology.SlotC = driveCompatData[25].ToString();
-            bool flag = true;
+            bool updated = true;
             if (showUserChoice)
             {
                 string MLFACurrentVal = identificationTools.GetMLFAValueFromDrive().ToString(CultureInfo.InvariantCulture);                
@@ -809,7 +809,7 @@ namespace BriraTix.Identification
                         // "YES", the topology may not be changed.
                         if (syncAttribute != null && syncAttribute.AsString() == "YES")
                         {
-                            flag = false;
+                            updated = false;
                             kernel.ServicesManager.NotifyError(ArchitectureLayer.Services.ErrorLevel.ERROR, Resources.Error_UpdateTopology);
                         }
                         else
@@ -829,16 +829,16 @@ namespace BriraTix.Identification
                     }
                     else
                     {
-                        flag = false;
+                        updated = false;
                     }
                 }
                 else
                 {
-                    flag = false;
+                    updated = false;
                 }
             }
 
-            return flag;
+            return updated;
         }
 
         #endregion

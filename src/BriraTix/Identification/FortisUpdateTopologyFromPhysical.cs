@@ -550,11 +550,11 @@ namespace BriraTix.Identification
         {
             ushort nRetValue = 0;
             object[] objs = new object[] { ParamAddress };
-            object[] obj = deviceBrick.ProtocolsManager.ExecuteCommunicationService(ReadParamsNonConsService, objs);
+            object[] reply = deviceBrick.ProtocolsManager.ExecuteCommunicationService(ReadParamsNonConsService, objs);
 
-            if (obj != null && obj.Length != 0 && obj[0] is bool && obj[1] is ReadParamResult[])
+            if (reply != null && reply.Length != 0 && reply[0] is bool && reply[1] is ReadParamResult[])
             {
-                ReadParamResult[] results = (ReadParamResult[])obj[1];
+                ReadParamResult[] results = (ReadParamResult[])reply[1];
                 if ((results != null) && (results.Length == 1))
                 {
                     nRetValue = Convert.ToUInt16(results[0].value);
@@ -656,11 +656,11 @@ namespace BriraTix.Identification
 
                 if (config != null)
                 {
-                    foreach (FamilyFirmWareReferenceInfo obj in config.FamilyFirmWareReferenceInfoCollObj)
+                    foreach (FamilyFirmWareReferenceInfo familyInfo in config.FamilyFirmWareReferenceInfoCollObj)
                     {
-                        if(obj != null)
+                        if(familyInfo != null)
                         {
-                            foreach (ReferenceInfo refInfo in obj.ReferenceInfoCollection)
+                            foreach (ReferenceInfo refInfo in familyInfo.ReferenceInfoCollection)
                             {
                                 if (refInfo != null && refInfo.Reference == reference)
                                 {
