@@ -398,17 +398,17 @@ namespace CommonFmkHmiLib.FlatGridPanel
 
         private void EnableDisableClearMenu(DataGridViewRow dataGridViewRow)
         {
-            bool flag = true;
+            bool allCellsFilled = true;
             foreach(DataGridViewColumn col in dataGridView1.Columns)
             {
                 if(col.Visible)
                 {
                     // Clear is enabled only when every visible cell of the row holds a value. A
                     // row that has a DBNull in any visible column leaves Clear disabled.
-                    flag &= (dataGridViewRow.Cells[col.Name].Value != DBNull.Value);
+                    allCellsFilled &= (dataGridViewRow.Cells[col.Name].Value != DBNull.Value);
                 }
             }
-            clearToolStripMenuItem.Enabled = flag;
+            clearToolStripMenuItem.Enabled = allCellsFilled;
         }
 
         public void EnableDisableContextMenuItem(string menuItem, bool state)
