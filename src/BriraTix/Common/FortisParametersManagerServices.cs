@@ -153,7 +153,7 @@ namespace BriraTix.Common
         {
             // The dynamic signature lives in the system device extra-data model, not in the drive
             // model; the element lookup assumes that module exists.
-            IParametersManagerPort pmPort = ((ArchitectureLayer.Services.Service)this).kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format("FORTIS#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel")).parameterManagerPort;
+            IParametersManagerPort pmPort = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format("FORTIS#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel")).parameterManagerPort;
             if (pmPort != null)
             {
                 pmPort.GetAttribute(DynamicSignPath).ChangeFrom(this, value, true);
@@ -167,7 +167,7 @@ namespace BriraTix.Common
         private bool GetDynamicSignFlag()
         {
             bool flag = false;
-            IParametersManagerPort pmPort = ((ArchitectureLayer.Services.Service)this).kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format("FORTIS#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel")).parameterManagerPort;
+            IParametersManagerPort pmPort = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format("FORTIS#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel")).parameterManagerPort;
             if (pmPort != null)
             {
                 flag = pmPort.GetAttribute(DynamicSignPath).AsBoolean();
@@ -816,7 +816,7 @@ namespace BriraTix.Common
                 if (systemDeviceBrick != null && systemDeviceBrick.functionManager != null && isHardWrite == true)
                 {
                     // Get Culture of FDT
-                    CultureInfo cultureWindows = ((ArchitectureLayer.Services.Service)this).kernel.ServicesManager.GetUICulture();
+                    CultureInfo cultureWindows = kernel.ServicesManager.GetUICulture();
                     if (cultureWindows != null)
                     {
                         // Resources.Culture is set before reading the strings so the dialog uses
@@ -1177,7 +1177,7 @@ namespace BriraTix.Common
         {
             bool ret = false;
 
-            IParametersManagerPort portIdx0 = ((ArchitectureLayer.Services.Service)this).kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format("FORTIS#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel")).parameterManagerPort;
+            IParametersManagerPort portIdx0 = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format("FORTIS#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel")).parameterManagerPort;
             if (portIdx0 != null)
             {
                 motorRunning = portIdx0.GetAttribute(MOTOR_RUNNING);
@@ -1196,7 +1196,7 @@ namespace BriraTix.Common
         private int DisplayModalDialogBox(string panelId, bool showBorder, params object[] userData)
         {
             int result = 0;
-            IList<FunctionsManagerBrick > functionsManagers = ((ArchitectureLayer.Services.Service)this).kernel.ElementsProvider.GetElements<FunctionsManagerBrick>();
+            IList<FunctionsManagerBrick > functionsManagers = kernel.ElementsProvider.GetElements<FunctionsManagerBrick>();
 
             if (functionsManagers.Count > 0)
             {
@@ -1544,9 +1544,9 @@ namespace BriraTix.Common
             for (int index = 0; index < 8; index++)
             {
                 // FORTIS#DEV#Drive#DeviceModule
-                if (((ArchitectureLayer.Services.Service)this).kernel.ElementsProvider.ContainsElement(string.Format("{0}{1}", ((ArchitectureLayer.Services.Service)this).kernel.DomainId, "#DEV#Drive#DeviceModule.CD.ParameterModel")))
+                if (kernel.ElementsProvider.ContainsElement(string.Format("{0}{1}", kernel.DomainId, "#DEV#Drive#DeviceModule.CD.ParameterModel")))
                 {
-                    ParametersManagerBrick pmBrick = ((ArchitectureLayer.Services.Service)this).kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format("{0}{1}", ((ArchitectureLayer.Services.Service)this).kernel.DomainId, "#DEV#Drive#DeviceModule.CD.ParameterModel"));
+                    ParametersManagerBrick pmBrick = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format("{0}{1}", kernel.DomainId, "#DEV#Drive#DeviceModule.CD.ParameterModel"));
                     if (pmBrick != null)
                     {
                         IAttribute attr = pmBrick.GetElement(string.Format("{0}{1}{2}", "MDL#DeviceParameters|CFG#RAM|PRM#PAN", index, "|ATB#Value")) as IAttribute;
@@ -1562,7 +1562,7 @@ namespace BriraTix.Common
             //convert uint[] to string
             deviceName = GetUintToString(deviceNameArray);
 
-            IParametersManagerPort pmPort = ((ArchitectureLayer.Services.Service)this).kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format("FORTIS#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel")).parameterManagerPort;
+            IParametersManagerPort pmPort = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format("FORTIS#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel")).parameterManagerPort;
             if (pmPort != null)
             {
                 IAttribute attr1 = pmPort.GetAttribute("MDL#Environment|CFG#ProjectInformation|ATB#DeviceName");
@@ -1608,7 +1608,7 @@ namespace BriraTix.Common
 
         private void NotifyToFDTOnParameterChanged()
         {
-            ((ArchitectureLayer.Services.Service)this).kernel.ServicesManager.NotifyEvent("OnParameterChanged", ON_PARAMETER_CHANGED_ROOT);
+            kernel.ServicesManager.NotifyEvent("OnParameterChanged", ON_PARAMETER_CHANGED_ROOT);
         }
 
         /// <summary>
@@ -1652,7 +1652,7 @@ namespace BriraTix.Common
                 if (brick != null && brick.functionManager != null)
                 {
                     // Get Culture of FDT
-                    CultureInfo cultureWindows = ((ArchitectureLayer.Services.Service)this).kernel.ServicesManager.GetUICulture();
+                    CultureInfo cultureWindows = kernel.ServicesManager.GetUICulture();
                     if (cultureWindows != null)
                     {
                         Resources.Culture = cultureWindows;
@@ -1670,11 +1670,11 @@ namespace BriraTix.Common
             {
                 // The port is fetched again when none is cached or the cached one has been
                 // released, so a reloaded device model is picked up.
-                if (((_mPs3PmPort == null) && ((ArchitectureLayer.Services.Service)this).kernel != null) || ((_mPs3PmPort != null) && _mPs3PmPort.Released))
+                if (((_mPs3PmPort == null) && kernel != null) || ((_mPs3PmPort != null) && _mPs3PmPort.Released))
                 {
-                    if (((ArchitectureLayer.Services.Service)this).kernel != null && ((ArchitectureLayer.Services.Service)this).kernel.ElementsProvider.ContainsElement(string.Format("{0}{1}", ((ArchitectureLayer.Services.Service)this).kernel.DomainId, "#DEV#Drive#DeviceModule.CD.ParameterModel")))
+                    if (kernel != null && kernel.ElementsProvider.ContainsElement(string.Format("{0}{1}", kernel.DomainId, "#DEV#Drive#DeviceModule.CD.ParameterModel")))
                     {
-                        _mPs3PmPort = ((ArchitectureLayer.Services.Service)this).kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format("{0}{1}", ((ArchitectureLayer.Services.Service)this).kernel.DomainId, "#DEV#Drive#DeviceModule.CD.ParameterModel")).parameterManagerPort as CPM.IDtmParametersManagerPort;
+                        _mPs3PmPort = kernel.ElementsProvider.GetElement<ParametersManagerBrick>(string.Format("{0}{1}", kernel.DomainId, "#DEV#Drive#DeviceModule.CD.ParameterModel")).parameterManagerPort as CPM.IDtmParametersManagerPort;
                     }
                 }
                 return _mPs3PmPort;
@@ -1725,7 +1725,7 @@ namespace BriraTix.Common
             {
                 if (dtmDeviceBrick == null)
                 {
-                    dtmDeviceBrick = ((ArchitectureLayer.Services.Service)this).kernel.ElementsProvider.GetElement<DeviceBrick>("FORTIS#DEV#Drive#DeviceModule.DD.Device");
+                    dtmDeviceBrick = kernel.ElementsProvider.GetElement<DeviceBrick>("FORTIS#DEV#Drive#DeviceModule.DD.Device");
                 }
                 return dtmDeviceBrick;
             }

@@ -149,7 +149,7 @@ namespace BriraTix.Identification
                     {
                         //Firmware of board device read from the embeded board
                         byte value = readedDatas[1].value[4];
-                        byte tens = (byte)((byte)(value >> 4) & 15);
+                        byte tens = (byte)((value >> 4) & 15);
                         byte units = (byte)(value & 15);
                         embededFw = string.Format("0{0}0{1}", tens, units);
                     }

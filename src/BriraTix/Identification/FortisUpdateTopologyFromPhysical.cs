@@ -835,7 +835,7 @@ namespace BriraTix.Identification
                 this.UpdateInformationToProject(ATTRIBUTE_DRIVE_REFERENCE, refString);
                 this.UpdateInformationToProject(ATTRIBUTE_DRIVE_DISPLAYED_REFERENCE, driveReference);
 
-                this.UpdateInformationToProject(ATTRIBUTE_DRIVE_PWVU, (object)PWVUValue);
+                this.UpdateInformationToProject(ATTRIBUTE_DRIVE_PWVU, PWVUValue);
             }
         }
 
@@ -1290,29 +1290,29 @@ namespace BriraTix.Identification
             sb.Append("XX");
             sb.Append(' ');
             sb.Append("X");
-            byte hexValue = (byte)(byte)(serialNumber[3] & 0x0F);
+            byte hexValue = (byte)(serialNumber[3] & 0x0F);
             sb.Append(hexValue.ToString("X"));
             sb.Append(' ');
             byte serNoByte4 = serialNumber[4];
-            byte week1 = (byte)(byte)((byte)(serNoByte4 >> 4) & 0x0F);
-            byte week2 = (byte)(byte)(serNoByte4 & 0x0F);
+            byte week1 = (byte)((serNoByte4 >> 4) & 0x0F);
+            byte week2 = (byte)(serNoByte4 & 0x0F);
             sb.Append(week1.ToString("X"));
             sb.Append(week2.ToString("X"));
             sb.Append(' ');
             byte serNoByte5 = serialNumber[5];
-            byte year1 = (byte)(byte)((byte)(serNoByte5 >> 4) & 0x0F);
-            byte year2 = (byte)(byte)(serNoByte5 & 0x0F);
+            byte year1 = (byte)((serNoByte5 >> 4) & 0x0F);
+            byte year2 = (byte)(serNoByte5 & 0x0F);
             sb.Append(year1.ToString("X"));
             sb.Append(year2.ToString("X"));
             byte serNoByte6 = serialNumber[6];
-            byte sn1 = (byte)(byte)((byte)(serNoByte6 >> 4) & 0x0F);
-            byte sn2 = (byte)(byte)(serNoByte6 & 0x0F);
+            byte sn1 = (byte)((serNoByte6 >> 4) & 0x0F);
+            byte sn2 = (byte)(serNoByte6 & 0x0F);
             sb.Append(sn1.ToString("X"));
             sb.Append(' ');
             sb.Append(sn2.ToString("X"));
             byte serNoByte7 = serialNumber[7];
-            byte sn3 = (byte)(byte)((byte)(serNoByte7 >> 4) & 0x0F);
-            byte sn4 = (byte)(byte)(serNoByte7 & 0x0F);
+            byte sn3 = (byte)((serNoByte7 >> 4) & 0x0F);
+            byte sn4 = (byte)(serNoByte7 & 0x0F);
             sb.Append(sn3.ToString("X"));
             sb.Append(sn4.ToString("X"));
 
@@ -1326,8 +1326,8 @@ namespace BriraTix.Identification
             if ((results.value != null) && (results.value.Length > (productVersionIndex + 2)))
             {
                 byte firmWareRelease = results.value[productVersionIndex];
-                byte versionByte1 = (byte)(byte)((byte)(firmWareRelease >> 4) & 0x0F);
-                byte versionByte2 = (byte)(byte)(firmWareRelease & 0x0F);
+                byte versionByte1 = (byte)((firmWareRelease >> 4) & 0x0F);
+                byte versionByte2 = (byte)(firmWareRelease & 0x0F);
                 // Only the release byte is used, and the internal part is fixed. For example, 0x12
                 // gives "V1.2IEXX".
                 version = "V" + versionByte1.ToString("X") + "." + versionByte2.ToString("X") + "IEXX";
@@ -1342,10 +1342,10 @@ namespace BriraTix.Identification
             {
                 byte firmWareRelease = results.value[productVersionIndex];
                 byte internalRelease = results.value[productVersionIndex + 1];
-                byte versionByte1 = (byte)(byte)((byte)(firmWareRelease >> 4) & 0x0F);
-                byte versionByte2 = (byte)(byte)(firmWareRelease & 0x0F);
-                byte versionByte3 = (byte)(byte)((byte)(internalRelease >> 4) & 0x0F);
-                byte versionByte4 = (byte)(byte)(internalRelease & 0x0F);
+                byte versionByte1 = (byte)((firmWareRelease >> 4) & 0x0F);
+                byte versionByte2 = (byte)(firmWareRelease & 0x0F);
+                byte versionByte3 = (byte)((internalRelease >> 4) & 0x0F);
+                byte versionByte4 = (byte)(internalRelease & 0x0F);
                 // Each nibble becomes one hex digit. For example, bytes 0x12, 0x05 give
                 // "V1.2IE05". The value must be longer than index + 2, otherwise "" is returned.
                 version = "V" + versionByte1.ToString("X") + "." + versionByte2.ToString("X") + "IE" + versionByte3.ToString("X") + versionByte4.ToString("X");
