@@ -127,7 +127,7 @@ namespace BriraTix.Identification
             if (attribute1 == null)
                 return;
 
-            attribute1.ChangeFrom(this, (ushort) value);
+            attribute1.ChangeFrom(this, value);
         }
 
         public void UpdateValueInModel(string paramId, ushort value, string path = MDL_path)
@@ -261,7 +261,7 @@ namespace BriraTix.Identification
             // Object 144 returns the whole compatibility block in one value, decoded in the same
             // word layout as the model buffer.
             var args = new object[] {(ushort) 144};
-            var ret = _deviceBrick.ProtocolsManager.ExecuteCommunicationService(ReadObjectsActionID, args) as object[];
+            var ret = _deviceBrick.ProtocolsManager.ExecuteCommunicationService(ReadObjectsActionID, args);
             // ret[1] is accessed after only checking Length > 0; a one-element answer would throw
             // here.
             if (ret != null && ret.Length > 0 && ret[0] is bool && ret[1] is ReadObjectResult[])
@@ -322,7 +322,7 @@ namespace BriraTix.Identification
             GetLeastSignificantByte(productVersionCoupled);
             // Shows only the high byte, as two hex digits, e.g. 0x32A1 gives "V3.2IEXX"; the low
             // byte is read but discarded.
-            var vv1 = (byte) ((byte) (vf1 >> 4) & 0x0f); // VF1
+            var vv1 = (byte) ((vf1 >> 4) & 0x0f); // VF1
             var vv2 = (byte) (vf1 & 0x0f); // VF1
 
             return "V" + vv1.ToString("X") + "." + vv2.ToString("X") + "IEXX";
@@ -335,9 +335,9 @@ namespace BriraTix.Identification
         {
             var vf1 = this.GetMostSignificantByte(productVersionCoupled);
             var vf2 = GetLeastSignificantByte(productVersionCoupled);
-            var vv1 = (byte) ((byte) (vf1 >> 4) & 0x0f); // VF1
+            var vv1 = (byte) ((vf1 >> 4) & 0x0f); // VF1
             var vv2 = (byte) (vf1 & 0x0f); // VF1
-            var vv3 = (byte) ((byte) (vf2 >> 4) & 0x0f); // VF0
+            var vv3 = (byte) ((vf2 >> 4) & 0x0f); // VF0
             var vv4 = (byte) (vf2 & 0x0f); // VF0
 
             return "V" + vv1.ToString("X") + "." + vv2.ToString("X") + "IE" + vv3.ToString("X") + vv4.ToString("X");
@@ -696,7 +696,7 @@ namespace BriraTix.Identification
             ushort address = 6092;
             object[] readParametersArgs2 = {address};
             object[] ret2 = _deviceBrick.ProtocolsManager.ExecuteCommunicationService("ReadParamsNonCons",
-                readParametersArgs2) as object[];
+                readParametersArgs2);
             if (ret2 != null && ret2.Length == 2 && ret2[0] is bool && (bool) ret2[0])
             {
                 ReadParamResult[] res2 = (ret2[1] as ReadParamResult[]);
@@ -1043,7 +1043,7 @@ namespace BriraTix.Identification
             ushort address = 3021;
             object[] readParametersArgs1 = {address};
             object[] ret = _deviceBrick.ProtocolsManager.ExecuteCommunicationService("ReadParamsNonCons",
-                readParametersArgs1) as object[];
+                readParametersArgs1);
             // ret[1] is read after only checking Length > 0.
             if (ret != null && ret.Length > 0 && ret[0] is bool && ret[1] is ReadParamResult[])
             {

@@ -75,7 +75,7 @@ namespace BriraTix.Upload {
 						continue;
 					}
 
-					object[] results = subDevice.ExecuteSynchronousDeviceService(UploadDriveServiceId, null) as object[];
+					object[] results = subDevice.ExecuteSynchronousDeviceService(UploadDriveServiceId, null);
 					// An empty or non-array result counts as a failed transfer.
 					if (results == null || results.Length == 0) {
 						break;
