@@ -122,12 +122,12 @@ namespace BriraTix.Identification
             if (_deviceBrick == null || _deviceBrick.ParametersManager == null)
                 return;
 
-            IAttribute attribute1 = _deviceBrick.ParametersManager.GetAttribute(path);
+            IAttribute attribute = _deviceBrick.ParametersManager.GetAttribute(path);
 
-            if (attribute1 == null)
+            if (attribute == null)
                 return;
 
-            attribute1.ChangeFrom(this, value);
+            attribute.ChangeFrom(this, value);
         }
 
         public void UpdateValueInModel(string paramId, ushort value, string path = MDL_path)
@@ -537,13 +537,13 @@ namespace BriraTix.Identification
         {
             TopologyInfo driveInfo = new TopologyInfo();
             object[] argsPn = {(ushort) 1};
-            object[] argsPn1 = {(ushort) 2};
+            object[] argsFirmware = {(ushort) 2};
             object[] argsSlotA = {(ushort) 138};
             object[] argsSlotB = {(ushort) 139};
             object[] argsSlotC = {(ushort) 140};
 
             object[] retPn = _deviceBrick.ProtocolsManager.ExecuteCommunicationService(ReadObjectsActionID, argsPn);
-            object[] retPn1 = _deviceBrick.ProtocolsManager.ExecuteCommunicationService(ReadObjectsActionID, argsPn1);
+            object[] retFirmware = _deviceBrick.ProtocolsManager.ExecuteCommunicationService(ReadObjectsActionID, argsFirmware);
             object[] retSlotA = _deviceBrick.ProtocolsManager.ExecuteCommunicationService(ReadObjectsActionID,
                 argsSlotA);
             object[] retSlotB = _deviceBrick.ProtocolsManager.ExecuteCommunicationService(ReadObjectsActionID,
@@ -566,9 +566,9 @@ namespace BriraTix.Identification
             }
 
 
-            if (retPn1 != null && retPn1.Length == 2 && retPn1[0] is bool && retPn1[1] is ReadObjectResult[])
+            if (retFirmware != null && retFirmware.Length == 2 && retFirmware[0] is bool && retFirmware[1] is ReadObjectResult[])
             {
-                ReadObjectResult[] results = (retPn1[1] as ReadObjectResult[]);
+                ReadObjectResult[] results = (retFirmware[1] as ReadObjectResult[]);
                 if (results != null && results.Length == 1 && results[0].value != null && results[0].value.Length >= 4)
                 {
                     // The firmware string is expected to hold at least four characters;
@@ -692,23 +692,23 @@ namespace BriraTix.Identification
 
         public ushort GetMLFAValueFromDrive()
         {
-            var retVal2 = (ushort) 0;
+            var mlfaValue = (ushort) 0;
             ushort address = 6092;
-            object[] readParametersArgs2 = {address};
-            object[] ret2 = _deviceBrick.ProtocolsManager.ExecuteCommunicationService("ReadParamsNonCons",
-                readParametersArgs2);
-            if (ret2 != null && ret2.Length == 2 && ret2[0] is bool && (bool) ret2[0])
+            object[] readParametersArgs = {address};
+            object[] reply = _deviceBrick.ProtocolsManager.ExecuteCommunicationService("ReadParamsNonCons",
+                readParametersArgs);
+            if (reply != null && reply.Length == 2 && reply[0] is bool && (bool) reply[0])
             {
-                ReadParamResult[] res2 = (ret2[1] as ReadParamResult[]);
-                if (res2 != null && res2.Length == 1)
+                ReadParamResult[] results = (reply[1] as ReadParamResult[]);
+                if (results != null && results.Length == 1)
                 {
                     // Only bit 1 of the parameter matters; e.g. a value of 6 gives 1, a value of 4
                     // gives 0.
-                    retVal2 = (((ushort) res2[0].value & 0x2) == 0x2) ? (ushort) 1 : (ushort) 0;
+                    mlfaValue = (((ushort) results[0].value & 0x2) == 0x2) ? (ushort) 1 : (ushort) 0;
                 }
             }
 
-            return retVal2;
+            return mlfaValue;
         }
 
         internal void UpdateDtmInternalTopology(string binaryConfigFilePath, TopologyInfo driveTopologyInfo)
@@ -1041,9 +1041,9 @@ namespace BriraTix.Identification
         {
             var driverRatedVoltage = (ushort) 0;
             ushort address = 3021;
-            object[] readParametersArgs1 = {address};
+            object[] readParametersArgs = {address};
             object[] ret = _deviceBrick.ProtocolsManager.ExecuteCommunicationService("ReadParamsNonCons",
-                readParametersArgs1);
+                readParametersArgs);
             // ret[1] is read after only checking Length > 0.
             if (ret != null && ret.Length > 0 && ret[0] is bool && ret[1] is ReadParamResult[])
             {
