@@ -1987,16 +1987,16 @@ namespace CommonFmkBusinessLib.HierarchicalGrid
             // only in rowsInformation and in the hierarchy.
             if (this.nodesInformation.ContainsKey(nodeInfo))
             {
-                var val = nodesInformation[nodeInfo];
-                if (val == null)
+                var nodeRows = nodesInformation[nodeInfo];
+                if (nodeRows == null)
                 {
-                    val = new ExtPSGridGrouplingModel.RowsInfo();
-                    nodesInformation[nodeInfo] = val;
-                    val.Add(rowInfo);
+                    nodeRows = new ExtPSGridGrouplingModel.RowsInfo();
+                    nodesInformation[nodeInfo] = nodeRows;
+                    nodeRows.Add(rowInfo);
                 }
                 else
                 {
-                    val.Add(rowInfo);
+                    nodeRows.Add(rowInfo);
                 }
             }
 
@@ -2029,28 +2029,28 @@ namespace CommonFmkBusinessLib.HierarchicalGrid
                 {
                     break;
                 }
-                ExtPSGridGrouplingModel.RowsInfo val = keyValuePair.Value;
-                if (val == null)
+                ExtPSGridGrouplingModel.RowsInfo nodeRows = keyValuePair.Value;
+                if (nodeRows == null)
                 {
-                    val = new ExtPSGridGrouplingModel.RowsInfo();
-                    val.Add(rowInfo);
-                    nodesInformation[nodeInfo] = val;
+                    nodeRows = new ExtPSGridGrouplingModel.RowsInfo();
+                    nodeRows.Add(rowInfo);
+                    nodesInformation[nodeInfo] = nodeRows;
                 }
                 else
                 {
-                    val.Add(rowInfo);
+                    nodeRows.Add(rowInfo);
                 }
-                var val2 = myNodeInformation[nodeInfo];
-                if (val2 == null)
+                var myNodeRows = myNodeInformation[nodeInfo];
+                if (myNodeRows == null)
                 {
-                    val2 = new ExtPSGridGrouplingModel.RowsInfo();
-                    val2.Add(rowInfo);
-                    myNodeInformation[nodeInfo] = val2;
+                    myNodeRows = new ExtPSGridGrouplingModel.RowsInfo();
+                    myNodeRows.Add(rowInfo);
+                    myNodeInformation[nodeInfo] = myNodeRows;
                     break;
                 }
                 else
                 {
-                    val2.Add(rowInfo);
+                    myNodeRows.Add(rowInfo);
                     break;
                 }
             }
