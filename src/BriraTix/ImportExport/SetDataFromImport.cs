@@ -201,7 +201,7 @@ namespace BriraTix.ImportExport
 
                                 #region Import data
                                 //update all the parameters with the devicemodel
-                                foreach (IDeviceBrick subDevice in ((DeviceBrick)_systemDevice).SubDevices.Values)
+                                foreach (IDeviceBrick subDevice in _systemDevice.SubDevices.Values)
                                 {
                                     _deviceBrick = subDevice;
                                     break;
@@ -350,7 +350,7 @@ namespace BriraTix.ImportExport
             ramConfiguration = _deviceBrick != null ? _deviceBrick.ParametersManager.GetModel("DeviceParameters").GetConfiguration("RAM") : null;
             try
             {
-                IAttribute attribute = (IAttribute)((DeviceBrick)_systemDevice).ExtraDataParametersManager.GetElement("MDL#Environment|CFG#ProjectInformation|ATB#DeviceName");
+                IAttribute attribute = (IAttribute)_systemDevice.ExtraDataParametersManager.GetElement("MDL#Environment|CFG#ProjectInformation|ATB#DeviceName");
                 for (int nCounter = 0; nCounter < PANCounter; nCounter++)
                 {
                     byte[] paramValueTobeconvertedtoInt = new byte[2];
@@ -416,7 +416,7 @@ namespace BriraTix.ImportExport
 
         private void SetEthernetOptionWithMulitipleChoiceOfReference(Dictionary<string, ReferenceInfo> matchingReferences)
         {
-            object[] results = ((DeviceBrick)_systemDevice).functionManager.DisplayComplexDialogBoxNoBorder("SelectReferenceForImportDialog", new object[] { matchingReferences, helperTool.GetAttributeValue("Firmware Version") });
+            object[] results = _systemDevice.functionManager.DisplayComplexDialogBoxNoBorder("SelectReferenceForImportDialog", new object[] { matchingReferences, helperTool.GetAttributeValue("Firmware Version") });
 
             if (results != null && results.Length != 0)
             {
@@ -443,7 +443,7 @@ namespace BriraTix.ImportExport
         {
             bool downgraded = false;
             if (_systemDevice != null)
-                downgraded = ((IAttribute)((DeviceBrick)_systemDevice).ExtraDataParametersManager.GetElement(DOWNGRADEDCOMPATH)).AsBoolean();
+                downgraded = ((IAttribute)_systemDevice.ExtraDataParametersManager.GetElement(DOWNGRADEDCOMPATH)).AsBoolean();
             return downgraded;
         }
 
@@ -451,7 +451,7 @@ namespace BriraTix.ImportExport
         {
             string downgradedMode = string.Empty;
             if (_systemDevice != null)
-                downgradedMode = ((IAttribute)((DeviceBrick)_systemDevice).ExtraDataParametersManager.GetElement(DOWNGRADEDMODEPATH)).AsString();
+                downgradedMode = ((IAttribute)_systemDevice.ExtraDataParametersManager.GetElement(DOWNGRADEDMODEPATH)).AsString();
             return downgradedMode;
         }
 

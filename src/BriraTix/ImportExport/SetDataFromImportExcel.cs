@@ -134,7 +134,7 @@ namespace BriraTix.ImportExport
 
                     #region Import data
                     //update all the parameters with the devicemodel
-                    foreach (IDeviceBrick subDevice in ((DeviceBrick)_systemDevice).SubDevices.Values)
+                    foreach (IDeviceBrick subDevice in _systemDevice.SubDevices.Values)
                     {
                         _deviceBrick = subDevice;
                         break;

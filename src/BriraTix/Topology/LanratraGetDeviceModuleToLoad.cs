@@ -404,13 +404,13 @@ namespace BriraTix.Topology
             // still runs and its result is still returned.
             if (null != systemDevice)
             {
-                var switchMode = ((DeviceBrick)systemDevice).ExtraDataParametersManager.GetAttribute(SwitchMode);
+                var switchMode = systemDevice.ExtraDataParametersManager.GetAttribute(SwitchMode);
 
-                var isStandardMode = ((DeviceBrick)systemDevice).ParametersManager.GetAttribute(IsStandardModePath);
+                var isStandardMode = systemDevice.ParametersManager.GetAttribute(IsStandardModePath);
                 // This literal must stay equal to ServiceSelectedItemPath formatted with
                 // "Services". DriveService builds that same path, and the module registered for it
                 // requires the value written here.
-                var serviceLoadAttribute = ((DeviceBrick)systemDevice).ParametersManager.GetAttribute("MDL#Topology|CFG#System_Temp|CFG#Drive_Temp|CFG#Services_Temp|PRM#Services_Identification|ATB#Services_ServiceModuleLoaded");
+                var serviceLoadAttribute = systemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Temp|CFG#Drive_Temp|CFG#Services_Temp|PRM#Services_Identification|ATB#Services_ServiceModuleLoaded");
 
                 if (null != serviceLoadAttribute)
                 {
