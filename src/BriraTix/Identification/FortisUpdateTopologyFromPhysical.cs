@@ -477,7 +477,7 @@ namespace BriraTix.Identification
         private bool TestType()
         {
             string identification = string.Empty;
-            bool b = false;
+            bool typeAccepted = false;
             ushort[] objs = null;
             try
             {
@@ -499,7 +499,7 @@ namespace BriraTix.Identification
 
                     // objs[9] must equal one of the two accepted codes. The second code also asks
                     // the user, and answering No rejects the device.
-                    b = (objs.Length > 9) && ((objs[9] == 0x44) || (objs[9] == 0x694C));
+                    typeAccepted = (objs.Length > 9) && ((objs[9] == 0x44) || (objs[9] == 0x694C));
 
                     if ((objs[9] == 0x694C) && this.kernel != null)
                     {
@@ -511,7 +511,7 @@ namespace BriraTix.Identification
 
                         if (systemDevice.functionManager.DisplayMessageDialogBox(new MsgConf(MsgIco.WARNING, MsgStyle.YESNO, MsgBt.NO, Resources.COMMAND_DISCONNECT_SAFETY_DIALOGBOX_TITLE), new List<string> { Resources.Message_C1CTMismatch }) == MsgBt.NO)
                         {
-                            b = false;
+                            typeAccepted = false;
                         }
                     }
                 }
@@ -530,7 +530,7 @@ namespace BriraTix.Identification
 
             // The regex is not anchored, so "ATV9" may appear anywhere in the four characters. A
             // failed read leaves identification empty and returns false.
-            return this.regularExpForDeviceType.IsMatch(identification) && b;
+            return this.regularExpForDeviceType.IsMatch(identification) && typeAccepted;
         }
 
         public string ConvertHexStringToString(string hexStr)
