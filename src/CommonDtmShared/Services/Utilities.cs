@@ -89,16 +89,16 @@ namespace CommonDtmShared.Services
             {
                 return false;
             }
-            bool b = true;
+            bool equal = true;
             for (int i = 0; i < oldEnumItems.Count; i++)
             {
                 if (!string.Equals(oldEnumItems[i], newEnumItems[i]))
                 {
-                    b = false;
+                    equal = false;
                     break;
                 }
             }
-            return b;
+            return equal;
         }
     }
 }
