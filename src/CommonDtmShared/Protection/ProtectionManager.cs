@@ -663,7 +663,7 @@ namespace CommonDtmShared.Protection
 
             if (status)
             {
-                // SCR#576951,SCR#571021: Refresh device state.
+                // Refresh device state.
                 if (status)
                 {
                     DeviceConfigStateCounterUtility.UpdateDeviceConfigCounters(_deviceBrick, DeviceConfigStateCounterUtility.StateOperation.Saved);
