@@ -325,11 +325,11 @@ namespace CommonFmkHmiLib.Dialogs.ParameterSelection
                     {
                         // Integer division: a 24-bit parameter counts as 1 unit, and anything
                         // under 16 bits counts as 0.
-                        maxCount = this.maxParameterSelectable - intbitLngth / 16;
+                        maxCount = this.maxParameterSelectable - intbitLngth / MinParamDataSize;
                     }
                     else
                     {
-                        maxCount = maxParameterSelectable + intbitLngth / 16;
+                        maxCount = maxParameterSelectable + intbitLngth / MinParamDataSize;
                     }
                 }
             }
@@ -349,7 +349,7 @@ namespace CommonFmkHmiLib.Dialogs.ParameterSelection
                 foreach (var param in listofCurrentParameters)
                 {
                     int.TryParse(param.BitLength, out intBitLegth);
-                    paramCount += intBitLegth / 16;
+                    paramCount += intBitLegth / MinParamDataSize;
                 }
             }
             return paramCount;
@@ -1032,13 +1032,13 @@ namespace CommonFmkHmiLib.Dialogs.ParameterSelection
                 int.TryParse(bitLength, out intbitLngth);
                 int paramCount = 32 - this.GetParameterCountFromBitLenght();
                
-                if (paramCount - intbitLngth / 16 >= 0)
+                if (paramCount - intbitLngth / MinParamDataSize >= 0)
                 {
                     allowed = true;
                 }
                 else
                 {
-                    allowed = this.maxParameterSelectable - intbitLngth / 16 > -1;
+                    allowed = this.maxParameterSelectable - intbitLngth / MinParamDataSize > -1;
                 }
             }
             
