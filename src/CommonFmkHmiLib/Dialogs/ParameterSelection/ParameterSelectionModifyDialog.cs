@@ -938,7 +938,7 @@ namespace CommonFmkHmiLib.Dialogs.ParameterSelection
                             // reset.
                             if (currCheckedItem.Tag != null && currCheckedItem.Tag.ToString() == "Internal")
                             {
-                                string code = currCheckedItem.SubItems[1].Text;
+                                string code = currCheckedItem.SubItems[CodeColumnIndex].Text;
                                 if (this.dictSupportedParaToRowindex.ContainsKey(code))
                                 {
                                     this.RemoveRowFromTable(this.supportedTable, code);
