@@ -566,9 +566,9 @@ namespace BriraTix.Common
         private bool ResetFcsParameter()
         {
             bool result = false;
-            const ushort objectRestorationParams = (ushort)8002;//Pfcs
+            const ushort objectRestorationParams = 8002;//Pfcs
             // The value is written as a 16-bit word even though the constant is declared 32-bit.
-            const UInt32 restorationDftCfg = (UInt32)64;//ignore les suites
+            const UInt32 restorationDftCfg = 64;//ignore les suites
 
             // Write parameter
             Dictionary<ushort, WriteParamArgs> dicoToWrite = new Dictionary<ushort, WriteParamArgs>();

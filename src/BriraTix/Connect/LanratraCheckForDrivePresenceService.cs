@@ -33,7 +33,7 @@ namespace BriraTix.Connect
         #endregion contantes
 
         #region attributes
-        private readonly object[] identityobjectIds = new object[]{(ushort)productCodeId};
+        private readonly object[] identityobjectIds = new object[]{productCodeId};
 
         private string produtReference=string.Empty;
         #endregion attributes

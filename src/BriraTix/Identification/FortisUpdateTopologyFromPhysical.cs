@@ -1571,10 +1571,10 @@ namespace BriraTix.Identification
             string ipAddress = string.Empty;
             if (result.value != null)
             {
-                ushort ipAddress1 = (ushort)result.value[ipAddressIndex];
-                ushort ipAddress2 = (ushort)result.value[ipAddressIndex + 1];
-                ushort ipAddress3 = (ushort)result.value[ipAddressIndex + 2];
-                ushort ipAddress4 = (ushort)result.value[ipAddressIndex + 3];
+                ushort ipAddress1 = result.value[ipAddressIndex];
+                ushort ipAddress2 = result.value[ipAddressIndex + 1];
+                ushort ipAddress3 = result.value[ipAddressIndex + 2];
+                ushort ipAddress4 = result.value[ipAddressIndex + 3];
 
                 ipAddress = ipAddress1.ToString() + "." + ipAddress2.ToString() + "." + ipAddress3.ToString() + "." + ipAddress4.ToString();
             }

@@ -521,8 +521,8 @@ namespace BriraTix.ImportExport
                     }
                     else
                     {
-                        if (!dictionaryOfFileNameAndData.ContainsKey((string)dataOfUploadedfile.Key))
-                            dictionaryOfFileNameAndData.Add((string)dataOfUploadedfile.Key, (byte[])dataOfUploadedfile.Value);
+                        if (!dictionaryOfFileNameAndData.ContainsKey(dataOfUploadedfile.Key))
+                            dictionaryOfFileNameAndData.Add(dataOfUploadedfile.Key, dataOfUploadedfile.Value);
                     }
                 }
             }

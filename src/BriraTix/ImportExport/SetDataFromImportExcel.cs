@@ -157,28 +157,28 @@ namespace BriraTix.ImportExport
             switch (family)
             {
                 case "Standard":
-                    tempPwtValue = (ushort)10;
+                    tempPwtValue = 10;
                     break;
                 case "IP21LHD":
-                    tempPwtValue = (ushort)10;
+                    tempPwtValue = 10;
                     break;
                 case "MCECompact":
-                    tempPwtValue = (ushort)11;
+                    tempPwtValue = 11;
                     break;
                 case "MCELHD":
-                    tempPwtValue = (ushort)13;
+                    tempPwtValue = 13;
                     break;
                 case "APMStandard":
-                    tempPwtValue = (ushort)27;
+                    tempPwtValue = 27;
                     break;
                 case "APMLowHarmonic":
-                    tempPwtValue = (ushort)28;
+                    tempPwtValue = 28;
                     break;
                 case "MultiDrive":
-                    tempPwtValue = (ushort)20;
+                    tempPwtValue = 20;
                     break;
                 case "FSP":
-                    tempPwtValue = (ushort)19;
+                    tempPwtValue = 19;
                     break;
             }
             return tempPwtValue;
