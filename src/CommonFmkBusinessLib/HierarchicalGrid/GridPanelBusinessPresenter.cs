@@ -1940,7 +1940,7 @@ namespace CommonFmkBusinessLib.HierarchicalGrid
             {
                 // Configuration parameters use their id in the row path, while group parameters
                 // use their local id.
-                AddParameters(parameters, (string)cfgPath, configInfo);
+                AddParameters(parameters, cfgPath, configInfo);
             }
 
             return cfgPath;
