@@ -41,8 +41,8 @@ namespace CommonFmkHmiLib.Dialogs.ParameterSelection
             int result;
             int otherResult = 0;
 
-            ListViewItem firstItem = (ListViewItem)x;
-            ListViewItem secondItem = (ListViewItem)y;
+            ListViewItem firstItem = x;
+            ListViewItem secondItem = y;
 
             //checkbox selection
             if (x.ListView.CheckBoxes == true && columnToSort == 0)
