@@ -54,13 +54,13 @@ namespace CommonDtmShared.SafetyModule
             }
 
             //Read the char string if return code is true
-            if ((null != results) && (true == (bool)results[0]))
+            if ((null != results) && (true == (bool)results[StatusIndex]))
             {
                 // A successful call needs a second element carrying the read object results; a
                 // success flag alone yields false.
                 if (results.Length > 1)
                 {
-                    DriveTransportServices.DriveTransportTypes.ReadObjectResult[] readObjectresults = (DriveTransportServices.DriveTransportTypes.ReadObjectResult[])results[1];
+                    DriveTransportServices.DriveTransportTypes.ReadObjectResult[] readObjectresults = (DriveTransportServices.DriveTransportTypes.ReadObjectResult[])results[ResultIndex];
 
                     // Only the first read object result is used, since a single object index was
                     // requested.
