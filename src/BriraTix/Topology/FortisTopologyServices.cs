@@ -55,12 +55,12 @@ namespace BriraTix.Topology
                 AddRequiredOptioncard("Temp");
                 AddRequiredOptioncard("New");
 
-                string isEmbEnntModulePath1 = string.Empty;
-                devicesToBeLoaded.TryGetValue("DEV#Drive$DEV#OB1", out isEmbEnntModulePath1);
+                string ob1ModulePath = string.Empty;
+                devicesToBeLoaded.TryGetValue("DEV#Drive$DEV#OB1", out ob1ModulePath);
                 // Applies only to an OB1 EtherNet module requested before the topology is
                 // initialized. The OB1 module is then replaced with data\None.v1, both in the
                 // Temp, Current and New attributes and in the load list.
-                if (!string.IsNullOrEmpty(isEmbEnntModulePath1)&& isEmbEnntModulePath1.Contains("EtherNet") && !string.IsNullOrEmpty(isEmbEnntModulePath1) && devicesToBeLoaded.Count != 0 && !systemDevice.IsTopologyInitialized)
+                if (!string.IsNullOrEmpty(ob1ModulePath)&& ob1ModulePath.Contains("EtherNet") && !string.IsNullOrEmpty(ob1ModulePath) && devicesToBeLoaded.Count != 0 && !systemDevice.IsTopologyInitialized)
                 {
                     IAttribute attributeTemp = systemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#Drive_Temp|CFG#OB1_Temp|ATB#DeviceModuleToLoad");
                     IAttribute attributeCurrent = systemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#Drive_Current|CFG#OB1_Current|ATB#DeviceModuleToLoad");
@@ -110,12 +110,12 @@ namespace BriraTix.Topology
                     }
                 }
 
-                string isDriveServiceModulePath = string.Empty;
-                devicesToBeLoaded.TryGetValue("DEV#Drive$DEV#Services", out isDriveServiceModulePath);
+                string servicesModulePath = string.Empty;
+                devicesToBeLoaded.TryGetValue("DEV#Drive$DEV#Services", out servicesModulePath);
                 // With no Services module requested during first load, the drive services module
                 // is forced in and its loaded flag is set to YES. The entry is set by key, so it
                 // is added when missing and overwritten when present with an empty value.
-                if (string.IsNullOrEmpty(isDriveServiceModulePath) && devicesToBeLoaded.Count != 0 && !systemDevice.IsTopologyInitialized)
+                if (string.IsNullOrEmpty(servicesModulePath) && devicesToBeLoaded.Count != 0 && !systemDevice.IsTopologyInitialized)
                 {
                     //Setting service module flag to MDL#Topology | CFG#System_Temp | CFG#Drive_Temp | CFG#Services_Temp | PRM#Services_Identification | ATB#Services_ServiceModuleLoaded to YES.
                     if (systemDevice != null)
