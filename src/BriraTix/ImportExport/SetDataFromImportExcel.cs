@@ -71,10 +71,10 @@ namespace BriraTix.ImportExport
                     for (int i = 0; i < headerArrayCount; i++)
                     {
                         byte[] paramsize = new byte[dataOfFile[index]];
-                        int temp = index + dataOfFile[index];
+                        int fieldEnd = index + dataOfFile[index];
                         Array.Copy(dataOfFile, index + 1, paramsize, 0, dataOfFile[index]);
                         headerArray.Add(int.Parse(Encoding.ASCII.GetString(paramsize)));
-                        index = temp + 1;
+                        index = fieldEnd + 1;
                     }
 
                     byte[] filedata = new byte[headerArray[0]];
