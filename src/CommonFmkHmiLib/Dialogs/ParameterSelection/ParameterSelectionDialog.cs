@@ -309,10 +309,10 @@ namespace CommonFmkHmiLib.Dialogs.ParameterSelection
                 {
                     foreach (var code in currentParameterList)
                     {
-                        var temp = code.Split(new string[] { "§" }, StringSplitOptions.None);
-                        if (temp.Length > 0)
+                        var parts = code.Split(new string[] { "§" }, StringSplitOptions.None);
+                        if (parts.Length > 0)
                         {
-                            string paramCode = temp[0].Trim();
+                            string paramCode = parts[0].Trim();
                             var param = listofCurrentParameters.Find(delegate(RowData p) { return p.Code == paramCode; });
                             if (param != null)
                             {
