@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace HMIDeviceLibrary.AlarmAndFaultStatus
 {
     /// <summary>
-    /// The device view's alarm and fault strip, screen side of 084 AlarmFaultStatusBusinessPresenter:
+    /// The device view's alarm and fault strip, screen side of GUIDeviceLibrary.AlarmAndFaultStatusPanel.AlarmFaultStatusBusinessPresenter:
     /// the last fault and alarm labels (with their tool tips) from "AlarmFaultInfo" and the
     /// FaultLabel/AlarmLabel/...Tooltip events; greyed while the device is not synchronized.
     /// </summary>

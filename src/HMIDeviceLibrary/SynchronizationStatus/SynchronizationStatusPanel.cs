@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace HMIDeviceLibrary.SynchronizationStatus
 {
     /// <summary>
-    /// The device view's synchronization strip, screen side of 084 SynchronizationStatusBusinessPresenter:
+    /// The device view's synchronization strip, screen side of GUIDeviceLibrary.SynchronizationStatus.SynchronizationStatusBusinessPresenter:
     /// the label and tool tip of the synchronization state ("OnSynchronizationChanged" {state, label,
     /// tool tip}) and the right-area icon ("OnRightAreaBitmapPathChanged").
     /// </summary>
