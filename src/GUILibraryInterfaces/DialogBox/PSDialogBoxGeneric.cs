@@ -152,7 +152,7 @@ namespace GUILibraryInterfaces.DialogBox
                 return;
             }
 
-            // A dialog that overrides GetHMIPresenter (044 FortisTopology) keeps its presenter there, not in CurrentHMIPresenter.
+            // A dialog that overrides GetHMIPresenter (MiviRia.TopologyPanel.FortisTopology) keeps its presenter there, not in CurrentHMIPresenter.
             HMIPresenter presenter = CurrentHMIPresenter ?? GetHMIPresenter(PanelId);
             if (presenter != null)
             {
