@@ -36,7 +36,7 @@ namespace DeviceView
             tabs.Selected += (sender, e) => OpenContent(e.TabPage);
         }
 
-        /// <summary>The tab control (045 CustomTabControl).</summary>
+        /// <summary>The tab control (DeviceView.TabsPanel.CustomTabControl).</summary>
         public CustomTabControl Tabs
         {
             get { return tabs; }

@@ -6,7 +6,7 @@ using GUILibraryInterfaces.UIPresenter;
 namespace DeviceView.ControlPanel.Architecture
 {
     /// <summary>
-    /// The control panel (panel "DeviceView.ControlPanel", presenter 063 CommandPanelBusinessPresenter; a frame panel of the
+    /// The control panel (panel "DeviceView.ControlPanel", presenter ControlPanelBusinessPresenter.Architecture.CommandPanelBusinessPresenter; a frame panel of the
     /// device view): shows the panel of each zone its presenter names (panel id = zone id), then starts the
     /// monitoring that sends every zone its states.
     /// </summary>

@@ -12,7 +12,7 @@ using GUIManager.Architecture;
 namespace DeviceView.ControlPanel.Architecture
 {
     /// <summary>
-    /// A zone of the control panel (panel id = zone id, presenter: the zone's 063 business presenter). Its configuration
+    /// A zone of the control panel (panel id = zone id, presenter: the zone's business presenter in ControlPanelBusinessPresenter). Its configuration
     /// gives a button per &lt;Button text info confirm/&gt;, which sets the info to true (a command) once the info named by
     /// confirm (a question such as the danger screen) answers true, and a number box per &lt;Value text info/&gt;, which sets
     /// the info to the number. The infos its presenter sends set the zone's, the buttons' and the box's state; the values
