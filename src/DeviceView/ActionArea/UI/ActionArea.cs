@@ -64,7 +64,6 @@ namespace DeviceView.ActionArea.UI
 		/// </summary>
 		public override void BuildLayout(string context)
 		{
-            //this is temporary fix for Issue 149.
 		    if (!actionControlsLoaded)
 		    {
 		        LoadActions();
@@ -79,7 +78,6 @@ namespace DeviceView.ActionArea.UI
         /// <param name="e"></param>
         protected override void OnLoad(EventArgs e)
         {
-			//this is temporary fix for Issue 149.
             if (!actionControlsLoaded)
             {
                 LoadActions();
