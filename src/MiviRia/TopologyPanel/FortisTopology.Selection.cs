@@ -448,25 +448,25 @@
 	        /// <returns></returns>
 	        private bool CheckIfModifyTopologyCreationForReference(object sender)
 	        {
-	            bool flag = false;
+	            bool hasFilterChanged = false;
 	            ListBox lb = sender as ListBox;
 
 	            if (lb != null && lb.SelectedItem!=null)
 	            {
-	                // The flag is true only when the selected reference differs from the saved
+	                // hasFilterChanged is true only when the selected reference differs from the saved
 	                // one. Nothing is selected gives false.
-	                flag = lb.SelectedItem.ToString() != _lastSelectedData.Reference;
+	                hasFilterChanged = lb.SelectedItem.ToString() != _lastSelectedData.Reference;
 	            }
 
 	            // The partial factory message is requested only in modify mode, on a real change,
 	            // and only if it has not been shown yet. The single & evaluates both sides, which
 	            // has no side effects here.
-	            if (!IsCreateModeActivated & flag && !isPartialFactoryMsgShown)
+	            if (!IsCreateModeActivated & hasFilterChanged && !isPartialFactoryMsgShown)
 	            {
 	                showPartialFactoryMsg = true;
 	            }
 
-	            return flag;
+	            return hasFilterChanged;
 	        }
 
 	        /// <summary>
@@ -475,19 +475,19 @@
 	        /// <returns></returns>
 	        private bool CheckIfModifyTopologyCreationForFirmware()
 	        {
-	            bool flag = false;
+	            bool hasFilterChanged = false;
 	            if (cmbBoxVersion.SelectedItem != null)
 	            {
-	                flag = cmbBoxVersion.SelectedItem.ToString() != _lastSelectedData.Version;
+	                hasFilterChanged = cmbBoxVersion.SelectedItem.ToString() != _lastSelectedData.Version;
 	            }
 
-	            if (!IsCreateModeActivated & flag && !isPartialFactoryMsgShown)
+	            if (!IsCreateModeActivated & hasFilterChanged && !isPartialFactoryMsgShown)
 	            {
 	                firmwareModified = true;
 	                showPartialFactoryMsg = true;
 	            }
 
-	            return flag;
+	            return hasFilterChanged;
 	        }
 
 	        /// <summary>
@@ -497,7 +497,7 @@
 	        /// <returns></returns>
 	        private bool CheckIfModifyTopologyCreationForVoltage(object sender)
 	        {
-	            bool flag = false;
+	            bool hasFilterChanged = false;
 	            
 	            RadioButton rb = sender as RadioButton;
 	            if (sender is RadioButton)
@@ -508,13 +508,13 @@
 	                    var selectedVoltage = rb.Text + "/" + rb.Tag;
 	                
 
-	                    flag = selectedVoltage != _lastSelectedData.Voltage;
+	                    hasFilterChanged = selectedVoltage != _lastSelectedData.Voltage;
 
 	                    // Reselecting the saved voltage still counts as a change when the
 	                    // reference list is empty, so the list gets rebuilt.
 	                    if (selectedVoltage == _lastSelectedData.Voltage && lstBox.Items.Count == 0)
 	                    {
-	                        flag = true;
+	                        hasFilterChanged = true;
 	                    }
 
 	                    string[] voltageSelection = SplitVoltageAndPhase(_lastSelectedData.Voltage);
@@ -529,12 +529,12 @@
 	                }
 	            }
 
-	            if (!IsCreateModeActivated & flag && !isPartialFactoryMsgShown)
+	            if (!IsCreateModeActivated & hasFilterChanged && !isPartialFactoryMsgShown)
 	            {
 	                showPartialFactoryMsg = true;
 	            }
 
-	            return flag;
+	            return hasFilterChanged;
 	        }
 
 	        /// <summary>
@@ -544,37 +544,37 @@
 	        /// <returns></returns>
 	        private bool CheckIfModifyTopologyCreation(object sender)
 	        {
-	            bool flag = false;
+	            bool hasFilterChanged = false;
 	            ComboBox cmb = sender as ComboBox;
 
 	            // Tag names the filter. Any combo with an unmatched Tag reports no change.
 	            if (cmb != null && (string)cmb.Tag == "Power")
 	            {
-	                flag = cmb.SelectedItem.ToString() != _lastSelectedData.Power;
+	                hasFilterChanged = cmb.SelectedItem.ToString() != _lastSelectedData.Power;
 	            }
 	            else if (cmb != null && (string)cmb.Tag == "Current")
 	            {
-	                flag = cmb.SelectedItem.ToString() != _lastSelectedData.Current;
+	                hasFilterChanged = cmb.SelectedItem.ToString() != _lastSelectedData.Current;
 	            }
 	            else if (cmb != null && (string)cmb.Tag == "OptionBoard1")
 	            {
-	                flag = cmb.SelectedItem.ToString() != _lastSelectedData.OptionBoard1;
+	                hasFilterChanged = cmb.SelectedItem.ToString() != _lastSelectedData.OptionBoard1;
 	            }
 	            else if (cmb != null && (string)cmb.Tag == "OptionBoard2")
 	            {
-	                flag = cmb.SelectedItem.ToString() != _lastSelectedData.OptionBoard2;
+	                hasFilterChanged = cmb.SelectedItem.ToString() != _lastSelectedData.OptionBoard2;
 	            }
 	            else if (cmb != null && (string)cmb.Tag == "OptionBoard3")
 	            {
-	                flag = cmb.SelectedItem.ToString() != _lastSelectedData.OptionBoard3;
+	                hasFilterChanged = cmb.SelectedItem.ToString() != _lastSelectedData.OptionBoard3;
 	            }
 
-	            if (!IsCreateModeActivated & flag && !isPartialFactoryMsgShown)
+	            if (!IsCreateModeActivated & hasFilterChanged && !isPartialFactoryMsgShown)
 	            {
 	                showPartialFactoryMsg = true;
 	            }            
 
-	            return flag;
+	            return hasFilterChanged;
 	        }
 
 	        /// <summary>
@@ -583,20 +583,20 @@
 	        /// <returns></returns>
 	        private bool CheckIfModifyTopologyCreationForNewModule()
 	        {
-	            bool flag = false;
+	            bool hasFilterChanged = false;
 
 	            if (cmbBoxVersion.SelectedItem != null)
 	            {
-	                flag = cmbBoxVersion.SelectedItem.ToString() != _lastSelectedData.Version;
+	                hasFilterChanged = cmbBoxVersion.SelectedItem.ToString() != _lastSelectedData.Version;
 	            }
 
-	            if (!IsCreateModeActivated & flag && !isPartialFactoryMsgShown)
+	            if (!IsCreateModeActivated & hasFilterChanged && !isPartialFactoryMsgShown)
 	            {
 	                moduleModified = true;
 	                showPartialFactoryMsg = true;
 	            }
 
-	            return flag;
+	            return hasFilterChanged;
 	        }
 
 	        #endregion
