@@ -342,15 +342,15 @@ namespace HMIDeviceLibrary.Monitoring
         {
             // show the menu only when there is at least one child control
             // (and the mouse is not over any of them)
-            var flag = false;
+            var overChild = false;
             foreach (Control control in Controls)
             {
                 if (control.Bounds.Contains(PointToClient(MousePosition)))
-                    flag = true;
+                    overChild = true;
             }
             // The menu is cancelled when the panel is empty or the mouse is over a child, so
             // children keep their own context handling.
-            e.Cancel = !(Controls.Count > 0) | flag;
+            e.Cancel = !(Controls.Count > 0) | overChild;
         }
 
         /// <summary>
