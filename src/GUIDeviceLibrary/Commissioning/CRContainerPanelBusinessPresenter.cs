@@ -229,7 +229,7 @@ namespace GUIDeviceLibrary.Commissioning
 
                 case "GetCRDataModel":
                     wizardPageResponse.InfoId = infoId;
-                    wizardPageResponse.Value = (object)CRDataModel;
+                    wizardPageResponse.Value = CRDataModel;
                     break;
 
             }
