@@ -109,7 +109,7 @@ namespace MiviRia.InformationTopologyPanel
         /// </summary>
         public object PerformAction(string actionId, object arguments)
         {
-            object obj = null;
+            object result = null;
             if (!string.IsNullOrEmpty(actionId))
             {
                 PerformActionRqst rqst = new PerformActionRqst(panelId);
@@ -119,15 +119,15 @@ namespace MiviRia.InformationTopologyPanel
                 UiResponseMessage[] rxMessages = this.SendRequestsSync(new UiRequestMessage[] { rqst });
                 if (rxMessages != null && rxMessages.Length > 0)
                 {
-                    PerformActionRspExt toto;
+                    PerformActionRspExt response;
                     // Only the first response message is examined; further replies are ignored.
-                    if ((toto = (rxMessages[0] as PerformActionRspExt)) != null)
+                    if ((response = (rxMessages[0] as PerformActionRspExt)) != null)
                     {
-                        obj = toto.Result;
+                        result = response.Result;
                     }
                 }                
             }
-            return obj;
+            return result;
         }
     }
         #endregion HMI_PRESENTER
