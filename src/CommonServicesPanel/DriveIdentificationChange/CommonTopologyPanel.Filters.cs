@@ -802,14 +802,14 @@ namespace CommonServicesPanel.DriveIdentificationChange
             // The value is split on the literal "kW", so "7.5kW" yields "7.5" in the first
             // element; a value without "kW" stays whole in the first element. Split never returns
             // an empty array here, so indexing the first element is always valid.
-            string[] result2 = selectdValue.Split(new string[] { "kW" }, StringSplitOptions.None);
-            if (!string.IsNullOrEmpty(result2[0]))
+            string[] powerParts = selectdValue.Split(new string[] { "kW" }, StringSplitOptions.None);
+            if (!string.IsNullOrEmpty(powerParts[0]))
                 {
                 double tempPower = 0;
                 // The parse uses the invariant culture so a "." decimal separator is read the same
                 // on every machine locale; "7.5" parses to 7.5 regardless of regional settings.
                 // The parsed value is not used after this point.
-                double.TryParse(result2[0], NumberStyles.Float, CultureInfo.InvariantCulture, out tempPower);
+                double.TryParse(powerParts[0], NumberStyles.Float, CultureInfo.InvariantCulture, out tempPower);
                 }
             }
         private void SetFilterForFamily(string selectedSeries, string selectedFamily, string selectedVoltage, string selectedVoltageOption, string selectedPower, string selectedPowerOption, string selectedCurrent, string selectedIp)
