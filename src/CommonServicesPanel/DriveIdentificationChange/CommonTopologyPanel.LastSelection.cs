@@ -515,9 +515,9 @@ namespace CommonServicesPanel.DriveIdentificationChange {
         /// <returns>If Changed</returns>
         private bool CheckIfModifyTopologyCreationForReference(object sender) {
             bool hasFilterChanged = false;
-            ListBox cmbBox = sender as ListBox;
-            if (cmbBox != null && cmbBox.SelectedItem != null) {
-                hasFilterChanged = cmbBox.SelectedItem.ToString() != this._lastSelectedData.Reference;
+            ListBox listBox = sender as ListBox;
+            if (listBox != null && listBox.SelectedItem != null) {
+                hasFilterChanged = listBox.SelectedItem.ToString() != this._lastSelectedData.Reference;
             }
 
             return hasFilterChanged;
@@ -530,9 +530,9 @@ namespace CommonServicesPanel.DriveIdentificationChange {
         /// <returns>If Changed</returns>
         private bool CheckIfModifyTopologyCreationForVoltage(object sender) {
             bool hasFilterChanged = false;
-            RadioButton rbCmbBox = sender as RadioButton;
-            if (rbCmbBox != null) {
-                string voltage = rbCmbBox.Text + "/" + rbCmbBox.Tag;
+            RadioButton radioButton = sender as RadioButton;
+            if (radioButton != null) {
+                string voltage = radioButton.Text + "/" + radioButton.Tag;
                 hasFilterChanged = voltage != this._lastSelectedData.Voltage;
                 // An unchanged voltage still counts as a change when the reference list is empty,
                 // so the list is refilled.
