@@ -355,7 +355,7 @@ namespace MiviRia.InformationTopologyPanel
                         // equals this exact string, so FIRMWARE_VERSION_PATH must arrive before
                         // OB3_NAME_SELECTED_ITEM_PATH. Otherwise the name is dropped and later OB3
                         // updates have no row to write to.
-                        if (infoList[0].Version != "V2.1IEXX")
+                        if (infoList[ROW_DEVICE].Version != "V2.1IEXX")
                             return;
                         // Adds the slot C row once, at index 6 (ROW_OB3). Later name updates reuse
                         // it.
