@@ -59,7 +59,6 @@
 
 	                rb.Checked = true;
 
-	                ///// Bug-796765 and BUG-802452
 	                ///// In case 600V, In Modify mode, UI control radioButton HP should be shown instead of kW
 	                ///// Else kW is shown
 	                if (voltageSelection != null && voltageSelection.Equals("600V"))
