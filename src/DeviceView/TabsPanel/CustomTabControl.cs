@@ -1267,8 +1267,7 @@ namespace DeviceView.TabsPanel
         #region IMessageFilter implementation
         public bool PreFilterMessage(ref Message m)
         {
-            int intValue = (int)m.Msg;
-            switch (intValue)
+            switch (m.Msg)
             {
                 // A right button release anywhere in the application is caught here. Only a
                 // release over the header strip opens the reopen menu. The filter returns false,
