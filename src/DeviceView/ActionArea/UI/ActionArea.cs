@@ -342,9 +342,8 @@ namespace DeviceView.ActionArea.UI
                 //If the method is called for all devices.
                 if (deviceId.Equals("*"))
                 {
-                    var actionControlsCollection = actionInfoCollection;
                     //Iterate for each device
-                    foreach (var devicePanelsCollection in actionControlsCollection)
+                    foreach (var devicePanelsCollection in actionInfoCollection)
                     {
                         //Iterate for panel in device panel collection
                         foreach (var panel in devicePanelsCollection.Value)
