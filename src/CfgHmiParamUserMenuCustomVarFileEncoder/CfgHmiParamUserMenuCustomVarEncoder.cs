@@ -307,14 +307,11 @@ namespace CfgHmiParamUserMenuCustomVarFileEncoder
                         {
                             var menuPosition = BitConverter.ToUInt16(fileData, tmpIndex);
                             visibleMenuElements.Add(menuPosition);
-                            // The index only moves forward on positions it has not seen before. A
-                            // repeated position therefore causes the same 2 bytes to be read
-                            // again, while visibleMenuElements still records one entry per count.
                             if (!menuElements.ContainsKey(menuPosition))
                             {
                                 menuElements.Add(menuPosition, "");
-                                tmpIndex += 2;
                             }
+                            tmpIndex += 2;
                         }
                     }
 

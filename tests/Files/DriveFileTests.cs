@@ -200,6 +200,14 @@ namespace Tests.Files
             menu.Clear();
             Assert.True(model.SetFileContent("CfgHmiParamUserMenuCustomVar", "V1", file, "Custom/Conf0", ""));
             Assert.Equal("BFR", menu.GetParameters().Single().Id);
+
+            // A repeated position still moves on to the next entry: positions 7, 7, 3 bring back BFR (position 3).
+            file[8 + 52] = 3;
+            Array.Copy(new byte[] { 7, 0, 7, 0, 3, 0 }, 0, file, 8 + 53, 6);
+            Array.Copy(CommonDtmShared.CRC32.ComputeCRC(file), 0, file, file.Length - 4, 4);
+            menu.Clear();
+            Assert.True(model.SetFileContent("CfgHmiParamUserMenuCustomVar", "V1", file, "Custom/Conf0", ""));
+            Assert.Equal("BFR", menu.GetParameters().Single().Id);
         }
 
         [Fact]
