@@ -244,7 +244,8 @@ namespace Tests.Files
         public void OptionBoardFileV2_DecodesItsSectionsBackIntoTheModel()
         {
             string[][] values = { new[] { "GenericInformationOption", "Master1IPAddress4", "12" }, new[] { "GenericInformationOption", "TimeOut", "250" },
-                new[] { "DNSOption", "PreferredDNSServerIP2", "168" }, new[] { "SNTPOption", "SntpPrimaryServer", "pool" }, new[] { "RAM", "PAN3", "17" },
+                new[] { "DNSOption", "PreferredDNSServerIP2", "168" }, new[] { "SNTPOption", "SntpPrimaryServer", "pool" },
+                new[] { "SNTPOption", "TimeZone", "30", "Minutes" }, new[] { "SNTPOption", "TimeZone", "5", "Hour" }, new[] { "RAM", "PAN3", "17" },
                 new[] { "IOScanning", "P005", "3201", "100/101AssemblyProfile" }, new[] { "RAM", "NCA1", "8502", "100/101AssemblyProfile" },
                 new[] { "IOScanning", "P103", "3202" }, new[] { "IOScanning", "P160", "12004" }, new[] { "IOScanning", "P160", "12004", "CustomProfile" } };
             Func<string[], IAttribute> at = v => model.GetConfiguration(v[0]).GetParameter(v[1]).GetAttribute(v.Length > 3 ? v[3] : "Value");

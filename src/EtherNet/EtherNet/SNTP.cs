@@ -752,7 +752,6 @@ namespace EtherNet.EtherNet
                         // The PM flag goes straight into bit 15.
                         timeDifferenceBits[PM16BitStart] = pmAttribute.AsBoolean();
                         Byte[] minuteBitData = minutesAttribute.AsBytes();
-                        Array.Reverse(minuteBitData);
                         BitArray minuteBitArray = new BitArray(minuteBitData);
                         Byte[] hourBitData = hoursAttribute.AsBytes();
                         Array.Reverse(minuteBitData);
