@@ -67,7 +67,7 @@ namespace Tests.Diagnostics
         }
 
         [Fact]
-        public void CurrentAlarms_ShowNoAlarmThenTheRaisedAlarmWithItsRemedy()
+        public void CurrentAlarms_ShowNoAlarmThenTheRaisedAlarmWithItsCause()
         {
             BaseNotificationPanel panel = (BaseNotificationPanel)Open("CurrentStatusAlarmPanel");
             Assert.Empty(panel.NotificationControls.OfType<CurrentAlarmControl>());
@@ -77,11 +77,22 @@ namespace Tests.Diagnostics
 
             Assert.Equal("PTCL", panel.NotificationControls.OfType<CurrentAlarmControl>().Single().Id);
             BaseNotificationPanelPresenter presenter = (BaseNotificationPanelPresenter)panel.SketchViewPresenter;
-            Assert.Equal("Check motor cooling", presenter.SendPerformActionRequest("ProbableCause", "PTCL"));
+            Assert.Equal("Motor too hot", presenter.SendPerformActionRequest("ProbableCause", "PTCL"));
 
             start.Drive.ParametersManager.GetAttribute(AlarmPath).ChangeFrom(this, false, true);
             Pump(() => !panel.NotificationControls.OfType<CurrentAlarmControl>().Any());
             Assert.Empty(panel.NotificationControls.OfType<CurrentAlarmControl>());
+        }
+
+        [Fact]
+        public void CurrentAlarms_AnAlarmRaisedBeforeOpeningShowsItsCause()
+        {
+            start.Drive.ParametersManager.GetAttribute(AlarmPath).ChangeFrom(this, true, true);
+            BaseNotificationPanel panel = (BaseNotificationPanel)Open("CurrentStatusAlarmPanel");
+
+            Assert.Equal("PTCL", panel.NotificationControls.OfType<CurrentAlarmControl>().Single().Id);
+            BaseNotificationPanelPresenter presenter = (BaseNotificationPanelPresenter)panel.SketchViewPresenter;
+            Assert.Equal("Motor too hot", presenter.SendPerformActionRequest("ProbableCause", "PTCL"));
         }
 
         [Fact]

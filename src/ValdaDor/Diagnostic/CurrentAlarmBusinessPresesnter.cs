@@ -171,9 +171,7 @@ namespace ValdaDor.Diagnostic
                     info.Id = parameter.Id;
                     info.Code = GetAttributeValue(parameter, AttributeNames.AtbCode);
                     info.LongLabel = GetAttributeValue(parameter, AttributeNames.AtbLongLabel);
-                    // Filled from Remedy, not Cause, so GetProbableCause returns this value
-                    // without calling ReadProbableCause.
-                    info.ProbableCauseForAlarm = GetAttributeValue(parameter, AttributeNames.AtbRemedy);
+                    info.ProbableCauseForAlarm = GetAttributeValue(parameter, AttributeNames.AtbCause);
 
                     // Throws if currentStatusAlarms is still null, that is, before GetNotification
                     // has run.
@@ -216,7 +214,7 @@ namespace ValdaDor.Diagnostic
                     info.Id = parameter.Id;
                     info.Code = GetAttributeValue(parameter, AttributeNames.AtbCode);
                     info.LongLabel = GetAttributeValue(parameter, AttributeNames.AtbLongLabel);
-                    info.ProbableCauseForAlarm = GetAttributeValue(parameter, AttributeNames.AtbRemedy);
+                    info.ProbableCauseForAlarm = GetAttributeValue(parameter, AttributeNames.AtbCause);
 
                     currentStatusAlarms.Add(info.Id, info);
                 }
