@@ -97,6 +97,25 @@ namespace Tests.ApplicationScreens
         }
     
         [Fact]
+        public void DriveCounters_GoingOnlineOffTheScreensThreadFillsTheCountersOnIt()
+        {
+            drive.SetRegister(13730, 42);
+            Assert.True(start.GoOnline());
+            Control panel = Open("DriveCounters");
+            TextBox rthi = ((DalvoNo.Services.CommonServiceUC)panel.Controls.Find("commonServiceUCRTHI", true).Single()).txtBoxParamValue;
+            rthi.Text = "";
+            int writer = 0;
+            rthi.TextChanged += (s, e) => writer = System.Threading.Thread.CurrentThread.ManagedThreadId;
+
+            var presenter = ((DalvoNo.Services.DriveCounters)panel).SketchViewPresenter;
+            new System.Threading.Thread(() => presenter.SetMessagesFromExternal(new UiEventMessage[] { new UIMessagesLibrary.UISpecificMessages.EventInfo("DriveCounters") { InfoId = "IsOnline", Value = true } })).Start();
+            DiagnosticJobTests.Pump(() => writer != 0);
+
+            Assert.Equal(System.Threading.Thread.CurrentThread.ManagedThreadId, writer);
+            Assert.Equal("42", rthi.Text);
+        }
+
+        [Fact]
         public void FanAutoTest_RunsOnTheDriveAndShowsItsResult()
         {
             drive.SetRegister(13726, 0x05);   // the drive's fan test result: passed running and stopped

@@ -89,6 +89,12 @@ namespace DalvoNo.Services
 
         public void PopulateParametersValue()
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new MethodInvoker(PopulateParametersValue));
+                return;
+            }
+
            // Any reply that is not a Dictionary<string, object>, including null when offline,
            // leaves the displayed values unchanged.
            var driveParameters  = driveCounterHmiPresenter.GetDriveCountersParametersInfo() as Dictionary<string, object>;
