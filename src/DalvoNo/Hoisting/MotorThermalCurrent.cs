@@ -65,7 +65,7 @@ namespace DalvoNo.Hoisting
 
         /// <summary>
         /// Calls from a non-UI thread are re-posted with BeginInvoke and run again on the UI
-        /// thread. On the UI thread, info or a value that is null is not passed on a second time.
+        /// thread. On the UI thread, info or a value that is null is not passed on.
         /// </summary>
         public override void SetControlValue(SketchviewControlInfo controlInfo)
         {
