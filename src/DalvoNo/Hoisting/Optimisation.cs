@@ -79,7 +79,7 @@ namespace DalvoNo.Hoisting
 
         /// <summary>
         /// When called off the UI thread, the call is re-posted through BeginInvoke and repeated on
-        /// the UI thread. There, only info with a non-null Value reaches the base a second time.
+        /// the UI thread. There, only info with a non-null Value reaches the base.
         /// </summary>
         public override void SetControlValue(SketchviewControlInfo controlInfo)
         {
