@@ -20,6 +20,6 @@ namespace DriveTransportServices.DriveTransportTypes
     public uint max;
     public uint value;
     public uint defaultValue;
-    public byte[] possibleValue;
+    public ushort[] possibleValue;
   }
 }

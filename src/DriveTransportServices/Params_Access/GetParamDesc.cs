@@ -182,7 +182,7 @@ namespace DriveTransportServices.Params_Access
                         {
                           paramDesc.value = Utilities.FromByteTo16(response_data[currentIndex++], response_data[currentIndex++]);
                           paramDesc.defaultValue = Utilities.FromByteTo16(response_data[currentIndex++], response_data[currentIndex++]);
-                          List<byte> possibleValues = new List<byte>();
+                          List<ushort> possibleValues = new List<ushort>();
                           // Each set bit marks an allowed value. Bit k of bitmap byte n (n
                           // counting from 1) stands for value (n-1)*8+k; for example, bit 0 of the
                           // first byte is 0 and bit 1 of the second byte is 9.
@@ -194,7 +194,7 @@ namespace DriveTransportServices.Params_Access
                             {
                               if ((octetValue & masque) == masque)
                               {
-                                possibleValues.Add((byte)(octet * 8 - bit));
+                                possibleValues.Add((ushort)(octet * 8 - bit));
                               }
                               masque = (byte)(masque * 2);
                             }
