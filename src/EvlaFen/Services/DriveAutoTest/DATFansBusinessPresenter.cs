@@ -451,8 +451,6 @@ namespace EvlaFen.Services.DriveAutoTest
             int startTimeMs = Environment.TickCount;
             do
             {
-                // When the device is absent or timed out, remainingWaitTime is never updated, so
-                // the loop keeps trying without sleeping.
                 if (_deviceBrick != null && !_deviceBrick.ProtocolsManager.IsInTimeout())
                 {
 
@@ -472,17 +470,15 @@ namespace EvlaFen.Services.DriveAutoTest
                             {
                                 completionStatus = true;
                             }
-
-                            // The deadline is only measured after a successful read, so it is the
-                            // time of good reads that ends the loop.
-                            remainingWaitTime = WaitTimeForDiagnosticCompletion - (Environment.TickCount - startTimeMs);
-
-                            if (!completionStatus)
-                            {
-                                Thread.Sleep(WaitTimeBetweenDiagnosticCompletionChecks);
-                            }
                         }
                     }
+                }
+
+                remainingWaitTime = WaitTimeForDiagnosticCompletion - (Environment.TickCount - startTimeMs);
+
+                if (!completionStatus)
+                {
+                    Thread.Sleep(WaitTimeBetweenDiagnosticCompletionChecks);
                 }
             }
             while (remainingWaitTime >= 0 && !completionStatus);
