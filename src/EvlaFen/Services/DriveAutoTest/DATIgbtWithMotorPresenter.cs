@@ -385,8 +385,6 @@ namespace EvlaFen.Services.DriveAutoTest
             int startTimeMs = Environment.TickCount;
             do
             {
-                // When the device is absent or timed out the deadline is never updated, so the
-                // loop retries without sleeping.
                 if (_deviceBrick != null && !_deviceBrick.ProtocolsManager.IsInTimeout())
                 {
 
@@ -406,17 +404,16 @@ namespace EvlaFen.Services.DriveAutoTest
                             {
                                 completionStatus = true;
                             }
-
-                            // The TickCount difference stays correct across counter wrap; the
-                            // deadline is only measured after a successful read.
-                            remainingWaitTime = WaitTimeForDiagnosticCompletion - (Environment.TickCount - startTimeMs);
-
-                            if (!completionStatus)
-                            {
-                                Thread.Sleep(WaitTimeBetweenDiagnosticCompletionChecks);
-                            }
                         }
                     }
+                }
+
+                // The TickCount difference stays correct across counter wrap.
+                remainingWaitTime = WaitTimeForDiagnosticCompletion - (Environment.TickCount - startTimeMs);
+
+                if (!completionStatus)
+                {
+                    Thread.Sleep(WaitTimeBetweenDiagnosticCompletionChecks);
                 }
             }
             while (remainingWaitTime >= 0 && !completionStatus);
