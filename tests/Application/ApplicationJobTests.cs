@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using CalveRen;
 using CommonDtmPanels.Common;
@@ -426,6 +427,23 @@ namespace Tests.ApplicationScreens
                 Assert.Equal(0x4F4B, drive.GetRegister(1500));
                 Assert.EndsWith(shown, page.Controls.Find("lblResult", true).Single().Text);
             }
+        }
+
+        [Fact]
+        public void SupplyAutoTest_EndsWhenTheDriveTimesOutWhilePolling()
+        {
+            drive.SetRegister(13702, 0);
+            drive.SetRegister(13728, 0);       // diagnostic not done
+            Assert.True(start.GoOnline());
+            Open("SupplyTest");
+            UiResponseMessage answer = null;
+            Thread run = new Thread(() => answer = start.GuiManager.TreatRequests("SupplyTest", new[] { new PerformActionRqst("SupplyTest") })[0]) { IsBackground = true };
+            run.Start();
+            DiagnosticJobTests.Pump(() => drive.GetRegister(13702) == 4);   // the test is launched, then the link times out
+            start.SystemDevice.ProtocolsManager.SetTimeoutFlag(true);
+
+            Assert.True(run.Join(20000));                                   // the 10 s wait ends the polling
+            Assert.Equal(DiagnosticTestInfo.DiagnosticTestState.Nok, ((DiagnosticsInfo)((PerformActionRspExt)answer).Result).State);
         }
 
         [Fact]
