@@ -355,14 +355,14 @@ namespace EvlaFen.Services.DriveAutoTest
                             {
                                 completed = true;
                             }
-
-                            // The TickCount difference stays correct across its wraparound because
-                            // int subtraction is unchecked.
-                            elaspedTime = WaitTimeForDiagnosticCompletion - (Environment.TickCount - waitTime);
-                            if (!completed) Thread.Sleep(WaitTimeBetweenDiagnosticCompletionChecks);
                         }
                     }
                 }
+
+                // The TickCount difference stays correct across its wraparound because
+                // int subtraction is unchecked.
+                elaspedTime = WaitTimeForDiagnosticCompletion - (Environment.TickCount - waitTime);
+                if (!completed) Thread.Sleep(WaitTimeBetweenDiagnosticCompletionChecks);
             } while (elaspedTime >= 0 && !completed);
 
             return completed;
