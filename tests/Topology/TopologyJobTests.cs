@@ -185,6 +185,20 @@ namespace Tests.Topology
         }
 
         [Fact]
+        public void MyDevice_AnErrorReplyToTheExportEnablesTheButtonAgainAndClearsTheWaitCursor()
+        {
+            Control panel = Open("DeviceView.MyDevicePanel");
+            Control button = panel.Controls.Find("btnExportTopology", true).Single();
+            button.Enabled = false;
+            panel.Cursor = Cursors.WaitCursor;
+            GUILibraryInterfaces.UIPresenter.HMIPresenter presenter = ((GUILibraryInterfaces.BaseClassContainer.PanelContainer)panel).GetHMIPresenter(null);
+            presenter.GetType().GetMethod("NotifyAsyncRequestFinish", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(presenter, new object[] { new KernelInterfaces.Techno.UiResponseMessage[] { new KernelInterfaces.Techno.UiResponseMessage("DeviceView.MyDevicePanel") } });
+            Assert.True(button.Enabled);
+            Assert.Equal(Cursors.Default, panel.Cursor);
+        }
+
+        [Fact]
         public void ServicesTab_ShowsTheSelectedServiceScreenAndFollowsTheSynchronizedState()
         {
             TreeViewScreenPanel screen = (TreeViewScreenPanel)Open("ServicesTabPage");

@@ -30,8 +30,8 @@ namespace MiviRia.MyDevice
 
 		protected override void NotifyAsyncRequestFinish(UiResponseMessage[] responseMessages)
 		{
-			// Only the first message is checked; empty or null batches, and replies that are not
-			// PerformActionRspExt, are dropped without reaching the base class.
+			// Only the first message is checked; empty or null batches, and other perform-action
+			// replies, are dropped without reaching the base class.
 			if ((responseMessages != null) && (responseMessages.Length > 0))
 			{
 				PerformActionRspExt result = responseMessages[0] as PerformActionRspExt;
@@ -48,6 +48,11 @@ namespace MiviRia.MyDevice
 							base.NotifyAsyncRequestFinish(responseMessages);
 							break;
 					}
+				}
+				else if (!(responseMessages[0] is PerformActionRsp))
+				{
+					// A failed request (no perform-action reply) ends the pending export as failed.
+					this.panel.ShowPerformActionResponse(new PerformActionRspExt(this.panelId) { ActionId = "ExportTopology" });
 				}
 			}
 		}
