@@ -200,6 +200,29 @@ namespace Tests.Safety
             start.GuiManager.ClosePanel(page);
         }
 
+        [Theory]
+        [InlineData("SMSConfiguration", "SC56")]
+        [InlineData("SlsSafetyPanel", "SC39")]
+        [InlineData("Ss1SafetyPanel", "SC36")]
+        public void SettingsPageWithADiagramBuildsWhenItsWindowAlreadyExists(string page, string code)
+        {
+            Safety(code).ChangeFromString(this, "1", true);
+            var failures = new System.Collections.Generic.List<Exception>();
+            System.Threading.ThreadExceptionEventHandler failed = (sender, e) => failures.Add(e.Exception);
+            System.Windows.Forms.Application.ThreadException += failed;
+            start.GuiManager.PanelCreated += (sender, e) => ((System.Windows.Forms.Control)e.Value).CreateControl();
+            try
+            {
+                Assert.NotNull(start.GuiManager.OpenPanel(page));
+            }
+            finally
+            {
+                System.Windows.Forms.Application.ThreadException -= failed;
+            }
+            Assert.Empty(failures);
+            start.GuiManager.ClosePanel(page);
+        }
+
         [Fact]
         public void SafetyPageEditsAValueOnlyWithinItsLimits()
         {

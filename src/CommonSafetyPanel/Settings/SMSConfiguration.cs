@@ -29,6 +29,7 @@ namespace CommonSafetyPanel.Settings
         public override void BuildLayout(string context)
         {
             _panelContext = context;
+            GlobalImagePath = hmiPresenter?.GetInfo("GetGlobalPathFromResource")?.ToString();
             base.BuildLayout(context);
             SC56Value = GetEnumValueOfAttribute("SC56");
             if (SC56Value != null)
@@ -38,7 +39,6 @@ namespace CommonSafetyPanel.Settings
             // Until the first layout is finished, value updates do not send the
             // mandatory-parameter check.
             initialLoad = false;
-            GlobalImagePath = hmiPresenter?.GetInfo("GetGlobalPathFromResource")?.ToString();
 
         }
 

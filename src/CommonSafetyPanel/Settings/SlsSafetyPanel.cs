@@ -74,10 +74,10 @@ namespace CommonSafetyPanel.Settings
         public override void BuildLayout(string context)
         {
             panelContext = context;
+            GlobalImagePath = ((HMIPresenter)hmiPresenter)?.GetInfo("GetGlobalPathFromResource")?.ToString();
             base.BuildLayout(context);
             // Cleared only after the base layout has applied its initial values.
             initialLoad = false;
-            GlobalImagePath = ((HMIPresenter)hmiPresenter)?.GetInfo("GetGlobalPathFromResource")?.ToString();
         }
         /// <summary>
         /// Handles response from the presenter

@@ -47,11 +47,11 @@ namespace CommonSafetyPanel.Settings
         public override void BuildLayout(string context)
         {
             this.panelContext = context;
+            GlobalImagePath = ((HMIPresenter)hmiPresenter)?.GetInfo("GetGlobalPathFromResource")?.ToString();
             base.BuildLayout(context);
             // Cleared only after base.BuildLayout, so values set during the base build are still
             // treated as initial load.
             initialLoad = false;
-            GlobalImagePath = ((HMIPresenter)hmiPresenter)?.GetInfo("GetGlobalPathFromResource")?.ToString();
         }
 
         /// <summary>
@@ -155,8 +155,8 @@ namespace CommonSafetyPanel.Settings
         private void SetSS1TypeBasedControls()
         {
             // Before the handle exists the image is not touched; OnHandleCreated calls this again,
-            // so a type set earlier still shows.
-            if (IsHandleCreated)
+            // so a type set earlier still shows. Nor before BuildLayout has read the image folder.
+            if (IsHandleCreated && GlobalImagePath != null)
             {
                 // Cleared first so that a missing image file leaves the box empty rather than
                 // showing the previous type's picture.
