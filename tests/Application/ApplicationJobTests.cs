@@ -463,6 +463,17 @@ namespace Tests.ApplicationScreens
         }
 
         [Fact]
+        public void DistributionLogging_PresenterReportsItsInitialization()
+        {
+            start.GuiManager.OpenPanel("DistributionLogging");
+            var presenter = start.GuiManager.GetPanelData("DistributionLogging").Presenter;
+            presenter.ReleasePresenter();
+
+            Assert.True(presenter.InitializePresenter("DistributionLogging"));
+            start.GuiManager.ClosePanel("DistributionLogging");
+        }
+
+        [Fact]
         public void DistributionLogging_ImportOfAnEmptyLogSavesNoFile()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");

@@ -132,8 +132,8 @@ namespace EvlaFen.DataLogging
                 _connectedAtt.ValueChanged += OnSynchronizedAttribute_ValueChanged;
             }
 
-            // Non-short-circuit &, so the base presenter is always initialized; _isInitialized is
-            // never set, so this returns false.
+            _isInitialized = true;
+            // Non-short-circuit &, so the base presenter is always initialized.
             return _isInitialized & base.InitializePresenter(panelId);
         }
 
