@@ -1,4 +1,8 @@
+using System;
+using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace CommonDtmShared
@@ -36,12 +40,48 @@ namespace CommonDtmShared
                 using (Stream stream = File.Open(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     BinaryFormatter formatter = new BinaryFormatter();
+                    formatter.Binder = new ModelTypesBinder();
                     deSerializedObject = formatter.Deserialize(stream);
                     stream.Close();
                 }
             }
 
             return (deSerializedObject);
+        }
+
+        /// <summary>
+        /// Lets Deserialize build only the types of this library's models and the framework types
+        /// they are made of (primitives, strings, enums, Guid, Color and the collections); a file
+        /// naming any other type is refused with a SerializationException.
+        /// </summary>
+        private sealed class ModelTypesBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !IsModelType(type))
+                {
+                    throw new SerializationException("Type not allowed in a model file: " + typeName);
+                }
+                return type;
+            }
+
+            private static bool IsModelType(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsModelType(type.GetElementType());
+                }
+                if (type.IsGenericType && !type.GetGenericArguments().All(IsModelType))
+                {
+                    return false;
+                }
+                Type definition = type.IsGenericType ? type.GetGenericTypeDefinition() : type;
+                return definition.Assembly == typeof(BinarySerializerUtility).Assembly
+                    || definition.IsPrimitive || definition.IsEnum || definition == typeof(string) || definition == typeof(object)
+                    || definition == typeof(Guid) || definition == typeof(Color)
+                    || (definition.Assembly == typeof(object).Assembly && definition.FullName.StartsWith("System.Collections."));
+            }
         }
     }
 }

@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization;
 using System.Text;
 using CommonDtmShared;
+using CommonDtmShared.PanelBuilder;
 using Xunit;
 
 namespace Tests.Shared
@@ -29,6 +33,44 @@ namespace Tests.Shared
             byte[] data = Encoding.ASCII.GetBytes("123456789");
             Assert.Equal((ushort)0x31C3, new Crc16(Crc16.InitialCrcValue.Zeros).ComputeChecksum(data));
             Assert.Equal((ushort)0x29B1, new Crc16(Crc16.InitialCrcValue.NonZero1).ComputeChecksum(data));
+        }
+
+        [Fact]
+        public void BinarySerializerReadsBackTheModelItWrote()
+        {
+            string path = Path.GetTempFileName();
+            try
+            {
+                var model = new ApmInfoModel();
+                model.RegistrationInfo.DeviceInfo.BrickInfoList = new List<BrickInfo> { new BrickInfo { BrickSerialNo = "B1" } };
+                model.RegistrationInfo.DeviceInfo.InverterSlNoList = new List<string> { "I1" };
+                var utility = new BinarySerializerUtility();
+                utility.Serialize(model, path);
+
+                var read = (ApmInfoModel)utility.Deserialize(path);
+                Assert.Equal("B1", read.RegistrationInfo.DeviceInfo.BrickInfoList[0].BrickSerialNo);
+                Assert.Equal("I1", read.RegistrationInfo.DeviceInfo.InverterSlNoList[0]);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void BinarySerializerRefusesAFileOfAnotherType()
+        {
+            string path = Path.GetTempFileName();
+            try
+            {
+                var utility = new BinarySerializerUtility();
+                utility.Serialize(new Version(1, 2), path);
+                Assert.Throws<SerializationException>(() => utility.Deserialize(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
     }
 }
