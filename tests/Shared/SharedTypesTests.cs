@@ -72,5 +72,12 @@ namespace Tests.Shared
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void ApmModelClonesWithoutABrickList()
+        {
+            var clone = (ApmInfoModel)new ApmInfoModel().Clone();
+            Assert.Null(clone.RegistrationInfo.DeviceInfo.BrickInfoList);
+        }
     }
 }

@@ -179,9 +179,8 @@ namespace CommonDtmShared.PanelBuilder
                 };
 
                 // The new list holds the same BrickInfo instances, so changing a brick in the
-                // clone also changes it in the source. The List constructor throws
-                // ArgumentNullException if the source BrickInfoList is null.
-                clone.RegistrationInfo.DeviceInfo.BrickInfoList = new List<BrickInfo>(this.RegistrationInfo.DeviceInfo.BrickInfoList);
+                // clone also changes it in the source. A null source BrickInfoList stays null.
+                clone.RegistrationInfo.DeviceInfo.BrickInfoList = this.RegistrationInfo.DeviceInfo.BrickInfoList == null ? null : new List<BrickInfo>(this.RegistrationInfo.DeviceInfo.BrickInfoList);
             }
 
             return clone;
