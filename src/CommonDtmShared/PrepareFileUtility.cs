@@ -537,9 +537,8 @@ namespace CommonDtmShared
                 }
             }
 
-            // This branch is also entered when Kernel is null. In that case tempMiniZipFolderPath
-            // is still null when it is passed to Path.Combine.
-            if (!isMiniZipCopiedSuccessfull)
+            // Without a Kernel no temp folder was made, so packaging is skipped and null returned.
+            if (!isMiniZipCopiedSuccessfull && tempMiniZipFolderPath != null)
             {
                 string dynamicConfigurationFile = Path.Combine(tempMiniZipFolderPath, "ConfPackage.cfg");
 

@@ -455,6 +455,13 @@ namespace Tests.Functions
         }
 
         [Fact]
+        public void PrepareFileContentWithoutAKernelGivesNull()
+        {
+            var device = new DeviceBrick { ParametersManager = Drive.ParametersManager };
+            Assert.Null(new CommonDtmShared.PrepareFileUtility(device).PrepareFileContent());
+        }
+
+        [Fact]
         public void OnlineCompareMarksTheDriveDifferences_AndIsRefusedOffline()
         {
             var services = (ArchitectureLayer.Services.ServicesManager)start.Kernel.ServicesManager;
