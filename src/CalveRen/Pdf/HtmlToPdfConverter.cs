@@ -40,8 +40,6 @@ namespace CalveRen.Pdf
             // Initializes document.
             PdfDocument pdfResult = new PdfDocument();
 
-            // Add a page to the document.
-            PdfPage page = pdfResult.Pages.Add();
             pdfResult.PageSettings.Orientation = PdfPageOrientation.Portrait;
 
             // Page width, all other things remains constant.
@@ -52,6 +50,10 @@ namespace CalveRen.Pdf
 
             SizeF pageSize = new SizeF(pageWidth, pdfResult.PageSettings.Height);
             pdfResult.PageSettings.Size = pageSize;
+
+            // Add a page to the document, after its size is set: a page keeps the settings it is
+            // added with.
+            PdfPage page = pdfResult.Pages.Add();
 
             // The header and footer below must be set before the HTML is drawn so the page client
             // size already leaves room for the templates.

@@ -27,9 +27,6 @@ namespace CommonDtmShared.Services.Pdf
         public PdfDocument GetDocument()
         {
             var doc = new PdfDocument();
-            // The first page must exist before the header and footer are built, because both read
-            // their width from Pages[0].
-            var page = doc.Pages.Add();
             doc.PageSettings.Orientation = PdfPageOrientation.Portrait;
             const PdfGraphicsUnit fromUnit = PdfGraphicsUnit.Inch;
             const PdfGraphicsUnit toUnit = PdfGraphicsUnit.Point;
@@ -39,6 +36,10 @@ namespace CommonDtmShared.Services.Pdf
             var width = unitConvertor.ConvertUnits(16, fromUnit, toUnit);
             var size = new SizeF(width, doc.PageSettings.Height);
             doc.PageSettings.Size =  size;
+            // The page is added after the size is set, as it keeps the settings it is added with.
+            // It must exist before the header and footer are built, because both read their width
+            // from Pages[0].
+            var page = doc.Pages.Add();
             page.GetClientSize();
             AddHeader(doc, pdfSettings.Header);
             AddFooter(doc, pdfSettings.Footer);
