@@ -54,7 +54,7 @@ namespace CommonDtmShared
         /// they are made of (primitives, strings, enums, Guid, Color and the collections); a file
         /// naming any other type is refused with a SerializationException.
         /// </summary>
-        private sealed class ModelTypesBinder : SerializationBinder
+        internal sealed class ModelTypesBinder : SerializationBinder
         {
             public override Type BindToType(string assemblyName, string typeName)
             {

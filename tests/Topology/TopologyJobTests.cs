@@ -251,6 +251,29 @@ namespace Tests.Topology
         }
 
         [Fact]
+        public void ReferenceFilter_LoadsAReferenceFileOfModelTypesAndRefusesOneHoldingAnotherType()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                var mapping = new FamilyFirmwareReferenceInfoCollection();
+                mapping.FamilyFirmWareReferenceInfoCollObj.Add(new FamilyFirmWareReferenceInfo());
+                var reference = new ReferenceInfo { Reference = "DRIVE-A", CountryStandard = "IEC" };
+                mapping.FamilyFirmWareReferenceInfoCollObj[0].ReferenceInfoCollection.Add(reference);
+                new CommonDtmShared.BinarySerializerUtility().Serialize(mapping, file);
+                Assert.True(new ReferenceFilterUtility().LoadReferenceDependancies(file));
+
+                reference.CountryStandard = new Version(1, 2);
+                new CommonDtmShared.BinarySerializerUtility().Serialize(mapping, file);
+                Assert.False(new ReferenceFilterUtility().LoadReferenceDependancies(file));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void ParameterSelection_ListsTheSupportedAndTheCurrentParameters()
         {
             PSDialogBoxGeneric dialog = (PSDialogBoxGeneric)Open("ParameterSelectionDialogBox");

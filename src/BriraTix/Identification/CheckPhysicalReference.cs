@@ -236,6 +236,7 @@ namespace BriraTix.Identification
                 using (var fs = File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     var formatter = new BinaryFormatter();
+                    formatter.Binder = new BinarySerializerUtility.ModelTypesBinder();
                     var compId = formatter.Deserialize(fs) as FamilyFirmwareReferenceInfoCollection;
  
                     if (compId != null)

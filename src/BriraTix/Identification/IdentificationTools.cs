@@ -493,6 +493,7 @@ namespace BriraTix.Identification
                         FileShare.Read))
                 {
                     BinaryFormatter binaryFormatter = new BinaryFormatter();
+                    binaryFormatter.Binder = new CommonDtmShared.BinarySerializerUtility.ModelTypesBinder();
                     FamilyFirmwareReferenceInfoCollection familyReferenceDictionary =
                         binaryFormatter.Deserialize(fileStream) as FamilyFirmwareReferenceInfoCollection;
                     if (familyReferenceDictionary != null)
@@ -823,6 +824,7 @@ namespace BriraTix.Identification
                     FileShare.Read))
             {
                 BinaryFormatter binaryFormatter = new BinaryFormatter();
+                binaryFormatter.Binder = new CommonDtmShared.BinarySerializerUtility.ModelTypesBinder();
                 FamilyFirmwareReferenceInfoCollection familyReferenceDictionary =
                     binaryFormatter.Deserialize(fileStream) as FamilyFirmwareReferenceInfoCollection;
                 if (familyReferenceDictionary != null)

@@ -47,6 +47,7 @@ namespace CommonServicesPanel.DriveIdentificationChange
                     using (Stream stream = File.Open(binaryFilePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
                         BinaryFormatter binaryFormatter = new BinaryFormatter();
+                        binaryFormatter.Binder = new CommonDtmShared.BinarySerializerUtility.ModelTypesBinder();
                         FamilyFirmWareReferenceInfoMapping = binaryFormatter.Deserialize(stream) as FamilyFirmwareReferenceInfoCollection;
                     }
 

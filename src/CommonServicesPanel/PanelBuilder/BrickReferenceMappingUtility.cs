@@ -28,6 +28,7 @@ namespace CommonServicesPanel.PanelBuilder
                     using (Stream openFileStream = File.Open(binaryFilePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
                         BinaryFormatter deserializer = new BinaryFormatter();
+                        deserializer.Binder = new CommonDtmShared.BinarySerializerUtility.ModelTypesBinder();
                         brickReferenceMapping = deserializer.Deserialize(openFileStream) as BrickReferenceMappingInfoCollection;
                     }
 

@@ -48,6 +48,7 @@ namespace DalvoNo.Services
                     using (Stream stream = File.Open(binaryFilePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
                         BinaryFormatter bformatter = new BinaryFormatter();
+                        bformatter.Binder = new CommonDtmShared.BinarySerializerUtility.ModelTypesBinder();
                         FamilyFirmWareReferenceInfoMapping = bformatter.Deserialize(stream) as FamilyFirmwareReferenceInfoCollection;
                     }
                     if (FamilyFirmWareReferenceInfoMapping != null)

@@ -99,6 +99,7 @@ namespace MiviRia.TopologyPanel
                     using (Stream stream = File.Open(binaryFilePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
                         BinaryFormatter binaryFormatter = new BinaryFormatter();
+                        binaryFormatter.Binder = new CommonDtmShared.BinarySerializerUtility.ModelTypesBinder();
                         FamilyFirmWareReferenceInfoMapping = binaryFormatter.Deserialize(stream) as FamilyFirmwareReferenceInfoCollection;
                     }
                     if (FamilyFirmWareReferenceInfoMapping != null)
