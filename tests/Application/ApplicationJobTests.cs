@@ -106,13 +106,13 @@ namespace Tests.ApplicationScreens
             TextBox rthi = ((DalvoNo.Services.CommonServiceUC)panel.Controls.Find("commonServiceUCRTHI", true).Single()).txtBoxParamValue;
             rthi.Text = "";
             int writer = 0;
-            rthi.TextChanged += (s, e) => writer = System.Threading.Thread.CurrentThread.ManagedThreadId;
+            rthi.TextChanged += (s, e) => writer = Thread.CurrentThread.ManagedThreadId;
 
             var presenter = ((DalvoNo.Services.DriveCounters)panel).SketchViewPresenter;
-            new System.Threading.Thread(() => presenter.SetMessagesFromExternal(new UiEventMessage[] { new UIMessagesLibrary.UISpecificMessages.EventInfo("DriveCounters") { InfoId = "IsOnline", Value = true } })).Start();
+            new Thread(() => presenter.SetMessagesFromExternal(new UiEventMessage[] { new UIMessagesLibrary.UISpecificMessages.EventInfo("DriveCounters") { InfoId = "IsOnline", Value = true } })).Start();
             DiagnosticJobTests.Pump(() => writer != 0);
 
-            Assert.Equal(System.Threading.Thread.CurrentThread.ManagedThreadId, writer);
+            Assert.Equal(Thread.CurrentThread.ManagedThreadId, writer);
             Assert.Equal("42", rthi.Text);
         }
 
