@@ -319,20 +319,8 @@ namespace PresetParameterFileEncoder
                     // "PresetParamGroup".
                     if (paramPresentGroup != null)
                     {
-                        // With nothing to add, the clear itself is the last change of the
-                        // operation, so EndModification is set before it.
-                        if (paramCollection.Count == 0)
-                        {
-                            PresetParam.EndModification = true;
-                            PresetParam.Clear();
-                        }
-                        else
-                        {
-                            PresetParam.EndModification = false;
-                            PresetParam.Clear();
-                        }
-                        // Parameters still listed here get their Value made writable again, except
-                        // those whose MutableValue is "Never" or "Internal".
+                        // Parameters of the previous preset get their Value made writable again
+                        // before the clear, except those whose MutableValue is "Never" or "Internal".
                         foreach (IParameter param in PresetParam.GetParameters())
                         {
                             IExtendedAttribute mutableValue = param.GetAttribute("MutableValue");
@@ -348,6 +336,18 @@ namespace PresetParameterFileEncoder
                                     }
                                 }
                             }
+                        }
+                        // With nothing to add, the clear itself is the last change of the
+                        // operation, so EndModification is set before it.
+                        if (paramCollection.Count == 0)
+                        {
+                            PresetParam.EndModification = true;
+                            PresetParam.Clear();
+                        }
+                        else
+                        {
+                            PresetParam.EndModification = false;
+                            PresetParam.Clear();
                         }
                         PresetParam.EndModification = false; // On finit une opération et avant de recommencer la modif il faut être à false
                         if (paramCollection.Count > 0)

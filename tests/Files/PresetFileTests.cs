@@ -43,5 +43,27 @@ namespace Tests.Files
                 Assert.Equal(new byte[] { 0x0C, 0xA8, 1, 4 }, file.Skip(20).Take(4).ToArray());
             }
         }
+
+        [Fact]
+        public void PresetFile_LoadedOverAnotherPreset_GivesTheOldPresetParametersTheirWritableValueBack()
+        {
+            using (FortisDtmStart start = new FortisDtmStart(StartJobTests.FindDataRoot(), 1))
+            {
+                IModel model = start.Drive.ParametersManager.GetModel("DeviceParameters");
+                start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#PresetActive").ChangeFrom(null, true, true);
+                Parameter acc = (Parameter)model.GetConfiguration("RAM").GetParameter("ACC");
+                acc.AddAttribute(new StringAttribute("MutableValue", acc)).ChangeFrom(null, "Always", true);
+                IAttribute readOnly = acc.GetAttribute("Value").GetProperty("ReadOnly");
+                byte[] file = model.GetFileContent("PresetDataFileEncoder", "V1", "");
+                Assert.True(model.SetFileContent("PresetDataFileEncoder", "V1", file, "PresetDataFileEncoder", ""));
+                Assert.True(readOnly.AsBoolean());
+
+                // The next preset holds DEC (address 9002) instead of ACC.
+                file[9] = 0x2A;
+                Assert.True(model.SetFileContent("PresetDataFileEncoder", "V1", file, "PresetDataFileEncoder", ""));
+                Assert.Equal("DEC", model.GetGroup("PresetParameterGroup").GetParameters().Single().Id);
+                Assert.False(readOnly.AsBoolean());
+            }
+        }
     }
 }
