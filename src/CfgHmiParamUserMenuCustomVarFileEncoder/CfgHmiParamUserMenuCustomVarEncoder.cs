@@ -190,6 +190,7 @@ namespace CfgHmiParamUserMenuCustomVarFileEncoder
                 if (model != null)
                 {
                     var ramConfiguration = model.GetConfiguration("RAM");
+                    UpdateDeviceNameParameters(ref fileData, ramConfiguration, confName, currentUsecase);
                     // The group to rebuild is chosen by configuration name. For example,
                     // "Custom/Conf2" maps to "MyMenu_CustomConf2", and "Custom/Conf0" maps to
                     // plain "MyMenu".

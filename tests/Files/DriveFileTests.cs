@@ -211,6 +211,17 @@ namespace Tests.Files
         }
 
         [Fact]
+        public void UserMenuFile_BringsTheDeviceNameBack()
+        {
+            Set("PAN0", 0x4142);
+            byte[] file = model.GetFileContent("CfgHmiParamUserMenuCustomVar", "V1", "");
+            Assert.Equal(new byte[] { 0x41, 0x42, 0 }, new[] { file[8 + 104], file[8 + 105], file[8 + 106] });
+            Set("PAN0", 0);
+            Assert.True(model.SetFileContent("CfgHmiParamUserMenuCustomVar", "V1", file, "Custom/Conf0", ""));
+            Assert.Equal("16706", Value("PAN0"));
+        }
+
+        [Fact]
         public void OptionBoardFile_KeepsItsImage_AndTheHeaderCarriesTheCrcOfTheSections()
         {
             byte[] image = new byte[2992];
