@@ -63,7 +63,6 @@ namespace PresetParameterFileEncoder
                         int paramCounter = 0;
                         foreach (IParameter paramPreset in presetParameterList)
                         {
-                            paramCounter++;
                             IExtendedAttribute attConf0 = paramPreset.GetAttribute("Conf0Value");
                             if (attConf0 != null)
                             {
@@ -74,9 +73,11 @@ namespace PresetParameterFileEncoder
                                 if ((paramDataType is UInt16Type) || (paramDataType is Int16Type) || (paramDataType is MixedType<ushort>) || (paramDataType is MixedType<short>) || (paramDataType is RegisterDataTypeTemplate<ushort>) || (paramDataType is RegisterDataTypeTemplate<short>))
                                 {
                                     byteCounter += 5;  //2 for mb address, 1 for datalength + 2 for value 
+                                    paramCounter++;
                                 }
                                 else if ((paramDataType is EnumType<ushort>) || (paramDataType is EnumType<short>))
                                 {
+                                    paramCounter++;
                                     // Legacy firmware stores 16-bit enum values on one byte, so
                                     // each record is 4 bytes: address 2, length 1, value 1.
                                     if (isLegacyVersion)
@@ -91,6 +92,7 @@ namespace PresetParameterFileEncoder
                                 else if ((paramDataType is UInt32Type) || (paramDataType is Int32Type) || (paramDataType is EnumType<uint>) || (paramDataType is EnumType<int>) || (paramDataType is MixedType<uint>) || (paramDataType is MixedType<int>) || (paramDataType is RegisterDataTypeTemplate<uint>) || (paramDataType is RegisterDataTypeTemplate<int>))
                                 {
                                     byteCounter += 7; //2 for mb address, 1 for datalength + 4 for value 
+                                    paramCounter++;
                                 }
 
                             }
@@ -99,9 +101,8 @@ namespace PresetParameterFileEncoder
                         // example that is 22 - 10 = 12.
                         Byte[] sizeAdd = BitConverter.GetBytes(byteCounter - 10); //remove 10 bytes of the header
                         returnValue = new Byte[byteCounter];
-                        // paramCounter also counts parameters that have no Conf0Value, so the
-                        // count field is the group's parameter count, not the number of sized
-                        // records.
+                        // paramCounter counts only the sized records, so the count field matches
+                        // the records the loader reads.
                         Byte[] paramCount = BitConverter.GetBytes(paramCounter);
 
                         //Headerprotocole

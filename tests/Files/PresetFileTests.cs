@@ -45,6 +45,24 @@ namespace Tests.Files
         }
 
         [Fact]
+        public void PresetFile_CountsOnlyTheParametersItWritesARecordFor()
+        {
+            using (FortisDtmStart start = new FortisDtmStart(StartJobTests.FindDataRoot(), 1))
+            {
+                IModel model = start.Drive.ParametersManager.GetModel("DeviceParameters");
+                start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#PresetActive").ChangeFrom(null, true, true);
+                // HSP, after ACC, has a byte Conf0Value: a type with no record.
+                Parameter hsp = (Parameter)model.GetConfiguration("RAM").GetParameter("HSP");
+                hsp.AddAttribute(new ByteAttribute("Conf0Value", hsp));
+                hsp.AddAttribute(new UInt16Attribute("mbAddress", hsp)).ChangeFrom(null, "9004", true);
+                model.GetGroup("PresetParameterGroup").AddParameter(hsp, "HSP");
+                byte[] file = model.GetFileContent("PresetDataFileEncoder", "V1", "");
+                Assert.Equal(17, file.Length);
+                Assert.Equal(1, file[7]);
+            }
+        }
+
+        [Fact]
         public void PresetFile_LoadedOverAnotherPreset_GivesTheOldPresetParametersTheirWritableValueBack()
         {
             using (FortisDtmStart start = new FortisDtmStart(StartJobTests.FindDataRoot(), 1))
