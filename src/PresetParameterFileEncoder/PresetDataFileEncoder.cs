@@ -123,6 +123,11 @@ namespace PresetParameterFileEncoder
                         foreach (IParameter paramPreset in presetParameterList)
                         {
                             int sizePacket = 0;
+                            // A parameter without Conf0Value has no record, as in the counting loop.
+                            if (paramPreset.GetAttribute("Conf0Value") == null)
+                            {
+                                continue;
+                            }
 
                             // The size chosen here must follow the same type and legacy rules as
                             // the counting loop, so that index ends exactly at byteCounter - 4.

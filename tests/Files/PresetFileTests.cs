@@ -51,11 +51,12 @@ namespace Tests.Files
             {
                 IModel model = start.Drive.ParametersManager.GetModel("DeviceParameters");
                 start.SystemDevice.ExtraDataParametersManager.GetAttribute("MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#PresetActive").ChangeFrom(null, true, true);
-                // HSP, after ACC, has a byte Conf0Value: a type with no record.
+                // HSP, after ACC, has a byte Conf0Value: a type with no record. NCR has no Conf0Value.
                 Parameter hsp = (Parameter)model.GetConfiguration("RAM").GetParameter("HSP");
                 hsp.AddAttribute(new ByteAttribute("Conf0Value", hsp));
                 hsp.AddAttribute(new UInt16Attribute("mbAddress", hsp)).ChangeFrom(null, "9004", true);
                 model.GetGroup("PresetParameterGroup").AddParameter(hsp, "HSP");
+                model.GetGroup("PresetParameterGroup").AddParameter(model.GetConfiguration("RAM").GetParameter("NCR"), "NCR");
                 byte[] file = model.GetFileContent("PresetDataFileEncoder", "V1", "");
                 Assert.Equal(17, file.Length);
                 Assert.Equal(1, file[7]);
