@@ -226,8 +226,9 @@ namespace CommonSafetyEncoder
             byte[] encodedContent = null;
 
             // "ValidateContent" talks to the device and returns a single status byte instead of
-            // file content. It returns 0 only when the device rejects validation; every path that
-            // gets past that check returns 1, and 0 is also returned when neither branch applies.
+            // file content. It returns 0 when the device rejects validation or neither branch
+            // applies, 1 once the branch taken completes, and null when the validation session
+            // does not open or a step throws.
             if (confName == "ValidateContent")
             {
                 result = utilityClass.GetSafetyConfigurationStatus(this.DeviceBrick, ref crc1, ref crc2, ref status, ref isCRC2RequirePasswordToValidate);
@@ -289,6 +290,9 @@ namespace CommonSafetyEncoder
 
                             encodedContent = this.GetUpdatedEncodedContent(fileToEncode, new object[] { crc1, crc2 });
                             utilityClass.UpdateEncodedContentIntoModel(fileToEncode, encodedContent);
+                            // This overwrites the content built above; the caller receives only the
+                            // status byte.
+                            encodedContent = new byte[] { 1 };
                         }
                     }
                     catch (Exception)
@@ -298,9 +302,6 @@ namespace CommonSafetyEncoder
                     {
                         this.DeviceBrick.ProtocolsManager.ExecuteCommunicationService("CloseSession", null);
                     }
-                    // This overwrites any content built above; the caller receives only the status
-                    // byte.
-                    encodedContent = new byte[] { 1 };
                 }
                 else if (status.Equals((ushort)(SafetyConfigurationStatusConstants.AbleToUpdateCRCs)))
                 {

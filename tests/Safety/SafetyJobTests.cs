@@ -343,6 +343,18 @@ namespace Tests.Safety
             Assert.Equal(2, warnings.Count);
         }
 
+        [Fact]
+        public void ValidationThatFailsOnTheWayIsNotReportedAsDone()
+        {
+            // The validation code dialog fails once the board has validated.
+            DD.FM.Architecture.FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => { throw new InvalidOperationException(id); };
+            Assert.True(start.GoOnline());
+            drive.SetObject(9221, new byte[] { 3, 1, 0, 0, 0x34, 0x12, 0, 0, 0, 0 });
+            IModel driveModel = start.Kernel.ElementsProvider.GetElement<ParametersManagerBrick>("FORTIS#DEV#Drive#DeviceModule.CD.ParameterModel").GetModel("DeviceParameters");
+
+            Assert.Null(driveModel.GetFileContent("CfgSafetyConfigurationVar", "V1", "ValidateContent"));
+        }
+
         private const string BoardPassword = "MDL#Topology|CFG#System_Current|CFG#Drive_Current|CFG#OB3_Current|PRM#OB3_Identification|ATB#OB3_SM_";
 
         private static bool[] Buttons(BaseSafetyPanel tab)
