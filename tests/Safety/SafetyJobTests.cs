@@ -234,6 +234,25 @@ namespace Tests.Safety
         }
 
         [Fact]
+        public void SafetyPageScalesAValueWithOneDecimalPlaceInACommaCulture()
+        {
+            var sc30 = (ParametersManager.Valorizations.Parameters.Parameter)Safety("SC30").Parent;
+            sc30.AddAttribute(new StringAttribute("ParameterDecimalPlaces", sc30, "0,1"));
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                start.GuiManager.OpenPanel("Ss1SafetyPanel");
+                Assert.Equal("25", Write("SC30", "2.5"));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            start.GuiManager.ClosePanel("Ss1SafetyPanel");
+        }
+
+        [Fact]
         public void ResetOfChangesRestoresTheFactoryValues()
         {
             Safety("SC30").ChangeFromString(this, "70", true);

@@ -215,7 +215,7 @@ namespace CommonSafetyPresenter.Common
             IAttribute valueDecimalPlacesAttribute = GetAttributeOfParameterFromRam(parameterId, "ParameterDecimalPlaces");
             decimal furtherCalculatedRawvalue;
             if (!string.IsNullOrEmpty(displayValue) && valueDecimalPlacesAttribute != null
-                && decimal.TryParse(displayValue, out furtherCalculatedRawvalue))
+                && decimal.TryParse(displayValue, NumberStyles.Number, CultureInfo.InvariantCulture, out furtherCalculatedRawvalue))
             {
                 string valueDecimalPlacesString = valueDecimalPlacesAttribute.PersistedValueAsString();
 
