@@ -186,7 +186,7 @@ namespace CommonSafetyEncoder
                 .GetConfiguration("SafetyParameters")?.GetParameter("SC29")?.GetAttribute("Value");
             // Returns one byte built from SC29's hex text, or null when the model or the parameter
             // is missing.
-            return (value != null) ? new[] { Convert.ToByte(value.AsHexString()) } : null;
+            return (value != null) ? new[] { Convert.ToByte(value.AsHexString(), 16) } : null;
         }
 
         /// <summary>
