@@ -471,11 +471,12 @@ namespace EvlaFen.Services.DriveReports
                             if (keyValuePair.Value.OptValueControlType == ValueControlType.DateTimeControl)
                             {
                                 var datevalueAttribute = GetAttributeOfParameterFromConfig(_mntReportConfiguration, parameter.Id, "Date");
-                                // This assumes that every date-time control's parameter has a Date
-                                // attribute in the maintenance report configuration. A RAM-only
-                                // parameter, or one without Date, makes datevalueAttribute null
-                                // and the call throws.
-                                controlInfoToUpdate.OptValue = datevalueAttribute.AsDisplayedValue();
+                                // A RAM-only parameter, or one without a Date attribute in the
+                                // maintenance report configuration, leaves OptValue as it is.
+                                if (datevalueAttribute != null)
+                                {
+                                    controlInfoToUpdate.OptValue = datevalueAttribute.AsDisplayedValue();
+                                }
                             }
                             // The control info is updated in place in SketchviewControlsInfo, so
                             // the same object is both returned here and later pushed by change
