@@ -38,6 +38,18 @@ namespace Tests.ApplicationScreens
         }
 
         [Fact]
+        public void MaintenanceReport_SendsOneUpdatePerChangeAfterTheInitialDataIsReadAgain()
+        {
+            Open("MntReport2");
+            var presenter = (GUILibraryInterfaces.UIPresenter.BusinessPresenter)start.GuiManager.GetPanelData("MntReport2").Presenter;
+            start.GuiManager.TreatRequests("MntReport2", new UiRequestMessage[] { new GetInfoRqst("MntReport2") { InfoId = "InitData" } });
+            int updates = 0;
+            presenter.BusinessEventOccured += messages => updates += messages.OfType<EventInfo>().Count(message => message.InfoId == "SetControlValue");
+            start.Drive.ParametersManager.GetAttribute("MDL#DeviceParameters|CFG#RAM|PRM#PTH|ATB#Value").ChangeFromString(this, "3600");
+            Assert.Equal(1, updates);
+        }
+
+        [Fact]
         public void TorqueSpeedCurve_ShowsItsActionButtonsWhileOnlineInDirectMode()
         {
             start.Kernel.DtmMode = DtmMode.Direct;

@@ -371,7 +371,7 @@ namespace EvlaFen.Services.DriveReports
                 }
 
                 // GetParameters appends and never clears. A second Initialize without a release in
-                // between adds duplicates, and those duplicates subscribe again in GetInitialData.
+                // between adds duplicates; GetInitialData still subscribes once per attribute.
                 this._parameters = GetParameters();
                 result = true;
             }
@@ -482,10 +482,10 @@ namespace EvlaFen.Services.DriveReports
                             // the same object is both returned here and later pushed by change
                             // events.
                             UpdateValue(ref controlInfoToUpdate, valueAttribute);
-                            // A handler is added each time initial data is read, and again for
-                            // every control that shares this parameter. Reading twice therefore
-                            // gives repeated change notifications until ReleasePresenter removes
-                            // one of them.
+                            // The handler is removed before it is added, so reading initial data
+                            // again, or several controls sharing this parameter, leave a single
+                            // subscription for ReleasePresenter to remove.
+                            valueAttribute.ValueChanged -= this.OnAttributeValueChanged;
                             valueAttribute.ValueChanged += this.OnAttributeValueChanged;
                             // Update dictionary
                             if (dictControlInfo.ContainsKey(parameter.Id))
