@@ -234,11 +234,11 @@ namespace BelroRa.Write
 
                                 if (param_value != null)
                                 {
-                                    UInt32 u32 = 0;
-                                    // Values whose text does not parse as a UInt32, such as
-                                    // negative or fractional values, are skipped. They are neither
-                                    // written nor reported as failed.
-                                    if (UInt32.TryParse(param_value.ToString(), out u32))
+                                    long u32 = 0;
+                                    // Values whose text does not parse as a whole number, such as
+                                    // fractional values, are skipped. They are neither written nor
+                                    // reported as failed. A negative value is sent as its raw bits.
+                                    if (long.TryParse(param_value.ToString(), out u32))
                                     {
                                         // If the value attribute matches neither list of 16- or
                                         // 32-bit types, the entry is sent with the default eType.
