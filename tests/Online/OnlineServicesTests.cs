@@ -74,6 +74,19 @@ namespace Tests.Online
         }
 
         [Fact]
+        public void ManageItemList_AProtocolItemWithoutStringData_LeavesTheProtocolAsItIs()
+        {
+            const string item = "<FDT xmlns='x-schema:DTMItemListSchema.xml' xmlns:fdt='x-schema:FDTDataTypesSchema.xml'><DtmItemList><DtmItem fdt:id='activeProtocolId'>{0}</DtmItem></DtmItemList></FDT>";
+            IAttribute protocol = start.SystemDevice.ExtraDataParametersManager.GetAttribute(Environment + "CurrentCommProtocol");
+            Items("Write", string.Format(item, "<fdt:Variant dataType='ascii'><fdt:StringData string='6cd80f51-019d-4e60-aeac-b10144943b4b'/></fdt:Variant>"));
+            protocol.ChangeFrom(this, "59629a41-285f-11db-a98b-0800200c9a66", true);
+
+            Items("Write", string.Format(item, "<fdt:Variant dataType='ascii'/>"));
+
+            Assert.Equal("59629a41-285f-11db-a98b-0800200c9a66", protocol.AsString());
+        }
+
+        [Fact]
         public void OnLockDataSet_SetsTheProjectLock()
         {
             Assert.Equal(new object[] { true }, start.SystemDevice.ExecuteSynchronousDeviceService("OnLockDataSet", true));

@@ -58,8 +58,9 @@ namespace RENLAVO.SysDev.System
         public void SetDataItem(XmlReader dataItemReader)
         {
             // The item value is read only when the reader is on a DtmItem element whose
-            // fdt-namespaced id matches activeProtocolId. Otherwise Data keeps its previous value,
-            // and that value is still written below.
+            // fdt-namespaced id matches activeProtocolId. When no StringData is read, Data keeps its
+            // previous value and the parameter is left as it is.
+            bool dataRead = false;
             if (dataItemReader != null && dataItemReader.NodeType == XmlNodeType.Element && 
                 dataItemReader.Name.Equals(DataItemElement) && dataItemReader.AttributeCount > 0)
             {
@@ -76,6 +77,7 @@ namespace RENLAVO.SysDev.System
                             if (dataItemReader.Name.Equals(elementName) && dataItemReader.AttributeCount > 0)
                             {
                                 this.Data = dataItemReader.GetAttribute(stringAttribute);
+                                dataRead = true;
                                 break;
                             }
                         }
@@ -89,7 +91,7 @@ namespace RENLAVO.SysDev.System
             {
                 string parameterPath = "MDL#Environment|CFG#States|CFG#ApplicativeStates|ATB#CurrentCommProtocol";
                 string sdParameterPath = "#SystemDeviceModule#SystemDeviceModule.CD.ExtraData.ParameterModel";
-                if (kernel != null && kernel.DomainId != null)
+                if (dataRead && kernel != null && kernel.DomainId != null)
                 {
                     ParametersManagerBrick brick = kernel.ElementsProvider.GetElement(kernel.DomainId + sdParameterPath) as ParametersManagerBrick;
                     if (brick != null)
