@@ -102,7 +102,7 @@ namespace RENLAVO.SysDev.System
                             // The comparison happens before the write so that the change event
                             // fires only when the value really differs.
                             bool changed = false;
-                            if (!att.AsString().Equals(this.Data))
+                            if (!string.Equals(att.AsString(), this.Data))
                             {
                                 changed = true;
                             }
