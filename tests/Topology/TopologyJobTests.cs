@@ -251,6 +251,22 @@ namespace Tests.Topology
         }
 
         [Fact]
+        public void ReferenceFilter_CalledAgainWithItsReferenceList_GivesTheReferencesOnce()
+        {
+            var family = new FamilyFirmWareReferenceInfo { Family = "Standard", FirmWareVersion = "V3.1" };
+            family.ReferenceInfoCollection.Add(new ReferenceInfo { Reference = "DRIVE-A", IP = "IP21", Current = "4.1", Power = "1.5", HP = "2", ThreePhase = "400V" });
+            var filter = new ReferenceFilterUtility { FamilyFirmWareReferenceInfoMapping = new FamilyFirmwareReferenceInfoCollection() };
+            filter.FamilyFirmWareReferenceInfoMapping.FamilyFirmWareReferenceInfoCollObj.Add(family);
+            System.Collections.Generic.List<ReferenceInfo> references = null;
+            System.Collections.Generic.List<string> power = null, single = null, three = null, hp = null, firmware = null, current = null, ips = null;
+            filter.PopulateReferenceDependancies("Standard", ref references, ref power, ref single, ref three, ref hp, ref firmware, ref current, ref ips);
+
+            filter.PopulateReferenceDependancies("Standard", ref references, ref power, ref single, ref three, ref hp, ref firmware, ref current, ref ips);
+
+            Assert.Equal(new[] { "DRIVE-A" }, references.Select(r => r.Reference));
+        }
+
+        [Fact]
         public void ReferenceFilter_LoadsAReferenceFileOfModelTypesAndRefusesOneHoldingAnotherType()
         {
             string file = Path.GetTempFileName();

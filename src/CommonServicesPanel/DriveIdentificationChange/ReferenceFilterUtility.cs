@@ -658,6 +658,10 @@ namespace CommonServicesPanel.DriveIdentificationChange
             {
                 refInfoList = new List<ReferenceInfo>();
             }
+            else
+            {
+                refInfoList.Clear();
+            }
 
             //PopulateFirmwareVersions to populate dependacies
             List<string> tempFirmwareList = new List<string>();

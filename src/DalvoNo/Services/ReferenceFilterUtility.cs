@@ -202,6 +202,10 @@ namespace DalvoNo.Services
             {
                 refInfoList = new List<ReferenceInfo>();
             }
+            else
+            {
+                refInfoList.Clear();
+            }
            
             PopulateFirmwareVersions(ref firmwareList);// to pouplate the firmware list based on mapping
            

@@ -305,6 +305,10 @@ namespace MiviRia.TopologyPanel
             {
                 refInfoList = new List<ReferenceInfo>();
             }
+            else
+            {
+                refInfoList.Clear();
+            }
             List<string> firmWareVersionsList = new List<string>();
             PopulateFirmwareVersions(ref firmWareVersionsList);
 
