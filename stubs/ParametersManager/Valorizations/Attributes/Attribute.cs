@@ -211,8 +211,14 @@ namespace ParametersManager.Valorizations.Attributes
             return ToHex(this.ToBytes(this.PersistedValueAsObject()));
         }
 
-        private static string ToHex(byte[] bytes)
+        private string ToHex(byte[] bytes)
         {
+            // Integer values are held low byte first (HostOrder); the hex text reads from the high byte.
+            if (bytes != null && (this is IntegerAttribute || this is Enum.AbstractCodedAttribute || this is RegisterBaseAttribute))
+            {
+                bytes = (byte[])bytes.Clone();
+                Array.Reverse(bytes);
+            }
             string hex = bytes == null ? string.Empty : BitConverter.ToString(bytes).Replace("-", string.Empty).TrimStart('0');
             return hex.Length == 0 ? "0" : hex;
         }
