@@ -77,5 +77,17 @@ namespace Tests.Functions
             Assert.NotEqual(0, groups[0]);
             Assert.Equal(new[] { groups[0], groups[0], groups[0], groups[0] }, groups);
         }
+
+        [Fact]
+        public void ParameterChoiceConfirmedWithoutItsGroupInTheModelEndsTheRun()
+        {
+            var model = start.Drive.ParametersManager.GetModel("DeviceParameters");
+            var groups = (List<ParametersManager.Valorizations.Groups.IGroup>)model.GetType().GetField("groups", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(model);
+            groups.RemoveAll(g => g.Id == "DiagnosticCurrentFaultParameters" || g.Id == "DiagnosticCurrentAlarmParameters");
+            FunctionsManagerBrick.ComplexDialogAnswer = (id, data) => new object[] { new object[] { "OK", new Dictionary<string, string> { { "HSP", "" } } } };
+
+            Assert.Equal(true, start.RunFunction("ConfigureFaultParameterService", 5000)[0]);
+            Assert.Equal(true, start.RunFunction("ConfigureAlarmParameterService", 5000)[0]);
+        }
     }
 }

@@ -278,7 +278,7 @@ namespace LanlaRix.src.Diagnostics
 
                         foreach (var id in dataFromView.Keys)
                         {
-                            if (this.deviceModel.GetConfiguration("RAM") != null)
+                            if (configuredParamGroup != null && this.deviceModel.GetConfiguration("RAM") != null)
                             {
                                 // Get the parameter for each ID
                                 var parameter = this.deviceModel.GetConfiguration("RAM").GetParameter(id);
