@@ -63,6 +63,25 @@ namespace Tests.Transfer
         }
 
         [Fact]
+        public void Export_GraphicalTerminal_TakesTheSafetyConfigurationOnceASafetyModuleIsFitted()
+        {
+            Func<string[]> export = () =>
+            {
+                XmlDocument answer = new XmlDocument();
+                answer.LoadXml((string)start.SystemDevice.ExecuteSynchronousDeviceService("Export", "<Export formatId=\"GraphicalTerminal\" />")[0]);
+                using (ZipFile package = ZipFile.Read(new MemoryStream(Convert.FromBase64String(answer.DocumentElement.InnerText))))
+                {
+                    return System.Linq.Enumerable.ToArray(package.EntryFileNames);
+                }
+            };
+            Assert.DoesNotContain("Modules/Conf/C/SFTY/SftyConfig.cfg", export());
+
+            start.SystemDevice.ParametersManager.GetAttribute("MDL#Topology|CFG#System_Current|CFG#Drive_Current|PRM#Drive_Identification|ATB#Drive_O3CT").ChangeFromString(this, "136");
+
+            Assert.Contains("Modules/Conf/C/SFTY/SftyConfig.cfg", export());
+        }
+
+        [Fact]
         public void Export_Loader_GivesTheDriveFilesInTheLoaderConfigurationFile()
         {
             XmlDocument answer = new XmlDocument();

@@ -173,6 +173,9 @@ namespace BriraTix.ImportExport
 			//Initialize return value
 			byte[] data = null;
 			
+			// Reloaded for each export, so the safety entries removed below for one export do not
+			// stay removed for the next.
+			dictionaryOfFileNamesAndTheirVersion = null;
 			BeforeExecute();
 			// The safety files must be dropped from the list before encoding, because
 			// EncodeTheDataToDownload and BuildConfigDependantFiles both walk the same dictionary.
