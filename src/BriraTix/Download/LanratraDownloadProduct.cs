@@ -13,8 +13,8 @@ using RENLAVO.SysDev.System;
 namespace BriraTix.Download
 {
     /// <summary>
-    /// Service driving a download to every sub-device of the system device; the result of the last
-    /// sub-device that returns a value is what AfterRun reports.
+    /// Service driving a download to every sub-device of the system device; AfterRun reports success
+    /// only when no sub-device that returns a value reported a failure.
     /// </summary>
     [DefaultService(true)]
     public class LanratraDownloadProduct : AsynchronousService
@@ -104,6 +104,7 @@ namespace BriraTix.Download
         {
             // Reset here so a previous run's result never leaks into this one.
             TranferSuceeded = false;
+            bool anyFailed = false;
             initialisedDevices.Clear();
 
             if (systemDevice != null && systemDevice.SubDevices != null && systemDevice.SubDevices.Count > 0)
@@ -122,10 +123,10 @@ namespace BriraTix.Download
                             object[] result = systemSubDevice.ExecuteSynchronousDeviceService(DownloadDriveServiceId, null);
                             if(result != null && result.Length > 0)
                             {
-                                // Overwritten for each sub-device, so a failure on an earlier
-                                // sub-device is hidden if a later one succeeds. Throws if
-                                // result[0] is not a bool.
-                                TranferSuceeded = (bool) result[0];
+                                // A failure on any sub-device is kept, even if a later one
+                                // succeeds. Throws if result[0] is not a bool.
+                                anyFailed |= !(bool) result[0];
+                                TranferSuceeded = !anyFailed;
                             }
                         }
                     }
